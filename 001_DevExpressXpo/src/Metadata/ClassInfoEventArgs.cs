@@ -1,0 +1,3 @@
+namespace DevExpress.Xpo.Metadata {
+    public delegate void ClassInfoEventHandler(object sender, ClassInfoEventArgs e);
+}

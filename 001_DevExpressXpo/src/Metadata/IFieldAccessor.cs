@@ -1,0 +1,6 @@
+namespace DevExpress.Xpo.Metadata {
+    public interface IFieldAccessor {
+        void SetValue(object theObject, object value);
+        object GetValue(object theObject);
+    }
+}

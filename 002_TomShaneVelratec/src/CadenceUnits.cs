@@ -1,0 +1,10 @@
+namespace TomShane.Velratec
+{
+	enum CadenceUnits
+	{
+		[UnitsDisplayString("rpm")]
+		Rpm = 0,
+		[UnitsDisplayString("z")]
+        Zone = 1
+	}
+}

@@ -1,0 +1,12 @@
+namespace TomShane.Velratec
+{
+	enum ChartType
+	{
+		[LookupValue("ChartType.Line")]
+		Line = 0,
+		[LookupValue("ChartType.Spline")]
+		Spline = 1,
+		[LookupValue("ChartType.Bars")]
+		Bars = 2
+	}
+}

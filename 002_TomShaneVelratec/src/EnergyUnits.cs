@@ -1,0 +1,10 @@
+namespace TomShane.Velratec
+{
+	enum EnergyUnits
+	{
+		[UnitsDisplayString("kcal")]
+		Kcal = 0,
+		[UnitsDisplayString("kJ")]
+		Kj = 1
+	}
+}

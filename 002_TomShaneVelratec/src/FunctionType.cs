@@ -1,0 +1,10 @@
+namespace TomShane.Velratec
+{
+    enum FunctionType
+    {
+        Sum,
+		Avg,
+		Min,
+		Max
+    }
+}

@@ -1,0 +1,10 @@
+namespace TomShane.Velratec
+{
+	enum GradientUnits
+	{
+		[UnitsDisplayString("%")]
+		Pct = 0,
+		[UnitsDisplayString("z")]
+        Zone = 1
+	}
+}

@@ -1,0 +1,12 @@
+namespace TomShane.Velratec
+{
+	enum HeartRateUnits
+	{
+		[UnitsDisplayString("bpm")]
+		Bpm = 0,
+		[UnitsDisplayString("%")]
+		Hrr = 1,
+        [UnitsDisplayString("z")]
+        Zone = 2
+    }
+}

@@ -1,0 +1,8 @@
+namespace TomShane.Velratec
+{
+	struct OverviewFilter
+	{
+		public string Command;
+		public object[] Params;
+	}
+}

@@ -1,0 +1,10 @@
+namespace TomShane.Velratec
+{
+	enum PositionUnits
+	{
+		[LookupValue("PositionUnits.DecimalDegrees")]
+		Decimal = 0,
+		[LookupValue("PositionUnits.DMS")]
+		Degrees = 1
+	}
+}

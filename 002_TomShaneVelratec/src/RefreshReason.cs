@@ -1,0 +1,12 @@
+namespace TomShane.Velratec
+{
+	enum RefreshReason
+	{
+		Options,
+		Activity,
+		Splits,
+		Zones,
+		Presets,
+		SelfRefresh
+	}
+}

@@ -1,0 +1,9 @@
+namespace TomShane.Velratec
+{
+	enum SelectionType
+	{
+		None,
+		Start,
+		End
+	}
+}

@@ -1,0 +1,8 @@
+namespace TomShane.Velratec
+{
+	enum SyncType
+	{
+		Activity = 0,
+		Health = 1
+	}
+}

@@ -1,0 +1,8 @@
+namespace TomShane.Velratec
+{
+	enum TimeUnits
+	{
+		Utc = 0,
+		Local = 1
+	}
+}

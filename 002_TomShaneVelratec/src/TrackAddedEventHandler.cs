@@ -1,0 +1,4 @@
+namespace TomShane.Velratec
+{
+	delegate void TrackAddedEventHandler(object sender, SourceTrack track);
+}

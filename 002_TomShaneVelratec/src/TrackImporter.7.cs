@@ -1,0 +1,17 @@
+using TomShane.Velratec.Data;
+
+namespace TomShane.Velratec
+{
+	internal partial class TrackImporter
+	{
+		#region private classes
+
+		private enum SampleType
+		{
+			General,
+			Gps
+		}
+		#endregion
+
+	}
+}
