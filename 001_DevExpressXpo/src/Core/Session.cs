@@ -473,7 +473,7 @@ namespace DevExpress.Xpo {
 			foreach(XPMemberInfo m in ci.PersistentProperties) {
 				object value = m.GetValue(from);
 				if(m.ReferenceType != null) value = mapReference(value);
-				else if(m.Converter != null) value = m.Converter.ConvertFromStorageType(m.Converter.ConvertToStorageType(value));
+				else if(m.Converter != null && value != null) value = m.Converter.ConvertFromStorageType(m.Converter.ConvertToStorageType(value));
 				m.SetValue(to, value);
 			}
 		}

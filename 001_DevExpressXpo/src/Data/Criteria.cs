@@ -43,8 +43,6 @@ namespace DevExpress.Data.Filtering {
 		public static CriteriaOperator operator !(CriteriaOperator operand) {
 			return new UnaryOperator(UnaryOperatorType.Not, operand);
 		}
-		public static bool operator true(CriteriaOperator operand) { return false; }
-		public static bool operator false(CriteriaOperator operand) { return false; }
 		public static string ToString(CriteriaOperator criteria) {
 			return ReferenceEquals(criteria, null) ? string.Empty : criteria.ToString();
 		}
