@@ -78,15 +78,11 @@ namespace DevExpress.Xpo.Metadata {
 		public Type ClassType { get { return classType; } }
 		public string FullName { get { return classType.FullName; } }
 		public string AssemblyName { get { return classType.Assembly.GetName().Name; } }
-		public XPClassInfo BaseClass { get { return dictionary.QueryClassInfo(classType.BaseType); } }
 		public string TableName {
 			get {
 				PersistentAttribute a = (PersistentAttribute)Attribute.GetCustomAttribute(classType, typeof(PersistentAttribute), false);
 				return a != null && !string.IsNullOrEmpty(a.MapTo) ? a.MapTo : classType.Name;
 			}
-		}
-		public bool IsPersistent {
-			get { return !classType.IsAbstract && !classType.IsDefined(typeof(NonPersistentAttribute), false); }
 		}
 		public XPMemberInfo KeyProperty { get { return keyProperty; } }
 		public IEnumerable<XPMemberInfo> Members { get { return members; } }
@@ -163,12 +159,6 @@ namespace DevExpress.Xpo.Metadata {
 			get {
 				PersistentAttribute a = (PersistentAttribute)GetAttributeInfo(typeof(PersistentAttribute));
 				return a != null && !string.IsNullOrEmpty(a.MapTo) ? a.MapTo : Name;
-			}
-		}
-		public int MappingFieldSize {
-			get {
-				SizeAttribute a = (SizeAttribute)GetAttributeInfo(typeof(SizeAttribute));
-				return a == null ? 100 : a.Size;
 			}
 		}
 		public ValueConverter Converter {

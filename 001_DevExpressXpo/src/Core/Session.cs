@@ -98,7 +98,6 @@ namespace DevExpress.Xpo {
 		internal readonly List<object> objectsToDelete = new List<object>();
 		internal readonly List<XPBaseObject> allObjects = new List<XPBaseObject>();
 		internal event EventHandler<ObjectChangeEventArgs> ObjectDeletedInternal;
-		bool inTransaction;
 
 		public Session() : this(XpoDefault.DataLayer) { }
 		public Session(IDataLayer layer) {
@@ -119,11 +118,9 @@ namespace DevExpress.Xpo {
 		public IDataLayer DataLayer { get { return dataLayer; } }
 		public XPDictionary Dictionary { get { return dictionary; } }
 		public object TypesManager { get { return null; } }
-		public virtual bool TrackingChanges { get { return inTransaction; } }
-		public bool InTransaction { get { return inTransaction; } }
+		public virtual bool TrackingChanges { get { return false; } }
 		public event ObjectChangeEventHandler ObjectChanged;
 		public event ObjectsManipulationEventHandler ObjectsSaved;
-		public event ObjectsManipulationEventHandler ObjectsSaving;
 
 		InMemoryDataStore Store {
 			get {
@@ -134,7 +131,6 @@ namespace DevExpress.Xpo {
 		}
 		public XPClassInfo GetClassInfo(object theObject) { return dictionary.GetClassInfo(theObject.GetType()); }
 		public XPClassInfo GetClassInfo(Type classType) { return dictionary.GetClassInfo(classType); }
-		public XPClassInfo GetClassInfo<T>() { return dictionary.GetClassInfo(typeof(T)); }
 		public XPClassInfo GetClassInfo(string assemblyName, string className) { return dictionary.GetClassInfo(assemblyName, className); }
 		public object GetKeyValue(object theObject) {
 			XPClassInfo ci = GetClassInfo(theObject);
@@ -147,14 +143,6 @@ namespace DevExpress.Xpo {
 		public virtual bool IsObjectToSave(object theObject, bool includeParent) { return IsObjectToSave(theObject); }
 		public bool IsObjectToDelete(object theObject) { return objectsToDelete.Contains(theObject); }
 		public virtual bool IsObjectToDelete(object theObject, bool includeParent) { return IsObjectToDelete(theObject); }
-		public ICollection GetObjectsToSave() { return objectsToSave.ToList(); }
-		public ICollection GetObjectsToDelete() { return objectsToDelete.ToList(); }
-
-		public void BeginTransaction() { inTransaction = true; }
-		public void CommitTransaction() {
-			CommitCore();
-			inTransaction = TrackingChanges && this is UnitOfWork;
-		}
 		public virtual void RollbackTransaction() {
 			foreach(object o in objectsToSave.Concat(objectsToDelete).Distinct().ToList()) {
 				XPBaseObject obj = (XPBaseObject)o;
@@ -171,10 +159,8 @@ namespace DevExpress.Xpo {
 			objectsToSave.Clear();
 			objectsToDelete.Clear();
 			foreach(XPBaseObject obj in allObjects) obj.ResetCollections();
-			inTransaction = this is UnitOfWork;
 		}
 		public void ReloadChangedObjects() { }
-		public void DropIdentityMap() { identityMap.Clear(); }
 
 		internal void RegisterNew(XPBaseObject obj) {
 			newObjects[obj] = true;
@@ -190,9 +176,6 @@ namespace DevExpress.Xpo {
 				MarkToSave(theObject);
 				CommitCore();
 			}
-		}
-		public void Save(ICollection objects) {
-			foreach(object o in objects) Save(o);
 		}
 		public void Delete(object theObject) {
 			XPBaseObject obj = theObject as XPBaseObject;
@@ -222,9 +205,6 @@ namespace DevExpress.Xpo {
 			((IXPObject)obj).OnDeleted();
 			RaiseObjectChanged(new ObjectChangeEventArgs(this, obj, ObjectChangeReason.ObjectChange));
 			if(!TrackingChanges) CommitCore();
-		}
-		public void Delete(ICollection objects) {
-			foreach(object o in objects.Cast<object>().ToList()) Delete(o);
 		}
 		internal void OnObjectChanged(XPBaseObject obj, string propertyName, object oldValue, object newValue) {
 			if(TrackingChanges && !obj.isDeleted) MarkToSave(obj);
@@ -344,7 +324,6 @@ namespace DevExpress.Xpo {
 			}
 			return null;
 		}
-		public object GetObjectByKey(Type classType, object id) { return GetObjectByKey(GetClassInfo(classType), id); }
 		public T GetObjectByKey<T>(object id) { return (T)GetObjectByKey(GetClassInfo(typeof(T)), id); }
 		public object FindObject(XPClassInfo classInfo, CriteriaOperator criteria) { return FindObject(PersistentCriteriaEvaluationBehavior.BeforeTransaction, classInfo, criteria); }
 		public object FindObject(PersistentCriteriaEvaluationBehavior behavior, XPClassInfo classInfo, CriteriaOperator criteria) {
@@ -365,7 +344,6 @@ namespace DevExpress.Xpo {
 				((IXPObject)obj).OnSaving();
 				saving.Add(obj);
 			}
-			if(ObjectsSaving != null) ObjectsSaving(this, new ObjectsManipulationEventArgs(this, saving));
 			InMemoryDataStore store = Store;
 			foreach(XPBaseObject obj in objectsToDelete) {
 				XPClassInfo ci = obj.ClassInfo;

@@ -110,7 +110,6 @@ namespace DevExpress.Xpo {
 			if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 		protected void OnChanged(string propertyName) { OnChanged(propertyName, null, null); }
-		protected void OnChanged() { OnChanged(string.Empty); }
 		protected void TriggerObjectChanged(ObjectChangeEventArgs args) {
 			session.RaiseObjectChanged(args);
 			if(Changed != null) Changed(this, args);

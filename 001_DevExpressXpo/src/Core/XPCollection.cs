@@ -180,7 +180,6 @@ namespace DevExpress.Xpo {
 		public XPCollection(Session session, Type objType) : this(session, session.GetClassInfo(objType)) { }
 		public XPCollection(Session session, XPClassInfo objType) : base(session, objType, null, null, false) { }
 		public XPCollection(Session session, XPClassInfo objType, bool loadingEnabled) : base(session, objType, null, null, false) { LoadingEnabled = loadingEnabled; }
-		public XPCollection(Session session, Type objType, CriteriaOperator criteria, params SortProperty[] sortProperties) : base(session, session.GetClassInfo(objType), criteria, sortProperties, false) { }
 	}
 
 	public class XPCollection<T> : XPBaseCollection, IList<T> {

@@ -28,12 +28,6 @@ namespace DevExpress.Data.Filtering {
 		public static CriteriaOperator And(IEnumerable<CriteriaOperator> operands) {
 			return GroupOperator.Combine(GroupOperatorType.And, operands);
 		}
-		public static CriteriaOperator And(params CriteriaOperator[] operands) {
-			return GroupOperator.Combine(GroupOperatorType.And, operands);
-		}
-		public static CriteriaOperator Or(params CriteriaOperator[] operands) {
-			return GroupOperator.Combine(GroupOperatorType.Or, operands);
-		}
 		public static CriteriaOperator operator &(CriteriaOperator left, CriteriaOperator right) {
 			return GroupOperator.Combine(GroupOperatorType.And, left, right);
 		}
@@ -58,8 +52,6 @@ namespace DevExpress.Data.Filtering {
 	}
 
 	public class CriteriaOperatorCollection : List<CriteriaOperator> {
-		public CriteriaOperatorCollection() { }
-		public CriteriaOperatorCollection(IEnumerable<CriteriaOperator> items) : base(items) { }
 	}
 
 	public class OperandValue : CriteriaOperator {
@@ -77,9 +69,6 @@ namespace DevExpress.Data.Filtering {
 	public class ConstantValue : OperandValue {
 		public ConstantValue() { }
 		public ConstantValue(object value) : base(value) { }
-	}
-	public class OperandParameter : OperandValue {
-		public OperandParameter(string name, object value) : base(value) { }
 	}
 
 	public class OperandProperty : CriteriaOperator {
@@ -168,9 +157,6 @@ namespace DevExpress.Data.Filtering {
 		public NullOperator(string propertyName) : base(UnaryOperatorType.IsNull, propertyName) { }
 		public NullOperator(CriteriaOperator operand) : base(UnaryOperatorType.IsNull, operand) { }
 	}
-	public class NotOperator : UnaryOperator {
-		public NotOperator(CriteriaOperator operand) : base(UnaryOperatorType.Not, operand) { }
-	}
 
 	public enum GroupOperatorType { And, Or }
 	public class GroupOperator : CriteriaOperator {
@@ -183,7 +169,6 @@ namespace DevExpress.Data.Filtering {
 			this.operands.AddRange(operands);
 		}
 		public GroupOperator(GroupOperatorType type, params CriteriaOperator[] operands) : this(type, (IEnumerable<CriteriaOperator>)operands) { }
-		public GroupOperator(params CriteriaOperator[] operands) : this(GroupOperatorType.And, operands) { }
 		public static CriteriaOperator Combine(GroupOperatorType type, IEnumerable<CriteriaOperator> operands) {
 			List<CriteriaOperator> list = new List<CriteriaOperator>();
 			foreach(CriteriaOperator op in operands) {
@@ -213,7 +198,6 @@ namespace DevExpress.Data.Filtering {
 			LeftOperand = leftOperand;
 			this.operands.AddRange(operands);
 		}
-		public InOperator(string propertyName, System.Collections.IEnumerable values) : this(new OperandProperty(propertyName), values.Cast<object>().Select(v => (CriteriaOperator)new OperandValue(v))) { }
 		public override object Accept(ICriteriaVisitor visitor) { return visitor.Visit(this); }
 		public override string ToString() { return Text(LeftOperand) + " In (" + string.Join(", ", operands.Select(o => Text(o))) + ")"; }
 	}
@@ -227,7 +211,6 @@ namespace DevExpress.Data.Filtering {
 			BeginExpression = beginExpression;
 			EndExpression = endExpression;
 		}
-		public BetweenOperator(string propertyName, object begin, object end) : this(new OperandProperty(propertyName), new OperandValue(begin), new OperandValue(end)) { }
 		public override object Accept(ICriteriaVisitor visitor) { return visitor.Visit(this); }
 		public override string ToString() { return Text(TestExpression) + " Between(" + Text(BeginExpression) + ", " + Text(EndExpression) + ")"; }
 	}

@@ -111,7 +111,7 @@ namespace DevExpress.Data.Filtering.Helpers {
 			switch(theOperand.AggregateType) {
 				case Aggregate.Exists: return fitting.Count > 0;
 				case Aggregate.Count: return fitting.Count;
-				case Aggregate.Single: return fitting.Count == 0 ? null : expression.Evaluate(fitting[0]) ?? (ReferenceEquals(theOperand.AggregatedExpression, null) ? fitting[0] : null);
+				case Aggregate.Single: return fitting.Count == 0 ? null : ReferenceEquals(theOperand.AggregatedExpression, null) ? fitting[0] : expression.Evaluate(fitting[0]);
 			}
 			List<object> values = fitting.Select(o => expression.Evaluate(o)).Where(v => v != null).ToList();
 			if(values.Count == 0) return null;
@@ -215,16 +215,11 @@ namespace DevExpress.Data.Filtering.Helpers {
 			if(IsNumeric(left) && IsNumeric(right)) {
 				if(IsIntegral(left) && IsIntegral(right))
 					return Convert.ToInt64(left).CompareTo(Convert.ToInt64(right));
-				return Convert.ToDecimalSafe(left).CompareTo(Convert.ToDecimalSafe(right));
+				return Convert.ToDouble(left, CultureInfo.InvariantCulture).CompareTo(Convert.ToDouble(right, CultureInfo.InvariantCulture));
 			}
 			if(left is string && right is string) return string.CompareOrdinal((string)left, (string)right);
 			if(left is IComparable && left.GetType() == right.GetType()) return ((IComparable)left).CompareTo(right);
 			return Comparer.Default.Compare(left, right);
-		}
-		static class Convert {
-			public static long ToInt64(object value) { return value is Enum ? System.Convert.ToInt64(value, CultureInfo.InvariantCulture) : System.Convert.ToInt64(value, CultureInfo.InvariantCulture); }
-			public static double ToDouble(object value, IFormatProvider provider) { return System.Convert.ToDouble(value, provider); }
-			public static double ToDecimalSafe(object value) { return System.Convert.ToDouble(value, CultureInfo.InvariantCulture); }
 		}
 		public object Visit(UnaryOperator theOperator) {
 			object value = Process(theOperator.Operand);
