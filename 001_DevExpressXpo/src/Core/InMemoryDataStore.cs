@@ -242,7 +242,8 @@ namespace DevExpress.Xpo.DB {
 		public void ReadXml(string path) {
 			tables.Clear();
 			XmlDocument doc = new XmlDocument();
-			doc.Load(path);
+			using(XmlReader reader = XmlReader.Create(path, new XmlReaderSettings { CheckCharacters = false }))
+				doc.Load(reader);
 			XmlElement root = doc.DocumentElement;
 			nextKey = int.Parse(root.GetAttribute("NextKey"), CultureInfo.InvariantCulture);
 			foreach(XmlElement t in root.SelectNodes("Table")) {

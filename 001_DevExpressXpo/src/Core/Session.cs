@@ -143,25 +143,27 @@ namespace DevExpress.Xpo {
 		public virtual bool IsObjectToSave(object theObject, bool includeParent) { return IsObjectToSave(theObject); }
 		public bool IsObjectToDelete(object theObject) { return objectsToDelete.Contains(theObject); }
 		public virtual bool IsObjectToDelete(object theObject, bool includeParent) { return IsObjectToDelete(theObject); }
-		public virtual void RollbackTransaction() {
-			foreach(object o in objectsToSave.Concat(objectsToDelete).Distinct().ToList()) {
-				XPBaseObject obj = (XPBaseObject)o;
-				if(newObjects.ContainsKey(obj)) {
-					newObjects.Remove(obj);
-					allObjects.Remove(obj);
-					obj.isDeleted = true;
-				}
-				else {
-					obj.isDeleted = false;
-					Reload(obj);
-				}
+		// Reverts the changed and deleted objects to their stored state; new objects stay.
+		public void ReloadChangedObjects() {
+			foreach(XPBaseObject obj in objectsToSave.Concat(objectsToDelete).Distinct().Cast<XPBaseObject>().ToList()) {
+				if(newObjects.ContainsKey(obj)) continue;
+				obj.isDeleted = false;
+				objectsToSave.Remove(obj);
+				objectsToDelete.Remove(obj);
+				Reload(obj);
+			}
+		}
+		// Forgets all changes: changed objects are reloaded, new ones dropped.
+		public void RollbackTransaction() {
+			ReloadChangedObjects();
+			foreach(XPBaseObject obj in newObjects.Keys.Cast<XPBaseObject>().ToList()) {
+				newObjects.Remove(obj);
+				allObjects.Remove(obj);
+				obj.isDeleted = true;
 			}
 			objectsToSave.Clear();
-			objectsToDelete.Clear();
 			foreach(XPBaseObject obj in allObjects) obj.ResetCollections();
 		}
-		public void ReloadChangedObjects() { }
-
 		internal void RegisterNew(XPBaseObject obj) {
 			newObjects[obj] = true;
 			allObjects.Add(obj);
