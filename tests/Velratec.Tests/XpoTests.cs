@@ -105,10 +105,10 @@ namespace TomShane.Velratec.Tests
 				Assert.Same(b, uow.GetObjectByKey<XItem>(b.Id));
 				Assert.Null(uow.GetObjectByKey<XItem>(9999));
 
-				b.Name = "changed";
+				b.Name = "changed\u0001";
 				uow.CommitChanges();
 				var fresh = new UnitOfWork(XpoDefault.GetDataLayer(InMemoryDataStore.GetConnectionString(path), AutoCreateOption.None));
-				Assert.Equal("changed", fresh.GetObjectByKey<XItem>(b.Id).Name);
+				Assert.Equal("changed\u0001", fresh.GetObjectByKey<XItem>(b.Id).Name);
 				Assert.Throws<DevExpress.Xpo.DB.Exceptions.UnableToOpenDatabaseException>(() => XpoDefault.GetDataLayer(InMemoryDataStore.GetConnectionString(path + ".missing"), AutoCreateOption.None));
 			}
 			finally
