@@ -1,0 +1,296 @@
+// Stand-in for the DevExpress WinForms control suite (written from Velratec's calls alone).
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+	public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
+	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+	public enum LineLocation { Default, Top, Bottom, Left, Right, Center }
+	public enum SplitFixedPanel { None, Panel1, Panel2 }
+	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
+
+	public class XtraForm : Form
+	{
+		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+	}
+
+	public class XtraUserControl : UserControl
+	{
+		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+	}
+
+	/// <summary>Shows a message box and returns the button pressed.</summary>
+	public static class XtraMessageBox
+	{
+		public static DialogResult Show(string text) { return MessageBox.Show(text); }
+		public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
+		public static DialogResult Show(IWin32Window owner, string text) { return MessageBox.Show(owner, text); }
+		public static DialogResult Show(IWin32Window owner, string text, string caption) { return MessageBox.Show(owner, text, caption); }
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(text, caption, buttons); }
+		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(owner, text, caption, buttons); }
+		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
+		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
+		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton); }
+	}
+
+	public class LabelControl : Label
+	{
+		LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
+
+		public LabelControl()
+		{
+			AutoSize = true;
+		}
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public bool AllowHtmlString { get; set; }
+		public LineLocation LineLocation { get; set; }
+		public bool LineVisible { get; set; }
+
+		public new LabelAutoSizeMode AutoSizeMode
+		{
+			get { return autoSizeMode; }
+			set
+			{
+				autoSizeMode = value;
+				AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
+				FitHeight();
+			}
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			FitHeight();
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			FitHeight();
+		}
+
+		/// <summary>In Vertical mode the text wraps within the width and the height follows it.</summary>
+		void FitHeight()
+		{
+			if (autoSizeMode != LabelAutoSizeMode.Vertical || Width <= 0)
+				return;
+			int h = GetPreferredSize(new Size(Width, 0)).Height;
+			if (h != Height)
+				Height = h;
+		}
+	}
+
+	public class SimpleButton : Button
+	{
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
+		public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
+		public ImageLocation ImageLocation { get; set; }
+		public string Hint { get; set; }
+		public BorderStyles ButtonStyle { get; set; }
+	}
+
+	/// <summary>A button that stays down when pressed (Checked).</summary>
+	public class CheckButton : SimpleButton
+	{
+		bool isChecked;
+
+		public bool Checked
+		{
+			get { return isChecked; }
+			set
+			{
+				if (isChecked == value)
+					return;
+				isChecked = value;
+				FlatStyle = value ? FlatStyle.Flat : FlatStyle.Standard;
+				OnCheckedChanged(EventArgs.Empty);
+			}
+		}
+
+		public int GroupIndex { get; set; } = -1;
+
+		protected override void OnClick(EventArgs e)
+		{
+			Checked = !Checked;
+			base.OnClick(e);
+		}
+
+		public event EventHandler CheckedChanged;
+		protected virtual void OnCheckedChanged(EventArgs e) { CheckedChanged?.Invoke(this, e); }
+	}
+
+	/// <summary>A button that shows its DropDownControl (a popup menu) under it when clicked.</summary>
+	public class DropDownButton : SimpleButton
+	{
+		public IDXDropDownControl DropDownControl { get; set; }
+		public IDXMenuManager MenuManager { get; set; }
+		public bool ActAsDropDown { get; set; }
+
+		protected override void OnClick(EventArgs e)
+		{
+			base.OnClick(e);
+			ShowDropDown();
+		}
+
+		public void ShowDropDown()
+		{
+			DropDownControl?.Show(MenuManager, this, new Point(0, Height));
+		}
+	}
+
+	public class PanelControl : Panel
+	{
+		BorderStyles borderStyle;
+
+		public PanelControl()
+		{
+			base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+		}
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
+		public Image ContentImage { get; set; }
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		protected override void OnPaintBackground(PaintEventArgs e)
+		{
+			Color back = Appearance.BackColor;
+			if (Appearance.Options.UseBackColor && !back.IsEmpty && back != BackColor)
+				BackColor = back;
+			base.OnPaintBackground(e);
+		}
+	}
+
+	/// <summary>A panel with its caption (Text) drawn across the top.</summary>
+	public class GroupControl : PanelControl
+	{
+		bool showCaption = true;
+
+		public GroupControl()
+		{
+			Padding = new Padding(2, 20, 2, 2);
+		}
+
+		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+
+		public bool ShowCaption
+		{
+			get { return showCaption; }
+			set { showCaption = value; Padding = new Padding(2, value ? 20 : 2, 2, 2); Invalidate(); }
+		}
+
+		[Browsable(true)]
+		public override string Text { get { return base.Text; } set { base.Text = value; Invalidate(); } }
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (!showCaption)
+				return;
+			using (var brush = new SolidBrush(SystemColors.Control))
+				e.Graphics.FillRectangle(brush, 0, 0, Width, 19);
+			TextRenderer.DrawText(e.Graphics, Text, AppearanceCaption.Font ?? Font, new Rectangle(4, 0, Width - 8, 19), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+		}
+	}
+
+	/// <summary>Two panels with a splitter; Horizontal puts them side by side.</summary>
+	public class SplitContainerControl : SplitContainer
+	{
+		SplitFixedPanel fixedPanel;
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
+
+		public bool Horizontal
+		{
+			get { return Orientation == Orientation.Vertical; }
+			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+		}
+
+		public int SplitterPosition
+		{
+			get { return SplitterDistance; }
+			set { if (value > 0) SplitterDistance = value; }
+		}
+
+		public new SplitFixedPanel FixedPanel
+		{
+			get { return fixedPanel; }
+			set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; }
+		}
+
+		public SplitPanelVisibility PanelVisibility
+		{
+			get { return Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both; }
+			set { Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
+		}
+	}
+}
+
+namespace DevExpress.Utils.Menu
+{
+	/// <summary>A menu manager an editor's context menu comes from (a BarManager).</summary>
+	public interface IDXMenuManager
+	{
+	}
+
+	/// <summary>A control a DropDownButton shows (a PopupMenu).</summary>
+	public interface IDXDropDownControl
+	{
+		void Show(IDXMenuManager manager, Control control, Point pos);
+	}
+}
+
+namespace DevExpress.LookAndFeel
+{
+	public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
+
+	public class UserLookAndFeel
+	{
+		public UserLookAndFeel(object owner) { Owner = owner; }
+
+		public static UserLookAndFeel Default { get; } = new UserLookAndFeel(null);
+
+		public object Owner { get; }
+		public string SkinName { get; set; } = "";
+		public bool UseDefaultLookAndFeel { get; set; } = true;
+		public bool UseWindowsXPTheme { get; set; }
+		public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
+		public UserLookAndFeel ActiveLookAndFeel { get { return UseDefaultLookAndFeel && this != Default ? Default : this; } }
+		public string ActiveSkinName { get { return ActiveLookAndFeel.SkinName; } }
+
+		public void SetSkinStyle(string skinName)
+		{
+			SkinName = skinName;
+			Style = LookAndFeelStyle.Skin;
+			UseDefaultLookAndFeel = false;
+		}
+	}
+
+	public class DefaultLookAndFeel : Component
+	{
+		public DefaultLookAndFeel() { }
+		public DefaultLookAndFeel(IContainer container) { container?.Add(this); }
+		public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
+	}
+}

@@ -1,0 +1,1176 @@
+// Stand-in for the DevExpress WinForms control suite (written from Velratec's calls alone).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Registrator;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+	/// <summary>An editor: a Control that holds its EditValue in an inner WinForms control.</summary>
+	public class BaseEdit : Control
+	{
+		RepositoryItem properties;
+		object editValue;
+		internal bool Updating;
+		static ErrorProvider errors;
+
+		public BaseEdit()
+		{
+			EditorClassInfo info = EditorRegistrationInfo.Default.Editors[EditorTypeName];
+			properties = info != null ? (RepositoryItem)Activator.CreateInstance(info.PropertiesType) : new RepositoryItem();
+			properties.OwnerEdit = this;
+			SetStyle(ControlStyles.Selectable, false);
+			Size = new Size(100, 20);
+			Inner = CreateInner();
+			if (Inner != null)
+			{
+				Inner.Dock = DockStyle.Fill;
+				Inner.MouseDown += (s, e) => OnMouseDown(e);
+				Inner.MouseUp += (s, e) => OnMouseUp(e);
+				Inner.MouseClick += (s, e) => OnMouseClick(e);
+				Inner.DoubleClick += (s, e) => OnDoubleClick(e);
+				Inner.KeyDown += (s, e) => OnKeyDown(e);
+				Inner.KeyPress += (s, e) => OnKeyPress(e);
+				Inner.KeyUp += (s, e) => OnKeyUp(e);
+				Inner.GotFocus += (s, e) => OnGotFocus(e);
+				Inner.LostFocus += (s, e) => OnLostFocus(e);
+				Controls.Add(Inner);
+			}
+		}
+
+		/// <summary>The WinForms control that shows the value.</summary>
+		protected internal Control Inner { get; private set; }
+
+		protected virtual Control CreateInner() { return null; }
+
+		public virtual string EditorTypeName { get { return "BaseEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public RepositoryItem Properties { get { return properties; } }
+
+		public IDXMenuManager MenuManager { get; set; }
+		public bool IsModified { get; set; }
+		public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
+		public new bool Focused { get { return ContainsFocus; } }
+		public bool EditorContainsFocus { get { return ContainsFocus; } }
+		public AppearanceObject Appearance { get { return Properties.Appearance; } }
+		public BorderStyles BorderStyle { get { return Properties.BorderStyle; } set { Properties.BorderStyle = value; } }
+
+		public virtual object EditValue
+		{
+			get { return editValue; }
+			set
+			{
+				if (Equals(editValue, value))
+					return;
+				editValue = value;
+				RefreshDisplay();
+				OnEditValueChanged();
+			}
+		}
+
+		public object OldEditValue { get; private set; }
+
+		public event EventHandler EditValueChanged { add { Properties.EditValueChanged += value; } remove { Properties.EditValueChanged -= value; } }
+		public event ChangingEventHandler EditValueChanging { add { Properties.EditValueChanging += value; } remove { Properties.EditValueChanging -= value; } }
+		public event ConvertEditValueEventHandler ParseEditValue { add { Properties.ParseEditValue += value; } remove { Properties.ParseEditValue -= value; } }
+		public event ConvertEditValueEventHandler FormatEditValue { add { Properties.FormatEditValue += value; } remove { Properties.FormatEditValue -= value; } }
+		public event CustomDisplayTextEventHandler CustomDisplayText { add { Properties.CustomDisplayText += value; } remove { Properties.CustomDisplayText -= value; } }
+		public event InvalidValueExceptionEventHandler InvalidValue { add { Properties.InvalidValue += value; } remove { Properties.InvalidValue -= value; } }
+
+		protected virtual void OnEditValueChanged() { Properties.RaiseEditValueChanged(); }
+
+		/// <summary>Takes a value the user chose: EditValueChanging may cancel it.</summary>
+		protected internal void CommitUserValue(object value)
+		{
+			IsModified = false;
+			if (Equals(editValue, value))
+				return;
+			if (!Properties.RaiseEditValueChanging(editValue, value))
+			{
+				RefreshDisplay();
+				return;
+			}
+			OldEditValue = editValue;
+			editValue = value;
+			OnEditValueChanged();
+		}
+
+		/// <summary>Shows the EditValue in the inner control.</summary>
+		protected internal virtual void RefreshDisplay() { }
+
+		protected internal virtual void OnPropertiesChanged()
+		{
+			if (Inner != null && !(Inner is TextBoxBase))
+				Inner.Enabled = !Properties.ReadOnly;
+			Color back = Properties.Appearance.BackColor;
+			if (Inner != null && Properties.Appearance.Options.UseBackColor && !back.IsEmpty && back.A == 255)
+				Inner.BackColor = back;
+			RefreshDisplay();
+		}
+
+		public void RefreshEditValue() { RefreshDisplay(); }
+
+		/// <summary>Takes what the user typed, if anything; false if it is not a valid value.</summary>
+		public virtual bool DoValidate() { return true; }
+
+		protected override void OnValidating(CancelEventArgs e)
+		{
+			if (!DoValidate())
+				e.Cancel = true;
+			base.OnValidating(e);
+		}
+
+		public string ErrorText
+		{
+			get { return errors == null ? "" : errors.GetError(this); }
+			set
+			{
+				if (errors == null)
+					errors = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+				errors.SetError(this, value ?? "");
+			}
+		}
+
+		public new bool Focus() { return Inner != null ? Inner.Focus() : base.Focus(); }
+
+		protected override void OnEnabledChanged(EventArgs e)
+		{
+			base.OnEnabledChanged(e);
+			RefreshDisplay();
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			OnPropertiesChanged();
+		}
+	}
+
+	public class TextEdit : BaseEdit
+	{
+		bool typing;
+
+		public override string EditorTypeName { get { return "TextEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
+
+		protected override Control CreateInner()
+		{
+			var box = new TextBox();
+			box.TextChanged += (s, e) => OnInnerTextChanged();
+			box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) DoValidate(); };
+			box.Enter += (s, e) => ShowText(true);
+			box.Leave += (s, e) => { DoValidate(); ShowText(false); };
+			return box;
+		}
+
+		protected TextBoxBase Box { get { return Inner as TextBoxBase; } }
+
+		internal virtual void OnInnerTextChanged()
+		{
+			if (Updating)
+				return;
+			IsModified = true;
+			OnTextChanged(EventArgs.Empty);
+			// A plain text value follows every key, as the user types.
+			if ((EditValue == null || EditValue is string) && !HasParser)
+				DoValidate();
+		}
+
+		bool HasParser { get { return Properties.HasParseHandler; } }
+
+		public override string Text
+		{
+			get { return Inner != null ? Inner.Text : base.Text; }
+			set { EditValue = value; }
+		}
+
+		public override bool DoValidate()
+		{
+			if (!IsModified)
+				return true;
+			try
+			{
+				CommitUserValue(Properties.ParseText(Inner.Text, EditValue));
+				return true;
+			}
+			catch (Exception ex)
+			{
+				var e = new InvalidValueExceptionEventArgs(ex.Message, ex, Inner.Text);
+				Properties.RaiseInvalidValue(e);
+				if (e.ExceptionMode == ExceptionMode.Ignore)
+				{
+					IsModified = false;
+					RefreshDisplay();
+					return true;
+				}
+				if (e.ExceptionMode == ExceptionMode.DisplayError)
+					ErrorText = e.ErrorText;
+				return false;
+			}
+		}
+
+		void ShowText(bool editing)
+		{
+			if (IsModified)
+				return;
+			Updating = true;
+			Inner.Text = editing ? Properties.GetDisplayText(Properties.EditFormat, EditValue) : Properties.GetDisplayText(EditValue);
+			Updating = false;
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			IsModified = false;
+			ShowText(Inner.Focused);
+		}
+
+		protected internal override void OnPropertiesChanged()
+		{
+			if (Box != null)
+			{
+				Box.ReadOnly = Properties.ReadOnly;
+				if (Properties.MaxLength > 0)
+					Box.MaxLength = Properties.MaxLength;
+				if (Box is TextBox t)
+				{
+					t.BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+					if (Properties.PasswordChar != '\0')
+						t.PasswordChar = Properties.PasswordChar;
+				}
+			}
+			base.OnPropertiesChanged();
+		}
+
+		public void SelectAll()
+		{
+			if (Inner is TextBoxBase b)
+				b.SelectAll();
+			else if (Inner is ComboBox c)
+				c.SelectAll();
+		}
+
+		public string SelectedText
+		{
+			get { return Inner is TextBoxBase b ? b.SelectedText : (Inner as ComboBox)?.SelectedText ?? ""; }
+			set { if (Inner is TextBoxBase b) b.SelectedText = value; }
+		}
+
+		public int SelectionStart
+		{
+			get { return Inner is TextBoxBase b ? b.SelectionStart : 0; }
+			set { if (Inner is TextBoxBase b) b.SelectionStart = value; }
+		}
+
+		public int SelectionLength
+		{
+			get { return Inner is TextBoxBase b ? b.SelectionLength : 0; }
+			set { if (Inner is TextBoxBase b) b.SelectionLength = value; }
+		}
+	}
+
+	public class MemoEdit : TextEdit
+	{
+		public override string EditorTypeName { get { return "MemoEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)base.Properties; } }
+
+		protected override Control CreateInner()
+		{
+			var box = (TextBox)base.CreateInner();
+			box.Multiline = true;
+			box.AcceptsReturn = true;
+			box.ScrollBars = ScrollBars.Vertical;
+			return box;
+		}
+	}
+
+	public class ButtonEdit : TextEdit
+	{
+		readonly List<Button> shown = new List<Button>();
+
+		public override string EditorTypeName { get { return "ButtonEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+
+		public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
+		public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
+
+		/// <summary>True for a button the inner control already shows (a combo box's arrow).</summary>
+		protected virtual bool IsBuiltIn(EditorButton b) { return false; }
+
+		protected internal override void OnPropertiesChanged()
+		{
+			foreach (Button b in shown)
+			{
+				Controls.Remove(b);
+				b.Dispose();
+			}
+			shown.Clear();
+			foreach (EditorButton eb in Properties.Buttons)
+			{
+				if (!eb.Visible || IsBuiltIn(eb))
+					continue;
+				EditorButton button = eb;
+				var b = new Button { Width = eb.Width > 0 ? eb.Width : 20, Dock = eb.IsLeft ? DockStyle.Left : DockStyle.Right, Enabled = eb.Enabled, Image = eb.Image, TabStop = false, FlatStyle = FlatStyle.Flat };
+				if (eb.Image == null)
+					b.Text = !string.IsNullOrEmpty(eb.Caption) && eb.Kind == ButtonPredefines.Glyph ? eb.Caption : Glyph(eb.Kind);
+				b.Click += (s, e) => OnButtonClick(button);
+				shown.Add(b);
+				Controls.Add(b);
+			}
+			if (Inner != null)
+				Inner.BringToFront();
+			if (Box != null && Properties.TextEditStyle != TextEditStyles.Standard)
+				Box.ReadOnly = true;
+			base.OnPropertiesChanged();
+			if (Box != null && Properties.TextEditStyle != TextEditStyles.Standard)
+				Box.ReadOnly = true;
+		}
+
+		static string Glyph(ButtonPredefines kind)
+		{
+			switch (kind)
+			{
+				case ButtonPredefines.Combo: case ButtonPredefines.DropDown: return "v";
+				case ButtonPredefines.Plus: return "+";
+				case ButtonPredefines.Minus: return "-";
+				case ButtonPredefines.Delete: case ButtonPredefines.Close: case ButtonPredefines.Clear: return "x";
+				case ButtonPredefines.OK: return "OK";
+				case ButtonPredefines.SpinUp: case ButtonPredefines.Up: return "^";
+				case ButtonPredefines.Down: case ButtonPredefines.SpinDown: return "v";
+				default: return "...";
+			}
+		}
+
+		protected virtual void OnButtonClick(EditorButton button)
+		{
+			if (!Properties.ReadOnly)
+				Properties.RaiseButtonClick(button);
+		}
+
+		public void PerformClick(EditorButton button) { Properties.RaiseButtonClick(button); }
+	}
+
+	public class PopupBaseEdit : ButtonEdit
+	{
+		public override string EditorTypeName { get { return "PopupBaseEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemPopupBase Properties { get { return (RepositoryItemPopupBase)base.Properties; } }
+
+		public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
+		public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
+		public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
+
+		public bool IsPopupOpen { get; protected set; }
+
+		protected override void OnButtonClick(EditorButton button)
+		{
+			if (button.Kind == ButtonPredefines.Combo && !Properties.ReadOnly)
+				ShowPopup();
+			base.OnButtonClick(button);
+		}
+
+		public virtual void ShowPopup()
+		{
+			if (Properties.RaiseQueryPopUp())
+				DoShowPopup();
+		}
+
+		protected virtual void DoShowPopup() { }
+
+		public virtual void ClosePopup() { }
+	}
+
+	/// <summary>An editor whose list shows in a WinForms ComboBox.</summary>
+	public class ComboBoxEdit : PopupBaseEdit
+	{
+		public override string EditorTypeName { get { return "ComboBoxEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
+
+		protected ComboBox Combo { get { return (ComboBox)Inner; } }
+
+		protected override Control CreateInner()
+		{
+			var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown };
+			combo.SelectedIndexChanged += (s, e) => { if (!Updating) OnUserSelected(); };
+			combo.TextChanged += (s, e) => { if (!Updating && combo.DropDownStyle == ComboBoxStyle.DropDown && combo.SelectedIndex < 0) IsModified = true; };
+			combo.DropDown += (s, e) => Properties.RaiseQueryPopUp();
+			combo.DropDownClosed += (s, e) => { if (!Updating) CloseUpSelection(); };
+			combo.Leave += (s, e) => DoValidate();
+			return combo;
+		}
+
+		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
+
+		protected virtual void OnUserSelected() { CommitUserValue(Combo.SelectedItem); }
+
+		void CloseUpSelection()
+		{
+			object v = Properties.RaiseCloseUp(EditValue);
+			if (!Equals(v, EditValue))
+				CommitUserValue(v);
+		}
+
+		protected virtual IList ListItems { get { return new ArrayList(Properties.Items); } }
+
+		protected internal override void OnPropertiesChanged()
+		{
+			Updating = true;
+			Combo.Items.Clear();
+			foreach (object o in ListItems)
+				Combo.Items.Add(o);
+			Combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
+			Combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard && AllowsText ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+			Updating = false;
+			base.OnPropertiesChanged();
+		}
+
+		protected virtual bool AllowsText { get { return true; } }
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			IsModified = false;
+			int i = IndexOfValue(EditValue);
+			Combo.SelectedIndex = i;
+			if (i < 0 && Combo.DropDownStyle == ComboBoxStyle.DropDown)
+				Combo.Text = Properties.GetDisplayText(EditValue);
+			Updating = false;
+		}
+
+		protected virtual int IndexOfValue(object value) { return value == null ? -1 : Combo.Items.IndexOf(value); }
+
+		public override bool DoValidate()
+		{
+			if (!IsModified || Combo.SelectedIndex >= 0)
+				return true;
+			return base.DoValidate();
+		}
+
+		public override void ShowPopup()
+		{
+			if (Properties.RaiseQueryPopUp())
+				Combo.DroppedDown = true;
+		}
+
+		public override void ClosePopup() { Combo.DroppedDown = false; }
+
+		public int SelectedIndex
+		{
+			get { return Combo.SelectedIndex; }
+			set { CommitUserValue(value >= 0 && value < Combo.Items.Count ? ValueAt(value) : null); RefreshDisplay(); }
+		}
+
+		public object SelectedItem
+		{
+			get { return Combo.SelectedItem; }
+			set { SelectedIndex = Combo.Items.IndexOf(value); }
+		}
+
+		protected virtual object ValueAt(int index) { return Combo.Items[index]; }
+
+		public event EventHandler SelectedIndexChanged
+		{
+			add { Combo.SelectedIndexChanged += value; }
+			remove { Combo.SelectedIndexChanged -= value; }
+		}
+	}
+
+	public class ImageComboBoxEdit : ComboBoxEdit
+	{
+		public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemImageComboBox Properties { get { return (RepositoryItemImageComboBox)base.Properties; } }
+
+		protected override IList ListItems { get { return new ArrayList(Properties.Items); } }
+		protected override bool AllowsText { get { return false; } }
+		protected override void OnUserSelected() { CommitUserValue((Combo.SelectedItem as ImageComboBoxItem)?.Value); }
+		protected override object ValueAt(int index) { return ((ImageComboBoxItem)Combo.Items[index]).Value; }
+		protected override int IndexOfValue(object value) { return Combo.Items.IndexOf(Properties.Items.GetItem(value)); }
+	}
+
+	public class LookUpEditBase : PopupBaseEdit
+	{
+		public override string EditorTypeName { get { return "LookUpEditBase"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
+	}
+
+	/// <summary>One row of a look-up list as the ComboBox shows it.</summary>
+	internal class LookUpRow
+	{
+		public object Row, Value;
+		public string Text;
+		public override string ToString() { return Text; }
+	}
+
+	/// <summary>A look-up editor: its list (DataSource, DisplayMember, ValueMember) shows in a ComboBox.</summary>
+	public class LookUpEdit : LookUpEditBase
+	{
+		public override string EditorTypeName { get { return "LookUpEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
+
+		internal ComboBox Combo { get { return (ComboBox)Inner; } }
+
+		protected override Control CreateInner()
+		{
+			var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+			combo.SelectedIndexChanged += (s, e) =>
+			{
+				if (!Updating)
+					CommitUserValue((combo.SelectedItem as LookUpRow)?.Value);
+			};
+			combo.DropDown += (s, e) => Properties.RaiseQueryPopUp();
+			return combo;
+		}
+
+		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
+
+		protected internal override void OnPropertiesChanged()
+		{
+			Updating = true;
+			Combo.Items.Clear();
+			RepositoryItemLookUpEditBase p = base.Properties;
+			foreach (object row in p.Rows)
+				Combo.Items.Add(new LookUpRow { Row = row, Value = RepositoryItemLookUpEditBase.GetMember(row, p.ValueMember), Text = Convert.ToString(RepositoryItemLookUpEditBase.GetMember(row, p.DisplayMember)) });
+			Updating = false;
+			base.OnPropertiesChanged();
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			int index = -1;
+			for (int i = 0; i < Combo.Items.Count; i++)
+				if (Equals(((LookUpRow)Combo.Items[i]).Value, EditValue))
+					index = i;
+			Combo.SelectedIndex = index;
+			Updating = false;
+		}
+
+		public override bool DoValidate() { return true; }
+
+		public object GetSelectedDataRow() { return (Combo.SelectedItem as LookUpRow)?.Row; }
+
+		public int ItemIndex
+		{
+			get { return Combo.SelectedIndex; }
+			set { CommitUserValue(value >= 0 && value < Combo.Items.Count ? ((LookUpRow)Combo.Items[value]).Value : null); RefreshDisplay(); }
+		}
+
+		public override string Text
+		{
+			get { return Combo.SelectedItem != null ? Combo.SelectedItem.ToString() : Properties.NullText; }
+			set { base.Text = value; }
+		}
+
+		public override void ShowPopup() { Combo.DroppedDown = true; }
+		public override void ClosePopup() { Combo.DroppedDown = false; }
+	}
+
+	/// <summary>A list of checkable items that drops down under a read-only text box; EditValue is the checked values joined by SeparatorChar.</summary>
+	public class CheckedComboBoxEdit : PopupBaseEdit
+	{
+		ToolStripDropDown dropDown;
+		CheckedListBox list;
+
+		public override string EditorTypeName { get { return "CheckedComboBoxEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemCheckedComboBoxEdit Properties { get { return (RepositoryItemCheckedComboBoxEdit)base.Properties; } }
+
+		protected internal override void OnPropertiesChanged()
+		{
+			base.OnPropertiesChanged();
+			Box.ReadOnly = true;
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			IsModified = false;
+			Inner.Text = Properties.GetDisplayText(EditValue);
+			Updating = false;
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			if (!Properties.ReadOnly)
+				ShowPopup();
+		}
+
+		protected override void DoShowPopup()
+		{
+			list = new CheckedListBox { CheckOnClick = true, IntegralHeight = false, BorderStyle = System.Windows.Forms.BorderStyle.None };
+			foreach (CheckedListBoxItem i in Properties.Items)
+				list.Items.Add(i, i.CheckState);
+			list.Size = new Size(Math.Max(Width, Properties.PopupFormMinSize.Width), Math.Max(1, Math.Min(Properties.Items.Count, Properties.DropDownRows)) * list.ItemHeight + 4);
+			dropDown = new ToolStripDropDown { Padding = Padding.Empty };
+			dropDown.Items.Add(new ToolStripControlHost(list) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false, Size = list.Size });
+			dropDown.Closed += (s, e) => ApplyPopup();
+			IsPopupOpen = true;
+			dropDown.Show(this, new Point(0, Height));
+		}
+
+		void ApplyPopup()
+		{
+			IsPopupOpen = false;
+			for (int i = 0; i < list.Items.Count; i++)
+				((CheckedListBoxItem)list.Items[i]).CheckState = list.GetItemCheckState(i);
+			RefreshEditValue();
+		}
+
+		public override void ClosePopup() { dropDown?.Close(); }
+
+		/// <summary>Takes the checked items into EditValue.</summary>
+		public new void RefreshEditValue()
+		{
+			string value = Properties.GetCheckedText(true);
+			CommitUserValue(value);
+			RefreshDisplay();
+		}
+
+		public void SetEditValue(object value) { EditValue = value; }
+
+		public void CheckAll()
+		{
+			foreach (CheckedListBoxItem i in Properties.Items)
+				i.CheckState = CheckState.Checked;
+			RefreshEditValue();
+		}
+
+		public void SetItemChecked(int index, bool check)
+		{
+			Properties.Items[index].CheckState = check ? CheckState.Checked : CheckState.Unchecked;
+			RefreshEditValue();
+		}
+	}
+
+	public class DateEdit : PopupBaseEdit
+	{
+		public override string EditorTypeName { get { return "DateEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
+
+		DateTimePicker Picker { get { return (DateTimePicker)Inner; } }
+
+		protected override Control CreateInner()
+		{
+			var p = new DateTimePicker { Format = DateTimePickerFormat.Short };
+			p.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(p.Value.Date); };
+			return p;
+		}
+
+		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			if (EditValue is DateTime d && d >= Picker.MinDate && d <= Picker.MaxDate)
+			{
+				Picker.Format = DateTimePickerFormat.Short;
+				Picker.Value = d;
+			}
+			else
+			{
+				Picker.Format = DateTimePickerFormat.Custom;
+				Picker.CustomFormat = " ";
+			}
+			Updating = false;
+		}
+
+		public override bool DoValidate() { return true; }
+
+		public DateTime DateTime
+		{
+			get { return EditValue is DateTime d ? d : DateTime.MinValue; }
+			set { EditValue = value; }
+		}
+
+		public event EventHandler DateTimeChanged { add { EditValueChanged += value; } remove { EditValueChanged -= value; } }
+	}
+
+	public class BaseSpinEdit : ButtonEdit
+	{
+		public override string EditorTypeName { get { return "BaseSpinEdit"; } }
+	}
+
+	public class SpinEdit : BaseSpinEdit
+	{
+		public override string EditorTypeName { get { return "SpinEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
+
+		protected override bool IsBuiltIn(EditorButton b) { return true; }
+
+		protected override Control CreateInner()
+		{
+			var n = new NumericUpDown { Minimum = decimal.MinValue, Maximum = decimal.MaxValue, DecimalPlaces = 2 };
+			n.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(n.Value); };
+			return n;
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			((NumericUpDown)Inner).Value = Value;
+			Updating = false;
+		}
+
+		public override bool DoValidate() { return true; }
+
+		public decimal Value
+		{
+			get { return EditValue == null ? 0 : Convert.ToDecimal(EditValue); }
+			set { EditValue = value; }
+		}
+	}
+
+	public class TimeEdit : BaseSpinEdit
+	{
+		public override string EditorTypeName { get { return "TimeEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)base.Properties; } }
+
+		protected override bool IsBuiltIn(EditorButton b) { return true; }
+
+		protected override Control CreateInner()
+		{
+			var p = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
+			p.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(p.Value); };
+			return p;
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner != null && EditValue is DateTime d)
+			{
+				Updating = true;
+				((DateTimePicker)Inner).Value = d;
+				Updating = false;
+			}
+		}
+
+		public override bool DoValidate() { return true; }
+
+		public DateTime Time
+		{
+			get { return EditValue is DateTime d ? d : DateTime.MinValue; }
+			set { EditValue = value; }
+		}
+	}
+
+	public class CheckEdit : BaseEdit
+	{
+		public override string EditorTypeName { get { return "CheckEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
+
+		CheckBox Box { get { return (CheckBox)Inner; } }
+
+		public CheckEdit() { EditValue = false; }
+
+		protected override Control CreateInner()
+		{
+			var c = new CheckBox();
+			c.CheckedChanged += (s, e) =>
+			{
+				if (Updating)
+					return;
+				CommitUserValue(c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked);
+				if (Equals(EditValue, c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked))
+					OnCheckedChanged(EventArgs.Empty);
+			};
+			return c;
+		}
+
+		protected internal override void OnPropertiesChanged()
+		{
+			Box.Text = Properties.Caption;
+			Box.Enabled = !Properties.ReadOnly;
+			base.OnPropertiesChanged();
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			Box.Checked = Equals(EditValue, Properties.ValueChecked);
+			Updating = false;
+		}
+
+		protected override void OnEditValueChanged()
+		{
+			base.OnEditValueChanged();
+		}
+
+		public bool Checked
+		{
+			get { return Equals(EditValue, Properties.ValueChecked); }
+			set
+			{
+				if (Checked == value)
+					return;
+				EditValue = value ? Properties.ValueChecked : Properties.ValueUnchecked;
+				OnCheckedChanged(EventArgs.Empty);
+			}
+		}
+
+		public CheckState CheckState
+		{
+			get { return Checked ? CheckState.Checked : CheckState.Unchecked; }
+			set { Checked = value == CheckState.Checked; }
+		}
+
+		public override string Text { get { return Properties.Caption; } set { Properties.Caption = value; } }
+
+		public event EventHandler CheckedChanged;
+		protected virtual void OnCheckedChanged(EventArgs e) { CheckedChanged?.Invoke(this, e); }
+	}
+
+	public class PictureEdit : BaseEdit
+	{
+		public override string EditorTypeName { get { return "PictureEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemPictureEdit Properties { get { return (RepositoryItemPictureEdit)base.Properties; } }
+
+		protected override Control CreateInner() { return new PictureBox(); }
+
+		protected internal override void RefreshDisplay()
+		{
+			var box = Inner as PictureBox;
+			if (box == null)
+				return;
+			box.SizeMode = Properties.SizeMode == PictureSizeMode.Stretch ? PictureBoxSizeMode.StretchImage : Properties.SizeMode == PictureSizeMode.Clip ? PictureBoxSizeMode.CenterImage : PictureBoxSizeMode.Zoom;
+			box.Image = Image;
+		}
+
+		public Image Image
+		{
+			get
+			{
+				if (EditValue is byte[] bytes && bytes.Length > 0)
+					return Image.FromStream(new System.IO.MemoryStream(bytes));
+				return EditValue as Image;
+			}
+			set { EditValue = value; }
+		}
+	}
+
+	public class ProgressBarControl : BaseEdit
+	{
+		public override string EditorTypeName { get { return "ProgressBarControl"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemProgressBar Properties { get { return (RepositoryItemProgressBar)base.Properties; } }
+
+		protected override Control CreateInner() { return new ProgressBar(); }
+
+		protected internal override void RefreshDisplay()
+		{
+			var bar = Inner as ProgressBar;
+			if (bar == null)
+				return;
+			bar.Minimum = Properties.Minimum;
+			bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
+			bar.Step = Properties.Step;
+			bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum, Position));
+		}
+
+		public int Position
+		{
+			get { return EditValue == null ? Properties.Minimum : Convert.ToInt32(EditValue); }
+			set { EditValue = value; }
+		}
+
+		public void PerformStep() { Position += Properties.Step; }
+		public void Increment(int value) { Position += value; }
+	}
+
+	public class TrackBarControl : BaseEdit
+	{
+		public override string EditorTypeName { get { return "TrackBarControl"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemTrackBar Properties { get { return (RepositoryItemTrackBar)base.Properties; } }
+
+		protected override Control CreateInner()
+		{
+			var t = new TrackBar();
+			t.ValueChanged += (s, e) => { if (!Updating) { CommitUserValue(t.Value); OnValueChanged(EventArgs.Empty); } };
+			return t;
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			var t = Inner as TrackBar;
+			if (t == null)
+				return;
+			Updating = true;
+			t.Minimum = Properties.Minimum;
+			t.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
+			t.SmallChange = Properties.SmallChange;
+			t.LargeChange = Properties.LargeChange;
+			t.TickStyle = Properties.TickStyle;
+			t.Value = Math.Max(t.Minimum, Math.Min(t.Maximum, Value));
+			Updating = false;
+		}
+
+		public int Value
+		{
+			get { return EditValue == null ? Properties.Minimum : Convert.ToInt32(EditValue); }
+			set { EditValue = value; OnValueChanged(EventArgs.Empty); }
+		}
+
+		public event EventHandler ValueChanged;
+		protected virtual void OnValueChanged(EventArgs e) { ValueChanged?.Invoke(this, e); }
+	}
+
+	public class ColorEdit : PopupBaseEdit
+	{
+		public override string EditorTypeName { get { return "ColorEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemColorEdit Properties { get { return (RepositoryItemColorEdit)base.Properties; } }
+
+		protected internal override void RefreshDisplay()
+		{
+			base.RefreshDisplay();
+			if (Inner != null && !Color.IsEmpty)
+				Inner.BackColor = Color.FromArgb(255, Color);
+		}
+
+		protected override void DoShowPopup()
+		{
+			using (var d = new ColorDialog { Color = Color })
+				if (d.ShowDialog(this) == DialogResult.OK)
+				{
+					CommitUserValue(Properties.StoreColorAsInteger ? (object)d.Color.ToArgb() : d.Color);
+					RefreshDisplay();
+				}
+		}
+
+		public Color Color
+		{
+			get { return EditValue is int i ? Color.FromArgb(i) : EditValue is Color c ? c : Color.Empty; }
+			set { EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value; }
+		}
+	}
+
+	public class RadioGroup : BaseEdit
+	{
+		public override string EditorTypeName { get { return "RadioGroup"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)base.Properties; } }
+
+		protected override Control CreateInner() { return new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false }; }
+
+		protected internal override void OnPropertiesChanged()
+		{
+			Inner.Controls.Clear();
+			foreach (RadioGroupItem item in Properties.Items)
+			{
+				RadioGroupItem it = item;
+				var r = new RadioButton { Text = item.Description, AutoSize = true, Enabled = item.Enabled };
+				r.CheckedChanged += (s, e) => { if (!Updating && r.Checked) CommitUserValue(it.Value); };
+				Inner.Controls.Add(r);
+			}
+			base.OnPropertiesChanged();
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner == null)
+				return;
+			Updating = true;
+			for (int i = 0; i < Inner.Controls.Count && i < Properties.Items.Count; i++)
+			{
+				((RadioButton)Inner.Controls[i]).Text = Properties.Items[i].Description;
+				((RadioButton)Inner.Controls[i]).Checked = Equals(Properties.Items[i].Value, EditValue);
+			}
+			Updating = false;
+		}
+
+		public int SelectedIndex
+		{
+			get
+			{
+				for (int i = 0; i < Properties.Items.Count; i++)
+					if (Equals(Properties.Items[i].Value, EditValue))
+						return i;
+				return -1;
+			}
+			set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+		}
+	}
+
+	public class HyperLinkEdit : ButtonEdit
+	{
+		public override string EditorTypeName { get { return "HyperLinkEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemHyperLinkEdit Properties { get { return (RepositoryItemHyperLinkEdit)base.Properties; } }
+
+		protected override Control CreateInner()
+		{
+			var link = new LinkLabel();
+			link.LinkClicked += (s, e) => OnOpenLink();
+			return link;
+		}
+
+		protected internal override void RefreshDisplay()
+		{
+			if (Inner != null)
+				Inner.Text = string.IsNullOrEmpty(Properties.Caption) ? Convert.ToString(EditValue) : Properties.Caption;
+		}
+
+		public override bool DoValidate() { return true; }
+
+		public event EventHandler OpenLink;
+
+		protected virtual void OnOpenLink()
+		{
+			if (OpenLink != null)
+				OpenLink(this, EventArgs.Empty);
+			else if (EditValue != null)
+				System.Diagnostics.Process.Start(EditValue.ToString());
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Registrator
+{
+	using DevExpress.XtraEditors.Drawing;
+	using DevExpress.XtraEditors.ViewInfo;
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public class UserRepositoryItemAttribute : Attribute
+	{
+		public UserRepositoryItemAttribute(string registerMethodName) { RegisterMethodName = registerMethodName; }
+		public string RegisterMethodName { get; }
+	}
+
+	public class EditorClassInfo
+	{
+		public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible, Image image, Type accessibleType)
+		{
+			Name = name;
+			EditorType = editorType;
+			PropertiesType = propertiesType;
+		}
+
+		public string Name { get; }
+		public Type EditorType { get; }
+		public Type PropertiesType { get; }
+	}
+
+	public class EditorClassInfoCollection : CollectionBase
+	{
+		public void Add(EditorClassInfo info) { List.Add(info); }
+
+		public EditorClassInfo this[string name]
+		{
+			get
+			{
+				foreach (EditorClassInfo i in List)
+					if (i.Name == name)
+						return i;
+				return null;
+			}
+		}
+	}
+
+	/// <summary>Which editor and repository item go by each editor name.</summary>
+	public class EditorRegistrationInfo
+	{
+		public static EditorRegistrationInfo Default { get; } = new EditorRegistrationInfo();
+
+		public EditorClassInfoCollection Editors { get; } = new EditorClassInfoCollection();
+
+		EditorRegistrationInfo()
+		{
+			Add("TextEdit", typeof(TextEdit), typeof(RepositoryItemTextEdit));
+			Add("MemoEdit", typeof(MemoEdit), typeof(RepositoryItemMemoEdit));
+			Add("ButtonEdit", typeof(ButtonEdit), typeof(RepositoryItemButtonEdit));
+			Add("PopupBaseEdit", typeof(PopupBaseEdit), typeof(RepositoryItemPopupBase));
+			Add("ComboBoxEdit", typeof(ComboBoxEdit), typeof(RepositoryItemComboBox));
+			Add("ImageComboBoxEdit", typeof(ImageComboBoxEdit), typeof(RepositoryItemImageComboBox));
+			Add("LookUpEditBase", typeof(LookUpEditBase), typeof(RepositoryItemLookUpEditBase));
+			Add("LookUpEdit", typeof(LookUpEdit), typeof(RepositoryItemLookUpEdit));
+			Add("CheckedComboBoxEdit", typeof(CheckedComboBoxEdit), typeof(RepositoryItemCheckedComboBoxEdit));
+			Add("DateEdit", typeof(DateEdit), typeof(RepositoryItemDateEdit));
+			Add("BaseSpinEdit", typeof(BaseSpinEdit), typeof(RepositoryItemBaseSpinEdit));
+			Add("SpinEdit", typeof(SpinEdit), typeof(RepositoryItemSpinEdit));
+			Add("TimeEdit", typeof(TimeEdit), typeof(RepositoryItemTimeEdit));
+			Add("CheckEdit", typeof(CheckEdit), typeof(RepositoryItemCheckEdit));
+			Add("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit));
+			Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar));
+			Add("TrackBarControl", typeof(TrackBarControl), typeof(RepositoryItemTrackBar));
+			Add("ZoomTrackBarControl", typeof(TrackBarControl), typeof(RepositoryItemZoomTrackBar));
+			Add("ColorEdit", typeof(ColorEdit), typeof(RepositoryItemColorEdit));
+			Add("RadioGroup", typeof(RadioGroup), typeof(RepositoryItemRadioGroup));
+			Add("HyperLinkEdit", typeof(HyperLinkEdit), typeof(RepositoryItemHyperLinkEdit));
+		}
+
+		void Add(string name, Type edit, Type properties) { Editors.Add(new EditorClassInfo(name, edit, properties, null, null, true, null, null)); }
+	}
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+	public class BaseEditViewInfo { }
+	public class TextEditViewInfo : BaseEditViewInfo { }
+	public class ButtonEditViewInfo : TextEditViewInfo { }
+}
+
+namespace DevExpress.XtraEditors.Drawing
+{
+	public class BaseEditPainter { }
+	public class TextEditPainter : BaseEditPainter { }
+	public class ButtonEditPainter : TextEditPainter { }
+}
+
+namespace DevExpress.Accessibility
+{
+	public class BaseAccessible { }
+	public class ButtonEditAccessible : BaseAccessible { }
+}

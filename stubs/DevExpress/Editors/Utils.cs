@@ -1,0 +1,183 @@
+// Stand-in for the DevExpress WinForms control suite (written from Velratec's calls alone).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+	public enum DefaultBoolean { True, False, Default }
+	public enum HorzAlignment { Default, Near, Center, Far }
+	public enum VertAlignment { Default, Top, Center, Bottom }
+	public enum WordWrap { Default, NoWrap, Wrap }
+	public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
+	public enum FormatType { None, Numeric, DateTime, Custom }
+	public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
+
+	public class FormatInfo
+	{
+		public FormatType FormatType { get; set; }
+		public string FormatString { get; set; } = "";
+		public IFormatProvider Format { get; set; }
+
+		public bool IsEmpty { get { return FormatType == FormatType.None && string.IsNullOrEmpty(FormatString) && Format == null; } }
+
+		public void Assign(FormatInfo info)
+		{
+			FormatType = info.FormatType;
+			FormatString = info.FormatString;
+			Format = info.Format;
+		}
+
+		public virtual string GetDisplayText(object value)
+		{
+			if (value == null || value is DBNull)
+				return "";
+			if (FormatType == FormatType.None && Format == null)
+				return value.ToString();
+			string fs = FormatString ?? "";
+			try
+			{
+				if (fs.Contains("{"))
+					return string.Format(Format, fs, value);
+				if (value is IFormattable f && (fs.Length > 0 || Format != null))
+					return f.ToString(fs.Length > 0 ? fs : null, Format);
+				if (Format is ICustomFormatter cf)
+					return cf.Format(fs, value, Format);
+			}
+			catch (FormatException)
+			{
+			}
+			return value.ToString();
+		}
+	}
+
+	public class TextOptions
+	{
+		public HorzAlignment HAlignment { get; set; }
+		public VertAlignment VAlignment { get; set; }
+		public WordWrap WordWrap { get; set; }
+		public Trimming Trimming { get; set; }
+	}
+
+	public class AppearanceOptions
+	{
+		public bool UseBackColor { get; set; }
+		public bool UseForeColor { get; set; }
+		public bool UseFont { get; set; }
+		public bool UseTextOptions { get; set; }
+		public bool UseBorderColor { get; set; }
+		public bool UseImage { get; set; }
+	}
+
+	public class AppearanceObject
+	{
+		public Color BackColor { get; set; }
+		public Color BackColor2 { get; set; }
+		public Color ForeColor { get; set; }
+		public Color BorderColor { get; set; }
+		public Font Font { get; set; }
+		public Image Image { get; set; }
+		public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
+		public AppearanceOptions Options { get; } = new AppearanceOptions();
+		public TextOptions TextOptions { get; } = new TextOptions();
+
+		public virtual void Assign(AppearanceObject source)
+		{
+			BackColor = source.BackColor;
+			BackColor2 = source.BackColor2;
+			ForeColor = source.ForeColor;
+			BorderColor = source.BorderColor;
+			Font = source.Font;
+			Image = source.Image;
+		}
+	}
+
+	public class SerializableAppearanceObject : AppearanceObject
+	{
+	}
+
+	public class KeyShortcut
+	{
+		public KeyShortcut(Keys key) { Key = key; }
+		public Keys Key { get; }
+	}
+
+	[Serializable]
+	public class ImageCollectionStreamer
+	{
+	}
+
+	public class ImageCollectionImages : List<Image>
+	{
+		Dictionary<int, string> keys = new Dictionary<int, string>();
+
+		public void SetKeyName(int index, string name) { keys[index] = name; }
+
+		public new Image this[int index]
+		{
+			get { return index >= 0 && index < Count ? base[index] : null; }
+			set { base[index] = value; }
+		}
+
+		public Image this[string key]
+		{
+			get
+			{
+				foreach (var p in keys)
+					if (p.Value == key)
+						return this[p.Key];
+				return null;
+			}
+		}
+	}
+
+	public class ImageCollection : Component
+	{
+		public ImageCollection() { }
+		public ImageCollection(IContainer container) { container?.Add(this); }
+
+		public ImageCollectionImages Images { get; } = new ImageCollectionImages();
+		public Size ImageSize { get; set; } = new Size(16, 16);
+		public ImageCollectionStreamer ImageStream { get; set; }
+		public Color TransparentColor { get; set; }
+
+		public void AddImage(Image image) { Images.Add(image); }
+	}
+
+	public class ToolTipItem
+	{
+		public string Text { get; set; }
+		public Image Image { get; set; }
+	}
+
+	public class ToolTipTitleItem : ToolTipItem
+	{
+	}
+
+	public class ToolTipSeparatorItem : ToolTipItem
+	{
+	}
+
+	public class SuperToolTip
+	{
+		public List<ToolTipItem> Items { get; } = new List<ToolTipItem>();
+	}
+
+	public enum ToolTipType { Default, Standard, SuperTip }
+	public enum ToolTipLocation { Default, BottomLeft, BottomRight, BottomCenter, TopLeft, TopRight, TopCenter, LeftTop, LeftBottom, LeftCenter, RightTop, RightBottom, RightCenter }
+
+	public class ToolTipController : Component
+	{
+		public ToolTipController() { }
+		public ToolTipController(IContainer container) { container?.Add(this); }
+
+		public static ToolTipController DefaultController { get; } = new ToolTipController();
+		public int InitialDelay { get; set; }
+		public int AutoPopDelay { get; set; }
+		public bool AllowHtmlText { get; set; }
+		public ToolTipType ToolTipType { get; set; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+	}
+}
