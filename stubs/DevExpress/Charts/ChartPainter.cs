@@ -46,11 +46,7 @@ namespace DevExpress.XtraCharts
 		public void Draw()
 		{
 			g.SmoothingMode = SmoothingMode.AntiAlias;
-			bounds = chart.ClientRectangle;
-			bounds = new Rectangle(bounds.Left + chart.Padding.Left, bounds.Top + chart.Padding.Top,
-				bounds.Width - chart.Padding.Left - chart.Padding.Right, bounds.Height - chart.Padding.Top - chart.Padding.Bottom);
-
-			DrawTitles();
+			DrawTitles(true);
 
 			if (diagram == null || bounds.Width < 20 || bounds.Height < 20)
 			{
@@ -63,7 +59,7 @@ namespace DevExpress.XtraCharts
 			{
 				if (!string.IsNullOrEmpty(chart.EmptyChartText.Text))
 				{
-					TextRenderer(chart.EmptyChartText.Text, chart.EmptyChartText.Font, Color.Gray, bounds, StringAlignment.Center, StringAlignment.Center);
+					DrawText(chart.EmptyChartText.Text, chart.EmptyChartText.Font, Color.Gray, bounds, StringAlignment.Center, StringAlignment.Center);
 				}
 				return;
 			}
@@ -96,9 +92,14 @@ namespace DevExpress.XtraCharts
 		/// <summary>Zooms the X axes by factor around the argument under the mouse, within the whole range.</summary>
 		public void ZoomX(int x, double factor)
 		{
+			if (diagram == null)
+			{
+				return;
+			}
+
 			using (g = chart.CreateGraphics())
 			{
-				bounds = chart.ClientRectangle;
+				DrawTitles(false);
 				Layout();
 			}
 
@@ -426,7 +427,7 @@ namespace DevExpress.XtraCharts
 
 		#region Drawing
 
-		private void TextRenderer(string text, Font textFont, Color color, RectangleF rect, StringAlignment alignment, StringAlignment lineAlignment)
+		private void DrawText(string text, Font textFont, Color color, RectangleF rect, StringAlignment alignment, StringAlignment lineAlignment)
 		{
 			using (StringFormat format = new StringFormat { Alignment = alignment, LineAlignment = lineAlignment })
 			using (Brush brush = new SolidBrush(color))
@@ -435,13 +436,21 @@ namespace DevExpress.XtraCharts
 			}
 		}
 
-		private void DrawTitles()
+		/// <summary>Takes the padding and the titles' rows off the bounds; draws the titles if asked.</summary>
+		private void DrawTitles(bool draw)
 		{
+			Rectangle client = chart.ClientRectangle;
+			bounds = new Rectangle(client.Left + chart.Padding.Left, client.Top + chart.Padding.Top,
+				client.Width - chart.Padding.Left - chart.Padding.Right, client.Height - chart.Padding.Top - chart.Padding.Bottom);
+
 			foreach (ChartTitle title in chart.Titles.Where(x => x.Visible && !string.IsNullOrEmpty(x.Text)))
 			{
 				int height = title.Font.Height + AxisGap;
-				TextRenderer(title.Text, title.Font, title.TextColor.IsEmpty ? Color.DimGray : title.TextColor,
-					new Rectangle(bounds.Left, bounds.Top, bounds.Width, height), title.Alignment, StringAlignment.Center);
+				if (draw)
+				{
+					DrawText(title.Text, title.Font, title.TextColor.IsEmpty ? Color.DimGray : title.TextColor,
+						new Rectangle(bounds.Left, bounds.Top, bounds.Width, height), title.Alignment, StringAlignment.Center);
+				}
 				bounds = new Rectangle(bounds.Left, bounds.Top + height, bounds.Width, bounds.Height - height);
 			}
 		}
@@ -708,7 +717,7 @@ namespace DevExpress.XtraCharts
 						g.DrawLine(pen, x, y, x, y - lineLength);
 					}
 				}
-				TextRenderer(text, font, chart.ForeColor, rect, StringAlignment.Center, StringAlignment.Center);
+				DrawText(text, font, chart.ForeColor, rect, StringAlignment.Center, StringAlignment.Center);
 			}
 		}
 
@@ -738,7 +747,7 @@ namespace DevExpress.XtraCharts
 							SizeF size = g.MeasureString(item.Text, font);
 							if (x - size.Width / 2 > lastRight + AxisGap)
 							{
-								TextRenderer(item.Text, font, axisX.Label.TextColor.IsEmpty ? chart.ForeColor : axisX.Label.TextColor,
+								DrawText(item.Text, font, axisX.Label.TextColor.IsEmpty ? chart.ForeColor : axisX.Label.TextColor,
 									new RectangleF(x - size.Width / 2, plot.Bottom + axisX.Tickmarks.Length + AxisGap, size.Width, size.Height), StringAlignment.Center, StringAlignment.Near);
 								lastRight = x + size.Width / 2;
 							}
@@ -774,7 +783,7 @@ namespace DevExpress.XtraCharts
 						if (axis.Label.Visible && !string.IsNullOrEmpty(item.Text))
 						{
 							float textLeft = far ? position + axis.Tickmarks.Length + AxisGap : position - width + AxisGap;
-							TextRenderer(item.Text, font, axis.Label.TextColor.IsEmpty ? chart.ForeColor : axis.Label.TextColor,
+							DrawText(item.Text, font, axis.Label.TextColor.IsEmpty ? chart.ForeColor : axis.Label.TextColor,
 								new RectangleF(textLeft, y - font.Height / 2f, labelWidths[axis] + 2, font.Height), far ? StringAlignment.Near : StringAlignment.Far, StringAlignment.Center);
 						}
 					}

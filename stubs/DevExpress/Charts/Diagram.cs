@@ -207,8 +207,8 @@ namespace DevExpress.XtraCharts
 
 		public void SetMinMaxValues(object min, object max)
 		{
-			minValue = min;
-			maxValue = max;
+			minValue = min is int ? Convert.ToDouble(min) : min;
+			maxValue = max is int ? Convert.ToDouble(max) : max;
 			Set(ref auto, false);
 		}
 
@@ -333,10 +333,6 @@ namespace DevExpress.XtraCharts
 
 	public class AxisX : AxisXBase
 	{
-		public AxisX()
-		{
-			GridLines.Visible = true;
-		}
 	}
 
 	public class AxisY : AxisYBase
