@@ -34,14 +34,12 @@ namespace DevExpress.XtraCharts
 
 	public class CustomDrawSeriesPointEventArgs : EventArgs
 	{
-		internal CustomDrawSeriesPointEventArgs(Series series, SeriesPoint point, string labelText)
+		internal CustomDrawSeriesPointEventArgs(SeriesPoint point, string labelText)
 		{
-			Series = series;
 			SeriesPoint = point;
 			LabelText = labelText;
 		}
 
-		public Series Series { get; private set; }
 		public SeriesPoint SeriesPoint { get; private set; }
 		public string LabelText { get; set; }
 	}
@@ -185,14 +183,14 @@ namespace DevExpress.XtraCharts
 			return e.Item.Text;
 		}
 
-		internal string OnCustomDrawSeriesPoint(Series s, SeriesPoint point, string text)
+		internal string OnCustomDrawSeriesPoint(SeriesPoint point, string text)
 		{
 			if (CustomDrawSeriesPoint == null)
 			{
 				return text;
 			}
 
-			CustomDrawSeriesPointEventArgs e = new CustomDrawSeriesPointEventArgs(s, point, text);
+			CustomDrawSeriesPointEventArgs e = new CustomDrawSeriesPointEventArgs(point, text);
 			CustomDrawSeriesPoint(this, e);
 			return e.LabelText;
 		}

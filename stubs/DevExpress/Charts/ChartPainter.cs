@@ -262,7 +262,7 @@ namespace DevExpress.XtraCharts
 
 		private double[] AxisRangeX(AxisXBase axis, double[] data)
 		{
-			if (!axis.Range.Auto && !qualitative)
+			if (!axis.Range.Auto && !qualitative && ToDouble(axis.Range.MaxValue) > ToDouble(axis.Range.MinValue))
 			{
 				return new double[] { ToDouble(axis.Range.MinValue), ToDouble(axis.Range.MaxValue) };
 			}
@@ -273,7 +273,7 @@ namespace DevExpress.XtraCharts
 
 		private double[] AxisRangeY(AxisYBase axis)
 		{
-			if (!axis.Range.Auto)
+			if (!axis.Range.Auto && ToDouble(axis.Range.MaxValue) > ToDouble(axis.Range.MinValue))
 			{
 				return new double[] { ToDouble(axis.Range.MinValue), ToDouble(axis.Range.MaxValue) };
 			}
@@ -383,9 +383,10 @@ namespace DevExpress.XtraCharts
 					step = Math.Max(1, Math.Round(step));
 				}
 
-				for (double v = Math.Ceiling(r[0] / step) * step; v <= r[1] + step * 1e-9; v += step)
+				double start = Math.Ceiling(r[0] / step);
+				for (int i = 0; i < 500 && (start + i) * step <= r[1] + step * 1e-9; i++)
 				{
-					double value = Math.Round(v, 9);
+					double value = Math.Round((start + i) * step, 9);
 					if (isX && dateTime)
 					{
 						DateTime date = DateTime.FromOADate(value);
@@ -462,8 +463,6 @@ namespace DevExpress.XtraCharts
 			{
 				case DashStyle.Dot: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot; break;
 				case DashStyle.Dash: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash; break;
-				case DashStyle.DashDot: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot; break;
-				case DashStyle.DashDotDot: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot; break;
 			}
 			return pen;
 		}
@@ -577,7 +576,7 @@ namespace DevExpress.XtraCharts
 						float y = Y(AxisYOf(s), p.Values[0]);
 						RectangleF rect = RectangleF.FromLTRB(x1, Math.Min(y, baseline), Math.Max(x2, x1 + 1), Math.Max(y, baseline));
 						g.FillRectangle(brush, rect);
-						if (view.Border.Visible && rect.Width > 2)
+						if (rect.Width > 2)
 						{
 							g.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
 						}
@@ -596,7 +595,7 @@ namespace DevExpress.XtraCharts
 				{
 					g.FillPolygon(brush, polygon.ToArray());
 				}
-				if (view.Border.Visible && positions.Length > 1)
+				if (positions.Length > 1)
 				{
 					using (Pen pen = new Pen(view.Border.Color.IsEmpty ? color : view.Border.Color, view.Border.Thickness))
 					{
@@ -694,7 +693,7 @@ namespace DevExpress.XtraCharts
 
 			foreach (SeriesPoint p in points[s])
 			{
-				string text = chart.OnCustomDrawSeriesPoint(s, p, p.Values[0].ToString(CultureInfo.CurrentCulture));
+				string text = chart.OnCustomDrawSeriesPoint(p, p.Values[0].ToString(CultureInfo.CurrentCulture));
 				if (string.IsNullOrEmpty(text))
 				{
 					continue;

@@ -17,12 +17,12 @@ namespace DevExpress.Charts.Native
 namespace DevExpress.XtraCharts
 {
 	public enum ScaleType { Auto, Qualitative, Numerical, DateTime }
-	public enum AxisAlignment { Near, Far, Zero }
-	public enum FillMode { Empty, Solid, Gradient, Hatch }
-	public enum DashStyle { Empty, Solid, Dash, Dot, DashDot, DashDotDot }
-	public enum RectangleGradientMode { TopToBottom, BottomToTop, LeftToRight, RightToLeft }
-	public enum DateTimeMeasurementUnit { Millisecond, Second, Minute, Hour, Day, Week, Month, Quarter, Year }
-	public enum DateTimeFormat { ShortDate, LongDate, ShortTime, LongTime, General, MonthAndDay, MonthAndYear, QuarterAndYear, Custom }
+	public enum AxisAlignment { Near, Far }
+	public enum FillMode { Empty, Solid, Gradient }
+	public enum DashStyle { Solid, Dash, Dot }
+	public enum RectangleGradientMode { TopToBottom }
+	public enum DateTimeMeasurementUnit { Day, Minute }
+	public enum DateTimeFormat { ShortDate, ShortTime, MonthAndDay }
 
 	/// <summary>Base of the chart's parts: a change of a drawn property repaints the charts.</summary>
 	public abstract class ChartElement
@@ -240,12 +240,10 @@ namespace DevExpress.XtraCharts
 
 		public Strip(string name, object minValue, object maxValue)
 		{
-			Name = name;
 			MinValue = minValue;
 			MaxValue = maxValue;
 		}
 
-		public string Name { get; set; }
 		public object MinValue { get; private set; }
 		public object MaxValue { get; private set; }
 		public Color Color { get { return color; } set { Set(ref color, value); } }
@@ -351,10 +349,7 @@ namespace DevExpress.XtraCharts
 	{
 		public SecondaryAxisY(string name)
 		{
-			Name = name;
 		}
-
-		public string Name { get; set; }
 	}
 
 	public class SecondaryAxisXCollection : ChartElementCollection<SecondaryAxisX>

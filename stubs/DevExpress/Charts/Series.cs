@@ -7,9 +7,9 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraCharts
 {
-	public enum ViewType { Bar, Line, Area, SplineArea }
-	public enum MarkerKind { Square, Diamond, Triangle, Circle, Cross, Star }
-	public enum ResolveOverlappingMode { None, Default, HideOverlapped, JustifyAroundPoint, JustifyAllAroundPoint }
+	public enum ViewType { Bar, Area, SplineArea }
+	public enum MarkerKind { Square, Circle }
+	public enum ResolveOverlappingMode { Default, JustifyAroundPoint }
 
 	public class SeriesPoint
 	{
@@ -41,11 +41,9 @@ namespace DevExpress.XtraCharts
 	{
 		private Color color = Color.Empty;
 		private int thickness = 1;
-		private bool visible = true;
 
 		public Color Color { get { return color; } set { Set(ref color, value); } }
 		public int Thickness { get { return thickness; } set { Set(ref thickness, value); } }
-		public bool Visible { get { return visible; } set { Set(ref visible, value); } }
 	}
 
 	public class MarkerOptions : ChartElement
@@ -254,7 +252,6 @@ namespace DevExpress.XtraCharts
 		{
 			switch (viewType)
 			{
-				case ViewType.Line: View = new LineSeriesView(); break;
 				case ViewType.Area: View = new AreaSeriesView(); break;
 				case ViewType.SplineArea: View = new SplineAreaSeriesView(); break;
 				default: View = new SideBySideBarSeriesView(); break;
@@ -303,7 +300,11 @@ namespace DevExpress.XtraCharts
 					continue;
 				}
 
-				points.Add(new SeriesPoint(argumentProperty.GetValue(item), value is TimeSpan ? ((TimeSpan)value).TotalSeconds : Convert.ToDouble(value)));
+				double number = value is TimeSpan ? ((TimeSpan)value).TotalSeconds : Convert.ToDouble(value);
+				if (!double.IsNaN(number) && !double.IsInfinity(number))
+				{
+					points.Add(new SeriesPoint(argumentProperty.GetValue(item), number));
+				}
 			}
 
 			return points;
