@@ -1,0 +1,663 @@
+// Stand-in for the DevExpress WinForms control suite (written from Velratec's calls alone).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+	// The part of GridView that shows it in its GridControl's table, edits cells and keeps the layout.
+	public partial class GridView
+	{
+		BaseEdit editor;
+		int editorHandle = NoRow;
+		GridColumn editorColumn;
+
+		internal void Attach(GridControl control)
+		{
+			GridControl = control;
+			table = control.Table;
+			control.Footer.View = this;
+			table.CellValueNeeded += Table_CellValueNeeded;
+			table.CellFormatting += Table_CellFormatting;
+			table.CellPainting += Table_CellPainting;
+			table.RowPostPaint += Table_RowPostPaint;
+			table.CurrentCellChanged += Table_CurrentCellChanged;
+			table.SelectionChanged += Table_SelectionChanged;
+			table.CellMouseClick += Table_CellMouseClick;
+			table.CellMouseDown += Table_CellMouseDown;
+			table.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
+			table.ColumnWidthChanged += Table_ColumnLayoutChanged;
+			table.ColumnDisplayIndexChanged += Table_ColumnLayoutChanged;
+			table.Scroll += Table_Scroll;
+			table.MouseUp += Table_MouseUp;
+			table.Click += Table_Click;
+			table.DoubleClick += Table_DoubleClick;
+			table.KeyDown += Table_KeyDown;
+			SetDataSource(control.DataSource);
+		}
+
+		internal void Detach()
+		{
+			if (table == null)
+				return;
+			CloseEditor();
+			table.CellValueNeeded -= Table_CellValueNeeded;
+			table.CellFormatting -= Table_CellFormatting;
+			table.CellPainting -= Table_CellPainting;
+			table.RowPostPaint -= Table_RowPostPaint;
+			table.CurrentCellChanged -= Table_CurrentCellChanged;
+			table.SelectionChanged -= Table_SelectionChanged;
+			table.CellMouseClick -= Table_CellMouseClick;
+			table.CellMouseDown -= Table_CellMouseDown;
+			table.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
+			table.ColumnWidthChanged -= Table_ColumnLayoutChanged;
+			table.ColumnDisplayIndexChanged -= Table_ColumnLayoutChanged;
+			table.Scroll -= Table_Scroll;
+			table.MouseUp -= Table_MouseUp;
+			table.Click -= Table_Click;
+			table.DoubleClick -= Table_DoubleClick;
+			table.KeyDown -= Table_KeyDown;
+			table = null;
+		}
+
+		void Sync(Action action)
+		{
+			if (syncing)
+				return;
+			syncing = true;
+			try
+			{
+				action();
+			}
+			catch (InvalidOperationException)
+			{
+			}
+			finally
+			{
+				syncing = false;
+			}
+		}
+
+		/// <summary>Rebuilds the table's columns and rows from the view.</summary>
+		void UpdateTable()
+		{
+			if (table == null || updateCount > 0)
+				return;
+			Sync(() =>
+			{
+				CloseEditor();
+				var wanted = Columns.Where(c => c.Visible && (OptionsView.ShowGroupedColumns || c.GroupIndex < 0)).OrderBy(c => c.VisibleIndex).ToList();
+				if (!wanted.SequenceEqual(table.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag)))
+				{
+					table.Columns.Clear();
+					foreach (GridColumn column in wanted)
+						table.Columns.Add(new DataGridViewTextBoxColumn { Tag = column, SortMode = DataGridViewColumnSortMode.Programmatic });
+				}
+				bool autoWidth = OptionsView.ColumnAutoWidth;
+				foreach (DataGridViewColumn c in table.Columns)
+				{
+					var column = (GridColumn)c.Tag;
+					c.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : "";
+					c.AutoSizeMode = autoWidth && !column.OptionsColumn.FixedWidth ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
+					if (autoWidth)
+						c.FillWeight = Math.Max(1, column.Width);
+					else
+						c.Width = Math.Max(5, column.Width);
+					c.Frozen = column.Fixed == FixedStyle.Left;
+					c.Resizable = column.OptionsColumn.AllowSize && OptionsCustomization.AllowColumnResizing ? DataGridViewTriState.True : DataGridViewTriState.False;
+					c.DefaultCellStyle.Alignment = column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight : column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
+					var sort = SortInfo.FirstOrDefault(i => i.Column == column);
+					c.HeaderCell.SortGlyphDirection = sort == null || column.GroupIndex >= 0 ? SortOrder.None : sort.SortOrder == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.Ascending;
+				}
+				table.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
+				table.RowHeadersVisible = OptionsView.ShowIndicator;
+				table.MultiSelect = OptionsSelection.MultiSelect;
+				table.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
+				table.CellBorderStyle = OptionsView.ShowVerticalLines == DefaultBoolean.False
+					? (OptionsView.ShowHorizontalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.SingleHorizontal)
+					: (OptionsView.ShowHorizontalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.SingleVertical : DataGridViewCellBorderStyle.Single);
+				if (RowHeight > 0)
+					table.RowTemplate.Height = RowHeight;
+				table.RowCount = 0;
+				table.RowCount = shown.Count;
+				if (Appearance.SelectedRow.Options.UseBackColor)
+					table.DefaultCellStyle.SelectionBackColor = Appearance.SelectedRow.BackColor;
+				if (Appearance.SelectedRow.Options.UseForeColor)
+					table.DefaultCellStyle.SelectionForeColor = Appearance.SelectedRow.ForeColor;
+				int row = shown.IndexOf(focusedHandle);
+				if (row >= 0 && table.Columns.Count > 0)
+					table.CurrentCell = table[FirstVisibleColumn(), row];
+				else
+					table.CurrentCell = null;
+				GridControl.Footer.Visible = OptionsView.ShowFooter;
+			});
+			SyncSelectionToTable();
+			table.Invalidate();
+			GridControl.Footer.Invalidate();
+		}
+
+		void SyncSelectionToTable()
+		{
+			if (table == null || selectionCount > 0)
+				return;
+			Sync(() =>
+			{
+				table.ClearSelection();
+				for (int i = 0; i < shown.Count; i++)
+					if (shown[i] >= 0 ? IsRowSelected(shown[i]) : shown[i] == focusedHandle)
+						table.Rows[i].Selected = true;
+			});
+		}
+
+		int HandleAt(int row) { return row >= 0 && row < shown.Count ? shown[row] : NoRow; }
+
+		void Table_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+		{
+			int handle = HandleAt(e.RowIndex);
+			if (handle < 0)
+				return;
+			var column = (GridColumn)table.Columns[e.ColumnIndex].Tag;
+			e.Value = GetDisplayText(GetRow(handle), handle, column, GetRowCellValue(handle, column));
+		}
+
+		void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+		{
+			int handle = HandleAt(e.RowIndex);
+			if (handle < 0 || CustomDrawCell == null)
+				return;
+			var column = (GridColumn)table.Columns[e.ColumnIndex].Tag;
+			var appearance = new AppearanceObject();
+			var args = new RowCellCustomDrawEventArgs(handle, column, GetRowCellValue(handle, column), Convert.ToString(e.Value), appearance);
+			CustomDrawCell(this, args);
+			e.Value = args.DisplayText;
+			if (!appearance.ForeColor.IsEmpty)
+				e.CellStyle.ForeColor = appearance.ForeColor;
+			if (!appearance.BackColor.IsEmpty)
+				e.CellStyle.BackColor = appearance.BackColor;
+			if (appearance.Font != null)
+				e.CellStyle.Font = appearance.Font;
+			e.FormattingApplied = true;
+		}
+
+		void Table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+		{
+			if (e.RowIndex < 0 || HandleAt(e.RowIndex) >= 0)
+				return;
+			e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+			e.Handled = true;
+		}
+
+		void Table_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
+		{
+			int handle = HandleAt(e.RowIndex);
+			if (handle >= 0 || handle == NoRow)
+				return;
+			if (handle == NewRow)
+			{
+				using (var italic = new Font(table.Font, FontStyle.Italic))
+					TextRenderer.DrawText(e.Graphics, NewItemRowText ?? "", italic, e.RowBounds, SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+				return;
+			}
+			GroupRow group = groups[-handle - 1];
+			string text = (group.Expanded ? "\u25BE " : "\u25B8 ") + GetGroupRowText(group);
+			var bounds = new Rectangle(e.RowBounds.Left + 4 + group.Level * 16, e.RowBounds.Top, e.RowBounds.Width - 4 - group.Level * 16, e.RowBounds.Height);
+			bool isSelected = (e.State & DataGridViewElementStates.Selected) != 0;
+			using (var font = new Font(table.Font, FontStyle.Bold))
+				TextRenderer.DrawText(e.Graphics, text, font, bounds, isSelected ? table.DefaultCellStyle.SelectionForeColor : table.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+		}
+
+		void Table_CurrentCellChanged(object sender, EventArgs e)
+		{
+			if (syncing || table.CurrentCell == null)
+				return;
+			int handle = HandleAt(table.CurrentCell.RowIndex);
+			if (handle != focusedHandle)
+				Sync(() => SetFocusedRowHandle(handle, false));
+		}
+
+		void Table_SelectionChanged(object sender, EventArgs e)
+		{
+			if (syncing || !OptionsSelection.MultiSelect)
+				return;
+			selected.Clear();
+			foreach (DataGridViewRow row in table.SelectedRows)
+			{
+				int handle = HandleAt(row.Index);
+				if (handle >= 0)
+					selected.Add(GetRow(handle));
+			}
+			OnSelectionChanged();
+		}
+
+		void Table_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+		{
+			// A right click focuses the row under the mouse, as a left click does.
+			if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !table.Rows[e.RowIndex].Selected)
+				FocusedRowHandle = HandleAt(e.RowIndex);
+		}
+
+		void Table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+		{
+			if (e.RowIndex < 0)
+				return;
+			int handle = HandleAt(e.RowIndex);
+			RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), handle));
+			if (handle < 0 && handle != NewRow && e.Button == MouseButtons.Left)
+				SetRowExpanded(handle, !GetRowExpanded(handle));
+			else if ((handle >= 0 || handle == NewRow) && e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
+				ShowEditorAt(handle, (GridColumn)table.Columns[e.ColumnIndex].Tag);
+		}
+
+		void Table_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left || !OptionsCustomization.AllowSort)
+				return;
+			var column = (GridColumn)table.Columns[e.ColumnIndex].Tag;
+			ColumnSortOrder order = column.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
+			if ((Control.ModifierKeys & Keys.Shift) == 0)
+				for (int i = SortInfo.Count - 1; i >= SortInfo.GroupCount; i--)
+					if (SortInfo[i].Column != column)
+						SortInfo.RemoveAt(i);
+			column.SortOrder = order;
+		}
+
+		void Table_ColumnLayoutChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (syncing)
+				return;
+			var column = (GridColumn)e.Column.Tag;
+			if (!OptionsView.ColumnAutoWidth)
+				column.Width = e.Column.Width;
+			syncing = true;
+			try
+			{
+				foreach (DataGridViewColumn c in table.Columns)
+					((GridColumn)c.Tag).SetVisibleIndex(c.DisplayIndex);
+			}
+			finally
+			{
+				syncing = false;
+			}
+			GridControl.Footer.Invalidate();
+		}
+
+		void Table_Scroll(object sender, ScrollEventArgs e)
+		{
+			CloseEditor();
+			GridControl.Footer.Invalidate();
+		}
+
+		void Table_MouseUp(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Right || PopupMenuShowing == null)
+				return;
+			GridHitInfo hit = CalcHitInfo(e.Location);
+			var args = new PopupMenuShowingEventArgs(hit.InRow ? GridMenuType.Row : hit.InColumnPanel ? GridMenuType.Column : GridMenuType.User, e.Location);
+			PopupMenuShowing(this, args);
+		}
+
+		void Table_Click(object sender, EventArgs e) { Click?.Invoke(this, e); }
+		void Table_DoubleClick(object sender, EventArgs e) { DoubleClick?.Invoke(this, e is MouseEventArgs ? e : new MouseEventArgs(MouseButtons.Left, 2, table.PointToClient(Control.MousePosition).X, table.PointToClient(Control.MousePosition).Y, 0)); }
+
+		void Table_KeyDown(object sender, KeyEventArgs e)
+		{
+			KeyDown?.Invoke(this, e);
+			if (e.Handled)
+				return;
+			if (focusedHandle < 0 && focusedHandle != NoRow && (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Enter))
+			{
+				SetRowExpanded(focusedHandle, e.KeyCode == Keys.Enter ? !GetRowExpanded(focusedHandle) : e.KeyCode == Keys.Right);
+				e.Handled = true;
+			}
+			else if (e.KeyCode == Keys.F2 && FocusedColumn != null)
+			{
+				ShowEditorAt(focusedHandle, FocusedColumn);
+				e.Handled = true;
+			}
+		}
+
+		/// <summary>Tells what lies under a point of the grid control.</summary>
+		public GridHitInfo CalcHitInfo(Point point)
+		{
+			var info = new GridHitInfo { HitPoint = point, RowHandle = NoRow };
+			if (table == null)
+				return info;
+			DataGridView.HitTestInfo hit = table.HitTest(point.X - table.Left, point.Y - table.Top);
+			if (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader)
+			{
+				info.RowHandle = HandleAt(hit.RowIndex);
+				info.InRow = info.RowHandle != NoRow;
+			}
+			if (hit.ColumnIndex >= 0)
+				info.Column = table.Columns[hit.ColumnIndex].Tag as GridColumn;
+			info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
+			return info;
+		}
+
+		public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
+
+		public void BestFitColumns()
+		{
+			if (table == null || OptionsView.ColumnAutoWidth)
+				return;
+			Sync(() =>
+			{
+				table.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+				foreach (DataGridViewColumn c in table.Columns)
+					((GridColumn)c.Tag).Width = c.Width;
+			});
+		}
+
+		#region Editing
+
+		bool CanEdit(int handle, GridColumn column)
+		{
+			return (handle >= 0 || handle == NewRow) && column != null && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly;
+		}
+
+		public void ShowEditor()
+		{
+			ShowEditorAt(focusedHandle, FocusedColumn);
+		}
+
+		void ShowEditorAt(int handle, GridColumn column)
+		{
+			if (table == null || editor != null || !CanEdit(handle, column))
+				return;
+			var cancel = new CancelEventArgs();
+			ShowingEditor?.Invoke(this, cancel);
+			if (cancel.Cancel)
+				return;
+			RepositoryItem item = column.ColumnEdit;
+			var handlers = (CustomRowCellEditEventHandler)Delegate.Combine(CustomRowCellEdit, CustomRowCellEditForEditing);
+			if (handlers != null)
+			{
+				var ce = new CustomRowCellEditEventArgs(handle, column, item);
+				handlers(this, ce);
+				item = ce.RepositoryItem;
+			}
+			if (item != null && item.ReadOnly)
+				return;
+			int row = shown.IndexOf(handle);
+			int col = table.Columns.Cast<DataGridViewColumn>().ToList().FindIndex(c => c.Tag == column);
+			if (row < 0 || col < 0)
+				return;
+			editorHandle = handle;
+			editorColumn = column;
+			editor = (item ?? new RepositoryItemTextEdit()).CreateEditor();
+			editor.EditValue = GetRowCellValue(handle, column);
+			editor.Bounds = table.GetCellDisplayRectangle(col, row, false);
+			editor.EditValueChanged += Editor_EditValueChanged;
+			editor.KeyDown += Editor_KeyDown;
+			editor.Leave += Editor_Leave;
+			table.Controls.Add(editor);
+			editor.Focus();
+		}
+
+		void Editor_EditValueChanged(object sender, EventArgs e)
+		{
+			CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(editorHandle, editorColumn, editor.EditValue));
+		}
+
+		void Editor_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter)
+			{
+				CloseEditor();
+				e.Handled = true;
+			}
+			else if (e.KeyCode == Keys.Escape)
+			{
+				HideEditor();
+				e.Handled = true;
+			}
+		}
+
+		void Editor_Leave(object sender, EventArgs e) { CloseEditor(); }
+
+		/// <summary>Puts the editor's value into the cell and closes the editor.</summary>
+		public void CloseEditor()
+		{
+			if (editor == null)
+				return;
+			BaseEdit edit = editor;
+			int handle = editorHandle;
+			GridColumn column = editorColumn;
+			object value = edit.EditValue;
+			HideEditor();
+			try
+			{
+				if (handle == NewRow)
+				{
+					if (value != null && !(value is DBNull) && !"".Equals(value))
+						AddNewRow(column, value);
+				}
+				else if (!Equals(value, GetRowCellValue(handle, column)))
+				{
+					SetRowCellValue(handle, column, value);
+					UpdateCurrentRow(handle);
+				}
+			}
+			catch (Exception ex) when (ex is FormatException || ex.InnerException is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is NotSupportedException || ex is OverflowException)
+			{
+				// A value the field does not take leaves the cell as it was.
+			}
+		}
+
+		public void HideEditor()
+		{
+			if (editor == null)
+				return;
+			BaseEdit edit = editor;
+			editor = null;
+			edit.Leave -= Editor_Leave;
+			edit.EditValueChanged -= Editor_EditValueChanged;
+			edit.KeyDown -= Editor_KeyDown;
+			table?.Controls.Remove(edit);
+			edit.Dispose();
+			table?.Focus();
+		}
+
+		public void RefreshEditor(bool updateEditorValue)
+		{
+			if (editor != null && updateEditorValue)
+				editor.EditValue = GetRowCellValue(editorHandle, editorColumn);
+		}
+
+		/// <summary>Checks the focused row (ValidateRow) after its cells were edited.</summary>
+		public bool UpdateCurrentRow() { return UpdateCurrentRow(focusedHandle); }
+
+		bool UpdateCurrentRow(int handle)
+		{
+			object row = GetRow(handle);
+			if (row == null || ValidateRow == null)
+				return true;
+			var e = new ValidateRowEventArgs(handle, row);
+			ValidateRow(this, e);
+			if (!e.Valid)
+				MessageBox.Show(table?.FindForm(), e.ErrorText, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			return e.Valid;
+		}
+
+		#endregion
+
+		#region Layout
+
+		/// <summary>Writes the columns' order, widths, visibility, sorting and grouping.</summary>
+		public void SaveLayoutToStream(Stream stream)
+		{
+			var root = new XElement("GridLayout", new XAttribute("Version", OptionsLayout.LayoutVersion ?? ""), new XAttribute("GroupCount", GroupCount));
+			foreach (GridColumn c in Columns)
+				root.Add(new XElement("Column", new XAttribute("Name", LayoutKey(c)), new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width)));
+			foreach (GridColumnSortInfo s in SortInfo)
+				root.Add(new XElement("Sort", new XAttribute("Name", LayoutKey(s.Column)), new XAttribute("Order", s.SortOrder)));
+			new XDocument(root).Save(stream);
+		}
+
+		public void RestoreLayoutFromStream(Stream stream)
+		{
+			XElement root;
+			try
+			{
+				root = XDocument.Load(stream).Root;
+			}
+			catch (System.Xml.XmlException)
+			{
+				return;
+			}
+			if (root == null || root.Name != "GridLayout" || (string)root.Attribute("Version") != (OptionsLayout.LayoutVersion ?? ""))
+				return;
+			BeginUpdate();
+			try
+			{
+				foreach (XElement e in root.Elements("Column"))
+				{
+					GridColumn column = Columns.FirstOrDefault(c => LayoutKey(c) == (string)e.Attribute("Name"));
+					if (column == null)
+						continue;
+					column.Width = (int)e.Attribute("Width");
+					column.SetVisibleIndex(-1);
+				}
+				foreach (XElement e in root.Elements("Column").OrderBy(x => (int)x.Attribute("VisibleIndex")).Where(x => (int)x.Attribute("VisibleIndex") >= 0))
+				{
+					GridColumn column = Columns.FirstOrDefault(c => LayoutKey(c) == (string)e.Attribute("Name"));
+					if (column != null)
+						SetColumnVisibleIndex(column, (int)e.Attribute("VisibleIndex"));
+				}
+				var sorts = root.Elements("Sort").Select(e => new { Column = Columns.FirstOrDefault(c => LayoutKey(c) == (string)e.Attribute("Name")), Order = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)e.Attribute("Order")) }).Where(s => s.Column != null).ToList();
+				building = true;
+				SortInfo.Clear();
+				SortInfo.AddRange(sorts.Select(s => new GridColumnSortInfo(s.Column, s.Order)).ToArray());
+				SortInfo.GroupCount = (int)root.Attribute("GroupCount");
+			}
+			finally
+			{
+				building = false;
+				updateCount = Math.Max(0, updateCount - 1);
+			}
+			RefreshData();
+		}
+
+		static string LayoutKey(GridColumn column) { return string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name; }
+
+		#endregion
+	}
+
+	public class GridOptionsView
+	{
+		public bool ShowGroupPanel { get; set; } = true;
+		public bool ShowIndicator { get; set; } = true;
+		public bool ShowDetailButtons { get; set; } = true;
+		public bool ShowFooter { get; set; }
+		public bool ShowColumnHeaders { get; set; } = true;
+		public bool ShowGroupedColumns { get; set; }
+		public bool ShowViewCaption { get; set; }
+		public bool ShowAutoFilterRow { get; set; }
+		public bool EnableAppearanceEvenRow { get; set; }
+		public bool EnableAppearanceOddRow { get; set; }
+		public bool RowAutoHeight { get; set; }
+		public bool ColumnAutoWidth { get; set; } = true;
+		public DefaultBoolean ShowVerticalLines { get; set; }
+		public DefaultBoolean ShowHorizontalLines { get; set; }
+		public DefaultBoolean ShowPreviewRowLines { get; set; }
+		public NewItemRowPosition NewItemRowPosition { get; set; }
+	}
+
+	public class GridOptionsBehavior
+	{
+		public bool Editable { get; set; } = true;
+		public bool ReadOnly { get; set; }
+		public bool AutoExpandAllGroups { get; set; }
+		public bool AllowIncrementalSearch { get; set; }
+		public EditorShowMode EditorShowMode { get; set; }
+	}
+
+	public class GridOptionsSelection
+	{
+		public bool MultiSelect { get; set; }
+		public bool EnableAppearanceFocusedCell { get; set; } = true;
+		public bool EnableAppearanceHideSelection { get; set; } = true;
+	}
+
+	public class GridOptionsMenu
+	{
+		public bool EnableColumnMenu { get; set; } = true;
+		public bool EnableFooterMenu { get; set; } = true;
+		public bool EnableGroupPanelMenu { get; set; } = true;
+		public bool ShowAutoFilterRowItem { get; set; } = true;
+		public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
+		public bool ShowGroupSortSummaryItems { get; set; } = true;
+		public bool ShowSplitItem { get; set; } = true;
+		public bool ShowGroupSummaryEditorItem { get; set; }
+		public DefaultBoolean ShowAddNewSummaryItem { get; set; }
+	}
+
+	public class GridOptionsCustomization
+	{
+		public bool AllowFilter { get; set; } = true;
+		public bool AllowGroup { get; set; } = true;
+		public bool AllowSort { get; set; } = true;
+		public bool AllowColumnMoving { get; set; } = true;
+		public bool AllowColumnResizing { get; set; } = true;
+		public bool AllowQuickHideColumns { get; set; } = true;
+	}
+
+	public class GridOptionsFilter
+	{
+		public bool AllowFilterEditor { get; set; } = true;
+		public bool UseNewCustomFilterDialog { get; set; }
+	}
+
+	public class GridOptionsNavigation
+	{
+		public bool AutoFocusNewRow { get; set; }
+	}
+
+	public class GridOptionsFind
+	{
+		public bool AllowFindPanel { get; set; } = true;
+	}
+
+	public class OptionsColumnLayout
+	{
+		public bool AddNewColumns { get; set; } = true;
+		public bool RemoveOldColumns { get; set; } = true;
+		public bool StoreAllOptions { get; set; }
+		public bool StoreAppearance { get; set; }
+		public bool StoreLayout { get; set; } = true;
+	}
+
+	public class GridOptionsLayout
+	{
+		public string LayoutVersion { get; set; } = "";
+		public bool StoreAllOptions { get; set; }
+		public bool StoreAppearance { get; set; }
+		public bool StoreDataSettings { get; set; } = true;
+		public bool StoreVisualOptions { get; set; } = true;
+		public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout();
+	}
+
+	public class GridViewAppearances
+	{
+		public AppearanceObject FocusedRow { get; } = new AppearanceObject();
+		public AppearanceObject SelectedRow { get; } = new AppearanceObject();
+		public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
+		public AppearanceObject FooterPanel { get; } = new AppearanceObject();
+		public AppearanceObject GroupRow { get; } = new AppearanceObject();
+		public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
+		public AppearanceObject Row { get; } = new AppearanceObject();
+		public AppearanceObject EvenRow { get; } = new AppearanceObject();
+	}
+}
