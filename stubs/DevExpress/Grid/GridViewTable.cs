@@ -12,6 +12,7 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
@@ -489,6 +490,35 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (!e.Valid)
 				MessageBox.Show(table?.FindForm(), e.ErrorText, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return e.Valid;
+		}
+
+		#endregion
+
+		#region Export
+
+		/// <summary>Writes the visible columns of all data rows, as shown, to a CSV, HTML or Excel 2003 XML (xls) file.</summary>
+		public void Export(ExportTarget target, string fileName, ExportOptionsBase options)
+		{
+			var columns = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+			var lines = new List<string[]> { columns.Select(c => c.Caption).ToArray() };
+			for (int h = 0; h < order.Length; h++)
+				lines.Add(columns.Select(c => GetRowCellDisplayText(h, c) ?? "").ToArray());
+			var esc = new Func<string, string>(t => System.Security.SecurityElement.Escape(t ?? ""));
+			switch (target)
+			{
+				case ExportTarget.Csv:
+					File.WriteAllLines(fileName, lines.Select(l => string.Join(";", l.Select(t => t.Contains(";") || t.Contains("\"") ? "\"" + t.Replace("\"", "\"\"") + "\"" : t))), System.Text.Encoding.Default);
+					break;
+				case ExportTarget.Html:
+					File.WriteAllText(fileName, "<html><body><table border=\"1\">" + string.Concat(lines.Select((l, i) => "<tr>" + string.Concat(l.Select(t => (i == 0 ? "<th>" : "<td>") + esc(t) + (i == 0 ? "</th>" : "</td>"))) + "</tr>")) + "</table></body></html>");
+					break;
+				case ExportTarget.Xls:
+					File.WriteAllText(fileName, "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet ss:Name=\"Sheet1\"><Table>"
+						+ string.Concat(lines.Select(l => "<Row>" + string.Concat(l.Select(t => "<Cell><Data ss:Type=\"String\">" + esc(t) + "</Data></Cell>")) + "</Row>")) + "</Table></Worksheet></Workbook>");
+					break;
+				default:
+					throw new NotSupportedException("This export format is not available; use CSV, HTML or XLS.");
+			}
 		}
 
 		#endregion
