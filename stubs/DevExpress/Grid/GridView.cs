@@ -46,6 +46,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		const int NoRow = GridControl.InvalidRowHandle;
 		const int NewRow = GridControl.NewItemRowHandle;
 
+		// Rows are told apart by reference, whatever their Equals says.
+		sealed class SameObject : IEqualityComparer<object>
+		{
+			public static readonly SameObject Comparer = new SameObject();
+			public new bool Equals(object a, object b) { return ReferenceEquals(a, b); }
+			public int GetHashCode(object o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
+		}
+
 		class GroupRow
 		{
 			public int Handle, Level, Parent, First, Count;
@@ -58,14 +66,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 		GridTable table;
 		object dataSource;
 		List<object> items = new List<object>();
-		int[] order = new int[0];
+		int[] order = new int[0], handleOf = new int[0];
+		Dictionary<object, int> indexOf = new Dictionary<object, int>(SameObject.Comparer);
 		List<GroupRow> groups = new List<GroupRow>();
 		List<int> topRows = new List<int>();
 		List<int> shown = new List<int>();
-		HashSet<object> selected = new HashSet<object>();
+		HashSet<object> selected = new HashSet<object>(SameObject.Comparer);
 		HashSet<string> expandedKeys = new HashSet<string>();
 		int focusedHandle = NoRow;
-		int updateCount, selectionCount;
+		int updateCount, dataUpdateCount, selectionCount;
 		bool building, syncing;
 
 		public GridView()
@@ -163,7 +172,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Source_ListChanged(object sender, ListChangedEventArgs e)
 		{
-			if (!building && updateCount == 0 && e.ListChangedType != ListChangedType.ItemChanged)
+			if (!building && dataUpdateCount == 0 && e.ListChangedType != ListChangedType.ItemChanged)
 				RefreshData();
 			else if (e.ListChangedType == ListChangedType.ItemChanged)
 				table?.Invalidate();
@@ -171,7 +180,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public void RefreshData()
 		{
-			if (updateCount > 0)
+			if (dataUpdateCount > 0)
 				return;
 			object focusedRow = GetRow(focusedHandle);
 			building = true;
@@ -188,7 +197,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				building = false;
 			}
-			selected.RemoveWhere(o => !items.Contains(o));
+			selected.RemoveWhere(o => !indexOf.ContainsKey(o));
 			int handle = focusedRow != null ? GetRowHandleOfRow(focusedRow) : NoRow;
 			if (handle == NoRow && order.Length > 0)
 				handle = shown.Count > 0 ? shown[0] : 0;
@@ -199,14 +208,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public void RefreshRow(int rowHandle) { table?.Invalidate(); }
 		public void BeginUpdate() { updateCount++; }
 		public void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; UpdateTable(); } }
-		public void BeginDataUpdate() { updateCount++; }
-		public void EndDataUpdate() { if (--updateCount <= 0) { updateCount = 0; RefreshData(); } }
+		public void BeginDataUpdate() { dataUpdateCount++; }
+		public void EndDataUpdate() { if (--dataUpdateCount <= 0) { dataUpdateCount = 0; RefreshData(); } }
+		public override void BeginInit() { updateCount++; dataUpdateCount++; }
+		public override void EndInit() { updateCount = Math.Max(0, updateCount - 1); EndDataUpdate(); }
 		public void BeginSelection() { selectionCount++; }
 		public void EndSelection() { if (--selectionCount <= 0) { selectionCount = 0; SyncSelectionToTable(); OnSelectionChanged(); } }
 
 		internal void OnSortChanged()
 		{
-			if (!building && updateCount == 0 && table != null)
+			if (!building && dataUpdateCount == 0 && table != null)
 				RefreshData();
 		}
 
@@ -253,6 +264,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 					return a.CompareTo(b);
 				});
 			order = index.ToArray();
+			handleOf = new int[order.Length];
+			for (int h = 0; h < order.Length; h++)
+				handleOf[order[h]] = h;
+			indexOf.Clear();
+			for (int i = 0; i < items.Count; i++)
+				if (items[i] != null && !indexOf.ContainsKey(items[i]))
+					indexOf[items[i]] = i;
 
 			groups.Clear();
 			topRows = BuildGroups(0, 0, order.Length, NoRow, "");
@@ -437,16 +455,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public int GetRowHandle(int dataSourceIndex)
 		{
-			int handle = Array.IndexOf(order, dataSourceIndex);
-			return handle < 0 ? NoRow : handle;
+			return dataSourceIndex >= 0 && dataSourceIndex < handleOf.Length ? handleOf[dataSourceIndex] : NoRow;
 		}
 
 		public int GetDataSourceRowIndex(int rowHandle) { return rowHandle >= 0 && rowHandle < order.Length ? order[rowHandle] : -1; }
 
 		int GetRowHandleOfRow(object row)
 		{
-			int index = items.IndexOf(row);
-			return index < 0 ? NoRow : GetRowHandle(index);
+			return row != null && indexOf.TryGetValue(row, out int index) ? GetRowHandle(index) : NoRow;
 		}
 
 		public object GetRowCellValue(int rowHandle, GridColumn column)

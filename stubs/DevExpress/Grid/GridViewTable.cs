@@ -73,10 +73,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table = null;
 		}
 
+		// Changes the table from the view; the table's own events are not fed back meanwhile.
 		void Sync(Action action)
 		{
-			if (syncing)
-				return;
+			bool was = syncing;
 			syncing = true;
 			try
 			{
@@ -87,7 +87,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			finally
 			{
-				syncing = false;
+				syncing = was;
 			}
 		}
 
@@ -549,7 +549,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			if (root == null || root.Name != "GridLayout" || (string)root.Attribute("Version") != (OptionsLayout.LayoutVersion ?? ""))
 				return;
-			BeginUpdate();
+			dataUpdateCount++;
 			try
 			{
 				foreach (XElement e in root.Elements("Column"))
@@ -575,9 +575,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			finally
 			{
 				building = false;
-				updateCount = Math.Max(0, updateCount - 1);
 			}
-			RefreshData();
+			EndDataUpdate();
 		}
 
 		static string LayoutKey(GridColumn column) { return string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name; }
