@@ -459,7 +459,18 @@ namespace DevExpress.XtraBars
 		public BarItem Item { get; private set; }
 		public bool BeginGroup { get { return beginGroup; } set { beginGroup = value; if (Collection != null) Collection.OnChanged(); } }
 		bool beginGroup;
-		public string Caption { get { return Item.Caption; } }
+		public string Caption
+		{
+			get { return caption ?? Item.Caption; }
+			set
+			{
+				caption = value;
+				if (ToolItem != null)
+					ToolItem.Text = Caption;
+			}
+		}
+
+		string caption;
 		public bool Visible { get { return Item.Visibility != BarItemVisibility.Never; } }
 		internal BarItemLinkCollection Collection { get; set; }
 		internal ToolStripItem ToolItem { get; set; }

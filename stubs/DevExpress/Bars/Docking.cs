@@ -334,6 +334,7 @@ namespace DevExpress.XtraBars.Docking
 		public BarAndDockingController Controller { get; set; }
 		public object Images { get; set; }
 		public object MenuManager { get; set; }
+		public string LayoutVersion { get; set; }
 
 		public ContainerControl Form
 		{
