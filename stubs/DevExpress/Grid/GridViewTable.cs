@@ -27,6 +27,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		internal void Attach(GridControl control)
 		{
+			Detach();
 			GridControl = control;
 			table = control.Table;
 			control.Footer.View = this;
