@@ -56,13 +56,11 @@ namespace DevExpress.XtraGrid.Columns
 		public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 		public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
 		public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 		public RepositoryItem ColumnEdit { get; set; }
 		public ColumnSortMode SortMode { get; set; }
 		public ColumnGroupInterval GroupInterval { get; set; }
 		public ShowButtonModeEnum ShowButtonMode { get; set; }
 		public FixedStyle Fixed { get; set; }
-		public object Tag { get; set; }
 		public bool ReadOnly { get { return OptionsColumn.ReadOnly; } }
 		public GridColumnSummaryItemCollection Summary { get { return summary; } }
 
@@ -159,13 +157,6 @@ namespace DevExpress.XtraGrid.Columns
 
 		internal GridColumnCollection(GridView view) { this.view = view; }
 
-		public GridColumn this[string fieldName]
-		{
-			get { return this.FirstOrDefault(c => c.FieldName == fieldName) ?? this.FirstOrDefault(c => c.Name == fieldName); }
-		}
-
-		public GridColumn ColumnByFieldName(string fieldName) { return this.FirstOrDefault(c => c.FieldName == fieldName); }
-
 		public GridColumn Add()
 		{
 			var column = new GridColumn();
@@ -185,20 +176,6 @@ namespace DevExpress.XtraGrid.Columns
 				Add(column);
 		}
 
-		public new bool Remove(GridColumn column)
-		{
-			view.SortInfo.Remove(column);
-			bool removed = base.Remove(column);
-			view.OnLayoutChanged();
-			return removed;
-		}
-
-		public new void Clear()
-		{
-			view.SortInfo.Clear();
-			base.Clear();
-			view.OnLayoutChanged();
-		}
 	}
 
 	public class GridColumnSortInfo

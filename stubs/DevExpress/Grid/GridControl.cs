@@ -100,8 +100,6 @@ namespace DevExpress.XtraGrid
 		public string FieldName { get; set; } = "";
 		public string DisplayFormat { get { return displayFormat; } set { displayFormat = value ?? ""; } }
 		public IFormatProvider Format { get; set; }
-		public object Tag { get; set; }
-
 		/// <summary>Formats a computed summary value.</summary>
 		internal string GetDisplayText(object value)
 		{
@@ -129,12 +127,7 @@ namespace DevExpress.XtraGrid
 	public class GridGroupSummaryItem : GridSummaryItem
 	{
 		public GridGroupSummaryItem() { }
-		public GridGroupSummaryItem(SummaryItemType summaryType, string fieldName, GridColumn showInGroupColumnFooter, string displayFormat) : base(summaryType, fieldName, displayFormat)
-		{
-			ShowInGroupColumnFooter = showInGroupColumnFooter;
-		}
-
-		public GridColumn ShowInGroupColumnFooter { get; set; }
+		public GridGroupSummaryItem(SummaryItemType summaryType, string fieldName, GridColumn showInGroupColumnFooter, string displayFormat) : base(summaryType, fieldName, displayFormat) { }
 	}
 
 	public class GridSummaryItemCollection : List<GridSummaryItem>

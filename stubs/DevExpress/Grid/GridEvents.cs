@@ -11,13 +11,8 @@ namespace DevExpress.XtraGrid.Views.Base
 {
 	public class FocusedRowChangedEventArgs : EventArgs
 	{
-		public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-		{
-			PrevFocusedRowHandle = prevFocusedRowHandle;
-			FocusedRowHandle = focusedRowHandle;
-		}
+		public FocusedRowChangedEventArgs(int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
 
-		public int PrevFocusedRowHandle { get; }
 		public int FocusedRowHandle { get; }
 	}
 
@@ -73,7 +68,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public object CellValue { get; }
 		public string DisplayText { get; set; }
 		public AppearanceObject Appearance { get; }
-		public bool Handled { get; set; }
 	}
 
 	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
@@ -83,22 +77,19 @@ namespace DevExpress.XtraGrid.Views.Base
 		public RowObjectCustomDrawEventArgs(object info) { Info = info; }
 
 		public object Info { get; }
-		public bool Handled { get; set; }
 	}
 
 	public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
 
 	public class CustomColumnSortEventArgs : EventArgs
 	{
-		public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, object rowObject1, object rowObject2, int listSourceRowIndex1, int listSourceRowIndex2)
+		public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, object rowObject1, object rowObject2)
 		{
 			Column = column;
 			Value1 = value1;
 			Value2 = value2;
 			RowObject1 = rowObject1;
 			RowObject2 = rowObject2;
-			ListSourceRowIndex1 = listSourceRowIndex1;
-			ListSourceRowIndex2 = listSourceRowIndex2;
 		}
 
 		public GridColumn Column { get; }
@@ -106,8 +97,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public object Value2 { get; }
 		public object RowObject1 { get; }
 		public object RowObject2 { get; }
-		public int ListSourceRowIndex1 { get; }
-		public int ListSourceRowIndex2 { get; }
 		public int Result { get; set; }
 		public bool Handled { get; set; }
 	}
@@ -153,7 +142,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public RowClickEventArgs(MouseEventArgs e, int rowHandle) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; }
 
 		public int RowHandle { get; }
-		public bool Handled { get; set; }
 	}
 
 	public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);

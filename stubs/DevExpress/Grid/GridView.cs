@@ -205,7 +205,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			SetFocusedRowHandle(handle, true);
 		}
 
-		public void RefreshRow(int rowHandle) { table?.Invalidate(); }
 		public void BeginUpdate() { updateCount++; }
 		public void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; UpdateTable(); } }
 		public void BeginDataUpdate() { dataUpdateCount++; }
@@ -316,7 +315,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			object v1 = GetRowCellValue(handle1, column), v2 = GetRowCellValue(handle2, column);
 			if (column.SortMode == ColumnSortMode.Custom && CustomColumnGroup != null)
 			{
-				var e = new CustomColumnSortEventArgs(column, v1, v2, GetRow(handle1), GetRow(handle2), order[handle1], order[handle2]);
+				var e = new CustomColumnSortEventArgs(column, v1, v2, GetRow(handle1), GetRow(handle2));
 				CustomColumnGroup(this, e);
 				if (e.Handled)
 					return e.Result;
@@ -329,7 +328,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			object v1 = GetValue(items[index1], column.FieldName), v2 = GetValue(items[index2], column.FieldName);
 			if (column.SortMode == ColumnSortMode.Custom && CustomColumnSort != null)
 			{
-				var e = new CustomColumnSortEventArgs(column, v1, v2, items[index1], items[index2], index1, index2);
+				var e = new CustomColumnSortEventArgs(column, v1, v2, items[index1], items[index2]);
 				CustomColumnSort(this, e);
 				if (e.Handled)
 					return e.Result;
@@ -444,7 +443,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return rowHandle >= 0 ? rowHandle < order.Length : rowHandle != NoRow && -rowHandle - 1 < groups.Count;
 		}
 
-		public bool IsGroupRow(int rowHandle) { return rowHandle < 0 && IsValidRowHandle(rowHandle); }
+		bool IsGroupRow(int rowHandle) { return rowHandle < 0 && IsValidRowHandle(rowHandle); }
 
 		public object GetRow(int rowHandle)
 		{
@@ -457,8 +456,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			return dataSourceIndex >= 0 && dataSourceIndex < handleOf.Length ? handleOf[dataSourceIndex] : NoRow;
 		}
-
-		public int GetDataSourceRowIndex(int rowHandle) { return rowHandle >= 0 && rowHandle < order.Length ? order[rowHandle] : -1; }
 
 		int GetRowHandleOfRow(object row)
 		{
@@ -477,9 +474,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return GetValue(GetRow(rowHandle), column.FieldName);
 		}
 
-		public object GetRowCellValue(int rowHandle, string fieldName) { return GetValue(GetRow(rowHandle), fieldName); }
-
-		public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+		string GetRowCellDisplayText(int rowHandle, GridColumn column)
 		{
 			return GetDisplayText(GetRow(rowHandle), rowHandle, column, GetRowCellValue(rowHandle, column));
 		}
@@ -557,8 +552,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 				UpdateShown();
 		}
 
-		public void SetRowExpanded(int rowHandle, bool expanded) { SetRowExpanded(rowHandle, expanded, false); }
-
 		public void ExpandAllGroups()
 		{
 			foreach (GroupRow g in groups)
@@ -588,7 +581,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			for (int p = GetParentRowHandle(rowHandle); p != NoRow; p = GetParentRowHandle(p))
 				if (!GetRowExpanded(p))
-					SetRowExpanded(p, true);
+					SetRowExpanded(p, true, false);
 			int row = shown.IndexOf(rowHandle);
 			if (table != null && row >= 0 && (row < table.FirstDisplayedScrollingRowIndex || row >= table.FirstDisplayedScrollingRowIndex + table.DisplayedRowCount(false)))
 				table.FirstDisplayedScrollingRowIndex = row;
@@ -620,7 +613,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				Sync(() => table.CurrentCell = table[Math.Max(0, table.CurrentCell?.ColumnIndex ?? FirstVisibleColumn()), row]);
 			SyncSelectionToTable();
 			if (previous != handle)
-				FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, handle));
+				FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(handle));
 		}
 
 		int FirstVisibleColumn()
@@ -652,12 +645,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			object row = GetRow(rowHandle);
 			if (row != null && selected.Add(row))
-				SelectionUpdated();
-		}
-
-		public void UnselectRow(int rowHandle)
-		{
-			if (selected.Remove(GetRow(rowHandle) ?? this))
 				SelectionUpdated();
 		}
 
@@ -796,7 +783,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return "";
 			GroupRow group = groups[-rowHandle - 1];
 			return string.Join(", ", GroupSummary.Where(i => i.SummaryType != SummaryItemType.None)
-				.Select(i => i.GetDisplayText(CalcSummary(i, Columns.ColumnByFieldName(i.FieldName), group.First, group.Count, false))));
+				.Select(i => i.GetDisplayText(CalcSummary(i, null, group.First, group.Count, false))));
 		}
 
 		string GetGroupRowText(GroupRow group)

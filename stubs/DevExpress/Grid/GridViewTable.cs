@@ -257,7 +257,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			int handle = HandleAt(e.RowIndex);
 			RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), handle));
 			if (handle < 0 && handle != NewRow && e.Button == MouseButtons.Left)
-				SetRowExpanded(handle, !GetRowExpanded(handle));
+				SetRowExpanded(handle, !GetRowExpanded(handle), false);
 			else if ((handle >= 0 || handle == NewRow) && e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
 				ShowEditorAt(handle, (GridColumn)table.Columns[e.ColumnIndex].Tag);
 		}
@@ -320,7 +320,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			if (focusedHandle < 0 && focusedHandle != NoRow && (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Enter))
 			{
-				SetRowExpanded(focusedHandle, e.KeyCode == Keys.Enter ? !GetRowExpanded(focusedHandle) : e.KeyCode == Keys.Right);
+				SetRowExpanded(focusedHandle, e.KeyCode == Keys.Enter ? !GetRowExpanded(focusedHandle) : e.KeyCode == Keys.Right, false);
 				e.Handled = true;
 			}
 			else if (e.KeyCode == Keys.F2 && FocusedColumn != null)
@@ -347,8 +347,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
 			return info;
 		}
-
-		public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
 
 		public void BestFitColumns()
 		{
@@ -458,7 +456,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 		}
 
-		public void HideEditor()
+		void HideEditor()
 		{
 			if (editor == null)
 				return;
@@ -596,7 +594,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool ShowViewCaption { get; set; }
 		public bool ShowAutoFilterRow { get; set; }
 		public bool EnableAppearanceEvenRow { get; set; }
-		public bool EnableAppearanceOddRow { get; set; }
 		public bool RowAutoHeight { get; set; }
 		public bool ColumnAutoWidth { get; set; } = true;
 		public DefaultBoolean ShowVerticalLines { get; set; }
@@ -685,9 +682,5 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public AppearanceObject SelectedRow { get; } = new AppearanceObject();
 		public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
 		public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-		public AppearanceObject GroupRow { get; } = new AppearanceObject();
-		public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-		public AppearanceObject Row { get; } = new AppearanceObject();
-		public AppearanceObject EvenRow { get; } = new AppearanceObject();
 	}
 }

@@ -35,8 +35,6 @@ namespace DevExpress.XtraVerticalGrid
 	public class VGridAppearanceCollection
 	{
 		public AppearanceObject RecordValue { get; } = new AppearanceObject();
-		public AppearanceObject RowHeaderPanel { get; } = new AppearanceObject();
-		public AppearanceObject Category { get; } = new AppearanceObject();
 	}
 
 	/// <summary>Shows records as columns and the rows' fields of them as rows, under category rows.</summary>
@@ -196,12 +194,12 @@ namespace DevExpress.XtraVerticalGrid
 				return;
 			var appearance = new AppearanceObject();
 			if (e.ColumnIndex == 0)
-				CustomDrawRowHeaderCell?.Invoke(this, new CustomDrawRowHeaderCellEventArgs(row, appearance));
+				CustomDrawRowHeaderCell?.Invoke(this, new CustomDrawRowHeaderCellEventArgs(appearance));
 			else
 			{
 				if (row.Appearance.TextOptions.HAlignment == HorzAlignment.Far)
 					e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-				CustomDrawRowValueCell?.Invoke(this, new CustomDrawRowValueCellEventArgs(row, e.ColumnIndex - 1, e.Value, appearance));
+				CustomDrawRowValueCell?.Invoke(this, new CustomDrawRowValueCellEventArgs(appearance));
 			}
 			if (!appearance.ForeColor.IsEmpty)
 				e.CellStyle.ForeColor = appearance.ForeColor;
@@ -315,17 +313,8 @@ namespace DevExpress.XtraVerticalGrid.Events
 {
 	public class CustomDrawRowValueCellEventArgs : EventArgs
 	{
-		public CustomDrawRowValueCellEventArgs(BaseRow row, int recordIndex, object cellValue, AppearanceObject appearance)
-		{
-			Row = row;
-			RecordIndex = recordIndex;
-			CellValue = cellValue;
-			Appearance = appearance;
-		}
+		public CustomDrawRowValueCellEventArgs(AppearanceObject appearance) { Appearance = appearance; }
 
-		public BaseRow Row { get; }
-		public int RecordIndex { get; }
-		public object CellValue { get; }
 		public AppearanceObject Appearance { get; }
 	}
 
@@ -333,13 +322,8 @@ namespace DevExpress.XtraVerticalGrid.Events
 
 	public class CustomDrawRowHeaderCellEventArgs : EventArgs
 	{
-		public CustomDrawRowHeaderCellEventArgs(BaseRow row, AppearanceObject appearance)
-		{
-			Row = row;
-			Appearance = appearance;
-		}
+		public CustomDrawRowHeaderCellEventArgs(AppearanceObject appearance) { Appearance = appearance; }
 
-		public BaseRow Row { get; }
 		public AppearanceObject Appearance { get; }
 	}
 
