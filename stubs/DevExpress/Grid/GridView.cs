@@ -203,6 +203,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 				handle = shown.Count > 0 ? shown[0] : 0;
 			UpdateTable();
 			SetFocusedRowHandle(handle, true);
+			if (OptionsSelection.MultiSelect && selected.Count == 0 && focusedHandle >= 0)
+			{
+				// At first the focused row is the selection.
+				selected.Add(GetRow(focusedHandle));
+				SelectionUpdated();
+			}
 		}
 
 		public void BeginUpdate() { updateCount++; }
