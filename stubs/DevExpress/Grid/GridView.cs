@@ -495,7 +495,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			PropertyDescriptor pd = owner == null ? null : FindProperty(owner, column.FieldName.Substring(dot + 1));
 			if (pd == null || pd.IsReadOnly)
 				return;
-			pd.SetValue(owner, ConvertTo(value, pd.PropertyType));
+			value = ConvertTo(value, pd.PropertyType);
+			pd.SetValue(owner, value);
 			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
 			table?.Invalidate();
 		}
