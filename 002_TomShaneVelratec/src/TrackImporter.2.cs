@@ -5,26 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Scrolling;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.Data;
-using DevExpress.XtraCharts;
-using DevExpress.Charts.Native;
-using DevExpress.XtraCharts.Designer.Native;
 
 using TomShane.Velratec;
 using TomShane.Velratec.Core;
-using TomShane.Velratec.Drawing;
-using TomShane.Velratec.Map;
-using TomShane.Velratec.Fit;
 using TomShane.Velratec.Weather;
 
 namespace TomShane.Velratec

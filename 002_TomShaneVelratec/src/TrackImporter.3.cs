@@ -1,24 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using FitLib = TomShane.Velratec.Fit;
 using System.Globalization;
-using DevExpress.Utils;
-using DevExpress.XtraEditors;
 using System.Xml.Linq;
 using System.Linq;
 using System.Text;
 using TomShane.Velratec.Core;
 using System.Text.RegularExpressions;
-using TrackLib = TomShane.Velratec.Fit.Fit9TrackLib;
-using ZoneLib = TomShane.Velratec.Fit.FitSpeedZoneLib;
-using LapLib = TomShane.Velratec.Fit.FitLapLib;
 using System.Runtime.Serialization.Formatters.Binary;
-using DevExpress.XtraRichEdit;
-using TomShane.Velratec.Map;
 using System.ComponentModel;
-using DevExpress.XtraGrid;
-using DevExpress.XtraSplashScreen;
 using TomShane.Velratec.Weather;
 
 namespace TomShane.Velratec

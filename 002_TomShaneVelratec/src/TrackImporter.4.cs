@@ -16,7 +16,6 @@ namespace TomShane.Velratec
 {
     partial class TrackImporter
     {
-        private List<Row> rowCache;
 
         private void ImportSteTrack(ImportFileInfo fileInfo, string file)
         {
@@ -230,7 +229,7 @@ namespace TomShane.Velratec
                 {
                     var hr = Convert.ToInt32(rxMode.Groups["hr"].Captures[i].Value);
                     var spd = ftspd ? Speed.Convert(Convert.ToDouble(rxMode.Groups[speedDataGroup].Captures[i].Value) * 0.1,
-                        metric ? SpeedUnits.Kmh : SpeedUnits.MPH, Units.InternalSpeed) : 0;
+                        metric ? SpeedUnits.Kmh : SpeedUnits.Mph, Units.InternalSpeed) : 0;
                     var alt = ftalt ? Length.Convert(Convert.ToDouble(rxMode.Groups[elevationDataGroup].Captures[i].Value),
                                 metric ? LengthUnits.M : LengthUnits.Ft, Units.InternalElevation) : 0;
                     var cad = ftcad ? Convert.ToInt32(rxMode.Groups[cadenceDataGroup].Captures[i].Value) : 0;

@@ -2,15 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Windows.Forms;
-using TomShane.Velratec.Data;
-using TomShane.Velratec.Fit;
-using TomShane.Velratec.Drawing;
-using MetricComputation;
 using ICSharpCode.SharpZipLib.Zip;
 using TomShane.Velratec.Weather;
-using TomShane.Velratec.Charting;
-using TomShane.Velratec.Themes;
-using TomShane.Velratec.Util;
 
 namespace TomShane.Velratec
 {

@@ -1,4 +1,3 @@
-using TomShane.Velratec.Data;
 
 namespace TomShane.Velratec
 {

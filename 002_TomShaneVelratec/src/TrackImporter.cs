@@ -7,12 +7,9 @@ using System.Xml.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using TomShane.Velratec.Core;
 using TomShane.Velratec;
-using TomShane.Velratec.Fit;
-using FitFeatures = TomShane.Velratec.Fit.Features;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using SpreadSheet = DocumentFormat.OpenXml.Spreadsheet;
-using Weather = TomShane.Velratec.Weather.Weather;
 
 namespace TomShane.Velratec
 {

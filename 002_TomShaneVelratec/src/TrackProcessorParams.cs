@@ -1,5 +1,3 @@
-using TomShane.Velratec.Data;
-using TomShane.Velratec.Fit;
 
 namespace TomShane.Velratec
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpo;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Drawing;
 
 namespace TomShane.Velratec
 {

@@ -2,7 +2,6 @@ using System;
 using DevExpress.Xpo;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
-using TomShane.Velratec.Fit;
 namespace TomShane.Velratec.Model {
 	[Persistent("ActivitySplits")]
 	sealed class ActivitySplit : BaseObject {
