@@ -28,7 +28,7 @@ namespace TomShane.Velratec
 			var activity = new Activity(session);
 			activity.Name = track.Name;
 			activity.Description = track.Description;
-			activity.Date = Time.Convert(track.Date, TimeUnits.Utc, TimeUnits.Local);
+			activity.Date = ToLocal(track.Date);
 			activity.RawEnergyBurned = track.TotalEnergy;
 
 			var points = new TrackPointCollection(track.Points.Count);
@@ -37,7 +37,7 @@ namespace TomShane.Velratec
 				points.Add(new TrackPoint
 				{
 					No = points.Count,
-					Time = p.Time,
+					Time = ToLocal(p.Time),
 					Latitude = p.Latitude,
 					Longitude = p.Longitude,
 					RawElevation = p.Elevation,
@@ -66,6 +66,12 @@ namespace TomShane.Velratec
 			return activity;
 		}
 
+		// files give times in UTC; activities keep them in the time zone of the options
+		private static DateTime ToLocal(DateTime time)
+		{
+			return DateTime.SpecifyKind(Time.Convert(time, TimeUnits.Utc, TimeUnits.Local), DateTimeKind.Local);
+		}
+
 		public void RecalcTrack(Activity activity, TrackProcessorMode mode)
 		{
 			RecalcTrack(activity, mode == TrackProcessorMode.OptionsValues ? GetOptionsParams() : activity.GetProcessorParams());
@@ -82,7 +88,6 @@ namespace TomShane.Velratec
 			bool rawDistance = !p.CalculateDistance && points.Any(x => x.RawDistance != 0);
 			bool rawSpeed = !p.CalculateSpeed && points.Any(x => x.RawSpeed != 0);
 			bool rawGradient = !p.CalculateGradient && points.Any(x => x.RawGradient != 0);
-			bool position = points.Any(x => x.Latitude != 0 && x.Longitude != 0);
 
 			double[] elevation = Smooth(points.Select(x => x.RawElevation).ToArray(), p.ElevationSmoothingDegree, p.ElevationSmoothingPasses);
 			double[] speed = new double[points.Count];
@@ -111,7 +116,7 @@ namespace TomShane.Velratec
 					point.Length = Math.Max(0, Length.Convert(point.RawDistance - prev.RawDistance, Units.InternalDistance, LengthUnits.M));
 					point.FlatLength = Math.Sqrt(Math.Max(0, point.Length * point.Length - point.Ascent * point.Ascent));
 				}
-				else if (position)
+				else if (HasPosition(prev) && HasPosition(point))
 				{
 					point.Length = GeoPoint3.GetDistance(prev, point);
 					point.FlatLength = GeoPoint3.GetDistance2(prev, point);
@@ -119,7 +124,7 @@ namespace TomShane.Velratec
 				else
 					point.Length = point.FlatLength = 0;
 
-				point.Bearing = position ? GetBearing(prev, point) : 0;
+				point.Bearing = HasPosition(prev) && HasPosition(point) ? GetBearing(prev, point) : 0;
 
 				if (rawGradient)
 					point.Gradient = point.RawGradient;
@@ -217,6 +222,11 @@ namespace TomShane.Velratec
 				values = result;
 			}
 			return values;
+		}
+
+		private static bool HasPosition(TrackPoint point)
+		{
+			return point.Latitude != 0 && point.Longitude != 0;
 		}
 
 		private static double GetBearing(TrackPoint from, TrackPoint to)
