@@ -298,8 +298,9 @@ namespace TomShane.Velratec
 				activity.Distance = last.Distance;
 				activity.TotalTime = last.ElapsedTime;
 				activity.MovingTime = last.ElapsedTime - last.ElapsedStops;
-				activity.EnergyBurned = activity.ActivitySplits.Count > 0 ? activity.ActivitySplits.Sum(x => x.EnergyBurned)
-					: (p.CalculateEnergy ? GetEnergy(points) : activity.RawEnergyBurned);
+				// the splits' energy where the laps give it, else the whole activity's
+				double splitEnergy = activity.ActivitySplits.Sum(x => x.EnergyBurned);
+				activity.EnergyBurned = splitEnergy > 0 ? splitEnergy : (p.CalculateEnergy ? GetEnergy(points) : activity.RawEnergyBurned);
 				activity.TrainingScore = GetTrainingScore(points);
 			}
 
