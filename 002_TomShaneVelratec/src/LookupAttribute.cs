@@ -2,7 +2,7 @@ using System;
 
 namespace TomShane.Velratec
 {
-    [global::System.AttributeUsage(global::System.AttributeTargets.Enum)]
+    [global::System.AttributeUsage(global::System.AttributeTargets.Field)]
     class LookupKeyAttribute : Attribute
     {
         object key;

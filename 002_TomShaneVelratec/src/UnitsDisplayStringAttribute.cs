@@ -2,7 +2,7 @@ using System;
 
 namespace TomShane.Velratec
 {
-    [global::System.AttributeUsage(global::System.AttributeTargets.Class)]
+    [global::System.AttributeUsage(global::System.AttributeTargets.Field)]
     class UnitsDisplayStringAttribute : Attribute
     {
         string displayString = "";
