@@ -17,8 +17,6 @@ using System.Xml;
 
 namespace TomShane.Velratec.Model
 {
-    internal enum LayoutDataType { GridLayout, GridState, DesktopLayout }
-
     [Persistent("LayoutData")]
     internal class LayoutData : BaseObject
     {
