@@ -27,7 +27,7 @@ namespace TomShane.Velratec
     }
 
 
-    [global::System.AttributeUsage(global::System.AttributeTargets.Enum)]
+    [global::System.AttributeUsage(global::System.AttributeTargets.Field)]
     class SkipLookupAttribute : Attribute
     {
         bool skip = true;
