@@ -46,11 +46,7 @@ namespace DevExpress.XtraCharts
 		public void Draw()
 		{
 			g.SmoothingMode = SmoothingMode.AntiAlias;
-			bounds = chart.ClientRectangle;
-			bounds = new Rectangle(bounds.Left + chart.Padding.Left, bounds.Top + chart.Padding.Top,
-				bounds.Width - chart.Padding.Left - chart.Padding.Right, bounds.Height - chart.Padding.Top - chart.Padding.Bottom);
-
-			DrawTitles();
+			DrawTitles(true);
 
 			if (diagram == null || bounds.Width < 20 || bounds.Height < 20)
 			{
@@ -63,7 +59,7 @@ namespace DevExpress.XtraCharts
 			{
 				if (!string.IsNullOrEmpty(chart.EmptyChartText.Text))
 				{
-					TextRenderer(chart.EmptyChartText.Text, chart.EmptyChartText.Font, Color.Gray, bounds, StringAlignment.Center, StringAlignment.Center);
+					DrawText(chart.EmptyChartText.Text, chart.EmptyChartText.Font, Color.Gray, bounds, StringAlignment.Center, StringAlignment.Center);
 				}
 				return;
 			}
@@ -96,9 +92,14 @@ namespace DevExpress.XtraCharts
 		/// <summary>Zooms the X axes by factor around the argument under the mouse, within the whole range.</summary>
 		public void ZoomX(int x, double factor)
 		{
+			if (diagram == null)
+			{
+				return;
+			}
+
 			using (g = chart.CreateGraphics())
 			{
-				bounds = chart.ClientRectangle;
+				DrawTitles(false);
 				Layout();
 			}
 
@@ -261,7 +262,7 @@ namespace DevExpress.XtraCharts
 
 		private double[] AxisRangeX(AxisXBase axis, double[] data)
 		{
-			if (!axis.Range.Auto && !qualitative)
+			if (!axis.Range.Auto && !qualitative && ToDouble(axis.Range.MaxValue) > ToDouble(axis.Range.MinValue))
 			{
 				return new double[] { ToDouble(axis.Range.MinValue), ToDouble(axis.Range.MaxValue) };
 			}
@@ -272,7 +273,7 @@ namespace DevExpress.XtraCharts
 
 		private double[] AxisRangeY(AxisYBase axis)
 		{
-			if (!axis.Range.Auto)
+			if (!axis.Range.Auto && ToDouble(axis.Range.MaxValue) > ToDouble(axis.Range.MinValue))
 			{
 				return new double[] { ToDouble(axis.Range.MinValue), ToDouble(axis.Range.MaxValue) };
 			}
@@ -382,9 +383,10 @@ namespace DevExpress.XtraCharts
 					step = Math.Max(1, Math.Round(step));
 				}
 
-				for (double v = Math.Ceiling(r[0] / step) * step; v <= r[1] + step * 1e-9; v += step)
+				double start = Math.Ceiling(r[0] / step);
+				for (int i = 0; i < 500 && (start + i) * step <= r[1] + step * 1e-9; i++)
 				{
-					double value = Math.Round(v, 9);
+					double value = Math.Round((start + i) * step, 9);
 					if (isX && dateTime)
 					{
 						DateTime date = DateTime.FromOADate(value);
@@ -426,7 +428,7 @@ namespace DevExpress.XtraCharts
 
 		#region Drawing
 
-		private void TextRenderer(string text, Font textFont, Color color, RectangleF rect, StringAlignment alignment, StringAlignment lineAlignment)
+		private void DrawText(string text, Font textFont, Color color, RectangleF rect, StringAlignment alignment, StringAlignment lineAlignment)
 		{
 			using (StringFormat format = new StringFormat { Alignment = alignment, LineAlignment = lineAlignment })
 			using (Brush brush = new SolidBrush(color))
@@ -435,13 +437,21 @@ namespace DevExpress.XtraCharts
 			}
 		}
 
-		private void DrawTitles()
+		/// <summary>Takes the padding and the titles' rows off the bounds; draws the titles if asked.</summary>
+		private void DrawTitles(bool draw)
 		{
+			Rectangle client = chart.ClientRectangle;
+			bounds = new Rectangle(client.Left + chart.Padding.Left, client.Top + chart.Padding.Top,
+				client.Width - chart.Padding.Left - chart.Padding.Right, client.Height - chart.Padding.Top - chart.Padding.Bottom);
+
 			foreach (ChartTitle title in chart.Titles.Where(x => x.Visible && !string.IsNullOrEmpty(x.Text)))
 			{
 				int height = title.Font.Height + AxisGap;
-				TextRenderer(title.Text, title.Font, title.TextColor.IsEmpty ? Color.DimGray : title.TextColor,
-					new Rectangle(bounds.Left, bounds.Top, bounds.Width, height), title.Alignment, StringAlignment.Center);
+				if (draw)
+				{
+					DrawText(title.Text, title.Font, title.TextColor.IsEmpty ? Color.DimGray : title.TextColor,
+						new Rectangle(bounds.Left, bounds.Top, bounds.Width, height), title.Alignment, StringAlignment.Center);
+				}
 				bounds = new Rectangle(bounds.Left, bounds.Top + height, bounds.Width, bounds.Height - height);
 			}
 		}
@@ -453,8 +463,6 @@ namespace DevExpress.XtraCharts
 			{
 				case DashStyle.Dot: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot; break;
 				case DashStyle.Dash: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash; break;
-				case DashStyle.DashDot: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot; break;
-				case DashStyle.DashDotDot: pen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot; break;
 			}
 			return pen;
 		}
@@ -568,7 +576,7 @@ namespace DevExpress.XtraCharts
 						float y = Y(AxisYOf(s), p.Values[0]);
 						RectangleF rect = RectangleF.FromLTRB(x1, Math.Min(y, baseline), Math.Max(x2, x1 + 1), Math.Max(y, baseline));
 						g.FillRectangle(brush, rect);
-						if (view.Border.Visible && rect.Width > 2)
+						if (rect.Width > 2)
 						{
 							g.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
 						}
@@ -587,7 +595,7 @@ namespace DevExpress.XtraCharts
 				{
 					g.FillPolygon(brush, polygon.ToArray());
 				}
-				if (view.Border.Visible && positions.Length > 1)
+				if (positions.Length > 1)
 				{
 					using (Pen pen = new Pen(view.Border.Color.IsEmpty ? color : view.Border.Color, view.Border.Thickness))
 					{
@@ -685,7 +693,7 @@ namespace DevExpress.XtraCharts
 
 			foreach (SeriesPoint p in points[s])
 			{
-				string text = chart.OnCustomDrawSeriesPoint(s, p, p.Values[0].ToString(CultureInfo.CurrentCulture));
+				string text = chart.OnCustomDrawSeriesPoint(p, p.Values[0].ToString(CultureInfo.CurrentCulture));
 				if (string.IsNullOrEmpty(text))
 				{
 					continue;
@@ -708,7 +716,7 @@ namespace DevExpress.XtraCharts
 						g.DrawLine(pen, x, y, x, y - lineLength);
 					}
 				}
-				TextRenderer(text, font, chart.ForeColor, rect, StringAlignment.Center, StringAlignment.Center);
+				DrawText(text, font, chart.ForeColor, rect, StringAlignment.Center, StringAlignment.Center);
 			}
 		}
 
@@ -738,7 +746,7 @@ namespace DevExpress.XtraCharts
 							SizeF size = g.MeasureString(item.Text, font);
 							if (x - size.Width / 2 > lastRight + AxisGap)
 							{
-								TextRenderer(item.Text, font, axisX.Label.TextColor.IsEmpty ? chart.ForeColor : axisX.Label.TextColor,
+								DrawText(item.Text, font, axisX.Label.TextColor.IsEmpty ? chart.ForeColor : axisX.Label.TextColor,
 									new RectangleF(x - size.Width / 2, plot.Bottom + axisX.Tickmarks.Length + AxisGap, size.Width, size.Height), StringAlignment.Center, StringAlignment.Near);
 								lastRight = x + size.Width / 2;
 							}
@@ -774,7 +782,7 @@ namespace DevExpress.XtraCharts
 						if (axis.Label.Visible && !string.IsNullOrEmpty(item.Text))
 						{
 							float textLeft = far ? position + axis.Tickmarks.Length + AxisGap : position - width + AxisGap;
-							TextRenderer(item.Text, font, axis.Label.TextColor.IsEmpty ? chart.ForeColor : axis.Label.TextColor,
+							DrawText(item.Text, font, axis.Label.TextColor.IsEmpty ? chart.ForeColor : axis.Label.TextColor,
 								new RectangleF(textLeft, y - font.Height / 2f, labelWidths[axis] + 2, font.Height), far ? StringAlignment.Near : StringAlignment.Far, StringAlignment.Center);
 						}
 					}
