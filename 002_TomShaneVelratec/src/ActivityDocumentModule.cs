@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Linq;
+using TomShane.Velratec.Model;
+
+namespace TomShane.Velratec
+{
+	/// <summary>
+	/// A document module that shows a list of activities and a track selection. A child module that
+	/// shows activities gets the parent's activities when it is added; activities added or removed and
+	/// colours set go on to it; a new selection goes to the parent and the children.
+	/// </summary>
+	abstract class ActivityDocumentModule : DocumentModule, IActivityDocumentModule
+	{
+		private List<Activity> activities = new List<Activity>();
+		private TrackSelection selection;
+
+		public List<Activity> Activities
+		{
+			get { return this.activities; }
+		}
+
+		public Activity CurrentActivity
+		{
+			get { return this.activities.FirstOrDefault(); }
+		}
+
+		public bool AllowSingleActivity { get; protected set; }
+
+		public TrackSelection Selection
+		{
+			get { return this.selection; }
+			set
+			{
+				if (this.selection != value)
+				{
+					this.selection = value;
+					this.OnSelectionChanged(value);
+				}
+			}
+		}
+
+		public override void AddChild(IDocumentModule module)
+		{
+			base.AddChild(module);
+			IActivityDocumentModule child = module as IActivityDocumentModule;
+			if (child != null && this.Children.Contains(module))
+			{
+				foreach (Activity activity in this.activities)
+					child.AddActivity(activity);
+			}
+		}
+
+		public virtual void AddActivity(Activity activity)
+		{
+			if (!this.activities.Contains(activity))
+			{
+				this.activities.Add(activity);
+				this.OnAddActivity(activity);
+			}
+		}
+
+		public virtual void RemoveActivity(Activity activity)
+		{
+			if (this.activities.Remove(activity))
+				this.OnRemoveActivity(activity);
+		}
+
+		public virtual void SetActivityColor(Activity activity)
+		{
+			if (this.activities.Contains(activity))
+				this.OnSetActivityColor(activity);
+		}
+
+		protected virtual void OnAddActivity(Activity activity)
+		{
+			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+				child.AddActivity(activity);
+		}
+
+		protected virtual void OnRemoveActivity(Activity activity)
+		{
+			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+				child.RemoveActivity(activity);
+		}
+
+		protected virtual void OnSetActivityColor(Activity activity)
+		{
+			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+				child.SetActivityColor(activity);
+		}
+
+		protected virtual void OnSelectionChanged(TrackSelection selection)
+		{
+			IActivityDocumentModule parent = this.Parent as IActivityDocumentModule;
+			if (parent != null)
+				parent.Selection = selection;
+			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+				child.Selection = selection;
+		}
+	}
+}

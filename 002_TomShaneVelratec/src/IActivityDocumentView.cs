@@ -1,0 +1,9 @@
+namespace TomShane.Velratec
+{
+	/// <summary>
+	/// Marks the views of the modules that show activities (IActivityDocumentModule).
+	/// </summary>
+	interface IActivityDocumentView : IDocumentView
+	{
+	}
+}
