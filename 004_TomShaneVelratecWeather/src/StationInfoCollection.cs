@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace TomShane.Velratec.Weather
+{
+	public class StationInfoCollection : List<StationInfo>
+	{
+	}
+}
