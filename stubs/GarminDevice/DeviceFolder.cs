@@ -1,0 +1,63 @@
+// A stand-in for a Garmin GPS unit reached through Garmin's Communicator browser plug-in; neither
+// can be had here. The unit is a folder: it describes itself as a file-based unit that reads FIT,
+// TCX and GPX, lists the activity files of the folder (sub-folders too, as a unit's
+// Garmin/Activities) and hands over a listed file's bytes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Garmin.Device
+{
+	public class DeviceFolder
+	{
+		static readonly string[] activityExtensions = { ".fit", ".tcx", ".gpx" };
+
+		public DeviceFolder(string path)
+		{
+			Path = System.IO.Path.GetFullPath(path);
+		}
+
+		public string Path { get; private set; }
+
+		public string Name { get { return "Garmin device stand-in (" + System.IO.Path.GetFileName(Path.TrimEnd(System.IO.Path.DirectorySeparatorChar)) + ")"; } }
+
+		/// <summary>
+		/// Software version the way units give it: hundredths, "100" for 1.00.
+		/// </summary>
+		public string Version { get { return "100"; } }
+
+		public bool FileBased { get { return true; } }
+		public bool SupportsFit { get { return true; } }
+		public bool SupportsTcx { get { return true; } }
+		public bool SupportsGpx { get { return true; } }
+
+		/// <summary>
+		/// The activity files on the unit: their ids (paths within the folder, '/' separated) and
+		/// times (last written, to the second).
+		/// </summary>
+		public List<KeyValuePair<string, DateTime>> ListFiles()
+		{
+			return Directory.GetFiles(Path, "*", SearchOption.AllDirectories)
+				.Where(x => activityExtensions.Contains(System.IO.Path.GetExtension(x).ToLowerInvariant()))
+				.OrderBy(x => x, StringComparer.Ordinal)
+				.Select(x =>
+				{
+					DateTime t = File.GetLastWriteTime(x);
+					return new KeyValuePair<string, DateTime>(x.Substring(Path.Length).TrimStart(System.IO.Path.DirectorySeparatorChar).Replace(System.IO.Path.DirectorySeparatorChar, '/'),
+						new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second, t.Kind));
+				})
+				.ToList();
+		}
+
+		/// <summary>
+		/// The bytes of a file the unit listed.
+		/// </summary>
+		public byte[] ReadFile(string id)
+		{
+			if (!ListFiles().Any(x => x.Key == id))
+				throw new FileNotFoundException("The device has no file " + id + ".");
+			return File.ReadAllBytes(System.IO.Path.Combine(Path, id.Replace('/', System.IO.Path.DirectorySeparatorChar)));
+		}
+	}
+}
