@@ -22,7 +22,6 @@ using DevExpress.Skins;
 using DevExpress.XtraCharts.Designer;
 using DevExpress.XtraCharts.Native;
 using DevExpress.Data;
-using TomShane.Velratec.Map.Wizard;
 using TomShane.Velratec.Drawing;
 using TomShane.Velratec.Weather;
 

@@ -10,6 +10,9 @@ namespace TomShane.Velratec.Core
 	public static class Utilities
 	{
 		public static bool GetConnectionState(){
+			// wininet is Windows-only (and its check calls an outside host): elsewhere, report no connection
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return false;
 			var result = NativeMethods.ConnectionStates.Configured;
 			bool isConnected =NativeMethods.InternetGetConnectedState(out result, 0);
 			if (isConnected)
