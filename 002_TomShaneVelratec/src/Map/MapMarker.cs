@@ -38,6 +38,8 @@ namespace TomShane.Velratec.Map
 				return;
 			Image image = GetImage(imageUrl);
 			RectangleF r = GetBounds(image);
+			if (!r.IntersectsWith(new RectangleF(PointF.Empty, Map.ClientSize)))
+				return;
 			if (image != null)
 				g.DrawImage(image, r);
 			else

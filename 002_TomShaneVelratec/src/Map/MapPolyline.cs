@@ -72,8 +72,67 @@ namespace TomShane.Velratec.Map
 			{
 				pen.LineJoin = LineJoin.Round;
 				pen.StartCap = pen.EndCap = LineCap.Round;
-				g.DrawLines(pen, positions.Select(x => Map.ToClient(x)).ToArray());
+				// points far outside the view overflow the graphics library: draw the parts in view
+				RectangleF view = RectangleF.Inflate(new RectangleF(PointF.Empty, Map.ClientSize), weight + 8, weight + 8);
+				List<PointF> run = new List<PointF>();
+				PointF a = Map.ToClient(positions[0]);
+				for (int i = 1; i < positions.Count; i++)
+				{
+					PointF b = Map.ToClient(positions[i]);
+					PointF c = a, d = b;
+					if (Clip(view, ref c, ref d))
+					{
+						if (run.Count > 0 && run[run.Count - 1] != c)
+							DrawRun(g, pen, run);
+						if (run.Count == 0)
+							run.Add(c);
+						run.Add(d);
+					}
+					a = b;
+				}
+				DrawRun(g, pen, run);
 			}
+		}
+
+		static void DrawRun(Graphics g, Pen pen, List<PointF> run)
+		{
+			if (run.Count > 1)
+				g.DrawLines(pen, run.ToArray());
+			run.Clear();
+		}
+
+		/// <summary>
+		/// Cuts the segment a-b to the rectangle (Liang-Barsky); false if none of it is inside.
+		/// </summary>
+		static bool Clip(RectangleF r, ref PointF a, ref PointF b)
+		{
+			double t0 = 0, t1 = 1, dx = b.X - a.X, dy = b.Y - a.Y;
+			double[] p = { -dx, dx, -dy, dy };
+			double[] q = { a.X - r.Left, r.Right - a.X, a.Y - r.Top, r.Bottom - a.Y };
+			for (int i = 0; i < 4; i++)
+			{
+				if (p[i] == 0)
+				{
+					if (q[i] < 0)
+						return false;
+				}
+				else
+				{
+					double t = q[i] / p[i];
+					if (p[i] < 0)
+						t0 = Math.Max(t0, t);
+					else
+						t1 = Math.Min(t1, t);
+				}
+			}
+			if (t0 > t1)
+				return false;
+			PointF start = a;
+			if (t0 > 0)
+				a = new PointF((float)(start.X + t0 * dx), (float)(start.Y + t0 * dy));
+			if (t1 < 1)
+				b = new PointF((float)(start.X + t1 * dx), (float)(start.Y + t1 * dy));
+			return true;
 		}
 
 		/// <summary>
