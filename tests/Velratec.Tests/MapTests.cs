@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 using TomShane.Velratec.Core;
 using TomShane.Velratec.Map;
 using Xunit;
@@ -59,6 +60,62 @@ namespace TomShane.Velratec.Tests
 				map.SetBounds(a, a);
 				Assert.Equal(map.MaxZoom, map.Zoom);
 				Assert.Equal(new PointF(200, 150), map.ToClient(a));
+			}
+		}
+
+		class TestMap : MapControl
+		{
+			public void Mouse(string what, int x, int y, MouseButtons button = MouseButtons.Left, int delta = 0)
+			{
+				var e = new MouseEventArgs(button, 1, x, y, delta);
+				if (what == "down") OnMouseDown(e);
+				else if (what == "move") OnMouseMove(e);
+				else if (what == "up") OnMouseUp(e);
+				else OnMouseWheel(e);
+			}
+		}
+
+		[Fact]
+		public void MouseGoesToTheTrackUnderItOrPansAndZoomsTheMap()
+		{
+			using (var map = new TestMap { Size = new Size(400, 300), Draggable = true })
+			{
+				var track = new MapPolyline { ListenToEvents = true, Weight = 3 };
+				track.Positions.AddRange(new[] { new GeoPoint3(50, 14.3, 0), new GeoPoint3(50, 14.5, 0) });
+				track.Map = map;
+				map.SetBounds(track.Positions[0], track.Positions[1]);
+				var log = new System.Collections.Generic.List<string>();
+				// as MapModule does: a press on the track starts a selection instead of a pan
+				track.MouseDown += (s, e) => { log.Add("track down " + e.Position.Longitude.ToString("0.0")); map.Draggable = false; };
+				track.MouseMove += (s, e) => log.Add("track move");
+				map.MouseMove += (s, e) => log.Add("map move " + e.Button);
+				map.MouseUp += (s, e) => log.Add("map up");
+				map.DragEnd += (s, e) => log.Add("drag end");
+
+				PointF onTrack = map.ToClient(new GeoPoint3(50, 14.4, 0));
+				map.Mouse("down", (int)onTrack.X, (int)onTrack.Y);
+				map.Mouse("move", (int)onTrack.X + 5, (int)onTrack.Y);
+				map.Mouse("move", (int)onTrack.X + 5, (int)onTrack.Y + 40);
+				map.Mouse("up", (int)onTrack.X + 5, (int)onTrack.Y + 40);
+				Assert.Equal(new[] { "track down 14.4", "track move", "map move Left", "map up" }, log);
+				Assert.Equal(onTrack, map.ToClient(new GeoPoint3(50, 14.4, 0)));
+
+				// a press beside the track pans the map by the distance dragged
+				log.Clear();
+				map.Draggable = true;
+				map.Mouse("down", 10, 10);
+				map.Mouse("move", 30, 0);
+				map.Mouse("up", 30, 0);
+				Assert.Equal(new[] { "map move Left", "drag end", "map up" }, log);
+				Assert.Equal(new PointF(onTrack.X + 20, onTrack.Y - 10), map.ToClient(new GeoPoint3(50, 14.4, 0)));
+
+				// the wheel zooms one level about the point under the mouse
+				int zoom = map.Zoom;
+				var under = map.FromClient(new PointF(100, 80));
+				map.Mouse("wheel", 100, 80, MouseButtons.None, 120);
+				Assert.Equal(zoom + 1, map.Zoom);
+				Assert.Equal(100, map.ToClient(under).X, 2);
+				Assert.Equal(80, map.ToClient(under).Y, 2);
 			}
 		}
 	}
