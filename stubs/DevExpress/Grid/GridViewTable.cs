@@ -27,6 +27,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		internal void Attach(GridControl control)
 		{
+			Detach();
 			GridControl = control;
 			table = control.Table;
 			control.Footer.View = this;
@@ -73,10 +74,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table = null;
 		}
 
+		// Changes the table from the view; the table's own events are not fed back meanwhile.
 		void Sync(Action action)
 		{
-			if (syncing)
-				return;
+			bool was = syncing;
 			syncing = true;
 			try
 			{
@@ -87,7 +88,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			finally
 			{
-				syncing = false;
+				syncing = was;
 			}
 		}
 
@@ -256,7 +257,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			int handle = HandleAt(e.RowIndex);
 			RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), handle));
 			if (handle < 0 && handle != NewRow && e.Button == MouseButtons.Left)
-				SetRowExpanded(handle, !GetRowExpanded(handle));
+				SetRowExpanded(handle, !GetRowExpanded(handle), false);
 			else if ((handle >= 0 || handle == NewRow) && e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
 				ShowEditorAt(handle, (GridColumn)table.Columns[e.ColumnIndex].Tag);
 		}
@@ -319,7 +320,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			if (focusedHandle < 0 && focusedHandle != NoRow && (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Enter))
 			{
-				SetRowExpanded(focusedHandle, e.KeyCode == Keys.Enter ? !GetRowExpanded(focusedHandle) : e.KeyCode == Keys.Right);
+				SetRowExpanded(focusedHandle, e.KeyCode == Keys.Enter ? !GetRowExpanded(focusedHandle) : e.KeyCode == Keys.Right, false);
 				e.Handled = true;
 			}
 			else if (e.KeyCode == Keys.F2 && FocusedColumn != null)
@@ -346,8 +347,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
 			return info;
 		}
-
-		public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
 
 		public void BestFitColumns()
 		{
@@ -457,7 +456,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 		}
 
-		public void HideEditor()
+		void HideEditor()
 		{
 			if (editor == null)
 				return;
@@ -549,7 +548,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			if (root == null || root.Name != "GridLayout" || (string)root.Attribute("Version") != (OptionsLayout.LayoutVersion ?? ""))
 				return;
-			BeginUpdate();
+			dataUpdateCount++;
 			try
 			{
 				foreach (XElement e in root.Elements("Column"))
@@ -575,9 +574,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			finally
 			{
 				building = false;
-				updateCount = Math.Max(0, updateCount - 1);
 			}
-			RefreshData();
+			EndDataUpdate();
 		}
 
 		static string LayoutKey(GridColumn column) { return string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name; }
@@ -596,7 +594,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool ShowViewCaption { get; set; }
 		public bool ShowAutoFilterRow { get; set; }
 		public bool EnableAppearanceEvenRow { get; set; }
-		public bool EnableAppearanceOddRow { get; set; }
 		public bool RowAutoHeight { get; set; }
 		public bool ColumnAutoWidth { get; set; } = true;
 		public DefaultBoolean ShowVerticalLines { get; set; }
@@ -685,9 +682,5 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public AppearanceObject SelectedRow { get; } = new AppearanceObject();
 		public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
 		public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-		public AppearanceObject GroupRow { get; } = new AppearanceObject();
-		public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-		public AppearanceObject Row { get; } = new AppearanceObject();
-		public AppearanceObject EvenRow { get; } = new AppearanceObject();
 	}
 }
