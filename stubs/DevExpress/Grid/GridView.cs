@@ -128,7 +128,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				int row = shown.IndexOf(focusedHandle);
 				int col = table == null || value == null ? -1 : table.Columns.Cast<DataGridViewColumn>().ToList().FindIndex(c => c.Tag == value);
-				if (row >= 0 && col >= 0)
+				if (TableHasRow(row) && col >= 0)
 					Sync(() => table.CurrentCell = table[col, row]);
 			}
 		}
@@ -200,7 +200,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			selected.RemoveWhere(o => !indexOf.ContainsKey(o));
 			int handle = focusedRow != null ? GetRowHandleOfRow(focusedRow) : NoRow;
 			if (handle == NoRow && order.Length > 0)
-				handle = shown.Count > 0 ? shown[0] : 0;
+				handle = shown.Where(h => h != NewRow).DefaultIfEmpty(0).First();
 			UpdateTable();
 			SetFocusedRowHandle(handle, true);
 			if (OptionsSelection.MultiSelect && selected.Count == 0 && focusedHandle >= 0)
@@ -590,8 +590,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 				if (!GetRowExpanded(p))
 					SetRowExpanded(p, true, false);
 			int row = shown.IndexOf(rowHandle);
-			if (table != null && row >= 0 && (row < table.FirstDisplayedScrollingRowIndex || row >= table.FirstDisplayedScrollingRowIndex + table.DisplayedRowCount(false)))
-				table.FirstDisplayedScrollingRowIndex = row;
+			if (TableHasRow(row) && (row < table.FirstDisplayedScrollingRowIndex || row >= table.FirstDisplayedScrollingRowIndex + table.DisplayedRowCount(false)))
+				Sync(() => table.FirstDisplayedScrollingRowIndex = row);
 		}
 
 		public int FocusedRowHandle
@@ -616,11 +616,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 				selected.Add(GetRow(handle));
 			}
 			int row = shown.IndexOf(handle);
-			if (table != null && row >= 0 && (table.CurrentCell == null || table.CurrentCell.RowIndex != row))
+			if (TableHasRow(row) && (table.CurrentCell == null || table.CurrentCell.RowIndex != row))
 				Sync(() => table.CurrentCell = table[Math.Max(0, table.CurrentCell?.ColumnIndex ?? FirstVisibleColumn()), row]);
 			SyncSelectionToTable();
 			if (previous != handle)
 				FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(handle));
+		}
+
+		// The table shows the view's rows unless an update holds it back.
+		bool TableHasRow(int row)
+		{
+			return table != null && row >= 0 && row < table.RowCount && table.RowCount == shown.Count && table.Columns.Count > 0;
 		}
 
 		int FirstVisibleColumn()

@@ -152,7 +152,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void SyncSelectionToTable()
 		{
-			if (table == null || selectionCount > 0)
+			if (table == null || selectionCount > 0 || table.RowCount != shown.Count)
 				return;
 			Sync(() =>
 			{
