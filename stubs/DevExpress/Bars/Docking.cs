@@ -366,8 +366,6 @@ namespace DevExpress.XtraBars.Docking
 			get { return activePanel; }
 			set
 			{
-				if (activePanel == value)
-					return;
 				DockPanel old = activePanel;
 				activePanel = value;
 				if (value != null)
@@ -376,7 +374,7 @@ namespace DevExpress.XtraBars.Docking
 						value.ParentPanel.ActiveChild = value;
 					value.Visibility = DockVisibility.Visible;
 				}
-				if (ActivePanelChanged != null)
+				if (old != value && ActivePanelChanged != null)
 					ActivePanelChanged(this, new ActivePanelChangedEventArgs(value, old));
 			}
 		}

@@ -266,12 +266,19 @@ namespace DevExpress.XtraBars.Docking2010.Views
 				return;
 			Documents.Remove(document);
 			document.Form.TextChanged -= ChildTextChanged;
-			if (activeDocument == document)
+			bool wasActive = activeDocument == document;
+			if (wasActive)
 				activeDocument = null;
 			OnDocumentRemoved(document);
 			if (DocumentRemoved != null)
 				DocumentRemoved(this, new DocumentEventArgs(document));
 			SyncTabs();
+			if (wasActive && Documents.Count > 0 && form.IsHandleCreated)
+				form.BeginInvoke((MethodInvoker)(() =>
+				{
+					if (activeDocument == null && Documents.Count > 0)
+						ActivateDocument(Documents[Documents.Count - 1].Form);
+				}));
 		}
 
 		internal virtual void OnDocumentRemoved(BaseDocument document)

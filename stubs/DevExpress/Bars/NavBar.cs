@@ -471,7 +471,7 @@ namespace DevExpress.XtraNavBar
 			{
 				this.owner = owner;
 				Group = group;
-				SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+				SetStyle(ControlStyles.ResizeRedraw, true);
 				Cursor = Cursors.Hand;
 			}
 
