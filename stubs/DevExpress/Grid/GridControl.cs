@@ -26,13 +26,16 @@ namespace DevExpress.XtraGrid
 		BaseView mainView;
 		internal readonly GridTable Table;
 		internal readonly GridFooter Footer;
+		internal readonly Label Caption;
 
 		public GridControl()
 		{
 			Table = new GridTable { Dock = DockStyle.Fill };
 			Footer = new GridFooter { Dock = DockStyle.Bottom, Height = 20, Visible = false };
+			Caption = new Label { Dock = DockStyle.Top, Height = 20, Visible = false, TextAlign = ContentAlignment.MiddleCenter, BackColor = SystemColors.Control };
 			Controls.Add(Table);
 			Controls.Add(Footer);
+			Controls.Add(Caption);
 		}
 
 		public BorderStyles BorderStyle { get; set; }

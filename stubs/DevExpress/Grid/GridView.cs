@@ -25,7 +25,6 @@ namespace DevExpress.XtraGrid.Views.Base
 	{
 		public GridControl GridControl { get; set; }
 		public string Name { get; set; } = "";
-		public string ViewCaption { get; set; }
 		public BorderStyles BorderStyle { get; set; }
 		public object Tag { get; set; }
 
@@ -100,6 +99,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public DrawFocusRectStyle FocusRectStyle { get; set; }
 		public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
 		public string NewItemRowText { get; set; }
+		public string ViewCaption { get { return viewCaption; } set { viewCaption = value; OnLayoutChanged(); } }
+		string viewCaption;
 		public Rectangle CustomizationFormBounds { get; set; }
 		public int FixedLineWidth { get; set; }
 		public int PreviewLineCount { get; set; }
@@ -152,7 +153,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public event InitNewRowEventHandler InitNewRow;
 		public event RowClickEventHandler RowClick;
 		public event PopupMenuShowingEventHandler PopupMenuShowing;
-		public event EventHandler Click;
 		public event EventHandler DoubleClick;
 		public event KeyEventHandler KeyDown;
 

@@ -44,7 +44,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.ColumnDisplayIndexChanged += Table_ColumnLayoutChanged;
 			table.Scroll += Table_Scroll;
 			table.MouseUp += Table_MouseUp;
-			table.Click += Table_Click;
 			table.DoubleClick += Table_DoubleClick;
 			table.KeyDown += Table_KeyDown;
 			SetDataSource(control.DataSource);
@@ -68,7 +67,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.ColumnDisplayIndexChanged -= Table_ColumnLayoutChanged;
 			table.Scroll -= Table_Scroll;
 			table.MouseUp -= Table_MouseUp;
-			table.Click -= Table_Click;
 			table.DoubleClick -= Table_DoubleClick;
 			table.KeyDown -= Table_KeyDown;
 			table = null;
@@ -144,6 +142,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 				else
 					table.CurrentCell = null;
 				GridControl.Footer.Visible = OptionsView.ShowFooter;
+				GridControl.Caption.Visible = OptionsView.ShowViewCaption;
+				GridControl.Caption.Text = ViewCaption;
 			});
 			SyncSelectionToTable();
 			table.Invalidate();
@@ -261,7 +261,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (e.RowIndex < 0)
 				return;
 			int handle = HandleAt(e.RowIndex);
-			RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), handle));
+			RowClick?.Invoke(this, new RowClickEventArgs(MouseAt(e.Button, e.Clicks), handle));
 			if (handle < 0 && handle != NewRow && e.Button == MouseButtons.Left)
 				SetRowExpanded(handle, !GetRowExpanded(handle), false);
 			else if ((handle >= 0 || handle == NewRow) && e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
@@ -311,13 +311,20 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			if (e.Button != MouseButtons.Right || PopupMenuShowing == null)
 				return;
-			GridHitInfo hit = CalcHitInfo(e.Location);
-			var args = new PopupMenuShowingEventArgs(hit.InRow ? GridMenuType.Row : hit.InColumnPanel ? GridMenuType.Column : GridMenuType.User, e.Location);
+			var point = new Point(e.X + table.Left, e.Y + table.Top);
+			GridHitInfo hit = CalcHitInfo(point);
+			var args = new PopupMenuShowingEventArgs(hit.InRow ? GridMenuType.Row : hit.InColumnPanel ? GridMenuType.Column : GridMenuType.User, point);
 			PopupMenuShowing(this, args);
 		}
 
-		void Table_Click(object sender, EventArgs e) { Click?.Invoke(this, e); }
-		void Table_DoubleClick(object sender, EventArgs e) { DoubleClick?.Invoke(this, e is MouseEventArgs ? e : new MouseEventArgs(MouseButtons.Left, 2, table.PointToClient(Control.MousePosition).X, table.PointToClient(Control.MousePosition).Y, 0)); }
+		void Table_DoubleClick(object sender, EventArgs e) { DoubleClick?.Invoke(this, MouseAt(MouseButtons.Left, 2)); }
+
+		// Mouse arguments in the grid control's coordinates, as the view's events give them.
+		MouseEventArgs MouseAt(MouseButtons button, int clicks)
+		{
+			Point p = GridControl.PointToClient(Control.MousePosition);
+			return new MouseEventArgs(button, clicks, p.X, p.Y, 0);
+		}
 
 		void Table_KeyDown(object sender, KeyEventArgs e)
 		{
