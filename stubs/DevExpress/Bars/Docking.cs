@@ -447,7 +447,14 @@ namespace DevExpress.XtraBars.Docking
 			XElement root;
 			try
 			{
-				root = XElement.Load(stream);
+				// The layout may come back with the zero bytes of a MemoryStream's whole buffer behind it.
+				var bytes = new MemoryStream();
+				stream.CopyTo(bytes);
+				byte[] data = bytes.ToArray();
+				int length = data.Length;
+				while (length > 0 && data[length - 1] == 0)
+					length--;
+				root = XElement.Load(new MemoryStream(data, 0, length));
 			}
 			catch (System.Xml.XmlException)
 			{
