@@ -265,6 +265,9 @@ namespace DevExpress.XtraBars
 			{
 				if (CloseUp != null)
 					CloseUp(this, EventArgs.Empty);
+				// A hosted pane (the application menu's right pane) is kept for the next time.
+				foreach (ToolStripControlHost host in shown.Items.OfType<ToolStripControlHost>().ToList())
+					shown.Items.Remove(host);
 				shown.BeginInvoke((MethodInvoker)shown.Dispose);
 			};
 			if (Popup != null)
