@@ -92,7 +92,74 @@ namespace DevExpress.XtraEditors
 
 	public class SimpleButton : Button
 	{
+		object imageList;
+		int imageIndex = -1;
+		bool isHot;
+
+		/// <summary>True while the left mouse button is held down on the button.</summary>
+		protected bool isMouseDown;
+
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		/// <summary>An ImageCollection or an ImageList; ImageIndex picks the Image from it.</summary>
+		public new object ImageList
+		{
+			get { return imageList; }
+			set { imageList = value; UpdateImage(); }
+		}
+
+		public new int ImageIndex
+		{
+			get { return imageIndex; }
+			set { imageIndex = value; UpdateImage(); }
+		}
+
+		void UpdateImage()
+		{
+			if (imageIndex < 0)
+				return;
+			if (imageList is ImageCollection c)
+				Image = c.Images[imageIndex];
+			else if (imageList is System.Windows.Forms.ImageList l && imageIndex < l.Images.Count)
+				Image = l.Images[imageIndex];
+		}
+
+		/// <summary>How the button stands now (normal, hot, pressed, disabled).</summary>
+		protected internal virtual DevExpress.XtraEditors.ViewInfo.BaseButtonViewInfo ViewInfo
+		{
+			get { return new DevExpress.XtraEditors.ViewInfo.BaseButtonViewInfo { State = State }; }
+		}
+
+		internal DevExpress.Utils.Drawing.ObjectState State
+		{
+			get
+			{
+				var state = DevExpress.Utils.Drawing.ObjectState.Normal;
+				if (!Enabled)
+					return DevExpress.Utils.Drawing.ObjectState.Disabled;
+				if (isHot)
+					state |= DevExpress.Utils.Drawing.ObjectState.Hot;
+				if (isMouseDown || this is CheckButton b && b.Checked)
+					state |= DevExpress.Utils.Drawing.ObjectState.Pressed;
+				return state;
+			}
+		}
+
+		protected override void OnMouseEnter(EventArgs e) { isHot = true; base.OnMouseEnter(e); Invalidate(); }
+		protected override void OnMouseLeave(EventArgs e) { isHot = false; base.OnMouseLeave(e); Invalidate(); }
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			isMouseDown = e.Button == MouseButtons.Left;
+			base.OnMouseDown(e);
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			isMouseDown = false;
+			base.OnMouseUp(e);
+		}
+
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
 		public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
 		public ImageLocation ImageLocation { get; set; }
@@ -119,6 +186,11 @@ namespace DevExpress.XtraEditors
 		}
 
 		public int GroupIndex { get; set; } = -1;
+
+		protected internal override DevExpress.XtraEditors.ViewInfo.BaseButtonViewInfo ViewInfo
+		{
+			get { return new DevExpress.XtraEditors.ViewInfo.CheckButtonViewInfo { State = State }; }
+		}
 
 		protected override void OnClick(EventArgs e)
 		{

@@ -509,14 +509,6 @@ namespace DevExpress.XtraEditors
 		protected override int IndexOfValue(object value) { return Combo.Items.IndexOf(Properties.Items.GetItem(value)); }
 	}
 
-	public class LookUpEditBase : PopupBaseEdit
-	{
-		public override string EditorTypeName { get { return "LookUpEditBase"; } }
-
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
-	}
-
 	/// <summary>One row of a look-up list as the ComboBox shows it.</summary>
 	internal class LookUpRow
 	{
@@ -525,13 +517,13 @@ namespace DevExpress.XtraEditors
 		public override string ToString() { return Text; }
 	}
 
-	/// <summary>A look-up editor: its list (DataSource, DisplayMember, ValueMember) shows in a ComboBox.</summary>
-	public class LookUpEdit : LookUpEditBase
+	/// <summary>A look-up editor: its list (DataSource, DisplayMember, ValueMember) shows in a ComboBox; EditValue is the ValueMember of the chosen row.</summary>
+	public class LookUpEditBase : PopupBaseEdit
 	{
-		public override string EditorTypeName { get { return "LookUpEdit"; } }
+		public override string EditorTypeName { get { return "LookUpEditBase"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
+		public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
 
 		internal ComboBox Combo { get { return (ComboBox)Inner; } }
 
@@ -553,7 +545,7 @@ namespace DevExpress.XtraEditors
 		{
 			Updating = true;
 			Combo.Items.Clear();
-			RepositoryItemLookUpEditBase p = base.Properties;
+			RepositoryItemLookUpEditBase p = Properties;
 			foreach (object row in p.Rows)
 				Combo.Items.Add(new LookUpRow { Row = row, Value = RepositoryItemLookUpEditBase.GetMember(row, p.ValueMember), Text = Convert.ToString(RepositoryItemLookUpEditBase.GetMember(row, p.DisplayMember)) });
 			Updating = false;
@@ -591,6 +583,37 @@ namespace DevExpress.XtraEditors
 
 		public override void ShowPopup() { Combo.DroppedDown = true; }
 		public override void ClosePopup() { Combo.DroppedDown = false; }
+	}
+
+	public class LookUpEdit : LookUpEditBase
+	{
+		public override string EditorTypeName { get { return "LookUpEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
+	}
+
+	/// <summary>A look-up whose list is described by a grid view (Properties.View); the rows show in the ComboBox.</summary>
+	public class GridLookUpEdit : LookUpEditBase
+	{
+		public override string EditorTypeName { get { return "GridLookUpEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemGridLookUpEdit Properties { get { return (RepositoryItemGridLookUpEdit)base.Properties; } }
+	}
+
+	/// <summary>A list of check boxes filled from DataSource (ValueMember, DisplayMember).</summary>
+	public class CheckedListBoxControl : CheckedListBox
+	{
+		public CheckedListBoxControl() { CheckOnClick = true; }
+
+		public int FindItem(object value)
+		{
+			for (int i = 0; i < Items.Count; i++)
+				if (Equals(FilterItemOnProperty(Items[i], ValueMember), value))
+					return i;
+			return -1;
+		}
 	}
 
 	/// <summary>A list of checkable items that drops down under a read-only text box; EditValue is the checked values joined by SeparatorChar.</summary>
@@ -997,6 +1020,14 @@ namespace DevExpress.XtraEditors
 
 	public class RadioGroup : BaseEdit
 	{
+		public event EventHandler SelectedIndexChanged;
+
+		protected override void OnEditValueChanged()
+		{
+			base.OnEditValueChanged();
+			SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+		}
+
 		public override string EditorTypeName { get { return "RadioGroup"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -1136,6 +1167,7 @@ namespace DevExpress.XtraEditors.Registrator
 			Add("ImageComboBoxEdit", typeof(ImageComboBoxEdit), typeof(RepositoryItemImageComboBox));
 			Add("LookUpEditBase", typeof(LookUpEditBase), typeof(RepositoryItemLookUpEditBase));
 			Add("LookUpEdit", typeof(LookUpEdit), typeof(RepositoryItemLookUpEdit));
+			Add("GridLookUpEdit", typeof(GridLookUpEdit), typeof(RepositoryItemGridLookUpEdit));
 			Add("CheckedComboBoxEdit", typeof(CheckedComboBoxEdit), typeof(RepositoryItemCheckedComboBoxEdit));
 			Add("DateEdit", typeof(DateEdit), typeof(RepositoryItemDateEdit));
 			Add("BaseSpinEdit", typeof(BaseSpinEdit), typeof(RepositoryItemBaseSpinEdit));
@@ -1157,6 +1189,13 @@ namespace DevExpress.XtraEditors.Registrator
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
+	public class BaseButtonViewInfo
+	{
+		public DevExpress.Utils.Drawing.ObjectState State { get; set; }
+	}
+
+	public class CheckButtonViewInfo : BaseButtonViewInfo { }
+
 	public class BaseEditViewInfo { }
 	public class TextEditViewInfo : BaseEditViewInfo { }
 	public class ButtonEditViewInfo : TextEditViewInfo { }

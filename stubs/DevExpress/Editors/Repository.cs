@@ -344,6 +344,8 @@ namespace DevExpress.XtraEditors.Repository
 
 		internal IEnumerable Rows { get { return dataSource as IEnumerable ?? (dataSource as IListSource)?.GetList() ?? new object[0]; } }
 
+		public object GetDataSourceRowByKeyValue(object keyValue) { return GetRowByKeyValue(keyValue); }
+
 		public object GetRowByKeyValue(object keyValue)
 		{
 			foreach (object row in Rows)
@@ -405,6 +407,23 @@ namespace DevExpress.XtraEditors.Repository
 				DropDownRows = l.DropDownRows;
 			}
 			EndUpdate();
+		}
+	}
+
+	public enum GridLookUpViewType { Default, GridView, BandedView, AdvBandedView, CardView, LayoutView }
+
+	public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
+	{
+		public override string EditorTypeName { get { return "GridLookUpEdit"; } }
+		public DevExpress.XtraGrid.Views.Grid.GridView View { get; set; } = new DevExpress.XtraGrid.Views.Grid.GridView();
+		public GridLookUpViewType ViewType { get; set; }
+		public bool ShowFooter { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemGridLookUpEdit g)
+				View = g.View;
 		}
 	}
 
@@ -541,6 +560,7 @@ namespace DevExpress.XtraEditors.Repository
 		public object ValueChecked { get; set; } = true;
 		public object ValueUnchecked { get; set; } = false;
 		public bool AllowGrayed { get; set; }
+		public bool AutoWidth { get; set; }
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
 		{
@@ -596,6 +616,8 @@ namespace DevExpress.XtraEditors.Repository
 		public int SmallChange { get; set; } = 1;
 		public int LargeChange { get; set; } = 5;
 		public TickStyle TickStyle { get; set; } = TickStyle.BottomRight;
+		public bool AutoSize { get; set; } = true;
+		public bool UseParentBackground { get; set; }
 		public bool ShowValueToolTip { get; set; }
 
 		public override void Assign(RepositoryItem item)
