@@ -220,7 +220,22 @@ namespace DevExpress.XtraBars
 				return base.CreateToolItemCore(link, inMenu);
 			var split = new ToolStripSplitButton();
 			split.ButtonClick += (s, e) => OnClick(link);
-			split.DropDownOpening += (s, e) => ShowDropDown(link);
+			split.DropDownItems.Add(new ToolStripMenuItem());
+			split.DropDownOpening += (s, e) =>
+			{
+				foreach (ToolStripItem old in split.DropDownItems.Cast<ToolStripItem>().ToList())
+				{
+					split.DropDownItems.Remove(old);
+					if (!(old is ToolStripControlHost && ((ToolStripControlHost)old).Control is PopupControlContainer))
+						old.Dispose();
+				}
+				var menu = DropDownControl as PopupMenu;
+				if (menu != null)
+					BarItemLinkCollection.Fill(split.DropDownItems, menu.ItemLinks, true);
+				var container = DropDownControl as PopupControlContainer;
+				if (container != null)
+					split.DropDownItems.Add(container.CreateHost());
+			};
 			return split;
 		}
 

@@ -332,7 +332,8 @@ namespace DevExpress.XtraNavBar
 					return;
 				selectedLink = value;
 				Rebuild();
-				if (SelectedLinkChanged != null && value != null)
+				// A selection the designer makes between BeginInit and EndInit is taken silently.
+				if (SelectedLinkChanged != null && value != null && initCount == 0)
 					SelectedLinkChanged(this, new NavBarSelectedLinkChangedEventArgs(value.Group, value));
 			}
 		}
