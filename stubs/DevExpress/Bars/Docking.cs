@@ -90,7 +90,8 @@ namespace DevExpress.XtraBars.Docking
 		public Size FloatSize { get; set; }
 		public Size OriginalSize { get; set; }
 		public DockPanel ParentPanel { get { return Parent as DockPanel; } }
-		internal IEnumerable<DockPanel> ChildPanels { get { return Controls.OfType<DockPanel>(); } }
+		internal IEnumerable<DockPanel> ChildPanels { get { return childPanels; } }
+		readonly List<DockPanel> childPanels = new List<DockPanel>();
 
 		public override string Text
 		{
@@ -183,7 +184,7 @@ namespace DevExpress.XtraBars.Docking
 		/// <summary>Puts this panel beside the target as a tab of one tabbed panel.</summary>
 		public void DockAsTab(DockPanel target)
 		{
-			DockPanel host = target.ParentPanel;
+			DockPanel host = target.Tabbed && target.ChildPanels.Any() ? target : target.ParentPanel;
 			if (host == null || !host.Tabbed)
 			{
 				host = new DockPanel { Tabbed = true, DockManager = target.DockManager, Size = target.Size };
@@ -226,6 +227,8 @@ namespace DevExpress.XtraBars.Docking
 			else if (e.Control is DockPanel)
 			{
 				var child = (DockPanel)e.Control;
+				if (!childPanels.Contains(child))
+					childPanels.Add(child);
 				child.DockManager = DockManager;
 				child.caption.Visible = false;
 				child.SetDockFill();
@@ -240,6 +243,7 @@ namespace DevExpress.XtraBars.Docking
 			base.OnControlRemoved(e);
 			if (e.Control is DockPanel)
 			{
+				childPanels.Remove((DockPanel)e.Control);
 				((DockPanel)e.Control).caption.Visible = true;
 				if (activeChild == e.Control)
 					activeChild = null;
