@@ -332,7 +332,8 @@ namespace DevExpress.XtraBars.Ribbon
 			RibbonControl child = mergedChild;
 			mergedChild = null;
 			child.mergeOwner = null;
-			child.Visible = true;
+			if (!child.IsDisposed && !child.Disposing)
+				child.Visible = true;
 			Rebuild();
 			if (UnMerge != null)
 				UnMerge(this, new RibbonMergeEventArgs(child));
@@ -375,7 +376,7 @@ namespace DevExpress.XtraBars.Ribbon
 		void Rebuild()
 		{
 			rebuildPending = false;
-			if (initCount > 0 || IsDisposed)
+			if (initCount > 0 || IsDisposed || Disposing)
 				return;
 			rebuilding = true;
 			try
@@ -535,6 +536,8 @@ namespace DevExpress.XtraBars.Ribbon
 
 		void Rebuild()
 		{
+			if (IsDisposed || Disposing)
+				return;
 			foreach (ToolStripItem old in strip.Items.Cast<ToolStripItem>().ToList())
 				old.Dispose();
 			strip.Items.Clear();
