@@ -509,6 +509,16 @@ namespace DevExpress.XtraBars.Ribbon
 		public BarItemLinkCollection ItemLinks { get; private set; }
 		public RibbonControl Ribbon { get; set; }
 
+		/// <summary>Whether the status bar is to be shown, also while its form is not on screen yet.</summary>
+		public new bool Visible { get { return shown; } set { base.Visible = value; } }
+		bool shown = true;
+
+		protected override void SetVisibleCore(bool value)
+		{
+			shown = value;
+			base.SetVisibleCore(value);
+		}
+
 		public void MergeStatusBar(RibbonStatusBar child)
 		{
 			if (child == null || child == this)
