@@ -56,7 +56,22 @@ namespace DevExpress.XtraEditors
 		public RepositoryItem Properties { get { return properties; } }
 
 		public IDXMenuManager MenuManager { get; set; }
-		public bool IsModified { get; set; }
+		bool isModified;
+
+		/// <summary>True once the user has changed the value since it was last set; Modified fires when it turns true.</summary>
+		public bool IsModified
+		{
+			get { return isModified; }
+			set
+			{
+				bool raise = value && !isModified;
+				isModified = value;
+				if (raise)
+					Modified?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		public event EventHandler Modified;
 		public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
 		public new bool Focused { get { return ContainsFocus; } }
 		public bool EditorContainsFocus { get { return ContainsFocus; } }
@@ -90,7 +105,9 @@ namespace DevExpress.XtraEditors
 		/// <summary>Takes a value the user chose: EditValueChanging may cancel it.</summary>
 		protected internal void CommitUserValue(object value)
 		{
-			IsModified = false;
+			if (!Equals(editValue, value))
+				IsModified = true;
+			isModified = false;
 			if (Equals(editValue, value))
 				return;
 			if (!Properties.RaiseEditValueChanging(editValue, value))
@@ -506,7 +523,11 @@ namespace DevExpress.XtraEditors
 		protected override bool AllowsText { get { return false; } }
 		protected override void OnUserSelected() { CommitUserValue((Combo.SelectedItem as ImageComboBoxItem)?.Value); }
 		protected override object ValueAt(int index) { return ((ImageComboBoxItem)Combo.Items[index]).Value; }
-		protected override int IndexOfValue(object value) { return Combo.Items.IndexOf(Properties.Items.GetItem(value)); }
+		protected override int IndexOfValue(object value)
+		{
+			ImageComboBoxItem item = Properties.Items.GetItem(value);
+			return item == null ? -1 : Combo.Items.IndexOf(item);
+		}
 	}
 
 	/// <summary>One row of a look-up list as the ComboBox shows it.</summary>

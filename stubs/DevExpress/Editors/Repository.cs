@@ -593,7 +593,7 @@ namespace DevExpress.XtraEditors.Repository
 		public System.Drawing.Drawing2D.InterpolationMode PictureInterpolationMode { get; set; }
 		public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
 		public bool ShowMenu { get; set; } = true;
-		public bool CustomHeight { get; set; }
+		public int CustomHeight { get; set; }
 
 		public override string GetDisplayText(FormatInfo format, object editValue) { return RaiseCustomDisplayText(editValue, ""); }
 	}

@@ -34,17 +34,14 @@ namespace DevExpress.Utils
 		{
 			if (value == null || value is DBNull)
 				return "";
-			if (FormatType == FormatType.None && Format == null)
-				return value.ToString();
 			string fs = FormatString ?? "";
+			if (Format == null && fs.Length == 0)
+				return value.ToString();
 			try
 			{
 				if (fs.Contains("{"))
 					return string.Format(Format, fs, value);
-				if (value is IFormattable f && (fs.Length > 0 || Format != null))
-					return f.ToString(fs.Length > 0 ? fs : null, Format);
-				if (Format is ICustomFormatter cf)
-					return cf.Format(fs, value, Format);
+				return string.Format(Format, fs.Length > 0 ? "{0:" + fs + "}" : "{0}", value);
 			}
 			catch (FormatException)
 			{
