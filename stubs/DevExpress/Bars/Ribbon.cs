@@ -332,7 +332,8 @@ namespace DevExpress.XtraBars.Ribbon
 			RibbonControl child = mergedChild;
 			mergedChild = null;
 			child.mergeOwner = null;
-			child.Visible = true;
+			if (!child.IsDisposed && !child.Disposing)
+				child.Visible = true;
 			Rebuild();
 			if (UnMerge != null)
 				UnMerge(this, new RibbonMergeEventArgs(child));
@@ -375,7 +376,7 @@ namespace DevExpress.XtraBars.Ribbon
 		void Rebuild()
 		{
 			rebuildPending = false;
-			if (initCount > 0 || IsDisposed)
+			if (initCount > 0 || IsDisposed || Disposing)
 				return;
 			rebuilding = true;
 			try
@@ -508,6 +509,16 @@ namespace DevExpress.XtraBars.Ribbon
 		public BarItemLinkCollection ItemLinks { get; private set; }
 		public RibbonControl Ribbon { get; set; }
 
+		/// <summary>Whether the status bar is to be shown, also while its form is not on screen yet.</summary>
+		public new bool Visible { get { return shown; } set { base.Visible = value; } }
+		bool shown = true;
+
+		protected override void SetVisibleCore(bool value)
+		{
+			shown = value;
+			base.SetVisibleCore(value);
+		}
+
 		public void MergeStatusBar(RibbonStatusBar child)
 		{
 			if (child == null || child == this)
@@ -535,6 +546,8 @@ namespace DevExpress.XtraBars.Ribbon
 
 		void Rebuild()
 		{
+			if (IsDisposed || Disposing)
+				return;
 			foreach (ToolStripItem old in strip.Items.Cast<ToolStripItem>().ToList())
 				old.Dispose();
 			strip.Items.Clear();
