@@ -1,6 +1,3 @@
-using TomShane.Velratec.Analysis;
-using TomShane.Velratec.Data;
-using TomShane.Velratec.Fit;
 using TomShane.Velratec.Model;
 
 namespace TomShane.Velratec

@@ -2,8 +2,6 @@ namespace TomShane.Velratec {
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using TomShane.Velratec.Drawing;
-    using TomShane.Velratec.Business;
 
     internal class ActivityUpdatePage : OptionsProcessingPage {
         private IContainer components;

@@ -6,7 +6,6 @@ using TomShane.Velratec.Model;
 using DevExpress.XtraCharts;
 using System.Drawing;
 using DevExpress.Charts.Native;
-using TomShane.Velratec.Drawing;
 
 namespace TomShane.Velratec
 {

@@ -14,8 +14,6 @@ using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraCharts;
 
-using TomShane.Velratec.Business;
-using TomShane.Velratec.Charting;
 using TomShane.Velratec.Properties;
 
 using System.Reflection;

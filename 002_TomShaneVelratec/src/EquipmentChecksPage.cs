@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Themes;
 
 namespace TomShane.Velratec
 {

@@ -19,7 +19,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
-using TomShane.Velratec.Drawing;
 using TomShane.Velratec.Model;
 
 namespace TomShane.Velratec

@@ -9,13 +9,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using DevExpress.Xpo;
 using TomShane.Velratec;
-using TomShane.Velratec.Controls;
-using TomShane.Velratec.Dialogs;
-using TomShane.Velratec.ExportImport;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Themes;
-using TomShane.Velratec.Util;
-using TomShane.Velratec.Visualization;
 
 namespace TomShane.Velratec
 {

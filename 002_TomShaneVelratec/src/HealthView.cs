@@ -9,9 +9,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using TomShane.Velratec.Framework;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Themes;
 
 namespace TomShane.Velratec
 {

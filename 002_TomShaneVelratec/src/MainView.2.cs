@@ -25,10 +25,7 @@ using DevExpress.XtraCharts;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using System.Management;
-using TomShane.Velratec.Util;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using TomShane.Velratec.Presentation;
-using TomShane.Velratec.Business;
 
 namespace TomShane.Velratec
 {

@@ -18,14 +18,7 @@ using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Exceptions;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;
-using TomShane.Velratec.ActivityFits;
-using TomShane.Velratec.Controls;
-using TomShane.Velratec.DataObjects;
-using TomShane.Velratec.Device;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Presenter;
-using TomShane.Velratec.Viewer;
-using TomShane.Velratec.Workout;
 
 namespace TomShane.Velratec
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TomShane.Velratec.Drawing;
 using TomShane.Velratec.Map;
 using TomShane.Velratec.Model;
 using TomShane.Velratec.Core;

@@ -13,6 +13,6 @@ namespace TomShane.Velratec
 	/// </summary>
 	enum UnitsConverterTarget
 	{
-		Value, Zone, Percent, Extra
+		Value, Zone, Percent, Extra, Base = Value
 	}
 }

@@ -12,7 +12,6 @@ using TomShane.Velratec;
 using TomShane.Velratec.Model;
 using System.Reflection.Emit;
 using TomShane.Velratec.Weather;
-using TomShane.Velratec.Drawing;
 using System.Media;
 
 namespace TomShane.Velratec

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar.ViewInfo;
 using TomShane.Velratec.Core;
-using TomShane.Velratec.Views;
 
 namespace TomShane.Velratec
 {

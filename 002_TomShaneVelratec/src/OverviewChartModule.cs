@@ -16,10 +16,8 @@ using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
-using TomShane.Velratec.Drawing;
 using TomShane.Velratec.Map;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Themes;
  
 namespace TomShane.Velratec
 {

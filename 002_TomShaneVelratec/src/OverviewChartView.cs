@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraScheduler;
 using DevExpress.Utils;
 using DevExpress.Xpo;
-using TomShane.Velratec.Fit;
 using TomShane.Velratec.Model;
 using System.Linq.Expressions;
 using System.Reflection;

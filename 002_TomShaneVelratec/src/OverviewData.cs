@@ -1,9 +1,7 @@
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Printing;
-using TomShane.Velratec.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using TomShane.Velratec.Orm;
 
 namespace TomShane.Velratec
 {

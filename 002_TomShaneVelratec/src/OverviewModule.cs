@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Charting;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using System.ComponentModel;
 using System.Reflection;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;
-using TomShane.Velratec.Drawing;
 
 namespace TomShane.Velratec
 {               

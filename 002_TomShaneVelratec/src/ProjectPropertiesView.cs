@@ -6,7 +6,6 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Presentation;
 
 namespace TomShane.Velratec
 {

@@ -10,7 +10,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraNavBar.ViewInfo;
 using DevExpress.Utils;
-using TomShane.Velratec.Data;
 
 namespace TomShane.Velratec
 {

@@ -16,14 +16,11 @@ using TomShane.Velratec.Map;
 using TomShane.Velratec.Model;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraCharts;
-using TomShane.Velratec.Themes.Wizard;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Skins;
 using DevExpress.XtraCharts.Designer;
 using DevExpress.XtraCharts.Native;
 using DevExpress.Data;
-using TomShane.Velratec.Map.Wizard;
-using TomShane.Velratec.Drawing;
 using TomShane.Velratec.Weather;
 
 namespace TomShane.Velratec

@@ -8,7 +8,6 @@ using DevExpress.XtraGrid.Views.Tile;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Controls;
 
 namespace TomShane.Velratec
 {
