@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
 using ICSharpCode.SharpZipLib.Zip;
 using TomShane.Velratec.Core;
 using TomShane.Velratec.Model;
@@ -45,9 +46,17 @@ namespace TomShane.Velratec.Tests
 			return added;
 		}
 
+		// activities live in a unit of work on an in-memory store; the zones are read through the default layer
+		internal static UnitOfWork NewSession()
+		{
+			if (XpoDefault.DataLayer == null)
+				XpoDefault.DataLayer = new SimpleDataLayer(new InMemoryDataStore());
+			return new UnitOfWork();
+		}
+
 		internal static Activity MakeActivity(SourceTrack track)
 		{
-			var processor = new TrackProcessor(new UnitOfWork());
+			var processor = new TrackProcessor(NewSession());
 			Activity activity = processor.CreateActivity(track);
 			processor.RecalcTrack(activity, Plain);
 			return activity;
@@ -239,7 +248,7 @@ namespace TomShane.Velratec.Tests
 		// a point every 10 s, 0.0005° of latitude (55.6 m) apart unless the rider stands still
 		private static Activity Ride(params (bool moving, int split)[] steps)
 		{
-			var activity = new Activity(new UnitOfWork());
+			var activity = new Activity(TrackImportTests.NewSession());
 			var points = new TrackPointCollection();
 			var time = new DateTime(2026, 5, 1, 8, 0, 0);
 			double latitude = 50;

@@ -130,8 +130,8 @@ namespace TomShane.Velratec.Model {
 			if(IsLoading)
 				return;
 			Session session = Context.Session;
-			Func<Activity, bool> cat = x => { return category == ActivityCategory.All ? true : x.Category == category; };
-			Func<Activity, bool> eve = x => { return eventx == ActivityEvent.All ? true : x.Event == eventx; };
+			Func<Activity, bool> cat = x => { return category == ActivityCategory.None ? true : x.Category == category; };
+			Func<Activity, bool> eve = x => { return eventx == ActivityEvent.None ? true : x.Event == eventx; };
 			List<Activity> affectingActivities = null;
 			if(Project != null) {
 				affectingActivities = Project.Activities

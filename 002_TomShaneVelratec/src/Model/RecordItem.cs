@@ -78,7 +78,7 @@ namespace TomShane.Velratec.Model
                 // General Params
                 switch (template.Criteria)
                 {
-                    case RecordCriteria.Speed:
+                    case RecordCriteria.Distance:
                         return split == null ? activity.TotalTime.TotalSeconds : split.Time.TotalSeconds;
 
                     case RecordCriteria.TotalTime:

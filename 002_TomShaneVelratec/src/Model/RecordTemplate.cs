@@ -254,7 +254,7 @@ namespace TomShane.Velratec.Model
             // General Params
             switch (criteria)
             {
-                case RecordCriteria.Speed:
+                case RecordCriteria.Distance:
                     return RecordItems.Where(condition).OrderBy(x => x.Split == null ? x.Activity.TotalTime : x.Split.Time).FirstOrDefault();
 
                 case RecordCriteria.TotalTime:
