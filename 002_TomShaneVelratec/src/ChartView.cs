@@ -1,0 +1,87 @@
+using System.Linq;
+using DevExpress.XtraCharts;
+
+namespace TomShane.Velratec
+{
+    /// <summary>
+    /// The chart of the activities' track data: the chart the module draws its series in, and below it
+    /// the list of the charted activities.
+    /// </summary>
+    internal partial class ChartView : DocumentView, IActivityDocumentView
+    {
+        Strip selectionStrip;
+
+        public ChartView()
+        {
+            InitializeComponent();
+            rbcMain.DefaultCategory.Pages.Add(rbpChart);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        public new ChartModule Module
+        {
+            get { return base.Module as ChartModule; }
+        }
+
+        public ChartControl Chart
+        {
+            get { return chtMain; }
+        }
+
+        public ActivityListPage Grid
+        {
+            get { return grdActivities; }
+        }
+
+        public override void OnLocalizeStrings()
+        {
+            base.OnLocalizeStrings();
+            Text = Strings["View.Title"];
+            rbpChart.Text = Strings["RibbonPage.Chart"];
+            rbgChart.Text = Strings["RibbonGroup.Chart"];
+            bmiPresets.Caption = Strings["Button.Presets"];
+        }
+
+        /// <summary>
+        /// Lists the activities the chart shows.
+        /// </summary>
+        public void SetupActivityList()
+        {
+            grdActivities.GridView.GridControl.DataSource = Module.Activities.ToList();
+        }
+
+        /// <summary>
+        /// Marks the selected part of the track on the argument axis.
+        /// </summary>
+        public void DrawSelection(TrackSelection selection)
+        {
+            XYDiagram diagram = chtMain.Diagram as XYDiagram;
+            if (selectionStrip != null)
+                diagram.AxisX.Strips.Remove(selectionStrip);
+            selectionStrip = null;
+            chtMain.Invalidate();
+
+            if (selection == null || selection.Start == null || selection.End == null || Module.Preset == null)
+                return;
+
+            bool distance = Module.Preset.Argument == ChartArgument.Distance;
+            double start = distance ? selection.Start.Distance : selection.Start.ElapsedTime.TotalSeconds;
+            double end = distance ? selection.End.Distance : selection.End.ElapsedTime.TotalSeconds;
+            selectionStrip = new Strip("Selection", System.Math.Min(start, end), System.Math.Max(start, end));
+            selectionStrip.Color = ChartModule.SelectionColor;
+            diagram.AxisX.Strips.Add(selectionStrip);
+            chtMain.Invalidate();
+        }
+
+        private void bmiPresets_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.ShowPresets();
+        }
+    }
+}
