@@ -397,7 +397,8 @@ namespace DevExpress.XtraBars.Ribbon
 					link.ToolItem.Alignment = ToolStripItemAlignment.Right;
 					header.Items.Add(link.ToolItem);
 				}
-				header.Visible = header.Items.Count > 0;
+				headerShown = header.Items.Count > 0;
+				header.Visible = headerShown;
 
 				foreach (TabPage old in tabs.TabPages.Cast<TabPage>().ToList())
 					old.Dispose();
@@ -405,14 +406,10 @@ namespace DevExpress.XtraBars.Ribbon
 				foreach (var page in ShownPages())
 				{
 					var tab = new TabPage(page.Key.Text) { Tag = page.Key };
-					var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
+					var groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
 					foreach (RibbonPageGroup group in page.Value.Where(x => x.Visible))
-					{
-						if (strip.Items.Count > 0)
-							strip.Items.Add(new ToolStripSeparator());
-						BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
-					}
-					tab.Controls.Add(strip);
+						groups.Controls.Add(MakeGroup(group));
+					tab.Controls.Add(groups);
 					tabs.TabPages.Add(tab);
 				}
 			}
@@ -421,9 +418,39 @@ namespace DevExpress.XtraBars.Ribbon
 				rebuilding = false;
 			}
 			SelectTab();
+			Height = 0;
 			if (mergeOwner != null)
 				mergeOwner.RequestRebuild();
 		}
+
+		/// <summary>A group: its links in a row above its caption.</summary>
+		static Control MakeGroup(RibbonPageGroup group)
+		{
+			var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
+			BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
+			var caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
+			var box = new Panel { Height = GroupHeight, Width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6, Margin = new Padding(0, 0, 6, 0) };
+			box.Controls.Add(strip);
+			box.Controls.Add(caption);
+			// Captions change after the ribbon is built (localization): the group follows its strip.
+			strip.Layout += (s, e) =>
+			{
+				int width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6;
+				if (box.Width != width)
+					box.Width = width;
+			};
+			return box;
+		}
+
+		const int GroupHeight = 50;
+
+		/// <summary>The ribbon is as high as its strips: the header, the page tabs and a row of groups.</summary>
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			base.SetBoundsCore(x, y, width, (headerShown ? 25 : 0) + GroupHeight + 36, specified);
+		}
+
+		bool headerShown;
 
 		void SelectTab()
 		{
