@@ -138,11 +138,30 @@ namespace DevExpress.XtraEditors
 		/// <summary>Takes what the user typed, if anything; false if it is not a valid value.</summary>
 		public virtual bool DoValidate() { return true; }
 
+		/// <summary>Takes the typed value, then asks the Validating handlers; a refusal raises InvalidValue, which shows the error text.</summary>
 		protected override void OnValidating(CancelEventArgs e)
 		{
 			if (!DoValidate())
+			{
 				e.Cancel = true;
+				return;
+			}
 			base.OnValidating(e);
+			if (!e.Cancel)
+			{
+				if (!string.IsNullOrEmpty(ErrorText))
+					ErrorText = "";
+				return;
+			}
+			var args = new InvalidValueExceptionEventArgs("Invalid Value", null, EditValue);
+			Properties.RaiseInvalidValue(args);
+			if (args.ExceptionMode == ExceptionMode.Ignore)
+			{
+				e.Cancel = false;
+				RefreshDisplay();
+			}
+			else if (args.ExceptionMode == ExceptionMode.DisplayError)
+				ErrorText = args.ErrorText;
 		}
 
 		public string ErrorText
@@ -580,7 +599,7 @@ namespace DevExpress.XtraEditors
 			Updating = true;
 			int index = -1;
 			for (int i = 0; i < Combo.Items.Count; i++)
-				if (Equals(((LookUpRow)Combo.Items[i]).Value, EditValue))
+				if (RepositoryItemLookUpEditBase.SameValue(((LookUpRow)Combo.Items[i]).Value, EditValue))
 					index = i;
 			Combo.SelectedIndex = index;
 			Updating = false;

@@ -346,10 +346,27 @@ namespace DevExpress.XtraEditors.Repository
 
 		public object GetDataSourceRowByKeyValue(object keyValue) { return GetRowByKeyValue(keyValue); }
 
+		/// <summary>Equal values, or an enum and a number of the same value.</summary>
+		internal static bool SameValue(object a, object b)
+		{
+			if (Equals(a, b))
+				return true;
+			if (a == null || b == null || !(a is Enum || b is Enum))
+				return false;
+			try
+			{
+				return Convert.ToInt64(a) == Convert.ToInt64(b);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
 		public object GetRowByKeyValue(object keyValue)
 		{
 			foreach (object row in Rows)
-				if (Equals(GetMember(row, ValueMember), keyValue))
+				if (SameValue(GetMember(row, ValueMember), keyValue))
 					return row;
 			return null;
 		}
