@@ -299,10 +299,33 @@ namespace DevExpress.XtraEditors
 			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
 		}
 
+		int pendingPosition = -1;
+
+		/// <summary>The size of Panel1; kept until the control is large enough to take it.</summary>
 		public int SplitterPosition
 		{
-			get { return SplitterDistance; }
-			set { if (value > 0) SplitterDistance = value; }
+			get { return pendingPosition > 0 ? pendingPosition : SplitterDistance; }
+			set
+			{
+				pendingPosition = value;
+				ApplyPosition();
+			}
+		}
+
+		void ApplyPosition()
+		{
+			int room = (Orientation == Orientation.Vertical ? Width : Height) - Panel2MinSize - SplitterWidth;
+			if (pendingPosition < Panel1MinSize || pendingPosition > room)
+				return;
+			SplitterDistance = pendingPosition;
+			pendingPosition = -1;
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			if (pendingPosition > 0)
+				ApplyPosition();
 		}
 
 		public new SplitFixedPanel FixedPanel

@@ -361,7 +361,7 @@ namespace DevExpress.XtraEditors
 				if (!eb.Visible || IsBuiltIn(eb))
 					continue;
 				EditorButton button = eb;
-				var b = new Button { Width = eb.Width > 0 ? eb.Width : 20, Dock = eb.IsLeft ? DockStyle.Left : DockStyle.Right, Enabled = eb.Enabled, Image = eb.Image, TabStop = false, FlatStyle = FlatStyle.Flat };
+				var b = new Button { Width = eb.Width > 0 ? eb.Width : 20, Dock = eb.IsLeft ? DockStyle.Left : DockStyle.Right, Enabled = eb.Enabled, Image = eb.Image, TabStop = false, Padding = Padding.Empty, Margin = Padding.Empty, Font = new Font(FontFamily.GenericSansSerif, 7f) };
 				if (eb.Image == null)
 					b.Text = !string.IsNullOrEmpty(eb.Caption) && eb.Kind == ButtonPredefines.Glyph ? eb.Caption : Glyph(eb.Kind);
 				b.Click += (s, e) => OnButtonClick(button);
