@@ -48,7 +48,6 @@ namespace DevExpress.XtraBars.Alerter
 
 		public string Caption { get; set; }
 		public string Text { get; set; }
-		public string HotTrackedText { get; set; }
 		public Image Image { get; set; }
 		public object Tag { get; set; }
 	}
@@ -57,16 +56,14 @@ namespace DevExpress.XtraBars.Alerter
 
 	public class AlertButtonClickEventArgs : EventArgs
 	{
-		public AlertButtonClickEventArgs(AlertButton button, AlertInfo info, Form alertForm)
+		public AlertButtonClickEventArgs(AlertButton button, AlertInfo info)
 		{
 			Button = button;
 			Info = info;
-			AlertForm = alertForm;
 		}
 
 		public AlertButton Button { get; private set; }
 		public AlertInfo Info { get; private set; }
-		public Form AlertForm { get; private set; }
 	}
 
 	public delegate void AlertFormWidthEventHandler(object sender, AlertFormWidthEventArgs e);
@@ -110,7 +107,7 @@ namespace DevExpress.XtraBars.Alerter
 
 		public void Show(Form owner, string caption, string text, string hotTrackedText, Image image, object tag)
 		{
-			var info = new AlertInfo(caption, text) { HotTrackedText = hotTrackedText, Image = image, Tag = tag };
+			var info = new AlertInfo(caption, text) { Image = image, Tag = tag };
 			var width = new AlertFormWidthEventArgs(250);
 			if (GetDesiredAlertFormWidth != null)
 				GetDesiredAlertFormWidth(this, width);
@@ -136,10 +133,10 @@ namespace DevExpress.XtraBars.Alerter
 			}
 		}
 
-		internal void OnButtonClick(AlertButton button, AlertInfo info, Form form)
+		internal void OnButtonClick(AlertButton button, AlertInfo info)
 		{
 			if (ButtonClick != null)
-				ButtonClick(this, new AlertButtonClickEventArgs(button, info, form));
+				ButtonClick(this, new AlertButtonClickEventArgs(button, info));
 		}
 
 		protected override void Dispose(bool disposing)
@@ -171,7 +168,7 @@ namespace DevExpress.XtraBars.Alerter
 						tool.Text = button.Hint ?? button.Name;
 						tool.DisplayStyle = ToolStripItemDisplayStyle.Text;
 					}
-					tool.Click += (s, e) => owner.OnButtonClick(clicked, info, this);
+					tool.Click += (s, e) => owner.OnButtonClick(clicked, info);
 					buttons.Items.Add(tool);
 				}
 				if (owner.ShowPinButton)

@@ -69,7 +69,6 @@ namespace DevExpress.XtraBars
 		public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
 		public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; OnChanged(); } }
 		public string Hint { get { return hint; } set { hint = value; OnChanged(); } }
-		public SuperToolTip SuperTip { get; set; }
 		public RibbonItemStyles RibbonStyle { get; set; }
 		public BarItemPaintStyle PaintStyle { get; set; }
 		public BarItemLinkAlignment Alignment { get; set; }
@@ -78,7 +77,6 @@ namespace DevExpress.XtraBars
 		public int LargeWidth { get; set; }
 		public BarItemAppearance ItemAppearance { get; } = new BarItemAppearance();
 		public BarManager Manager { get { return manager; } set { if (value != null) value.Items.Add(this); } }
-		public IEnumerable<BarItemLink> Links { get { return links; } }
 
 		public event ItemClickEventHandler ItemClick;
 		internal event EventHandler Changed;
@@ -249,10 +247,6 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarLargeButtonItem : BarButtonItem
-	{
-	}
-
 	public class BarCheckItem : BarItem
 	{
 		bool check;
@@ -292,7 +286,6 @@ namespace DevExpress.XtraBars
 	public class BarStaticItem : BarItem
 	{
 		public StringAlignment TextAlignment { get; set; }
-		public bool AutoSize { get; set; }
 
 		internal override ToolStripItem CreateToolItemCore(BarItemLink link, bool inMenu)
 		{
@@ -486,7 +479,6 @@ namespace DevExpress.XtraBars
 		}
 
 		string caption;
-		public bool Visible { get { return Item.Visibility != BarItemVisibility.Never; } }
 		internal BarItemLinkCollection Collection { get; set; }
 		internal ToolStripItem ToolItem { get; set; }
 	}

@@ -223,12 +223,6 @@ namespace DevExpress.XtraBars
 			container.Add(this);
 		}
 
-		public PopupMenu(BarManager manager)
-			: this()
-		{
-			Manager = manager;
-		}
-
 		public BarItemLinkCollection ItemLinks { get; private set; }
 		public LinksInfo LinksPersistInfo { get { return ItemLinks.PersistInfo; } }
 		public BarManager Manager { get; set; }
@@ -236,10 +230,6 @@ namespace DevExpress.XtraBars
 		public string MenuCaption { get; set; }
 		public bool ShowCaption { get; set; }
 		public string Name { get; set; }
-		public bool Visible { get { return strip != null && strip.Visible; } }
-
-		public event EventHandler Popup;
-		public event EventHandler CloseUp;
 
 		public BarItemLink AddItem(BarItem item)
 		{
@@ -263,15 +253,11 @@ namespace DevExpress.XtraBars
 			var shown = strip;
 			shown.Closed += (s, e) =>
 			{
-				if (CloseUp != null)
-					CloseUp(this, EventArgs.Empty);
 				// A hosted pane (the application menu's right pane) is kept for the next time.
 				foreach (ToolStripControlHost host in shown.Items.OfType<ToolStripControlHost>().ToList())
 					shown.Items.Remove(host);
 				shown.BeginInvoke((MethodInvoker)shown.Dispose);
 			};
-			if (Popup != null)
-				Popup(this, EventArgs.Empty);
 			strip.Show(screenPoint);
 		}
 
@@ -318,8 +304,6 @@ namespace DevExpress.XtraBars
 		public BarManager Manager { get; set; }
 		public new BorderStyles BorderStyle { get; set; }
 		public bool CloseOnOuterMouseClick { get; set; } = true;
-		public bool ShowCloseButton { get; set; }
-		public bool ShowSizeGrip { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public void BeginInit() { }

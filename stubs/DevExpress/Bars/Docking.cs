@@ -31,13 +31,10 @@ namespace DevExpress.XtraBars.Docking
 
 	public class ActivePanelChangedEventArgs : DockPanelEventArgs
 	{
-		public ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
+		public ActivePanelChangedEventArgs(DockPanel panel)
 			: base(panel)
 		{
-			OldPanel = oldPanel;
 		}
-
-		public DockPanel OldPanel { get; private set; }
 	}
 
 	/// <summary>The client area of a DockPanel.</summary>
@@ -89,7 +86,7 @@ namespace DevExpress.XtraBars.Docking
 		public bool FloatVertical { get; set; }
 		public Size FloatSize { get; set; }
 		public Size OriginalSize { get; set; }
-		public DockPanel ParentPanel { get { return Parent as DockPanel; } }
+		internal DockPanel ParentPanel { get { return Parent as DockPanel; } }
 		internal IEnumerable<DockPanel> ChildPanels { get { return childPanels; } }
 		readonly List<DockPanel> childPanels = new List<DockPanel>();
 
@@ -159,26 +156,13 @@ namespace DevExpress.XtraBars.Docking
 			}
 		}
 
-		public event DockPanelEventHandler ClosingPanel;
 		public event DockPanelEventHandler ClosedPanel;
 
 		public void Close()
 		{
-			if (ClosingPanel != null)
-				ClosingPanel(this, new DockPanelEventArgs(this));
 			Visibility = DockVisibility.Hidden;
 			if (ClosedPanel != null)
 				ClosedPanel(this, new DockPanelEventArgs(this));
-		}
-
-		public void Show()
-		{
-			Visibility = DockVisibility.Visible;
-		}
-
-		public new void Hide()
-		{
-			Visibility = DockVisibility.Hidden;
 		}
 
 		/// <summary>Puts this panel beside the target as a tab of one tabbed panel.</summary>
@@ -347,7 +331,7 @@ namespace DevExpress.XtraBars.Docking
 		}
 
 		/// <summary>Every panel: the root panels and the panels inside them.</summary>
-		public IEnumerable<DockPanel> Panels
+		internal IEnumerable<DockPanel> Panels
 		{
 			get
 			{
@@ -379,7 +363,7 @@ namespace DevExpress.XtraBars.Docking
 					value.Visibility = DockVisibility.Visible;
 				}
 				if (old != value && ActivePanelChanged != null)
-					ActivePanelChanged(this, new ActivePanelChangedEventArgs(value, old));
+					ActivePanelChanged(this, new ActivePanelChangedEventArgs(value));
 			}
 		}
 

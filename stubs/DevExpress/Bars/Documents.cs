@@ -87,16 +87,9 @@ namespace DevExpress.XtraBars.Docking2010.Customization
 
 	public class DockGuidesConfiguration
 	{
-		readonly List<DockHint> disabled = new List<DockHint>();
-
+		/// <summary>The stand-in shows no dock guides (documents do not float).</summary>
 		public void Disable(DockHint hint)
 		{
-			disabled.Add(hint);
-		}
-
-		public bool IsEnabled(DockHint hint)
-		{
-			return !disabled.Contains(hint);
 		}
 	}
 }
@@ -138,7 +131,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
 		public Form Form { get; private set; }
 		public Control Control { get { return Form; } }
-		public string Caption { get { return Form.Text; } }
+		internal string Caption { get { return Form.Text; } }
 		public int ImageIndex { get; set; } = -1;
 		public bool IsFloating { get { return false; } }
 		public bool IsDockPanel { get { return false; } }
@@ -397,7 +390,6 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 	public class DocumentProperties
 	{
 		public bool AllowFloat { get; set; } = true;
-		public bool AllowClose { get; set; } = true;
 	}
 
 	/// <summary>Documents as tabs; all of them stand in one document group.</summary>

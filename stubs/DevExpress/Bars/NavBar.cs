@@ -24,45 +24,10 @@ namespace DevExpress.XtraNavBar
 	{
 		string caption = "";
 
-		public NavBarItem()
-		{
-		}
-
-		public NavBarItem(string caption)
-		{
-			this.caption = caption;
-		}
-
 		public string Caption { get { return caption; } set { caption = value; if (NavBar != null) NavBar.Rebuild(); } }
 		public string Name { get; set; }
-		public object Tag { get; set; }
-		public Image SmallImage { get; set; }
-		public Image LargeImage { get; set; }
-		public int SmallImageIndex { get; set; } = -1;
-		public int LargeImageIndex { get; set; } = -1;
-		public bool Enabled { get; set; } = true;
 		public List<NavBarItemLink> Links { get; } = new List<NavBarItemLink>();
 		internal NavBarControl NavBar { get; set; }
-
-		public event NavBarLinkEventHandler LinkClicked;
-
-		internal void OnLinkClicked(NavBarItemLink link)
-		{
-			if (LinkClicked != null)
-				LinkClicked(this, new NavBarLinkEventArgs(link));
-		}
-	}
-
-	public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
-
-	public class NavBarLinkEventArgs : EventArgs
-	{
-		public NavBarLinkEventArgs(NavBarItemLink link)
-		{
-			Link = link;
-		}
-
-		public NavBarItemLink Link { get; private set; }
 	}
 
 	public class NavBarItemLink
@@ -121,15 +86,8 @@ namespace DevExpress.XtraNavBar
 			ItemLinks = new NavBarItemLinkCollection(this);
 		}
 
-		public NavBarGroup(string caption)
-			: this()
-		{
-			this.caption = caption;
-		}
-
 		public string Caption { get { return caption; } set { caption = value; Relayout(); } }
 		public string Name { get; set; }
-		public object Tag { get; set; }
 		public bool Expanded { get { return expanded; } set { expanded = value; Relayout(); } }
 		public int GroupClientHeight { get { return clientHeight; } set { clientHeight = value; Relayout(); } }
 		public NavBarGroupStyle GroupStyle { get; set; }
@@ -137,7 +95,6 @@ namespace DevExpress.XtraNavBar
 		public Image SmallImage { get; set; }
 		public Image LargeImage { get; set; }
 		public int SmallImageIndex { get; set; } = -1;
-		public int LargeImageIndex { get; set; } = -1;
 		public NavBarItemLinkCollection ItemLinks { get; private set; }
 		internal NavBarControl NavBar { get; set; }
 
@@ -244,11 +201,7 @@ namespace DevExpress.XtraNavBar
 	{
 		public AppearanceObject GroupHeader { get; } = new AppearanceObject();
 		public AppearanceObject GroupHeaderActive { get; } = new AppearanceObject();
-		public AppearanceObject GroupHeaderHotTracked { get; } = new AppearanceObject();
 		public AppearanceObject NavigationPaneHeader { get; } = new AppearanceObject();
-		public AppearanceObject Item { get; } = new AppearanceObject();
-		public AppearanceObject ItemHotTracked { get; } = new AppearanceObject();
-		public AppearanceObject Background { get; } = new AppearanceObject();
 	}
 
 	public class OptionsNavPane
@@ -309,7 +262,6 @@ namespace DevExpress.XtraNavBar
 		public int NavigationPaneMaxVisibleGroups { get; set; }
 		public SkinExplorerBarViewScrollStyle SkinExplorerBarViewScrollStyle { get; set; }
 		public object SmallImages { get; set; }
-		public object LargeImages { get; set; }
 		public IDXMenuManager MenuManager { get; set; }
 		public string StoreDefaultPaintStyleName { get; set; }
 
@@ -491,7 +443,7 @@ namespace DevExpress.XtraNavBar
 				Font font = look.Font ?? owner.Appearance.GroupHeader.Font ?? new Font(owner.Font, FontStyle.Bold);
 				e.Graphics.FillRectangle(SystemBrushes.ControlDark, ClientRectangle);
 				TextRenderer.DrawText(e.Graphics, Group.Caption, font, new Rectangle(6, 0, Width - 30, Height), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-				var info = new NavGroupInfoArgs(Group, Bounds, new Rectangle(Right - 24, Top, 22, Height));
+				var info = new NavGroupInfoArgs(Group, new Rectangle(Right - 24, Top, 22, Height));
 				owner.RaiseCustomDrawGroupCaption(info, e.Graphics);
 			}
 		}
@@ -521,7 +473,6 @@ namespace DevExpress.XtraNavBar
 				base.OnClick(e);
 				if (owner.AllowSelectedLink)
 					owner.SelectedLink = Link;
-				Link.Item.OnLinkClicked(Link);
 			}
 		}
 	}
@@ -543,18 +494,16 @@ namespace DevExpress.XtraNavBar.ViewInfo
 		public NavBarItemLink Link { get; private set; }
 	}
 
-	/// <summary>What CustomDrawGroupCaption is told of a group caption: its group, bounds and button place.</summary>
+	/// <summary>What CustomDrawGroupCaption is told of a group caption: its group and the place of its button.</summary>
 	public class NavGroupInfoArgs
 	{
-		public NavGroupInfoArgs(NavBarGroup group, Rectangle bounds, Rectangle buttonBounds)
+		public NavGroupInfoArgs(NavBarGroup group, Rectangle buttonBounds)
 		{
 			Group = group;
-			Bounds = bounds;
 			ButtonBounds = buttonBounds;
 		}
 
 		public NavBarGroup Group { get; private set; }
-		public Rectangle Bounds { get; private set; }
 		public Rectangle ButtonBounds { get; private set; }
 	}
 

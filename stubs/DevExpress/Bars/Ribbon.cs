@@ -67,21 +67,14 @@ namespace DevExpress.XtraBars.Ribbon
 			ItemLinks.Changed += (s, e) => OnChanged();
 		}
 
-		public RibbonPageGroup(string text)
-			: this()
-		{
-			this.text = text;
-		}
-
 		public string Name { get; set; }
 		public string Text { get { return text; } set { text = value; OnChanged(); } }
 		public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 		public bool ShowCaptionButton { get; set; }
 		public bool AllowMinimize { get; set; }
 		public Image Glyph { get; set; }
-		public int ImageIndex { get; set; } = -1;
 		public BarItemLinkCollection ItemLinks { get; private set; }
-		public RibbonPage Page { get; internal set; }
+		internal RibbonPage Page { get; set; }
 
 		void OnChanged()
 		{
@@ -129,19 +122,12 @@ namespace DevExpress.XtraBars.Ribbon
 			Groups = new RibbonPageGroupCollection(this);
 		}
 
-		public RibbonPage(string text)
-			: this()
-		{
-			this.text = text;
-		}
-
 		public string Name { get; set; }
 		public string Text { get { return text; } set { text = value; OnChanged(); } }
 		public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 		public int MergeOrder { get; set; }
-		public Image Image { get; set; }
 		public RibbonPageGroupCollection Groups { get; private set; }
-		public RibbonControl Ribbon { get; internal set; }
+		internal RibbonControl Ribbon { get; set; }
 
 		internal void OnChanged()
 		{
@@ -188,7 +174,6 @@ namespace DevExpress.XtraBars.Ribbon
 			Pages = new RibbonPageCollection(ribbon);
 		}
 
-		public string Text { get; set; }
 		public RibbonPageCollection Pages { get; private set; }
 	}
 
@@ -262,7 +247,6 @@ namespace DevExpress.XtraBars.Ribbon
 		public List<RibbonPageCategory> PageCategories { get; private set; }
 		public RibbonPageCollection Pages { get { return DefaultCategory.Pages; } }
 		public BarItems Items { get { return manager.Items; } }
-		public BarManager Manager { get { return manager; } }
 		public List<RepositoryItem> RepositoryItems { get { return manager.RepositoryItems; } }
 		public RibbonQuickAccessToolbar Toolbar { get; private set; }
 		public BarItemLinkCollection PageHeaderItemLinks { get; private set; }
@@ -284,7 +268,6 @@ namespace DevExpress.XtraBars.Ribbon
 		public bool ShowToolbarCustomizeItem { get; set; }
 		public bool ShowCategoryInCaption { get; set; }
 		public bool TransparentEditors { get; set; }
-		public RibbonControl MergedRibbon { get { return mergedChild; } }
 
 		public RibbonPage SelectedPage
 		{
@@ -504,7 +487,6 @@ namespace DevExpress.XtraBars.Ribbon
 
 		public PopupControlContainer RightPaneControlContainer { get; set; }
 		public bool ShowRightPane { get; set; }
-		public int RightPaneWidth { get; set; }
 
 		internal override void AddExtraItems(ContextMenuStrip menu)
 		{
