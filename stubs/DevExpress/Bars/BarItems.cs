@@ -54,10 +54,6 @@ namespace DevExpress.XtraBars
 		internal BarManager manager;
 		int updateCount;
 
-		public BarItem()
-		{
-		}
-
 		public string Caption { get { return caption; } set { caption = value ?? ""; OnChanged(); } }
 		public int Id { get; set; }
 		public string Name { get; set; }
@@ -76,7 +72,7 @@ namespace DevExpress.XtraBars
 		public int Width { get; set; }
 		public int LargeWidth { get; set; }
 		public BarItemAppearance ItemAppearance { get; } = new BarItemAppearance();
-		public BarManager Manager { get { return manager; } set { if (value != null) value.Items.Add(this); } }
+		public BarManager Manager { get { return manager; } }
 
 		public event ItemClickEventHandler ItemClick;
 		internal event EventHandler Changed;
@@ -157,7 +153,8 @@ namespace DevExpress.XtraBars
 		public BarButtonItem(BarManager manager, string caption)
 		{
 			Caption = caption;
-			Manager = manager;
+			if (manager != null)
+				manager.Items.Add(this);
 		}
 
 		public BarButtonStyle ButtonStyle { get { return buttonStyle; } set { buttonStyle = value; OnChanged(); } }
