@@ -805,12 +805,26 @@ namespace DevExpress.XtraEditors
 			return n;
 		}
 
+		protected internal override void OnPropertiesChanged()
+		{
+			var n = (NumericUpDown)Inner;
+			Updating = true;
+			bool limited = Properties.MaxValue > Properties.MinValue;
+			n.Minimum = limited ? Properties.MinValue : decimal.MinValue;
+			n.Maximum = limited ? Properties.MaxValue : decimal.MaxValue;
+			n.Increment = Properties.Increment;
+			n.DecimalPlaces = Properties.IsFloatValue ? 2 : 0;
+			Updating = false;
+			base.OnPropertiesChanged();
+		}
+
 		protected internal override void RefreshDisplay()
 		{
-			if (Inner == null)
+			var n = Inner as NumericUpDown;
+			if (n == null)
 				return;
 			Updating = true;
-			((NumericUpDown)Inner).Value = Value;
+			n.Value = Math.Max(n.Minimum, Math.Min(n.Maximum, Value));
 			Updating = false;
 		}
 

@@ -184,6 +184,9 @@ namespace DevExpress.XtraEditors.Repository
 				MaxLength = t.MaxLength;
 				Mask.Assign(t.Mask);
 				NullValuePrompt = t.NullValuePrompt;
+				CharacterCasing = t.CharacterCasing;
+				PasswordChar = t.PasswordChar;
+				UseParentBackground = t.UseParentBackground;
 			}
 		}
 	}
@@ -549,6 +552,18 @@ namespace DevExpress.XtraEditors.Repository
 		public decimal MaxValue { get; set; }
 		public decimal Increment { get; set; } = 1;
 		public bool IsFloatValue { get; set; } = true;
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemSpinEdit p)
+			{
+				MinValue = p.MinValue;
+				MaxValue = p.MaxValue;
+				Increment = p.Increment;
+				IsFloatValue = p.IsFloatValue;
+			}
+		}
 	}
 
 	public class RepositoryItemTimeEdit : RepositoryItemBaseSpinEdit
@@ -612,6 +627,20 @@ namespace DevExpress.XtraEditors.Repository
 		public bool ShowMenu { get; set; } = true;
 		public int CustomHeight { get; set; }
 
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemPictureEdit p)
+			{
+				SizeMode = p.SizeMode;
+				PictureStoreMode = p.PictureStoreMode;
+				PictureAlignment = p.PictureAlignment;
+				ShowMenu = p.ShowMenu;
+			}
+			EndUpdate();
+		}
+
 		public override string GetDisplayText(FormatInfo format, object editValue) { return RaiseCustomDisplayText(editValue, ""); }
 	}
 
@@ -623,6 +652,21 @@ namespace DevExpress.XtraEditors.Repository
 		public int Step { get; set; } = 10;
 		public bool ShowTitle { get; set; }
 		public bool PercentView { get; set; } = true;
+
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemProgressBar p)
+			{
+				Minimum = p.Minimum;
+				Maximum = p.Maximum;
+				Step = p.Step;
+				ShowTitle = p.ShowTitle;
+				PercentView = p.PercentView;
+			}
+			EndUpdate();
+		}
 	}
 
 	public class RepositoryItemTrackBar : RepositoryItem
@@ -688,6 +732,21 @@ namespace DevExpress.XtraEditors.Repository
 		public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
 		public VertAlignment ItemsVertAlign { get; set; }
 		public int Columns { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemRadioGroup r)
+			{
+				Items.Clear();
+				foreach (RadioGroupItem i in r.Items)
+					Items.Add(i);
+				ItemsVertAlign = r.ItemsVertAlign;
+				Columns = r.Columns;
+			}
+			EndUpdate();
+		}
 	}
 
 	public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
@@ -696,6 +755,16 @@ namespace DevExpress.XtraEditors.Repository
 		public override string EditorTypeName { get { return "HyperLinkEdit"; } }
 		public string Caption { get; set; }
 		public bool SingleClick { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemHyperLinkEdit h)
+			{
+				Caption = h.Caption;
+				SingleClick = h.SingleClick;
+			}
+		}
 	}
 
 	public class RepositoryItemCollection : DevExpress.Utils.Internal.ChangeNotifyingList<RepositoryItem>
