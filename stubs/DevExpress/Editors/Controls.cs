@@ -14,7 +14,6 @@ namespace DevExpress.XtraEditors
 	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 	public enum LineLocation { Default, Top, Bottom, Left, Right, Center }
 	public enum SplitFixedPanel { None, Panel1, Panel2 }
-	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
 	public class XtraForm : Form
 	{
@@ -31,12 +30,6 @@ namespace DevExpress.XtraEditors
 	/// <summary>Shows a message box and returns the button pressed.</summary>
 	public static class XtraMessageBox
 	{
-		public static DialogResult Show(string text) { return MessageBox.Show(text); }
-		public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
-		public static DialogResult Show(IWin32Window owner, string text) { return MessageBox.Show(owner, text); }
-		public static DialogResult Show(IWin32Window owner, string text, string caption) { return MessageBox.Show(owner, text, caption); }
-		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(text, caption, buttons); }
-		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(owner, text, caption, buttons); }
 		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
 		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
 		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton); }
@@ -52,7 +45,6 @@ namespace DevExpress.XtraEditors
 		}
 
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public bool AllowHtmlString { get; set; }
 		public LineLocation LineLocation { get; set; }
 		public bool LineVisible { get; set; }
 
@@ -232,7 +224,6 @@ namespace DevExpress.XtraEditors
 
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
-		public Image ContentImage { get; set; }
 
 		public new BorderStyles BorderStyle
 		{
@@ -333,12 +324,6 @@ namespace DevExpress.XtraEditors
 			get { return fixedPanel; }
 			set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; }
 		}
-
-		public SplitPanelVisibility PanelVisibility
-		{
-			get { return Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both; }
-			set { Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
-		}
 	}
 }
 
@@ -358,8 +343,6 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.LookAndFeel
 {
-	public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
 	public class UserLookAndFeel
 	{
 		public UserLookAndFeel(object owner) { Owner = owner; }
@@ -369,15 +352,11 @@ namespace DevExpress.LookAndFeel
 		public object Owner { get; }
 		public string SkinName { get; set; } = "";
 		public bool UseDefaultLookAndFeel { get; set; } = true;
-		public bool UseWindowsXPTheme { get; set; }
-		public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
 		public UserLookAndFeel ActiveLookAndFeel { get { return UseDefaultLookAndFeel && this != Default ? Default : this; } }
-		public string ActiveSkinName { get { return ActiveLookAndFeel.SkinName; } }
 
 		public void SetSkinStyle(string skinName)
 		{
 			SkinName = skinName;
-			Style = LookAndFeelStyle.Skin;
 			UseDefaultLookAndFeel = false;
 		}
 	}

@@ -7,7 +7,6 @@ namespace DevExpress.Data
 	public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
 	public enum ColumnSortOrder { None, Ascending, Descending }
 	public enum CustomSummaryProcess { Start, Calculate, Finalize }
-	public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 
 	/// <summary>One step of a custom summary: Start, Calculate for each row, Finalize.</summary>
 	public class CustomSummaryEventArgs : EventArgs
@@ -29,11 +28,7 @@ namespace DevExpress.Data
 		public object Item { get; set; }
 		public object FieldValue { get; set; }
 		public object TotalValue { get; set; }
-		public bool TotalValueReady { get; set; }
 		public bool IsTotalSummary { get; set; }
-		public bool IsGroupSummary { get { return !IsTotalSummary; } }
-		public int GroupRowHandle { get; set; }
-		public int GroupLevel { get; set; }
 	}
 
 	public delegate void CustomSummaryEventHandler(object sender, CustomSummaryEventArgs e);
@@ -47,15 +42,4 @@ namespace DevExpress.Data
 	}
 
 	public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
-}
-
-namespace DevExpress.Data.Selection
-{
-	/// <summary>Marks the namespace that 002 imports; the selection itself is the grid's.</summary>
-	internal static class SelectionNamespace { }
-}
-
-namespace DevExpress.Data.Mask
-{
-	internal static class MaskNamespace { }
 }

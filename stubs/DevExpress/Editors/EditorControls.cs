@@ -17,8 +17,6 @@ namespace DevExpress.XtraEditors.Controls
 	public enum CheckStyles { Standard, Radio, UserDefined }
 	public enum BestFitMode { None, BestFit, BestFitResizePopup }
 	public enum PopupBorderStyles { Default, NoBorder, Simple, Flat, Style3D }
-	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-	public enum PopupCloseMode { Normal, Cancel, Immediate, CloseUpKey, ButtonClick }
 
 	public class EditorButton
 	{
@@ -34,7 +32,6 @@ namespace DevExpress.XtraEditors.Controls
 			Visible = visible;
 			IsLeft = isLeft;
 			Image = image;
-			ToolTip = toolTip;
 			Tag = tag;
 		}
 
@@ -45,7 +42,6 @@ namespace DevExpress.XtraEditors.Controls
 		public bool Visible { get; set; } = true;
 		public bool IsLeft { get; set; }
 		public Image Image { get; set; }
-		public string ToolTip { get; set; }
 		public object Tag { get; set; }
 		public int Index { get { return Collection == null ? -1 : Collection.IndexOf(this); } }
 		internal EditorButtonCollection Collection;
@@ -182,7 +178,6 @@ namespace DevExpress.XtraEditors.Controls
 		public Exception Exception { get; }
 		public object Value { get; }
 		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
-		public string WindowCaption { get; set; }
 	}
 
 	public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
@@ -195,23 +190,6 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
-
-	public class CloseUpEventArgs : EventArgs
-	{
-		public CloseUpEventArgs(object value, bool accept) { Value = value; AcceptValue = accept; }
-		public object Value { get; set; }
-		public bool AcceptValue { get; set; }
-	}
-
-	public delegate void CloseUpEventHandler(object sender, CloseUpEventArgs e);
-
-	public class ClosedEventArgs : EventArgs
-	{
-		public ClosedEventArgs(PopupCloseMode mode) { CloseMode = mode; }
-		public PopupCloseMode CloseMode { get; }
-	}
-
-	public delegate void ClosedEventHandler(object sender, ClosedEventArgs e);
 }
 
 namespace DevExpress.Utils.Internal

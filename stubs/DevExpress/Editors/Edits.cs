@@ -74,7 +74,6 @@ namespace DevExpress.XtraEditors
 		public event EventHandler Modified;
 		public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
 		public new bool Focused { get { return ContainsFocus; } }
-		public bool EditorContainsFocus { get { return ContainsFocus; } }
 		public AppearanceObject Appearance { get { return Properties.Appearance; } }
 		public BorderStyles BorderStyle { get { return Properties.BorderStyle; } set { Properties.BorderStyle = value; } }
 
@@ -90,8 +89,6 @@ namespace DevExpress.XtraEditors
 				OnEditValueChanged();
 			}
 		}
-
-		public object OldEditValue { get; private set; }
 
 		public event EventHandler EditValueChanged { add { Properties.EditValueChanged += value; } remove { Properties.EditValueChanged -= value; } }
 		public event ChangingEventHandler EditValueChanging { add { Properties.EditValueChanging += value; } remove { Properties.EditValueChanging -= value; } }
@@ -115,7 +112,6 @@ namespace DevExpress.XtraEditors
 				RefreshDisplay();
 				return;
 			}
-			OldEditValue = editValue;
 			editValue = value;
 			OnEditValueChanged();
 		}
@@ -280,11 +276,7 @@ namespace DevExpress.XtraEditors
 				if (Properties.MaxLength > 0)
 					Box.MaxLength = Properties.MaxLength;
 				if (Box is TextBox t)
-				{
 					t.BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
-					if (Properties.PasswordChar != '\0')
-						t.PasswordChar = Properties.PasswordChar;
-				}
 			}
 			base.OnPropertiesChanged();
 		}
@@ -343,7 +335,6 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
 
 		public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
-		public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
 
 		/// <summary>True for a button the inner control already shows (a combo box's arrow).</summary>
 		protected virtual bool IsBuiltIn(EditorButton b) { return false; }
@@ -370,11 +361,7 @@ namespace DevExpress.XtraEditors
 			}
 			if (Inner != null)
 				Inner.BringToFront();
-			if (Box != null && Properties.TextEditStyle != TextEditStyles.Standard)
-				Box.ReadOnly = true;
 			base.OnPropertiesChanged();
-			if (Box != null && Properties.TextEditStyle != TextEditStyles.Standard)
-				Box.ReadOnly = true;
 		}
 
 		static string Glyph(ButtonPredefines kind)
@@ -408,10 +395,6 @@ namespace DevExpress.XtraEditors
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemPopupBase Properties { get { return (RepositoryItemPopupBase)base.Properties; } }
 
-		public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
-		public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
-		public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
-
 		public bool IsPopupOpen { get; protected set; }
 
 		protected override void OnButtonClick(EditorButton button)
@@ -421,11 +404,7 @@ namespace DevExpress.XtraEditors
 			base.OnButtonClick(button);
 		}
 
-		public virtual void ShowPopup()
-		{
-			if (Properties.RaiseQueryPopUp())
-				DoShowPopup();
-		}
+		public virtual void ShowPopup() { DoShowPopup(); }
 
 		protected virtual void DoShowPopup() { }
 
@@ -447,8 +426,6 @@ namespace DevExpress.XtraEditors
 			var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown };
 			combo.SelectedIndexChanged += (s, e) => { if (!Updating) OnUserSelected(); };
 			combo.TextChanged += (s, e) => { if (!Updating && combo.DropDownStyle == ComboBoxStyle.DropDown && combo.SelectedIndex < 0) IsModified = true; };
-			combo.DropDown += (s, e) => Properties.RaiseQueryPopUp();
-			combo.DropDownClosed += (s, e) => { if (!Updating) CloseUpSelection(); };
 			combo.Leave += (s, e) => DoValidate();
 			return combo;
 		}
@@ -456,13 +433,6 @@ namespace DevExpress.XtraEditors
 		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
 
 		protected virtual void OnUserSelected() { CommitUserValue(Combo.SelectedItem); }
-
-		void CloseUpSelection()
-		{
-			object v = Properties.RaiseCloseUp(EditValue);
-			if (!Equals(v, EditValue))
-				CommitUserValue(v);
-		}
 
 		protected virtual IList ListItems { get { return new ArrayList(Properties.Items); } }
 
@@ -473,7 +443,7 @@ namespace DevExpress.XtraEditors
 			foreach (object o in ListItems)
 				Combo.Items.Add(o);
 			Combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
-			Combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard && AllowsText ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+			Combo.DropDownStyle = AllowsText ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
 			Updating = false;
 			base.OnPropertiesChanged();
 		}
@@ -502,11 +472,7 @@ namespace DevExpress.XtraEditors
 			return base.DoValidate();
 		}
 
-		public override void ShowPopup()
-		{
-			if (Properties.RaiseQueryPopUp())
-				Combo.DroppedDown = true;
-		}
+		public override void ShowPopup() { Combo.DroppedDown = true; }
 
 		public override void ClosePopup() { Combo.DroppedDown = false; }
 
@@ -575,7 +541,6 @@ namespace DevExpress.XtraEditors
 				if (!Updating)
 					CommitUserValue((combo.SelectedItem as LookUpRow)?.Value);
 			};
-			combo.DropDown += (s, e) => Properties.RaiseQueryPopUp();
 			return combo;
 		}
 
@@ -606,8 +571,6 @@ namespace DevExpress.XtraEditors
 		}
 
 		public override bool DoValidate() { return true; }
-
-		public object GetSelectedDataRow() { return (Combo.SelectedItem as LookUpRow)?.Row; }
 
 		public int ItemIndex
 		{
@@ -719,15 +682,6 @@ namespace DevExpress.XtraEditors
 			string value = Properties.GetCheckedText(true);
 			CommitUserValue(value);
 			RefreshDisplay();
-		}
-
-		public void SetEditValue(object value) { EditValue = value; }
-
-		public void CheckAll()
-		{
-			foreach (CheckedListBoxItem i in Properties.Items)
-				i.CheckState = CheckState.Checked;
-			RefreshEditValue();
 		}
 
 		public void SetItemChecked(int index, bool check)
@@ -998,8 +952,6 @@ namespace DevExpress.XtraEditors
 			set { EditValue = value; }
 		}
 
-		public void PerformStep() { Position += Properties.Step; }
-		public void Increment(int value) { Position += value; }
 	}
 
 	public class TrackBarControl : BaseEdit
@@ -1012,7 +964,7 @@ namespace DevExpress.XtraEditors
 		protected override Control CreateInner()
 		{
 			var t = new TrackBar();
-			t.ValueChanged += (s, e) => { if (!Updating) { CommitUserValue(t.Value); OnValueChanged(EventArgs.Empty); } };
+			t.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(t.Value); };
 			return t;
 		}
 
@@ -1034,11 +986,8 @@ namespace DevExpress.XtraEditors
 		public int Value
 		{
 			get { return EditValue == null ? Properties.Minimum : Convert.ToInt32(EditValue); }
-			set { EditValue = value; OnValueChanged(EventArgs.Empty); }
+			set { EditValue = value; }
 		}
-
-		public event EventHandler ValueChanged;
-		protected virtual void OnValueChanged(EventArgs e) { ValueChanged?.Invoke(this, e); }
 	}
 
 	public class ColorEdit : PopupBaseEdit
@@ -1138,7 +1087,7 @@ namespace DevExpress.XtraEditors
 		protected override Control CreateInner()
 		{
 			var link = new LinkLabel();
-			link.LinkClicked += (s, e) => OnOpenLink();
+			link.LinkClicked += (s, e) => { if (EditValue != null) System.Diagnostics.Process.Start(EditValue.ToString()); };
 			return link;
 		}
 
@@ -1149,16 +1098,6 @@ namespace DevExpress.XtraEditors
 		}
 
 		public override bool DoValidate() { return true; }
-
-		public event EventHandler OpenLink;
-
-		protected virtual void OnOpenLink()
-		{
-			if (OpenLink != null)
-				OpenLink(this, EventArgs.Empty);
-			else if (EditValue != null)
-				System.Diagnostics.Process.Start(EditValue.ToString());
-		}
 	}
 }
 

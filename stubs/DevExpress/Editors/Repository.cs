@@ -35,9 +35,6 @@ namespace DevExpress.XtraEditors.Repository
 		public ExportMode ExportMode { get; set; }
 		public BorderStyles BorderStyle { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
 		public FormatInfo DisplayFormat { get; } = new FormatInfo();
 		public FormatInfo EditFormat { get; } = new FormatInfo();
 
@@ -169,8 +166,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public override string EditorTypeName { get { return "TextEdit"; } }
 		public int MaxLength { get; set; }
-		public CharacterCasing CharacterCasing { get; set; }
-		public char PasswordChar { get; set; }
 		public string NullValuePrompt { get; set; }
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public bool UseParentBackground { get; set; }
@@ -184,8 +179,6 @@ namespace DevExpress.XtraEditors.Repository
 				MaxLength = t.MaxLength;
 				Mask.Assign(t.Mask);
 				NullValuePrompt = t.NullValuePrompt;
-				CharacterCasing = t.CharacterCasing;
-				PasswordChar = t.PasswordChar;
 				UseParentBackground = t.UseParentBackground;
 			}
 		}
@@ -201,16 +194,11 @@ namespace DevExpress.XtraEditors.Repository
 
 		public override string EditorTypeName { get { return "ButtonEdit"; } }
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-		public TextEditStyles TextEditStyle { get; set; }
-
 		public event ButtonPressedEventHandler ButtonClick;
-		public event ButtonPressedEventHandler ButtonPressed;
 
 		internal void RaiseButtonClick(EditorButton button)
 		{
-			object sender = (object)OwnerEdit ?? this;
-			ButtonPressed?.Invoke(sender, new ButtonPressedEventArgs(button));
-			ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(button));
+			ButtonClick?.Invoke((object)OwnerEdit ?? this, new ButtonPressedEventArgs(button));
 		}
 
 		public override void Assign(RepositoryItem item)
@@ -222,9 +210,7 @@ namespace DevExpress.XtraEditors.Repository
 				Buttons.Clear();
 				foreach (EditorButton eb in b.Buttons)
 					Buttons.Add(eb);
-				TextEditStyle = b.TextEditStyle;
 				ButtonClick = b.ButtonClick;
-				ButtonPressed = b.ButtonPressed;
 			}
 			EndUpdate();
 		}
@@ -244,28 +230,6 @@ namespace DevExpress.XtraEditors.Repository
 		public Size PopupFormMinSize { get; set; }
 		public bool ShowPopupCloseButton { get; set; } = true;
 		public PopupBorderStyles PopupBorderStyle { get; set; }
-
-		public event CloseUpEventHandler CloseUp;
-		public event EventHandler Popup;
-		public event CancelEventHandler QueryPopUp;
-
-		internal bool RaiseQueryPopUp()
-		{
-			var e = new CancelEventArgs();
-			QueryPopUp?.Invoke((object)OwnerEdit ?? this, e);
-			if (!e.Cancel)
-				Popup?.Invoke((object)OwnerEdit ?? this, EventArgs.Empty);
-			return !e.Cancel;
-		}
-
-		internal object RaiseCloseUp(object value)
-		{
-			if (CloseUp == null)
-				return value;
-			var e = new CloseUpEventArgs(value, true);
-			CloseUp((object)OwnerEdit ?? this, e);
-			return e.AcceptValue ? e.Value : ((BaseEdit)OwnerEdit)?.EditValue;
-		}
 	}
 
 	public class RepositoryItemComboBox : RepositoryItemPopupBase
@@ -276,7 +240,6 @@ namespace DevExpress.XtraEditors.Repository
 		public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
 		public int DropDownRows { get; set; } = 7;
 		public bool HotTrackItems { get; set; } = true;
-		public bool Sorted { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -371,14 +334,6 @@ namespace DevExpress.XtraEditors.Repository
 			foreach (object row in Rows)
 				if (SameValue(GetMember(row, ValueMember), keyValue))
 					return row;
-			return null;
-		}
-
-		public object GetKeyValueByDisplayText(string text)
-		{
-			foreach (object row in Rows)
-				if (Convert.ToString(GetMember(row, DisplayMember)) == text)
-					return GetMember(row, ValueMember);
 			return null;
 		}
 
@@ -521,12 +476,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public override string EditorTypeName { get { return "DateEdit"; } }
 		public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
-		public DefaultBoolean VistaDisplayMode { get; set; }
-		public DefaultBoolean VistaEditTime { get; set; }
-		public DateTime MinValue { get; set; }
-		public DateTime MaxValue { get; set; }
-		public bool ShowToday { get; set; } = true;
-		public bool ShowClear { get; set; } = true;
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
 		{
@@ -591,7 +540,6 @@ namespace DevExpress.XtraEditors.Repository
 		public HorzAlignment GlyphAlignment { get; set; }
 		public object ValueChecked { get; set; } = true;
 		public object ValueUnchecked { get; set; } = false;
-		public bool AllowGrayed { get; set; }
 		public bool AutoWidth { get; set; }
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
@@ -679,7 +627,6 @@ namespace DevExpress.XtraEditors.Repository
 		public TickStyle TickStyle { get; set; } = TickStyle.BottomRight;
 		public bool AutoSize { get; set; } = true;
 		public bool UseParentBackground { get; set; }
-		public bool ShowValueToolTip { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -794,8 +741,6 @@ namespace DevExpress.XtraEditors.Mask
 		public string EditMask { get; set; } = "";
 		public bool IgnoreMaskBlank { get; set; } = true;
 		public char PlaceHolder { get; set; } = '_';
-		public bool UseMaskAsDisplayFormat { get; set; }
-		public bool SaveLiteral { get; set; } = true;
 
 		public void Assign(MaskProperties m)
 		{
@@ -803,7 +748,6 @@ namespace DevExpress.XtraEditors.Mask
 			EditMask = m.EditMask;
 			IgnoreMaskBlank = m.IgnoreMaskBlank;
 			PlaceHolder = m.PlaceHolder;
-			UseMaskAsDisplayFormat = m.UseMaskAsDisplayFormat;
 		}
 	}
 }

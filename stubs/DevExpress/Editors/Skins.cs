@@ -89,8 +89,3 @@ namespace DevExpress.Skins
 		}
 	}
 }
-
-namespace DevExpress.UserSkins
-{
-	internal static class UserSkinsNamespace { }
-}

@@ -64,26 +64,21 @@ namespace DevExpress.Utils
 		public bool UseForeColor { get; set; }
 		public bool UseFont { get; set; }
 		public bool UseTextOptions { get; set; }
-		public bool UseBorderColor { get; set; }
-		public bool UseImage { get; set; }
 	}
 
 	public class AppearanceObject
 	{
 		public Color BackColor { get; set; }
-		public Color BackColor2 { get; set; }
 		public Color ForeColor { get; set; }
 		public Color BorderColor { get; set; }
 		public Font Font { get; set; }
 		public Image Image { get; set; }
-		public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
 		public AppearanceOptions Options { get; } = new AppearanceOptions();
 		public TextOptions TextOptions { get; } = new TextOptions();
 
 		public virtual void Assign(AppearanceObject source)
 		{
 			BackColor = source.BackColor;
-			BackColor2 = source.BackColor2;
 			ForeColor = source.ForeColor;
 			BorderColor = source.BorderColor;
 			Font = source.Font;
@@ -138,43 +133,9 @@ namespace DevExpress.Utils
 		public ImageCollectionImages Images { get; } = new ImageCollectionImages();
 		public Size ImageSize { get; set; } = new Size(16, 16);
 		public ImageCollectionStreamer ImageStream { get; set; }
-		public Color TransparentColor { get; set; }
-
-		public void AddImage(Image image) { Images.Add(image); }
-	}
-
-	public class ToolTipItem
-	{
-		public string Text { get; set; }
-		public Image Image { get; set; }
-	}
-
-	public class ToolTipTitleItem : ToolTipItem
-	{
-	}
-
-	public class ToolTipSeparatorItem : ToolTipItem
-	{
 	}
 
 	public class SuperToolTip
 	{
-		public List<ToolTipItem> Items { get; } = new List<ToolTipItem>();
-	}
-
-	public enum ToolTipType { Default, Standard, SuperTip }
-	public enum ToolTipLocation { Default, BottomLeft, BottomRight, BottomCenter, TopLeft, TopRight, TopCenter, LeftTop, LeftBottom, LeftCenter, RightTop, RightBottom, RightCenter }
-
-	public class ToolTipController : Component
-	{
-		public ToolTipController() { }
-		public ToolTipController(IContainer container) { container?.Add(this); }
-
-		public static ToolTipController DefaultController { get; } = new ToolTipController();
-		public int InitialDelay { get; set; }
-		public int AutoPopDelay { get; set; }
-		public bool AllowHtmlText { get; set; }
-		public ToolTipType ToolTipType { get; set; }
-		public AppearanceObject Appearance { get; } = new AppearanceObject();
 	}
 }
