@@ -256,7 +256,7 @@ namespace DevExpress.XtraEditors
 			if (IsModified)
 				return;
 			Updating = true;
-			Inner.Text = editing ? Properties.GetDisplayText(Properties.EditFormat, EditValue) : Properties.GetDisplayText(EditValue);
+			Inner.Text = editing ? Properties.GetEditText(EditValue) : Properties.GetDisplayText(EditValue);
 			Updating = false;
 		}
 
@@ -842,11 +842,8 @@ namespace DevExpress.XtraEditors
 			var c = new CheckBox();
 			c.CheckedChanged += (s, e) =>
 			{
-				if (Updating)
-					return;
-				CommitUserValue(c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked);
-				if (Equals(EditValue, c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked))
-					OnCheckedChanged(EventArgs.Empty);
+				if (!Updating)
+					CommitUserValue(c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked);
 			};
 			return c;
 		}
@@ -870,18 +867,13 @@ namespace DevExpress.XtraEditors
 		protected override void OnEditValueChanged()
 		{
 			base.OnEditValueChanged();
+			OnCheckedChanged(EventArgs.Empty);
 		}
 
 		public bool Checked
 		{
 			get { return Equals(EditValue, Properties.ValueChecked); }
-			set
-			{
-				if (Checked == value)
-					return;
-				EditValue = value ? Properties.ValueChecked : Properties.ValueUnchecked;
-				OnCheckedChanged(EventArgs.Empty);
-			}
+			set { EditValue = value ? Properties.ValueChecked : Properties.ValueUnchecked; }
 		}
 
 		public CheckState CheckState

@@ -146,6 +146,12 @@ namespace DevExpress.XtraEditors.Repository
 
 		public virtual string GetDisplayText(object editValue) { return GetDisplayText(DisplayFormat, editValue); }
 
+		/// <summary>The text a focused editor shows for editing (EditFormat, no CustomDisplayText).</summary>
+		internal string GetEditText(object editValue)
+		{
+			return editValue == null || editValue is DBNull ? "" : EditFormat.GetDisplayText(FormatValue(editValue));
+		}
+
 		public virtual string GetDisplayText(FormatInfo format, object editValue)
 		{
 			string text = editValue == null || editValue is DBNull ? NullText : format.GetDisplayText(FormatValue(editValue));
