@@ -194,22 +194,37 @@ namespace DevExpress.XtraEditors
 		protected virtual void OnCheckedChanged(EventArgs e) { CheckedChanged?.Invoke(this, e); }
 	}
 
-	/// <summary>A button that shows its DropDownControl (a popup menu) under it when clicked.</summary>
+	/// <summary>A button with an arrow part on its right that shows its DropDownControl (a popup menu); the rest clicks as usual.</summary>
 	public class DropDownButton : SimpleButton
 	{
+		const int ArrowWidth = 16;
+		bool onArrow;
+
 		public IDXDropDownControl DropDownControl { get; set; }
-		public IDXMenuManager MenuManager { get; set; }
-		public bool ActAsDropDown { get; set; }
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			onArrow = e.X >= Width - ArrowWidth;
+			base.OnMouseDown(e);
+		}
 
 		protected override void OnClick(EventArgs e)
 		{
+			if (onArrow && DropDownControl != null)
+			{
+				onArrow = false;
+				DropDownControl.Show(null, this, new Point(0, Height));
+				return;
+			}
 			base.OnClick(e);
-			ShowDropDown();
 		}
 
-		public void ShowDropDown()
+		protected override void OnPaint(PaintEventArgs e)
 		{
-			DropDownControl?.Show(MenuManager, this, new Point(0, Height));
+			base.OnPaint(e);
+			int x = Width - ArrowWidth / 2, y = Height / 2;
+			e.Graphics.DrawLine(SystemPens.ControlDark, Width - ArrowWidth, 4, Width - ArrowWidth, Height - 5);
+			e.Graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x - 3, y - 1), new Point(x + 4, y - 1), new Point(x, y + 3) });
 		}
 	}
 
