@@ -188,8 +188,6 @@ namespace DevExpress.XtraEditors
 
 	public class TextEdit : BaseEdit
 	{
-		bool typing;
-
 		public override string EditorTypeName { get { return "TextEdit"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -199,7 +197,7 @@ namespace DevExpress.XtraEditors
 		{
 			var box = new TextBox();
 			box.TextChanged += (s, e) => OnInnerTextChanged();
-			box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) DoValidate(); };
+			box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && !box.Multiline) DoValidate(); };
 			box.Enter += (s, e) => ShowText(true);
 			box.Leave += (s, e) => { DoValidate(); ShowText(false); };
 			return box;
@@ -214,11 +212,10 @@ namespace DevExpress.XtraEditors
 			IsModified = true;
 			OnTextChanged(EventArgs.Empty);
 			// A plain text value follows every key, as the user types.
-			if ((EditValue == null || EditValue is string) && !HasParser)
+			if ((EditValue == null || EditValue is string) && !Properties.HasParseHandler)
 				DoValidate();
 		}
 
-		bool HasParser { get { return Properties.HasParseHandler; } }
 
 		public override string Text
 		{
@@ -293,18 +290,6 @@ namespace DevExpress.XtraEditors
 		{
 			get { return Inner is TextBoxBase b ? b.SelectedText : (Inner as ComboBox)?.SelectedText ?? ""; }
 			set { if (Inner is TextBoxBase b) b.SelectedText = value; }
-		}
-
-		public int SelectionStart
-		{
-			get { return Inner is TextBoxBase b ? b.SelectionStart : 0; }
-			set { if (Inner is TextBoxBase b) b.SelectionStart = value; }
-		}
-
-		public int SelectionLength
-		{
-			get { return Inner is TextBoxBase b ? b.SelectionLength : 0; }
-			set { if (Inner is TextBoxBase b) b.SelectionLength = value; }
 		}
 	}
 
@@ -384,8 +369,6 @@ namespace DevExpress.XtraEditors
 			if (!Properties.ReadOnly)
 				Properties.RaiseButtonClick(button);
 		}
-
-		public void PerformClick(EditorButton button) { Properties.RaiseButtonClick(button); }
 	}
 
 	public class PopupBaseEdit : ButtonEdit
@@ -394,8 +377,6 @@ namespace DevExpress.XtraEditors
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemPopupBase Properties { get { return (RepositoryItemPopupBase)base.Properties; } }
-
-		public bool IsPopupOpen { get; protected set; }
 
 		protected override void OnButtonClick(EditorButton button)
 		{
@@ -480,12 +461,6 @@ namespace DevExpress.XtraEditors
 		{
 			get { return Combo.SelectedIndex; }
 			set { CommitUserValue(value >= 0 && value < Combo.Items.Count ? ValueAt(value) : null); RefreshDisplay(); }
-		}
-
-		public object SelectedItem
-		{
-			get { return Combo.SelectedItem; }
-			set { SelectedIndex = Combo.Items.IndexOf(value); }
 		}
 
 		protected virtual object ValueAt(int index) { return Combo.Items[index]; }
@@ -662,13 +637,11 @@ namespace DevExpress.XtraEditors
 			dropDown = new ToolStripDropDown { Padding = Padding.Empty };
 			dropDown.Items.Add(new ToolStripControlHost(list) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false, Size = list.Size });
 			dropDown.Closed += (s, e) => ApplyPopup();
-			IsPopupOpen = true;
 			dropDown.Show(this, new Point(0, Height));
 		}
 
 		void ApplyPopup()
 		{
-			IsPopupOpen = false;
 			for (int i = 0; i < list.Items.Count; i++)
 				((CheckedListBoxItem)list.Items[i]).CheckState = list.GetItemCheckState(i);
 			RefreshEditValue();
