@@ -85,7 +85,7 @@ namespace DevExpress.XtraEditors.Controls
 				Add(i);
 		}
 
-		public ImageComboBoxItem GetItem(object value)
+		internal ImageComboBoxItem GetItem(object value)
 		{
 			foreach (ImageComboBoxItem i in this)
 				if (Equals(i.Value, value))
@@ -162,8 +162,7 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class ChangingEventArgs : CancelEventArgs
 	{
-		public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-		public object OldValue { get; }
+		public ChangingEventArgs(object oldValue, object newValue) { NewValue = newValue; }
 		public object NewValue { get; set; }
 	}
 

@@ -73,7 +73,6 @@ namespace DevExpress.XtraEditors
 
 		public event EventHandler Modified;
 		public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
-		public new bool Focused { get { return ContainsFocus; } }
 		public AppearanceObject Appearance { get { return Properties.Appearance; } }
 		public BorderStyles BorderStyle { get { return Properties.BorderStyle; } set { Properties.BorderStyle = value; } }
 
@@ -388,8 +387,6 @@ namespace DevExpress.XtraEditors
 		public virtual void ShowPopup() { DoShowPopup(); }
 
 		protected virtual void DoShowPopup() { }
-
-		public virtual void ClosePopup() { }
 	}
 
 	/// <summary>An editor whose list shows in a WinForms ComboBox.</summary>
@@ -455,7 +452,6 @@ namespace DevExpress.XtraEditors
 
 		public override void ShowPopup() { Combo.DroppedDown = true; }
 
-		public override void ClosePopup() { Combo.DroppedDown = false; }
 
 		public int SelectedIndex
 		{
@@ -560,7 +556,6 @@ namespace DevExpress.XtraEditors
 		}
 
 		public override void ShowPopup() { Combo.DroppedDown = true; }
-		public override void ClosePopup() { Combo.DroppedDown = false; }
 	}
 
 	public class LookUpEdit : LookUpEditBase
@@ -647,20 +642,12 @@ namespace DevExpress.XtraEditors
 			RefreshEditValue();
 		}
 
-		public override void ClosePopup() { dropDown?.Close(); }
-
 		/// <summary>Takes the checked items into EditValue.</summary>
 		public new void RefreshEditValue()
 		{
 			string value = Properties.GetCheckedText(true);
 			CommitUserValue(value);
 			RefreshDisplay();
-		}
-
-		public void SetItemChecked(int index, bool check)
-		{
-			Properties.Items[index].CheckState = check ? CheckState.Checked : CheckState.Unchecked;
-			RefreshEditValue();
 		}
 	}
 
@@ -740,7 +727,7 @@ namespace DevExpress.XtraEditors
 			n.Minimum = limited ? Properties.MinValue : decimal.MinValue;
 			n.Maximum = limited ? Properties.MaxValue : decimal.MaxValue;
 			n.Increment = Properties.Increment;
-			n.DecimalPlaces = Properties.IsFloatValue ? 2 : 0;
+			n.DecimalPlaces = 2;
 			Updating = false;
 			base.OnPropertiesChanged();
 		}
@@ -941,9 +928,6 @@ namespace DevExpress.XtraEditors
 			Updating = true;
 			t.Minimum = Properties.Minimum;
 			t.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-			t.SmallChange = Properties.SmallChange;
-			t.LargeChange = Properties.LargeChange;
-			t.TickStyle = Properties.TickStyle;
 			t.Value = Math.Max(t.Minimum, Math.Min(t.Maximum, Value));
 			Updating = false;
 		}
@@ -1074,8 +1058,7 @@ namespace DevExpress.XtraEditors.Registrator
 	[AttributeUsage(AttributeTargets.Class)]
 	public class UserRepositoryItemAttribute : Attribute
 	{
-		public UserRepositoryItemAttribute(string registerMethodName) { RegisterMethodName = registerMethodName; }
-		public string RegisterMethodName { get; }
+		public UserRepositoryItemAttribute(string registerMethodName) { }
 	}
 
 	public class EditorClassInfo

@@ -21,7 +21,7 @@ namespace DevExpress.XtraEditors.Repository
 		int updateCount;
 
 		public virtual string EditorTypeName { get { return ""; } }
-		public BaseEdit OwnerEdit { get; internal set; }
+		internal BaseEdit OwnerEdit { get; set; }
 		public string Name { get; set; }
 		public object Tag { get; set; }
 		public bool ReadOnly { get { return readOnly; } set { readOnly = value; OnPropertiesChanged(); } }
@@ -123,7 +123,7 @@ namespace DevExpress.XtraEditors.Repository
 		}
 
 		/// <summary>Turns the typed text into an edit value (ParseEditValue, then the old value's type).</summary>
-		public virtual object ParseText(string text, object oldValue)
+		internal object ParseText(string text, object oldValue)
 		{
 			if (ParseEditValue != null)
 			{
@@ -335,7 +335,7 @@ namespace DevExpress.XtraEditors.Repository
 			}
 		}
 
-		public object GetRowByKeyValue(object keyValue)
+		internal object GetRowByKeyValue(object keyValue)
 		{
 			foreach (object row in Rows)
 				if (SameValue(GetMember(row, ValueMember), keyValue))
@@ -421,7 +421,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string ValueMember { get; set; } = "";
 		public int DropDownRows { get; set; } = 7;
 		public bool ShowButtons { get; set; } = true;
-		public char SeparatorChar { get; set; } = ',';
+		const char SeparatorChar = ',';
 
 		/// <summary>Fills Items from DataSource, DisplayMember and ValueMember.</summary>
 		public void GetItems()
@@ -506,7 +506,6 @@ namespace DevExpress.XtraEditors.Repository
 		public decimal MinValue { get; set; }
 		public decimal MaxValue { get; set; }
 		public decimal Increment { get; set; } = 1;
-		public bool IsFloatValue { get; set; } = true;
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -516,7 +515,6 @@ namespace DevExpress.XtraEditors.Repository
 				MinValue = p.MinValue;
 				MaxValue = p.MaxValue;
 				Increment = p.Increment;
-				IsFloatValue = p.IsFloatValue;
 			}
 		}
 	}
@@ -529,9 +527,6 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemMemoEdit : RepositoryItemTextEdit
 	{
 		public override string EditorTypeName { get { return "MemoEdit"; } }
-		public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
-		public bool WordWrap { get; set; } = true;
-		public bool AcceptsReturn { get; set; } = true;
 	}
 
 	public class RepositoryItemCheckEdit : RepositoryItem
@@ -542,7 +537,6 @@ namespace DevExpress.XtraEditors.Repository
 		public CheckStyles CheckStyle { get; set; }
 		public object Images { get; set; }
 		public int ImageIndexChecked { get; set; } = -1;
-		public int ImageIndexUnchecked { get; set; } = -1;
 		public HorzAlignment GlyphAlignment { get; set; }
 		public object ValueChecked { get; set; } = true;
 		public object ValueUnchecked { get; set; } = false;
@@ -563,7 +557,6 @@ namespace DevExpress.XtraEditors.Repository
 				CheckStyle = c.CheckStyle;
 				Images = c.Images;
 				ImageIndexChecked = c.ImageIndexChecked;
-				ImageIndexUnchecked = c.ImageIndexUnchecked;
 				ValueChecked = c.ValueChecked;
 				ValueUnchecked = c.ValueUnchecked;
 			}
@@ -605,7 +598,6 @@ namespace DevExpress.XtraEditors.Repository
 		public int Maximum { get; set; } = 100;
 		public int Step { get; set; } = 10;
 		public bool ShowTitle { get; set; }
-		public bool PercentView { get; set; } = true;
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -617,7 +609,6 @@ namespace DevExpress.XtraEditors.Repository
 				Maximum = p.Maximum;
 				Step = p.Step;
 				ShowTitle = p.ShowTitle;
-				PercentView = p.PercentView;
 			}
 			EndUpdate();
 		}
@@ -628,9 +619,6 @@ namespace DevExpress.XtraEditors.Repository
 		public override string EditorTypeName { get { return "TrackBarControl"; } }
 		public int Minimum { get; set; }
 		public int Maximum { get; set; } = 10;
-		public int SmallChange { get; set; } = 1;
-		public int LargeChange { get; set; } = 5;
-		public TickStyle TickStyle { get; set; } = TickStyle.BottomRight;
 		public bool AutoSize { get; set; } = true;
 		public bool UseParentBackground { get; set; }
 
@@ -642,8 +630,6 @@ namespace DevExpress.XtraEditors.Repository
 			{
 				Minimum = t.Minimum;
 				Maximum = t.Maximum;
-				SmallChange = t.SmallChange;
-				LargeChange = t.LargeChange;
 			}
 			EndUpdate();
 		}
@@ -707,7 +693,6 @@ namespace DevExpress.XtraEditors.Repository
 		public RepositoryItemHyperLinkEdit() { Buttons.Clear(); }
 		public override string EditorTypeName { get { return "HyperLinkEdit"; } }
 		public string Caption { get; set; }
-		public bool SingleClick { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -715,7 +700,6 @@ namespace DevExpress.XtraEditors.Repository
 			if (item is RepositoryItemHyperLinkEdit h)
 			{
 				Caption = h.Caption;
-				SingleClick = h.SingleClick;
 			}
 		}
 	}
