@@ -712,13 +712,6 @@ namespace DevExpress.XtraEditors.Repository
 				Add(i);
 		}
 	}
-
-	public class PersistentRepository : Component
-	{
-		public PersistentRepository() { }
-		public PersistentRepository(IContainer container) { container?.Add(this); }
-		public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
-	}
 }
 
 namespace DevExpress.XtraEditors.Mask
