@@ -113,7 +113,7 @@ namespace DevExpress.XtraEditors.Repository
 		internal void RaiseInvalidValue(InvalidValueExceptionEventArgs e) { InvalidValue?.Invoke(Sender, e); }
 
 		/// <summary>Turns an edit value into the value that is shown (FormatEditValue).</summary>
-		public object FormatValue(object value)
+		internal object FormatValue(object value)
 		{
 			if (FormatEditValue == null)
 				return value;
