@@ -48,7 +48,7 @@ namespace DevExpress.XtraEditors
 		public LineLocation LineLocation { get; set; }
 		public bool LineVisible { get; set; }
 
-		public new LabelAutoSizeMode AutoSizeMode
+		public LabelAutoSizeMode AutoSizeMode
 		{
 			get { return autoSizeMode; }
 			set
