@@ -14,7 +14,6 @@ namespace DevExpress.XtraEditors
 	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 	public enum LineLocation { Default, Top, Bottom, Left, Right, Center }
 	public enum SplitFixedPanel { None, Panel1, Panel2 }
-	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
 	public class XtraForm : Form
 	{
@@ -31,12 +30,6 @@ namespace DevExpress.XtraEditors
 	/// <summary>Shows a message box and returns the button pressed.</summary>
 	public static class XtraMessageBox
 	{
-		public static DialogResult Show(string text) { return MessageBox.Show(text); }
-		public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
-		public static DialogResult Show(IWin32Window owner, string text) { return MessageBox.Show(owner, text); }
-		public static DialogResult Show(IWin32Window owner, string text, string caption) { return MessageBox.Show(owner, text, caption); }
-		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(text, caption, buttons); }
-		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(owner, text, caption, buttons); }
 		public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
 		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
 		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton); }
@@ -52,11 +45,10 @@ namespace DevExpress.XtraEditors
 		}
 
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public bool AllowHtmlString { get; set; }
 		public LineLocation LineLocation { get; set; }
 		public bool LineVisible { get; set; }
 
-		public new LabelAutoSizeMode AutoSizeMode
+		public LabelAutoSizeMode AutoSizeMode
 		{
 			get { return autoSizeMode; }
 			set
@@ -202,22 +194,37 @@ namespace DevExpress.XtraEditors
 		protected virtual void OnCheckedChanged(EventArgs e) { CheckedChanged?.Invoke(this, e); }
 	}
 
-	/// <summary>A button that shows its DropDownControl (a popup menu) under it when clicked.</summary>
+	/// <summary>A button with an arrow part on its right that shows its DropDownControl (a popup menu); the rest clicks as usual.</summary>
 	public class DropDownButton : SimpleButton
 	{
+		const int ArrowWidth = 16;
+		bool onArrow;
+
 		public IDXDropDownControl DropDownControl { get; set; }
-		public IDXMenuManager MenuManager { get; set; }
-		public bool ActAsDropDown { get; set; }
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			onArrow = e.X >= Width - ArrowWidth;
+			base.OnMouseDown(e);
+		}
 
 		protected override void OnClick(EventArgs e)
 		{
+			if (onArrow && DropDownControl != null)
+			{
+				onArrow = false;
+				DropDownControl.Show(null, this, new Point(0, Height));
+				return;
+			}
 			base.OnClick(e);
-			ShowDropDown();
 		}
 
-		public void ShowDropDown()
+		protected override void OnPaint(PaintEventArgs e)
 		{
-			DropDownControl?.Show(MenuManager, this, new Point(0, Height));
+			base.OnPaint(e);
+			int x = Width - ArrowWidth / 2, y = Height / 2;
+			e.Graphics.DrawLine(SystemPens.ControlDark, Width - ArrowWidth, 4, Width - ArrowWidth, Height - 5);
+			e.Graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x - 3, y - 1), new Point(x + 4, y - 1), new Point(x, y + 3) });
 		}
 	}
 
@@ -232,7 +239,6 @@ namespace DevExpress.XtraEditors
 
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
-		public Image ContentImage { get; set; }
 
 		public new BorderStyles BorderStyle
 		{
@@ -299,22 +305,39 @@ namespace DevExpress.XtraEditors
 			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
 		}
 
+		int pendingPosition = -1;
+
+		/// <summary>The size of Panel1; kept until the control is large enough to take it.</summary>
 		public int SplitterPosition
 		{
-			get { return SplitterDistance; }
-			set { if (value > 0) SplitterDistance = value; }
+			get { return pendingPosition > 0 ? pendingPosition : SplitterDistance; }
+			set
+			{
+				pendingPosition = value;
+				ApplyPosition();
+			}
+		}
+
+		void ApplyPosition()
+		{
+			int room = (Orientation == Orientation.Vertical ? Width : Height) - Panel2MinSize - SplitterWidth;
+			if (pendingPosition < Panel1MinSize || pendingPosition > room)
+				return;
+			SplitterDistance = pendingPosition;
+			pendingPosition = -1;
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			if (pendingPosition > 0)
+				ApplyPosition();
 		}
 
 		public new SplitFixedPanel FixedPanel
 		{
 			get { return fixedPanel; }
 			set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; }
-		}
-
-		public SplitPanelVisibility PanelVisibility
-		{
-			get { return Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both; }
-			set { Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
 		}
 	}
 }
@@ -335,8 +358,6 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.LookAndFeel
 {
-	public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
 	public class UserLookAndFeel
 	{
 		public UserLookAndFeel(object owner) { Owner = owner; }
@@ -346,15 +367,11 @@ namespace DevExpress.LookAndFeel
 		public object Owner { get; }
 		public string SkinName { get; set; } = "";
 		public bool UseDefaultLookAndFeel { get; set; } = true;
-		public bool UseWindowsXPTheme { get; set; }
-		public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
 		public UserLookAndFeel ActiveLookAndFeel { get { return UseDefaultLookAndFeel && this != Default ? Default : this; } }
-		public string ActiveSkinName { get { return ActiveLookAndFeel.SkinName; } }
 
 		public void SetSkinStyle(string skinName)
 		{
 			SkinName = skinName;
-			Style = LookAndFeelStyle.Skin;
 			UseDefaultLookAndFeel = false;
 		}
 	}
