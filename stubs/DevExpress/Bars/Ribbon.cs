@@ -332,7 +332,8 @@ namespace DevExpress.XtraBars.Ribbon
 			RibbonControl child = mergedChild;
 			mergedChild = null;
 			child.mergeOwner = null;
-			child.Visible = true;
+			if (!child.IsDisposed && !child.Disposing)
+				child.Visible = true;
 			Rebuild();
 			if (UnMerge != null)
 				UnMerge(this, new RibbonMergeEventArgs(child));
@@ -375,7 +376,7 @@ namespace DevExpress.XtraBars.Ribbon
 		void Rebuild()
 		{
 			rebuildPending = false;
-			if (initCount > 0 || IsDisposed)
+			if (initCount > 0 || IsDisposed || Disposing)
 				return;
 			rebuilding = true;
 			try
@@ -396,7 +397,8 @@ namespace DevExpress.XtraBars.Ribbon
 					link.ToolItem.Alignment = ToolStripItemAlignment.Right;
 					header.Items.Add(link.ToolItem);
 				}
-				header.Visible = header.Items.Count > 0;
+				headerShown = header.Items.Count > 0;
+				header.Visible = headerShown;
 
 				foreach (TabPage old in tabs.TabPages.Cast<TabPage>().ToList())
 					old.Dispose();
@@ -404,14 +406,10 @@ namespace DevExpress.XtraBars.Ribbon
 				foreach (var page in ShownPages())
 				{
 					var tab = new TabPage(page.Key.Text) { Tag = page.Key };
-					var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
+					var groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
 					foreach (RibbonPageGroup group in page.Value.Where(x => x.Visible))
-					{
-						if (strip.Items.Count > 0)
-							strip.Items.Add(new ToolStripSeparator());
-						BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
-					}
-					tab.Controls.Add(strip);
+						groups.Controls.Add(MakeGroup(group));
+					tab.Controls.Add(groups);
 					tabs.TabPages.Add(tab);
 				}
 			}
@@ -420,9 +418,39 @@ namespace DevExpress.XtraBars.Ribbon
 				rebuilding = false;
 			}
 			SelectTab();
+			Height = 0;
 			if (mergeOwner != null)
 				mergeOwner.RequestRebuild();
 		}
+
+		/// <summary>A group: its links in a row above its caption.</summary>
+		static Control MakeGroup(RibbonPageGroup group)
+		{
+			var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
+			BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
+			var caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
+			var box = new Panel { Height = GroupHeight, Width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6, Margin = new Padding(0, 0, 6, 0) };
+			box.Controls.Add(strip);
+			box.Controls.Add(caption);
+			// Captions change after the ribbon is built (localization): the group follows its strip.
+			strip.Layout += (s, e) =>
+			{
+				int width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6;
+				if (box.Width != width)
+					box.Width = width;
+			};
+			return box;
+		}
+
+		const int GroupHeight = 50;
+
+		/// <summary>The ribbon is as high as its strips: the header, the page tabs and a row of groups.</summary>
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			base.SetBoundsCore(x, y, width, (headerShown ? 25 : 0) + GroupHeight + 36, specified);
+		}
+
+		bool headerShown;
 
 		void SelectTab()
 		{
@@ -508,6 +536,16 @@ namespace DevExpress.XtraBars.Ribbon
 		public BarItemLinkCollection ItemLinks { get; private set; }
 		public RibbonControl Ribbon { get; set; }
 
+		/// <summary>Whether the status bar is to be shown, also while its form is not on screen yet.</summary>
+		public new bool Visible { get { return shown; } set { base.Visible = value; } }
+		bool shown = true;
+
+		protected override void SetVisibleCore(bool value)
+		{
+			shown = value;
+			base.SetVisibleCore(value);
+		}
+
 		public void MergeStatusBar(RibbonStatusBar child)
 		{
 			if (child == null || child == this)
@@ -535,6 +573,8 @@ namespace DevExpress.XtraBars.Ribbon
 
 		void Rebuild()
 		{
+			if (IsDisposed || Disposing)
+				return;
 			foreach (ToolStripItem old in strip.Items.Cast<ToolStripItem>().ToList())
 				old.Dispose();
 			strip.Items.Clear();

@@ -26,13 +26,16 @@ namespace DevExpress.XtraGrid
 		BaseView mainView;
 		internal readonly GridTable Table;
 		internal readonly GridFooter Footer;
+		internal readonly Label Caption;
 
 		public GridControl()
 		{
 			Table = new GridTable { Dock = DockStyle.Fill };
 			Footer = new GridFooter { Dock = DockStyle.Bottom, Height = 20, Visible = false };
+			Caption = new Label { Dock = DockStyle.Top, Height = 20, Visible = false, TextAlign = ContentAlignment.MiddleCenter, BackColor = SystemColors.Control };
 			Controls.Add(Table);
 			Controls.Add(Footer);
+			Controls.Add(Caption);
 		}
 
 		public BorderStyles BorderStyle { get; set; }
@@ -100,8 +103,6 @@ namespace DevExpress.XtraGrid
 		public string FieldName { get; set; } = "";
 		public string DisplayFormat { get { return displayFormat; } set { displayFormat = value ?? ""; } }
 		public IFormatProvider Format { get; set; }
-		public object Tag { get; set; }
-
 		/// <summary>Formats a computed summary value.</summary>
 		internal string GetDisplayText(object value)
 		{
@@ -129,12 +130,7 @@ namespace DevExpress.XtraGrid
 	public class GridGroupSummaryItem : GridSummaryItem
 	{
 		public GridGroupSummaryItem() { }
-		public GridGroupSummaryItem(SummaryItemType summaryType, string fieldName, GridColumn showInGroupColumnFooter, string displayFormat) : base(summaryType, fieldName, displayFormat)
-		{
-			ShowInGroupColumnFooter = showInGroupColumnFooter;
-		}
-
-		public GridColumn ShowInGroupColumnFooter { get; set; }
+		public GridGroupSummaryItem(SummaryItemType summaryType, string fieldName, GridColumn showInGroupColumnFooter, string displayFormat) : base(summaryType, fieldName, displayFormat) { }
 	}
 
 	public class GridSummaryItemCollection : List<GridSummaryItem>

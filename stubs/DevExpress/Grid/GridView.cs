@@ -25,7 +25,6 @@ namespace DevExpress.XtraGrid.Views.Base
 	{
 		public GridControl GridControl { get; set; }
 		public string Name { get; set; } = "";
-		public string ViewCaption { get; set; }
 		public BorderStyles BorderStyle { get; set; }
 		public object Tag { get; set; }
 
@@ -100,6 +99,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public DrawFocusRectStyle FocusRectStyle { get; set; }
 		public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
 		public string NewItemRowText { get; set; }
+		public string ViewCaption { get { return viewCaption; } set { viewCaption = value; OnLayoutChanged(); } }
+		string viewCaption;
 		public Rectangle CustomizationFormBounds { get; set; }
 		public int FixedLineWidth { get; set; }
 		public int PreviewLineCount { get; set; }
@@ -128,7 +129,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				int row = shown.IndexOf(focusedHandle);
 				int col = table == null || value == null ? -1 : table.Columns.Cast<DataGridViewColumn>().ToList().FindIndex(c => c.Tag == value);
-				if (row >= 0 && col >= 0)
+				if (TableHasRow(row) && col >= 0)
 					Sync(() => table.CurrentCell = table[col, row]);
 			}
 		}
@@ -152,7 +153,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public event InitNewRowEventHandler InitNewRow;
 		public event RowClickEventHandler RowClick;
 		public event PopupMenuShowingEventHandler PopupMenuShowing;
-		public event EventHandler Click;
 		public event EventHandler DoubleClick;
 		public event KeyEventHandler KeyDown;
 
@@ -200,12 +200,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 			selected.RemoveWhere(o => !indexOf.ContainsKey(o));
 			int handle = focusedRow != null ? GetRowHandleOfRow(focusedRow) : NoRow;
 			if (handle == NoRow && order.Length > 0)
-				handle = shown.Count > 0 ? shown[0] : 0;
+				handle = shown.Where(h => h != NewRow).DefaultIfEmpty(0).First();
 			UpdateTable();
 			SetFocusedRowHandle(handle, true);
+			if (OptionsSelection.MultiSelect && selected.Count == 0 && focusedHandle >= 0)
+			{
+				// At first the focused row is the selection.
+				selected.Add(GetRow(focusedHandle));
+				SelectionUpdated();
+			}
 		}
 
-		public void RefreshRow(int rowHandle) { table?.Invalidate(); }
 		public void BeginUpdate() { updateCount++; }
 		public void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; UpdateTable(); } }
 		public void BeginDataUpdate() { dataUpdateCount++; }
@@ -316,7 +321,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			object v1 = GetRowCellValue(handle1, column), v2 = GetRowCellValue(handle2, column);
 			if (column.SortMode == ColumnSortMode.Custom && CustomColumnGroup != null)
 			{
-				var e = new CustomColumnSortEventArgs(column, v1, v2, GetRow(handle1), GetRow(handle2), order[handle1], order[handle2]);
+				var e = new CustomColumnSortEventArgs(column, v1, v2, GetRow(handle1), GetRow(handle2));
 				CustomColumnGroup(this, e);
 				if (e.Handled)
 					return e.Result;
@@ -329,7 +334,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			object v1 = GetValue(items[index1], column.FieldName), v2 = GetValue(items[index2], column.FieldName);
 			if (column.SortMode == ColumnSortMode.Custom && CustomColumnSort != null)
 			{
-				var e = new CustomColumnSortEventArgs(column, v1, v2, items[index1], items[index2], index1, index2);
+				var e = new CustomColumnSortEventArgs(column, v1, v2, items[index1], items[index2]);
 				CustomColumnSort(this, e);
 				if (e.Handled)
 					return e.Result;
@@ -444,7 +449,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return rowHandle >= 0 ? rowHandle < order.Length : rowHandle != NoRow && -rowHandle - 1 < groups.Count;
 		}
 
-		public bool IsGroupRow(int rowHandle) { return rowHandle < 0 && IsValidRowHandle(rowHandle); }
+		bool IsGroupRow(int rowHandle) { return rowHandle < 0 && IsValidRowHandle(rowHandle); }
 
 		public object GetRow(int rowHandle)
 		{
@@ -457,8 +462,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			return dataSourceIndex >= 0 && dataSourceIndex < handleOf.Length ? handleOf[dataSourceIndex] : NoRow;
 		}
-
-		public int GetDataSourceRowIndex(int rowHandle) { return rowHandle >= 0 && rowHandle < order.Length ? order[rowHandle] : -1; }
 
 		int GetRowHandleOfRow(object row)
 		{
@@ -477,9 +480,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return GetValue(GetRow(rowHandle), column.FieldName);
 		}
 
-		public object GetRowCellValue(int rowHandle, string fieldName) { return GetValue(GetRow(rowHandle), fieldName); }
-
-		public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+		string GetRowCellDisplayText(int rowHandle, GridColumn column)
 		{
 			return GetDisplayText(GetRow(rowHandle), rowHandle, column, GetRowCellValue(rowHandle, column));
 		}
@@ -494,7 +495,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			PropertyDescriptor pd = owner == null ? null : FindProperty(owner, column.FieldName.Substring(dot + 1));
 			if (pd == null || pd.IsReadOnly)
 				return;
-			pd.SetValue(owner, ConvertTo(value, pd.PropertyType));
+			value = ConvertTo(value, pd.PropertyType);
+			pd.SetValue(owner, value);
 			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
 			table?.Invalidate();
 		}
@@ -557,8 +559,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 				UpdateShown();
 		}
 
-		public void SetRowExpanded(int rowHandle, bool expanded) { SetRowExpanded(rowHandle, expanded, false); }
-
 		public void ExpandAllGroups()
 		{
 			foreach (GroupRow g in groups)
@@ -588,10 +588,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			for (int p = GetParentRowHandle(rowHandle); p != NoRow; p = GetParentRowHandle(p))
 				if (!GetRowExpanded(p))
-					SetRowExpanded(p, true);
+					SetRowExpanded(p, true, false);
 			int row = shown.IndexOf(rowHandle);
-			if (table != null && row >= 0 && (row < table.FirstDisplayedScrollingRowIndex || row >= table.FirstDisplayedScrollingRowIndex + table.DisplayedRowCount(false)))
-				table.FirstDisplayedScrollingRowIndex = row;
+			if (TableHasRow(row) && (row < table.FirstDisplayedScrollingRowIndex || row >= table.FirstDisplayedScrollingRowIndex + table.DisplayedRowCount(false)))
+				Sync(() => table.FirstDisplayedScrollingRowIndex = row);
 		}
 
 		public int FocusedRowHandle
@@ -616,11 +616,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 				selected.Add(GetRow(handle));
 			}
 			int row = shown.IndexOf(handle);
-			if (table != null && row >= 0 && (table.CurrentCell == null || table.CurrentCell.RowIndex != row))
+			if (TableHasRow(row) && (table.CurrentCell == null || table.CurrentCell.RowIndex != row))
 				Sync(() => table.CurrentCell = table[Math.Max(0, table.CurrentCell?.ColumnIndex ?? FirstVisibleColumn()), row]);
 			SyncSelectionToTable();
 			if (previous != handle)
-				FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, handle));
+				FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(handle));
+		}
+
+		// The table shows the view's rows unless an update holds it back.
+		bool TableHasRow(int row)
+		{
+			return table != null && row >= 0 && row < table.RowCount && table.RowCount == shown.Count && table.Columns.Count > 0;
 		}
 
 		int FirstVisibleColumn()
@@ -652,12 +658,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			object row = GetRow(rowHandle);
 			if (row != null && selected.Add(row))
-				SelectionUpdated();
-		}
-
-		public void UnselectRow(int rowHandle)
-		{
-			if (selected.Remove(GetRow(rowHandle) ?? this))
 				SelectionUpdated();
 		}
 
@@ -796,7 +796,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return "";
 			GroupRow group = groups[-rowHandle - 1];
 			return string.Join(", ", GroupSummary.Where(i => i.SummaryType != SummaryItemType.None)
-				.Select(i => i.GetDisplayText(CalcSummary(i, Columns.ColumnByFieldName(i.FieldName), group.First, group.Count, false))));
+				.Select(i => i.GetDisplayText(CalcSummary(i, null, group.First, group.Count, false))));
 		}
 
 		string GetGroupRowText(GroupRow group)
