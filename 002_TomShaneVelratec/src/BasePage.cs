@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 
 namespace TomShane.Velratec
@@ -12,6 +13,20 @@ namespace TomShane.Velratec
 	/// </summary>
 	class BasePage : XtraUserControl
 	{
+		public BasePage()
+		{
+		}
+
+		/// <summary>
+		/// A page that edits objects of the dialog's session.
+		/// </summary>
+		public BasePage(Session session)
+		{
+			this.Session = session;
+		}
+
+		protected Session Session { get; private set; }
+
 		protected Localization Strings { get; set; }
 
 		protected virtual void OnLocalizeStrings()

@@ -61,7 +61,7 @@ namespace TomShane.Velratec
 		{
 			base.OnSaveOptions();
 
-			this.Context.Options.SaveChanges();
+			Context.Options.SaveChanges();
 		}
 
 		protected override void OnLoadLayout()

@@ -80,6 +80,14 @@ namespace TomShane.Velratec
 			get { return this.btnCustomCheck; }
 		}
 
+		/// <summary>
+		/// Enables or disables the dialog's buttons, e.g. while a job runs.
+		/// </summary>
+		protected void EnableButtons(bool state)
+		{
+			this.btnOk.Enabled = this.btnClose.Enabled = this.btnApply.Enabled = this.btnCustomCheck.Enabled = state;
+		}
+
 		protected virtual void OnLocalizeStrings()
 		{
 			this.btnOk.Text = Global.Strings["Button.Ok"];

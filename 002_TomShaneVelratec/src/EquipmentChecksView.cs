@@ -19,7 +19,7 @@ namespace TomShane.Velratec
         {
             this.InitializeComponent();
 
-            this.session = ((Session)this.Context.Session).BeginNestedUnitOfWork();
+            this.session = ((Session)Context.Session).BeginNestedUnitOfWork();
             this.item = this.session.GetNestedObject<EquipmentItem>(item);
 
             this.pageGeneral = new EquipmentGeneralPage(this.item, this.session);

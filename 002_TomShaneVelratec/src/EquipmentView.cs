@@ -157,7 +157,7 @@ namespace TomShane.Velratec
 		protected override void OnSaveOptions()
 		{
 			base.OnSaveOptions();
-			base.Context.Options.SaveChanges();
+			Context.Options.SaveChanges();
 		}
 
 		protected override void OnLoadLayout()
@@ -331,7 +331,7 @@ namespace TomShane.Velratec
 			}
 		}
 
-		private void grvData_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		private void grvData_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
 		{
 			this.SyncControls();
 		}

@@ -267,7 +267,7 @@ namespace TomShane.Velratec
 
         private void bmiActivityNew_ItemClick(object sender, ItemClickEventArgs e)
         {
-            module.ShowActivity();
+            module.ShowActivity(null);
         }
 
         private void btnToolsZones_ItemClick(object sender, ItemClickEventArgs e)

@@ -58,7 +58,7 @@ namespace TomShane.Velratec
 
         protected override void OnSetupEditors()
         {
-            this.BindEditors(this.Context.Options);
+            this.BindEditors(Context.Options);
         }
 
         public void BindEditors(object source)

@@ -22,8 +22,8 @@ namespace TomShane.Velratec
             this.InitializeComponent();
             this.Buttons = DialogButtons.All;
 
-            this.session = ((Session)this.Context.Session).BeginNestedUnitOfWork();
-            this.project = this.session.GetNestedObject<Project>(this.Context.CurrentProject);
+            this.session = ((Session)Context.Session).BeginNestedUnitOfWork();
+            this.project = this.session.GetNestedObject<Project>(Context.CurrentProject);
 
             this.pageGeneral = new ProjectGeneralPage(this.project);
             this.pageProperties = new ProjectPropertiesPage(this.session, this.project);

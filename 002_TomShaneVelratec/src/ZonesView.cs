@@ -50,7 +50,7 @@ namespace TomShane.Velratec
             };
 
             this.Buttons = DialogButtons.Cancel | DialogButtons.Ok | DialogButtons.Apply
-                | (Context.CurrentProject == null ? 0 : DialogButtons.CustomCheck);
+                | (Context.CurrentProject == null ? 0 : DialogButtons.CustomCheckButton);
         }
 
         protected override void Dispose(bool disposing)

@@ -1,0 +1,12 @@
+using System;
+
+namespace TomShane.Velratec
+{
+	partial class MainView
+	{
+		/// <summary>
+		/// Raised when the activities selected in the main grid change (MainView.3.cs raises it).
+		/// </summary>
+		public event EventHandler<SelectionChangedEventArgs> ActivitiesSelectionChanged;
+	}
+}
