@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// named after a real dialog, so that it reads the [OptionsView] section of the strings file
+	class OptionsView : DialogView
+	{
+		public List<string> Calls = new List<string>();
+		public OptionsPage Page = new OptionsPage();
+
+		public OptionsView()
+		{
+			this.Buttons = DialogButtons.Ok | DialogButtons.Cancel;
+			this.Controls.Add(this.Page);
+		}
+
+		public void ClickOk() { this.OkButton.PerformClick(); }
+
+		protected override void OnLocalizeStrings() { base.OnLocalizeStrings(); this.Caption = this.Strings["View.Caption"]; this.Calls.Add("localize"); }
+		protected override void OnSetupEditors() { this.Calls.Add("editors"); }
+		protected override void OnLoadLayout() { this.Calls.Add("load layout"); }
+		protected override void OnLoadOptions() { this.Calls.Add("load options"); }
+		protected override void OnSaveOptions() { this.Calls.Add("save options"); }
+		protected override void OnSaveLayout() { this.Calls.Add("save layout"); }
+	}
+
+	class OptionsPage : BasePage
+	{
+		public string Label;
+		public bool Saved;
+
+		protected override void OnLocalizeStrings() { base.OnLocalizeStrings(); this.Label = this.Strings["EnvironmentPage.Label.Language", ":"]; }
+		protected override void OnSaveOptions() { this.Saved = true; }
+	}
+
+	class FakeView : IView
+	{
+		public IModule Module { get; set; }
+		public string Text { get; set; }
+		public bool Disposed;
+		public event FormClosedEventHandler FormClosed;
+		public void Show() { }
+		public void Close() { this.FormClosed(this, new FormClosedEventArgs(CloseReason.UserClosing)); }
+		public void Dispose() { this.Disposed = true; }
+	}
+
+	class FakeModule : BaseModule
+	{
+		public int Created;
+		public int Disposals;
+		protected override void CreateView() { this.Created++; this.View = new FakeView(); }
+		protected override void Dispose(bool disposing) { this.Disposals++; base.Dispose(disposing); }
+	}
+
+	public class BaseTests
+	{
+		[Fact]
+		public void DialogRunsItsStepsReadsItsSectionAndClosesWithItsButtons()
+		{
+			using (var dialog = new OptionsView())
+			{
+				dialog.Show();
+				Application.DoEvents();
+				Assert.Equal(new[] { "localize", "editors", "load layout", "load options" }, dialog.Calls);
+				Assert.Equal("Options", dialog.Caption);
+				// the page reads the section of the dialog that hosts it
+				Assert.Equal("Language:", dialog.Page.Label);
+
+				dialog.ClickOk();
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				dialog.Close();
+				Assert.Equal("save options", dialog.Calls[4]);
+				Assert.Equal("save layout", dialog.Calls[5]);
+				Assert.True(dialog.Page.Saved);
+			}
+		}
+
+		[Fact]
+		public void ModuleMakesItsViewOnceAndIsDisposedOnceWhenTheViewCloses()
+		{
+			var module = new FakeModule();
+			var view = (FakeView)module.View;
+			Assert.Same(view, module.View);
+			Assert.Same(module, view.Module);
+			Assert.Equal(1, module.Created);
+
+			module.Close();
+			Assert.True(view.Disposed);
+			Assert.True(module.IsDisposed);
+			module.Dispose();
+			Assert.Equal(1, module.Disposals);
+			Assert.Null(module.View);
+		}
+
+		[Fact]
+		public void TimeSpanEditShowsAndReadsHoursPastADay()
+		{
+			using (var edit = new TimeSpanEdit())
+			{
+				edit.Properties.DisplayFormat.FormatString = "HH:mm:ss";
+				Assert.Equal("25:30:05", edit.Properties.GetDisplayText(new TimeSpan(1, 1, 30, 5)));
+
+				TimeSpan time;
+				Assert.True(TimeSpanEdit.TryParse("25:30", out time));
+				Assert.Equal(TimeSpan.FromHours(25.5), time);
+				Assert.False(TimeSpanEdit.TryParse("1:x:00", out time));
+			}
+		}
+
+		[Fact]
+		public void ButtonGroupKeepsOneStateAndFallsBackToTheBaseUnits()
+		{
+			var group = new ButtonGroup(false, true);
+			group.SetState(UnitsConverterTarget.Extra);
+			Assert.Equal(UnitsConverterTarget.Base, group.State);
+
+			int changes = 0;
+			group.StateChanged += (sender, e) => changes++;
+			foreach (Control button in group.Controls)
+				if (button.Text == "Z")
+					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+			Assert.Equal(UnitsConverterTarget.Zone, group.State);
+			Assert.Equal(1, changes);
+		}
+	}
+}
