@@ -133,13 +133,6 @@ namespace TomShane.Velratec
 			base.OnFormClosed(e);
 		}
 
-		protected override void OnResize(EventArgs e)
-		{
-			base.OnResize(e);
-			if (this.pnlButtons != null)
-				this.LayoutButtons();
-		}
-
 		/// <summary>
 		/// OK, Cancel and Apply stand right-aligned in this order; the custom check button stands on the left.
 		/// </summary>
@@ -184,6 +177,7 @@ namespace TomShane.Velratec
 			this.pnlHeader.Controls.Add(this.lblDescription);
 
 			this.btnOk.Size = this.btnClose.Size = this.btnApply.Size = new Size(80, 24);
+			this.btnOk.Anchor = this.btnClose.Anchor = this.btnApply.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.btnCustomCheck.Size = new Size(160, 24);
 			this.btnOk.Click += (sender, e) => this.OnOkButtonClick();
 			this.btnClose.Click += (sender, e) => this.OnCancelButtonClick();

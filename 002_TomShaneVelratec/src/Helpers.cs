@@ -28,7 +28,6 @@ using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Xpo;
 using ICSharpCode.SharpZipLib.Zip;
-using TomShane.Velratec.Map;
 using TomShane.Velratec.Model;
 
 namespace TomShane.Velratec

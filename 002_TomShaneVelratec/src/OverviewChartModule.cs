@@ -16,7 +16,6 @@ using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
-using TomShane.Velratec.Map;
 using TomShane.Velratec.Model;
  
 namespace TomShane.Velratec

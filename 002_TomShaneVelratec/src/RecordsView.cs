@@ -12,7 +12,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking;
-using TomShane.Velratec.Map;
 using TomShane.Velratec.Model;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraCharts;
