@@ -11,7 +11,7 @@ namespace TomShane.Velratec
 	/// </summary>
 	class ButtonGroup : Control
 	{
-		private const int ButtonWidth = 20;
+		private const int ButtonWidth = 24;
 
 		private Dictionary<UnitsConverterTarget, CheckButton> buttons = new Dictionary<UnitsConverterTarget, CheckButton>();
 		private UnitsConverterTarget state = UnitsConverterTarget.Base;
@@ -52,6 +52,7 @@ namespace TomShane.Velratec
 			button.Text = text;
 			button.AllowFocus = false;
 			button.Width = ButtonWidth;
+			button.Padding = Padding.Empty;
 			button.Dock = DockStyle.Left;
 			button.Click += (sender, e) =>
 			{
