@@ -73,8 +73,6 @@ namespace DevExpress.XtraEditors
 
 		public event EventHandler Modified;
 		public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
-		public new bool Focused { get { return ContainsFocus; } }
-		public bool EditorContainsFocus { get { return ContainsFocus; } }
 		public AppearanceObject Appearance { get { return Properties.Appearance; } }
 		public BorderStyles BorderStyle { get { return Properties.BorderStyle; } set { Properties.BorderStyle = value; } }
 
@@ -90,8 +88,6 @@ namespace DevExpress.XtraEditors
 				OnEditValueChanged();
 			}
 		}
-
-		public object OldEditValue { get; private set; }
 
 		public event EventHandler EditValueChanged { add { Properties.EditValueChanged += value; } remove { Properties.EditValueChanged -= value; } }
 		public event ChangingEventHandler EditValueChanging { add { Properties.EditValueChanging += value; } remove { Properties.EditValueChanging -= value; } }
@@ -115,7 +111,6 @@ namespace DevExpress.XtraEditors
 				RefreshDisplay();
 				return;
 			}
-			OldEditValue = editValue;
 			editValue = value;
 			OnEditValueChanged();
 		}
@@ -192,8 +187,6 @@ namespace DevExpress.XtraEditors
 
 	public class TextEdit : BaseEdit
 	{
-		bool typing;
-
 		public override string EditorTypeName { get { return "TextEdit"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -203,7 +196,7 @@ namespace DevExpress.XtraEditors
 		{
 			var box = new TextBox();
 			box.TextChanged += (s, e) => OnInnerTextChanged();
-			box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) DoValidate(); };
+			box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && !box.Multiline) DoValidate(); };
 			box.Enter += (s, e) => ShowText(true);
 			box.Leave += (s, e) => { DoValidate(); ShowText(false); };
 			return box;
@@ -218,11 +211,10 @@ namespace DevExpress.XtraEditors
 			IsModified = true;
 			OnTextChanged(EventArgs.Empty);
 			// A plain text value follows every key, as the user types.
-			if ((EditValue == null || EditValue is string) && !HasParser)
+			if ((EditValue == null || EditValue is string) && !Properties.HasParseHandler)
 				DoValidate();
 		}
 
-		bool HasParser { get { return Properties.HasParseHandler; } }
 
 		public override string Text
 		{
@@ -260,7 +252,7 @@ namespace DevExpress.XtraEditors
 			if (IsModified)
 				return;
 			Updating = true;
-			Inner.Text = editing ? Properties.GetDisplayText(Properties.EditFormat, EditValue) : Properties.GetDisplayText(EditValue);
+			Inner.Text = editing ? Properties.GetEditText(EditValue) : Properties.GetDisplayText(EditValue);
 			Updating = false;
 		}
 
@@ -280,11 +272,7 @@ namespace DevExpress.XtraEditors
 				if (Properties.MaxLength > 0)
 					Box.MaxLength = Properties.MaxLength;
 				if (Box is TextBox t)
-				{
 					t.BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
-					if (Properties.PasswordChar != '\0')
-						t.PasswordChar = Properties.PasswordChar;
-				}
 			}
 			base.OnPropertiesChanged();
 		}
@@ -301,18 +289,6 @@ namespace DevExpress.XtraEditors
 		{
 			get { return Inner is TextBoxBase b ? b.SelectedText : (Inner as ComboBox)?.SelectedText ?? ""; }
 			set { if (Inner is TextBoxBase b) b.SelectedText = value; }
-		}
-
-		public int SelectionStart
-		{
-			get { return Inner is TextBoxBase b ? b.SelectionStart : 0; }
-			set { if (Inner is TextBoxBase b) b.SelectionStart = value; }
-		}
-
-		public int SelectionLength
-		{
-			get { return Inner is TextBoxBase b ? b.SelectionLength : 0; }
-			set { if (Inner is TextBoxBase b) b.SelectionLength = value; }
 		}
 	}
 
@@ -343,7 +319,6 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
 
 		public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
-		public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
 
 		/// <summary>True for a button the inner control already shows (a combo box's arrow).</summary>
 		protected virtual bool IsBuiltIn(EditorButton b) { return false; }
@@ -361,7 +336,7 @@ namespace DevExpress.XtraEditors
 				if (!eb.Visible || IsBuiltIn(eb))
 					continue;
 				EditorButton button = eb;
-				var b = new Button { Width = eb.Width > 0 ? eb.Width : 20, Dock = eb.IsLeft ? DockStyle.Left : DockStyle.Right, Enabled = eb.Enabled, Image = eb.Image, TabStop = false, FlatStyle = FlatStyle.Flat };
+				var b = new Button { Width = eb.Width > 0 ? eb.Width : 20, Dock = eb.IsLeft ? DockStyle.Left : DockStyle.Right, Enabled = eb.Enabled, Image = eb.Image, TabStop = false, Padding = Padding.Empty, Margin = Padding.Empty, Font = new Font(FontFamily.GenericSansSerif, 7f) };
 				if (eb.Image == null)
 					b.Text = !string.IsNullOrEmpty(eb.Caption) && eb.Kind == ButtonPredefines.Glyph ? eb.Caption : Glyph(eb.Kind);
 				b.Click += (s, e) => OnButtonClick(button);
@@ -370,11 +345,7 @@ namespace DevExpress.XtraEditors
 			}
 			if (Inner != null)
 				Inner.BringToFront();
-			if (Box != null && Properties.TextEditStyle != TextEditStyles.Standard)
-				Box.ReadOnly = true;
 			base.OnPropertiesChanged();
-			if (Box != null && Properties.TextEditStyle != TextEditStyles.Standard)
-				Box.ReadOnly = true;
 		}
 
 		static string Glyph(ButtonPredefines kind)
@@ -397,8 +368,6 @@ namespace DevExpress.XtraEditors
 			if (!Properties.ReadOnly)
 				Properties.RaiseButtonClick(button);
 		}
-
-		public void PerformClick(EditorButton button) { Properties.RaiseButtonClick(button); }
 	}
 
 	public class PopupBaseEdit : ButtonEdit
@@ -408,12 +377,6 @@ namespace DevExpress.XtraEditors
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemPopupBase Properties { get { return (RepositoryItemPopupBase)base.Properties; } }
 
-		public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
-		public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
-		public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
-
-		public bool IsPopupOpen { get; protected set; }
-
 		protected override void OnButtonClick(EditorButton button)
 		{
 			if (button.Kind == ButtonPredefines.Combo && !Properties.ReadOnly)
@@ -421,15 +384,9 @@ namespace DevExpress.XtraEditors
 			base.OnButtonClick(button);
 		}
 
-		public virtual void ShowPopup()
-		{
-			if (Properties.RaiseQueryPopUp())
-				DoShowPopup();
-		}
+		public virtual void ShowPopup() { DoShowPopup(); }
 
 		protected virtual void DoShowPopup() { }
-
-		public virtual void ClosePopup() { }
 	}
 
 	/// <summary>An editor whose list shows in a WinForms ComboBox.</summary>
@@ -447,8 +404,6 @@ namespace DevExpress.XtraEditors
 			var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown };
 			combo.SelectedIndexChanged += (s, e) => { if (!Updating) OnUserSelected(); };
 			combo.TextChanged += (s, e) => { if (!Updating && combo.DropDownStyle == ComboBoxStyle.DropDown && combo.SelectedIndex < 0) IsModified = true; };
-			combo.DropDown += (s, e) => Properties.RaiseQueryPopUp();
-			combo.DropDownClosed += (s, e) => { if (!Updating) CloseUpSelection(); };
 			combo.Leave += (s, e) => DoValidate();
 			return combo;
 		}
@@ -456,13 +411,6 @@ namespace DevExpress.XtraEditors
 		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
 
 		protected virtual void OnUserSelected() { CommitUserValue(Combo.SelectedItem); }
-
-		void CloseUpSelection()
-		{
-			object v = Properties.RaiseCloseUp(EditValue);
-			if (!Equals(v, EditValue))
-				CommitUserValue(v);
-		}
 
 		protected virtual IList ListItems { get { return new ArrayList(Properties.Items); } }
 
@@ -473,7 +421,7 @@ namespace DevExpress.XtraEditors
 			foreach (object o in ListItems)
 				Combo.Items.Add(o);
 			Combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
-			Combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard && AllowsText ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+			Combo.DropDownStyle = AllowsText ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
 			Updating = false;
 			base.OnPropertiesChanged();
 		}
@@ -502,24 +450,13 @@ namespace DevExpress.XtraEditors
 			return base.DoValidate();
 		}
 
-		public override void ShowPopup()
-		{
-			if (Properties.RaiseQueryPopUp())
-				Combo.DroppedDown = true;
-		}
+		public override void ShowPopup() { Combo.DroppedDown = true; }
 
-		public override void ClosePopup() { Combo.DroppedDown = false; }
 
 		public int SelectedIndex
 		{
 			get { return Combo.SelectedIndex; }
 			set { CommitUserValue(value >= 0 && value < Combo.Items.Count ? ValueAt(value) : null); RefreshDisplay(); }
-		}
-
-		public object SelectedItem
-		{
-			get { return Combo.SelectedItem; }
-			set { SelectedIndex = Combo.Items.IndexOf(value); }
 		}
 
 		protected virtual object ValueAt(int index) { return Combo.Items[index]; }
@@ -575,7 +512,6 @@ namespace DevExpress.XtraEditors
 				if (!Updating)
 					CommitUserValue((combo.SelectedItem as LookUpRow)?.Value);
 			};
-			combo.DropDown += (s, e) => Properties.RaiseQueryPopUp();
 			return combo;
 		}
 
@@ -607,8 +543,6 @@ namespace DevExpress.XtraEditors
 
 		public override bool DoValidate() { return true; }
 
-		public object GetSelectedDataRow() { return (Combo.SelectedItem as LookUpRow)?.Row; }
-
 		public int ItemIndex
 		{
 			get { return Combo.SelectedIndex; }
@@ -622,7 +556,6 @@ namespace DevExpress.XtraEditors
 		}
 
 		public override void ShowPopup() { Combo.DroppedDown = true; }
-		public override void ClosePopup() { Combo.DroppedDown = false; }
 	}
 
 	public class LookUpEdit : LookUpEditBase
@@ -699,19 +632,15 @@ namespace DevExpress.XtraEditors
 			dropDown = new ToolStripDropDown { Padding = Padding.Empty };
 			dropDown.Items.Add(new ToolStripControlHost(list) { Padding = Padding.Empty, Margin = Padding.Empty, AutoSize = false, Size = list.Size });
 			dropDown.Closed += (s, e) => ApplyPopup();
-			IsPopupOpen = true;
 			dropDown.Show(this, new Point(0, Height));
 		}
 
 		void ApplyPopup()
 		{
-			IsPopupOpen = false;
 			for (int i = 0; i < list.Items.Count; i++)
 				((CheckedListBoxItem)list.Items[i]).CheckState = list.GetItemCheckState(i);
 			RefreshEditValue();
 		}
-
-		public override void ClosePopup() { dropDown?.Close(); }
 
 		/// <summary>Takes the checked items into EditValue.</summary>
 		public new void RefreshEditValue()
@@ -719,21 +648,6 @@ namespace DevExpress.XtraEditors
 			string value = Properties.GetCheckedText(true);
 			CommitUserValue(value);
 			RefreshDisplay();
-		}
-
-		public void SetEditValue(object value) { EditValue = value; }
-
-		public void CheckAll()
-		{
-			foreach (CheckedListBoxItem i in Properties.Items)
-				i.CheckState = CheckState.Checked;
-			RefreshEditValue();
-		}
-
-		public void SetItemChecked(int index, bool check)
-		{
-			Properties.Items[index].CheckState = check ? CheckState.Checked : CheckState.Unchecked;
-			RefreshEditValue();
 		}
 	}
 
@@ -805,12 +719,26 @@ namespace DevExpress.XtraEditors
 			return n;
 		}
 
+		protected internal override void OnPropertiesChanged()
+		{
+			var n = (NumericUpDown)Inner;
+			Updating = true;
+			bool limited = Properties.MaxValue > Properties.MinValue;
+			n.Minimum = limited ? Properties.MinValue : decimal.MinValue;
+			n.Maximum = limited ? Properties.MaxValue : decimal.MaxValue;
+			n.Increment = Properties.Increment;
+			n.DecimalPlaces = 2;
+			Updating = false;
+			base.OnPropertiesChanged();
+		}
+
 		protected internal override void RefreshDisplay()
 		{
-			if (Inner == null)
+			var n = Inner as NumericUpDown;
+			if (n == null)
 				return;
 			Updating = true;
-			((NumericUpDown)Inner).Value = Value;
+			n.Value = Math.Max(n.Minimum, Math.Min(n.Maximum, Value));
 			Updating = false;
 		}
 
@@ -874,11 +802,8 @@ namespace DevExpress.XtraEditors
 			var c = new CheckBox();
 			c.CheckedChanged += (s, e) =>
 			{
-				if (Updating)
-					return;
-				CommitUserValue(c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked);
-				if (Equals(EditValue, c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked))
-					OnCheckedChanged(EventArgs.Empty);
+				if (!Updating)
+					CommitUserValue(c.Checked ? Properties.ValueChecked : Properties.ValueUnchecked);
 			};
 			return c;
 		}
@@ -902,18 +827,13 @@ namespace DevExpress.XtraEditors
 		protected override void OnEditValueChanged()
 		{
 			base.OnEditValueChanged();
+			OnCheckedChanged(EventArgs.Empty);
 		}
 
 		public bool Checked
 		{
 			get { return Equals(EditValue, Properties.ValueChecked); }
-			set
-			{
-				if (Checked == value)
-					return;
-				EditValue = value ? Properties.ValueChecked : Properties.ValueUnchecked;
-				OnCheckedChanged(EventArgs.Empty);
-			}
+			set { EditValue = value ? Properties.ValueChecked : Properties.ValueUnchecked; }
 		}
 
 		public CheckState CheckState
@@ -984,8 +904,6 @@ namespace DevExpress.XtraEditors
 			set { EditValue = value; }
 		}
 
-		public void PerformStep() { Position += Properties.Step; }
-		public void Increment(int value) { Position += value; }
 	}
 
 	public class TrackBarControl : BaseEdit
@@ -998,7 +916,7 @@ namespace DevExpress.XtraEditors
 		protected override Control CreateInner()
 		{
 			var t = new TrackBar();
-			t.ValueChanged += (s, e) => { if (!Updating) { CommitUserValue(t.Value); OnValueChanged(EventArgs.Empty); } };
+			t.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(t.Value); };
 			return t;
 		}
 
@@ -1010,9 +928,6 @@ namespace DevExpress.XtraEditors
 			Updating = true;
 			t.Minimum = Properties.Minimum;
 			t.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-			t.SmallChange = Properties.SmallChange;
-			t.LargeChange = Properties.LargeChange;
-			t.TickStyle = Properties.TickStyle;
 			t.Value = Math.Max(t.Minimum, Math.Min(t.Maximum, Value));
 			Updating = false;
 		}
@@ -1020,11 +935,8 @@ namespace DevExpress.XtraEditors
 		public int Value
 		{
 			get { return EditValue == null ? Properties.Minimum : Convert.ToInt32(EditValue); }
-			set { EditValue = value; OnValueChanged(EventArgs.Empty); }
+			set { EditValue = value; }
 		}
-
-		public event EventHandler ValueChanged;
-		protected virtual void OnValueChanged(EventArgs e) { ValueChanged?.Invoke(this, e); }
 	}
 
 	public class ColorEdit : PopupBaseEdit
@@ -1124,7 +1036,7 @@ namespace DevExpress.XtraEditors
 		protected override Control CreateInner()
 		{
 			var link = new LinkLabel();
-			link.LinkClicked += (s, e) => OnOpenLink();
+			link.LinkClicked += (s, e) => { if (EditValue != null) System.Diagnostics.Process.Start(EditValue.ToString()); };
 			return link;
 		}
 
@@ -1135,16 +1047,6 @@ namespace DevExpress.XtraEditors
 		}
 
 		public override bool DoValidate() { return true; }
-
-		public event EventHandler OpenLink;
-
-		protected virtual void OnOpenLink()
-		{
-			if (OpenLink != null)
-				OpenLink(this, EventArgs.Empty);
-			else if (EditValue != null)
-				System.Diagnostics.Process.Start(EditValue.ToString());
-		}
 	}
 }
 
@@ -1156,8 +1058,7 @@ namespace DevExpress.XtraEditors.Registrator
 	[AttributeUsage(AttributeTargets.Class)]
 	public class UserRepositoryItemAttribute : Attribute
 	{
-		public UserRepositoryItemAttribute(string registerMethodName) { RegisterMethodName = registerMethodName; }
-		public string RegisterMethodName { get; }
+		public UserRepositoryItemAttribute(string registerMethodName) { }
 	}
 
 	public class EditorClassInfo

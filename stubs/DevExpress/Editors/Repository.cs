@@ -21,7 +21,7 @@ namespace DevExpress.XtraEditors.Repository
 		int updateCount;
 
 		public virtual string EditorTypeName { get { return ""; } }
-		public BaseEdit OwnerEdit { get; internal set; }
+		internal BaseEdit OwnerEdit { get; set; }
 		public string Name { get; set; }
 		public object Tag { get; set; }
 		public bool ReadOnly { get { return readOnly; } set { readOnly = value; OnPropertiesChanged(); } }
@@ -35,9 +35,6 @@ namespace DevExpress.XtraEditors.Repository
 		public ExportMode ExportMode { get; set; }
 		public BorderStyles BorderStyle { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
 		public FormatInfo DisplayFormat { get; } = new FormatInfo();
 		public FormatInfo EditFormat { get; } = new FormatInfo();
 
@@ -126,7 +123,7 @@ namespace DevExpress.XtraEditors.Repository
 		}
 
 		/// <summary>Turns the typed text into an edit value (ParseEditValue, then the old value's type).</summary>
-		public virtual object ParseText(string text, object oldValue)
+		internal object ParseText(string text, object oldValue)
 		{
 			if (ParseEditValue != null)
 			{
@@ -149,6 +146,12 @@ namespace DevExpress.XtraEditors.Repository
 
 		public virtual string GetDisplayText(object editValue) { return GetDisplayText(DisplayFormat, editValue); }
 
+		/// <summary>The text a focused editor shows for editing (EditFormat, no CustomDisplayText).</summary>
+		internal string GetEditText(object editValue)
+		{
+			return editValue == null || editValue is DBNull ? "" : EditFormat.GetDisplayText(FormatValue(editValue));
+		}
+
 		public virtual string GetDisplayText(FormatInfo format, object editValue)
 		{
 			string text = editValue == null || editValue is DBNull ? NullText : format.GetDisplayText(FormatValue(editValue));
@@ -169,8 +172,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public override string EditorTypeName { get { return "TextEdit"; } }
 		public int MaxLength { get; set; }
-		public CharacterCasing CharacterCasing { get; set; }
-		public char PasswordChar { get; set; }
 		public string NullValuePrompt { get; set; }
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public bool UseParentBackground { get; set; }
@@ -184,6 +185,7 @@ namespace DevExpress.XtraEditors.Repository
 				MaxLength = t.MaxLength;
 				Mask.Assign(t.Mask);
 				NullValuePrompt = t.NullValuePrompt;
+				UseParentBackground = t.UseParentBackground;
 			}
 		}
 	}
@@ -198,16 +200,11 @@ namespace DevExpress.XtraEditors.Repository
 
 		public override string EditorTypeName { get { return "ButtonEdit"; } }
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-		public TextEditStyles TextEditStyle { get; set; }
-
 		public event ButtonPressedEventHandler ButtonClick;
-		public event ButtonPressedEventHandler ButtonPressed;
 
 		internal void RaiseButtonClick(EditorButton button)
 		{
-			object sender = (object)OwnerEdit ?? this;
-			ButtonPressed?.Invoke(sender, new ButtonPressedEventArgs(button));
-			ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(button));
+			ButtonClick?.Invoke((object)OwnerEdit ?? this, new ButtonPressedEventArgs(button));
 		}
 
 		public override void Assign(RepositoryItem item)
@@ -219,9 +216,7 @@ namespace DevExpress.XtraEditors.Repository
 				Buttons.Clear();
 				foreach (EditorButton eb in b.Buttons)
 					Buttons.Add(eb);
-				TextEditStyle = b.TextEditStyle;
 				ButtonClick = b.ButtonClick;
-				ButtonPressed = b.ButtonPressed;
 			}
 			EndUpdate();
 		}
@@ -241,28 +236,6 @@ namespace DevExpress.XtraEditors.Repository
 		public Size PopupFormMinSize { get; set; }
 		public bool ShowPopupCloseButton { get; set; } = true;
 		public PopupBorderStyles PopupBorderStyle { get; set; }
-
-		public event CloseUpEventHandler CloseUp;
-		public event EventHandler Popup;
-		public event CancelEventHandler QueryPopUp;
-
-		internal bool RaiseQueryPopUp()
-		{
-			var e = new CancelEventArgs();
-			QueryPopUp?.Invoke((object)OwnerEdit ?? this, e);
-			if (!e.Cancel)
-				Popup?.Invoke((object)OwnerEdit ?? this, EventArgs.Empty);
-			return !e.Cancel;
-		}
-
-		internal object RaiseCloseUp(object value)
-		{
-			if (CloseUp == null)
-				return value;
-			var e = new CloseUpEventArgs(value, true);
-			CloseUp((object)OwnerEdit ?? this, e);
-			return e.AcceptValue ? e.Value : ((BaseEdit)OwnerEdit)?.EditValue;
-		}
 	}
 
 	public class RepositoryItemComboBox : RepositoryItemPopupBase
@@ -273,7 +246,6 @@ namespace DevExpress.XtraEditors.Repository
 		public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
 		public int DropDownRows { get; set; } = 7;
 		public bool HotTrackItems { get; set; } = true;
-		public bool Sorted { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -363,19 +335,11 @@ namespace DevExpress.XtraEditors.Repository
 			}
 		}
 
-		public object GetRowByKeyValue(object keyValue)
+		internal object GetRowByKeyValue(object keyValue)
 		{
 			foreach (object row in Rows)
 				if (SameValue(GetMember(row, ValueMember), keyValue))
 					return row;
-			return null;
-		}
-
-		public object GetKeyValueByDisplayText(string text)
-		{
-			foreach (object row in Rows)
-				if (Convert.ToString(GetMember(row, DisplayMember)) == text)
-					return GetMember(row, ValueMember);
 			return null;
 		}
 
@@ -457,7 +421,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string ValueMember { get; set; } = "";
 		public int DropDownRows { get; set; } = 7;
 		public bool ShowButtons { get; set; } = true;
-		public char SeparatorChar { get; set; } = ',';
+		const char SeparatorChar = ',';
 
 		/// <summary>Fills Items from DataSource, DisplayMember and ValueMember.</summary>
 		public void GetItems()
@@ -518,12 +482,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public override string EditorTypeName { get { return "DateEdit"; } }
 		public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
-		public DefaultBoolean VistaDisplayMode { get; set; }
-		public DefaultBoolean VistaEditTime { get; set; }
-		public DateTime MinValue { get; set; }
-		public DateTime MaxValue { get; set; }
-		public bool ShowToday { get; set; } = true;
-		public bool ShowClear { get; set; } = true;
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
 		{
@@ -548,7 +506,17 @@ namespace DevExpress.XtraEditors.Repository
 		public decimal MinValue { get; set; }
 		public decimal MaxValue { get; set; }
 		public decimal Increment { get; set; } = 1;
-		public bool IsFloatValue { get; set; } = true;
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemSpinEdit p)
+			{
+				MinValue = p.MinValue;
+				MaxValue = p.MaxValue;
+				Increment = p.Increment;
+			}
+		}
 	}
 
 	public class RepositoryItemTimeEdit : RepositoryItemBaseSpinEdit
@@ -559,9 +527,6 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemMemoEdit : RepositoryItemTextEdit
 	{
 		public override string EditorTypeName { get { return "MemoEdit"; } }
-		public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
-		public bool WordWrap { get; set; } = true;
-		public bool AcceptsReturn { get; set; } = true;
 	}
 
 	public class RepositoryItemCheckEdit : RepositoryItem
@@ -572,11 +537,9 @@ namespace DevExpress.XtraEditors.Repository
 		public CheckStyles CheckStyle { get; set; }
 		public object Images { get; set; }
 		public int ImageIndexChecked { get; set; } = -1;
-		public int ImageIndexUnchecked { get; set; } = -1;
 		public HorzAlignment GlyphAlignment { get; set; }
 		public object ValueChecked { get; set; } = true;
 		public object ValueUnchecked { get; set; } = false;
-		public bool AllowGrayed { get; set; }
 		public bool AutoWidth { get; set; }
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
@@ -594,7 +557,6 @@ namespace DevExpress.XtraEditors.Repository
 				CheckStyle = c.CheckStyle;
 				Images = c.Images;
 				ImageIndexChecked = c.ImageIndexChecked;
-				ImageIndexUnchecked = c.ImageIndexUnchecked;
 				ValueChecked = c.ValueChecked;
 				ValueUnchecked = c.ValueUnchecked;
 			}
@@ -612,6 +574,20 @@ namespace DevExpress.XtraEditors.Repository
 		public bool ShowMenu { get; set; } = true;
 		public int CustomHeight { get; set; }
 
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemPictureEdit p)
+			{
+				SizeMode = p.SizeMode;
+				PictureStoreMode = p.PictureStoreMode;
+				PictureAlignment = p.PictureAlignment;
+				ShowMenu = p.ShowMenu;
+			}
+			EndUpdate();
+		}
+
 		public override string GetDisplayText(FormatInfo format, object editValue) { return RaiseCustomDisplayText(editValue, ""); }
 	}
 
@@ -622,7 +598,20 @@ namespace DevExpress.XtraEditors.Repository
 		public int Maximum { get; set; } = 100;
 		public int Step { get; set; } = 10;
 		public bool ShowTitle { get; set; }
-		public bool PercentView { get; set; } = true;
+
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemProgressBar p)
+			{
+				Minimum = p.Minimum;
+				Maximum = p.Maximum;
+				Step = p.Step;
+				ShowTitle = p.ShowTitle;
+			}
+			EndUpdate();
+		}
 	}
 
 	public class RepositoryItemTrackBar : RepositoryItem
@@ -630,12 +619,8 @@ namespace DevExpress.XtraEditors.Repository
 		public override string EditorTypeName { get { return "TrackBarControl"; } }
 		public int Minimum { get; set; }
 		public int Maximum { get; set; } = 10;
-		public int SmallChange { get; set; } = 1;
-		public int LargeChange { get; set; } = 5;
-		public TickStyle TickStyle { get; set; } = TickStyle.BottomRight;
 		public bool AutoSize { get; set; } = true;
 		public bool UseParentBackground { get; set; }
-		public bool ShowValueToolTip { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -645,8 +630,6 @@ namespace DevExpress.XtraEditors.Repository
 			{
 				Minimum = t.Minimum;
 				Maximum = t.Maximum;
-				SmallChange = t.SmallChange;
-				LargeChange = t.LargeChange;
 			}
 			EndUpdate();
 		}
@@ -688,6 +671,21 @@ namespace DevExpress.XtraEditors.Repository
 		public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
 		public VertAlignment ItemsVertAlign { get; set; }
 		public int Columns { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemRadioGroup r)
+			{
+				Items.Clear();
+				foreach (RadioGroupItem i in r.Items)
+					Items.Add(i);
+				ItemsVertAlign = r.ItemsVertAlign;
+				Columns = r.Columns;
+			}
+			EndUpdate();
+		}
 	}
 
 	public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
@@ -695,7 +693,15 @@ namespace DevExpress.XtraEditors.Repository
 		public RepositoryItemHyperLinkEdit() { Buttons.Clear(); }
 		public override string EditorTypeName { get { return "HyperLinkEdit"; } }
 		public string Caption { get; set; }
-		public bool SingleClick { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemHyperLinkEdit h)
+			{
+				Caption = h.Caption;
+			}
+		}
 	}
 
 	public class RepositoryItemCollection : DevExpress.Utils.Internal.ChangeNotifyingList<RepositoryItem>
@@ -705,13 +711,6 @@ namespace DevExpress.XtraEditors.Repository
 			foreach (RepositoryItem i in items)
 				Add(i);
 		}
-	}
-
-	public class PersistentRepository : Component
-	{
-		public PersistentRepository() { }
-		public PersistentRepository(IContainer container) { container?.Add(this); }
-		public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
 	}
 }
 
@@ -725,8 +724,6 @@ namespace DevExpress.XtraEditors.Mask
 		public string EditMask { get; set; } = "";
 		public bool IgnoreMaskBlank { get; set; } = true;
 		public char PlaceHolder { get; set; } = '_';
-		public bool UseMaskAsDisplayFormat { get; set; }
-		public bool SaveLiteral { get; set; } = true;
 
 		public void Assign(MaskProperties m)
 		{
@@ -734,7 +731,6 @@ namespace DevExpress.XtraEditors.Mask
 			EditMask = m.EditMask;
 			IgnoreMaskBlank = m.IgnoreMaskBlank;
 			PlaceHolder = m.PlaceHolder;
-			UseMaskAsDisplayFormat = m.UseMaskAsDisplayFormat;
 		}
 	}
 }
