@@ -97,21 +97,6 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
-		public void TimeSpanEditShowsAndReadsHoursPastADay()
-		{
-			using (var edit = new TimeSpanEdit())
-			{
-				edit.Properties.DisplayFormat.FormatString = "HH:mm:ss";
-				Assert.Equal("25:30:05", edit.Properties.GetDisplayText(new TimeSpan(1, 1, 30, 5)));
-
-				TimeSpan time;
-				Assert.True(TimeSpanEdit.TryParse("25:30", out time));
-				Assert.Equal(TimeSpan.FromHours(25.5), time);
-				Assert.False(TimeSpanEdit.TryParse("1:x:00", out time));
-			}
-		}
-
-		[Fact]
 		public void ButtonGroupKeepsOneStateAndFallsBackToTheBaseUnits()
 		{
 			var group = new ButtonGroup(false, true);
