@@ -4,7 +4,7 @@ namespace TomShane.Velratec
 {
 	/// <summary>
 	/// A module owns one view: the view is made by CreateView when it is first asked for,
-	/// and the module is disposed when its view is closed.
+	/// and the module is disposed when its view is closed; disposing the module disposes a view still open.
 	/// </summary>
 	abstract class BaseModule : Disposable, IModule
 	{
@@ -46,6 +46,8 @@ namespace TomShane.Velratec
 
 		private void ViewClosed(object sender, FormClosedEventArgs e)
 		{
+			// a closed form disposes itself: the module lets go of it and goes too
+			this.View = null;
 			this.Dispose();
 		}
 

@@ -88,12 +88,19 @@ namespace TomShane.Velratec.Tests
 			Assert.Same(module, view.Module);
 			Assert.Equal(1, module.Created);
 
+			// the closed view is let go (it disposes itself) and the module goes once
 			module.Close();
-			Assert.True(view.Disposed);
+			Assert.False(view.Disposed);
 			Assert.True(module.IsDisposed);
 			module.Dispose();
 			Assert.Equal(1, module.Disposals);
 			Assert.Null(module.View);
+
+			// disposing a module disposes its open view
+			var other = new FakeModule();
+			var open = (FakeView)other.View;
+			other.Dispose();
+			Assert.True(open.Disposed);
 		}
 
 		[Fact]
