@@ -104,6 +104,16 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
+		public void FormsFindAnEmptyResourceSetForTheirImages()
+		{
+			foreach (string form in new[] { "DocumentView", "MainView", "SplashScreenView" })
+			{
+				var resources = new System.Resources.ResourceManager("TomShane.Velratec." + form, typeof(Global).Assembly);
+				Assert.Null(resources.GetObject("$this.Icon"));
+			}
+		}
+
+		[Fact]
 		public void ButtonGroupKeepsOneStateAndFallsBackToTheBaseUnits()
 		{
 			var group = new ButtonGroup(false, true);
