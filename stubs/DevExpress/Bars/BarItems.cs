@@ -54,10 +54,6 @@ namespace DevExpress.XtraBars
 		internal BarManager manager;
 		int updateCount;
 
-		public BarItem()
-		{
-		}
-
 		public string Caption { get { return caption; } set { caption = value ?? ""; OnChanged(); } }
 		public int Id { get; set; }
 		public string Name { get; set; }
@@ -69,7 +65,6 @@ namespace DevExpress.XtraBars
 		public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
 		public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; OnChanged(); } }
 		public string Hint { get { return hint; } set { hint = value; OnChanged(); } }
-		public SuperToolTip SuperTip { get; set; }
 		public RibbonItemStyles RibbonStyle { get; set; }
 		public BarItemPaintStyle PaintStyle { get; set; }
 		public BarItemLinkAlignment Alignment { get; set; }
@@ -77,8 +72,7 @@ namespace DevExpress.XtraBars
 		public int Width { get; set; }
 		public int LargeWidth { get; set; }
 		public BarItemAppearance ItemAppearance { get; } = new BarItemAppearance();
-		public BarManager Manager { get { return manager; } set { if (value != null) value.Items.Add(this); } }
-		public IEnumerable<BarItemLink> Links { get { return links; } }
+		public BarManager Manager { get { return manager; } }
 
 		public event ItemClickEventHandler ItemClick;
 		internal event EventHandler Changed;
@@ -159,7 +153,8 @@ namespace DevExpress.XtraBars
 		public BarButtonItem(BarManager manager, string caption)
 		{
 			Caption = caption;
-			Manager = manager;
+			if (manager != null)
+				manager.Items.Add(this);
 		}
 
 		public BarButtonStyle ButtonStyle { get { return buttonStyle; } set { buttonStyle = value; OnChanged(); } }
@@ -249,10 +244,6 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarLargeButtonItem : BarButtonItem
-	{
-	}
-
 	public class BarCheckItem : BarItem
 	{
 		bool check;
@@ -292,7 +283,6 @@ namespace DevExpress.XtraBars
 	public class BarStaticItem : BarItem
 	{
 		public StringAlignment TextAlignment { get; set; }
-		public bool AutoSize { get; set; }
 
 		internal override ToolStripItem CreateToolItemCore(BarItemLink link, bool inMenu)
 		{
@@ -486,7 +476,6 @@ namespace DevExpress.XtraBars
 		}
 
 		string caption;
-		public bool Visible { get { return Item.Visibility != BarItemVisibility.Never; } }
 		internal BarItemLinkCollection Collection { get; set; }
 		internal ToolStripItem ToolItem { get; set; }
 	}

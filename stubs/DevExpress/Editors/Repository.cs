@@ -35,9 +35,6 @@ namespace DevExpress.XtraEditors.Repository
 		public ExportMode ExportMode { get; set; }
 		public BorderStyles BorderStyle { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
 		public FormatInfo DisplayFormat { get; } = new FormatInfo();
 		public FormatInfo EditFormat { get; } = new FormatInfo();
 
@@ -149,6 +146,12 @@ namespace DevExpress.XtraEditors.Repository
 
 		public virtual string GetDisplayText(object editValue) { return GetDisplayText(DisplayFormat, editValue); }
 
+		/// <summary>The text a focused editor shows for editing (EditFormat, no CustomDisplayText).</summary>
+		internal string GetEditText(object editValue)
+		{
+			return editValue == null || editValue is DBNull ? "" : EditFormat.GetDisplayText(FormatValue(editValue));
+		}
+
 		public virtual string GetDisplayText(FormatInfo format, object editValue)
 		{
 			string text = editValue == null || editValue is DBNull ? NullText : format.GetDisplayText(FormatValue(editValue));
@@ -169,8 +172,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public override string EditorTypeName { get { return "TextEdit"; } }
 		public int MaxLength { get; set; }
-		public CharacterCasing CharacterCasing { get; set; }
-		public char PasswordChar { get; set; }
 		public string NullValuePrompt { get; set; }
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public bool UseParentBackground { get; set; }
@@ -184,6 +185,7 @@ namespace DevExpress.XtraEditors.Repository
 				MaxLength = t.MaxLength;
 				Mask.Assign(t.Mask);
 				NullValuePrompt = t.NullValuePrompt;
+				UseParentBackground = t.UseParentBackground;
 			}
 		}
 	}
@@ -198,16 +200,11 @@ namespace DevExpress.XtraEditors.Repository
 
 		public override string EditorTypeName { get { return "ButtonEdit"; } }
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-		public TextEditStyles TextEditStyle { get; set; }
-
 		public event ButtonPressedEventHandler ButtonClick;
-		public event ButtonPressedEventHandler ButtonPressed;
 
 		internal void RaiseButtonClick(EditorButton button)
 		{
-			object sender = (object)OwnerEdit ?? this;
-			ButtonPressed?.Invoke(sender, new ButtonPressedEventArgs(button));
-			ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(button));
+			ButtonClick?.Invoke((object)OwnerEdit ?? this, new ButtonPressedEventArgs(button));
 		}
 
 		public override void Assign(RepositoryItem item)
@@ -219,9 +216,7 @@ namespace DevExpress.XtraEditors.Repository
 				Buttons.Clear();
 				foreach (EditorButton eb in b.Buttons)
 					Buttons.Add(eb);
-				TextEditStyle = b.TextEditStyle;
 				ButtonClick = b.ButtonClick;
-				ButtonPressed = b.ButtonPressed;
 			}
 			EndUpdate();
 		}
@@ -241,28 +236,6 @@ namespace DevExpress.XtraEditors.Repository
 		public Size PopupFormMinSize { get; set; }
 		public bool ShowPopupCloseButton { get; set; } = true;
 		public PopupBorderStyles PopupBorderStyle { get; set; }
-
-		public event CloseUpEventHandler CloseUp;
-		public event EventHandler Popup;
-		public event CancelEventHandler QueryPopUp;
-
-		internal bool RaiseQueryPopUp()
-		{
-			var e = new CancelEventArgs();
-			QueryPopUp?.Invoke((object)OwnerEdit ?? this, e);
-			if (!e.Cancel)
-				Popup?.Invoke((object)OwnerEdit ?? this, EventArgs.Empty);
-			return !e.Cancel;
-		}
-
-		internal object RaiseCloseUp(object value)
-		{
-			if (CloseUp == null)
-				return value;
-			var e = new CloseUpEventArgs(value, true);
-			CloseUp((object)OwnerEdit ?? this, e);
-			return e.AcceptValue ? e.Value : ((BaseEdit)OwnerEdit)?.EditValue;
-		}
 	}
 
 	public class RepositoryItemComboBox : RepositoryItemPopupBase
@@ -273,7 +246,6 @@ namespace DevExpress.XtraEditors.Repository
 		public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
 		public int DropDownRows { get; set; } = 7;
 		public bool HotTrackItems { get; set; } = true;
-		public bool Sorted { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -346,19 +318,28 @@ namespace DevExpress.XtraEditors.Repository
 
 		public object GetDataSourceRowByKeyValue(object keyValue) { return GetRowByKeyValue(keyValue); }
 
+		/// <summary>Equal values, or an enum and a number of the same value.</summary>
+		internal static bool SameValue(object a, object b)
+		{
+			if (Equals(a, b))
+				return true;
+			if (a == null || b == null || !(a is Enum || b is Enum))
+				return false;
+			try
+			{
+				return Convert.ToInt64(a) == Convert.ToInt64(b);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
 		public object GetRowByKeyValue(object keyValue)
 		{
 			foreach (object row in Rows)
-				if (Equals(GetMember(row, ValueMember), keyValue))
+				if (SameValue(GetMember(row, ValueMember), keyValue))
 					return row;
-			return null;
-		}
-
-		public object GetKeyValueByDisplayText(string text)
-		{
-			foreach (object row in Rows)
-				if (Convert.ToString(GetMember(row, DisplayMember)) == text)
-					return GetMember(row, ValueMember);
 			return null;
 		}
 
@@ -501,12 +482,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public override string EditorTypeName { get { return "DateEdit"; } }
 		public RepositoryItemTimeEdit VistaTimeProperties { get; } = new RepositoryItemTimeEdit();
-		public DefaultBoolean VistaDisplayMode { get; set; }
-		public DefaultBoolean VistaEditTime { get; set; }
-		public DateTime MinValue { get; set; }
-		public DateTime MaxValue { get; set; }
-		public bool ShowToday { get; set; } = true;
-		public bool ShowClear { get; set; } = true;
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
 		{
@@ -532,6 +507,18 @@ namespace DevExpress.XtraEditors.Repository
 		public decimal MaxValue { get; set; }
 		public decimal Increment { get; set; } = 1;
 		public bool IsFloatValue { get; set; } = true;
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemSpinEdit p)
+			{
+				MinValue = p.MinValue;
+				MaxValue = p.MaxValue;
+				Increment = p.Increment;
+				IsFloatValue = p.IsFloatValue;
+			}
+		}
 	}
 
 	public class RepositoryItemTimeEdit : RepositoryItemBaseSpinEdit
@@ -559,7 +546,6 @@ namespace DevExpress.XtraEditors.Repository
 		public HorzAlignment GlyphAlignment { get; set; }
 		public object ValueChecked { get; set; } = true;
 		public object ValueUnchecked { get; set; } = false;
-		public bool AllowGrayed { get; set; }
 		public bool AutoWidth { get; set; }
 
 		public override string GetDisplayText(FormatInfo format, object editValue)
@@ -595,6 +581,20 @@ namespace DevExpress.XtraEditors.Repository
 		public bool ShowMenu { get; set; } = true;
 		public int CustomHeight { get; set; }
 
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemPictureEdit p)
+			{
+				SizeMode = p.SizeMode;
+				PictureStoreMode = p.PictureStoreMode;
+				PictureAlignment = p.PictureAlignment;
+				ShowMenu = p.ShowMenu;
+			}
+			EndUpdate();
+		}
+
 		public override string GetDisplayText(FormatInfo format, object editValue) { return RaiseCustomDisplayText(editValue, ""); }
 	}
 
@@ -606,6 +606,21 @@ namespace DevExpress.XtraEditors.Repository
 		public int Step { get; set; } = 10;
 		public bool ShowTitle { get; set; }
 		public bool PercentView { get; set; } = true;
+
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemProgressBar p)
+			{
+				Minimum = p.Minimum;
+				Maximum = p.Maximum;
+				Step = p.Step;
+				ShowTitle = p.ShowTitle;
+				PercentView = p.PercentView;
+			}
+			EndUpdate();
+		}
 	}
 
 	public class RepositoryItemTrackBar : RepositoryItem
@@ -618,7 +633,6 @@ namespace DevExpress.XtraEditors.Repository
 		public TickStyle TickStyle { get; set; } = TickStyle.BottomRight;
 		public bool AutoSize { get; set; } = true;
 		public bool UseParentBackground { get; set; }
-		public bool ShowValueToolTip { get; set; }
 
 		public override void Assign(RepositoryItem item)
 		{
@@ -671,6 +685,21 @@ namespace DevExpress.XtraEditors.Repository
 		public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
 		public VertAlignment ItemsVertAlign { get; set; }
 		public int Columns { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			BeginUpdate();
+			base.Assign(item);
+			if (item is RepositoryItemRadioGroup r)
+			{
+				Items.Clear();
+				foreach (RadioGroupItem i in r.Items)
+					Items.Add(i);
+				ItemsVertAlign = r.ItemsVertAlign;
+				Columns = r.Columns;
+			}
+			EndUpdate();
+		}
 	}
 
 	public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
@@ -679,6 +708,16 @@ namespace DevExpress.XtraEditors.Repository
 		public override string EditorTypeName { get { return "HyperLinkEdit"; } }
 		public string Caption { get; set; }
 		public bool SingleClick { get; set; }
+
+		public override void Assign(RepositoryItem item)
+		{
+			base.Assign(item);
+			if (item is RepositoryItemHyperLinkEdit h)
+			{
+				Caption = h.Caption;
+				SingleClick = h.SingleClick;
+			}
+		}
 	}
 
 	public class RepositoryItemCollection : DevExpress.Utils.Internal.ChangeNotifyingList<RepositoryItem>
@@ -708,8 +747,6 @@ namespace DevExpress.XtraEditors.Mask
 		public string EditMask { get; set; } = "";
 		public bool IgnoreMaskBlank { get; set; } = true;
 		public char PlaceHolder { get; set; } = '_';
-		public bool UseMaskAsDisplayFormat { get; set; }
-		public bool SaveLiteral { get; set; } = true;
 
 		public void Assign(MaskProperties m)
 		{
@@ -717,7 +754,6 @@ namespace DevExpress.XtraEditors.Mask
 			EditMask = m.EditMask;
 			IgnoreMaskBlank = m.IgnoreMaskBlank;
 			PlaceHolder = m.PlaceHolder;
-			UseMaskAsDisplayFormat = m.UseMaskAsDisplayFormat;
 		}
 	}
 }
