@@ -193,10 +193,10 @@ namespace TomShane.Velratec
             if (CustomCheckButton.Checked)
             {
                 SyncStatus status = SyncStatus.Error;
-                while (status != SyncStatus.None && index < count)
+                while (status != SyncStatus.New && index < count)
                 {
                     status = SyncObject.GetSyncStatus(true, SyncType.Activity, files[index].Date);
-                    if (status != SyncStatus.None) index++;
+                    if (status != SyncStatus.New) index++;
                     SetProgress(index, count);
                 }
             }
