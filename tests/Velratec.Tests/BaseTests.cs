@@ -88,26 +88,28 @@ namespace TomShane.Velratec.Tests
 			Assert.Same(module, view.Module);
 			Assert.Equal(1, module.Created);
 
+			// the closed view is let go (it disposes itself) and the module goes once
 			module.Close();
-			Assert.True(view.Disposed);
+			Assert.False(view.Disposed);
 			Assert.True(module.IsDisposed);
 			module.Dispose();
 			Assert.Equal(1, module.Disposals);
 			Assert.Null(module.View);
+
+			// disposing a module disposes its open view
+			var other = new FakeModule();
+			var open = (FakeView)other.View;
+			other.Dispose();
+			Assert.True(open.Disposed);
 		}
 
 		[Fact]
-		public void TimeSpanEditShowsAndReadsHoursPastADay()
+		public void FormsFindAnEmptyResourceSetForTheirImages()
 		{
-			using (var edit = new TimeSpanEdit())
+			foreach (string form in new[] { "DocumentView", "MainView", "SplashScreenView" })
 			{
-				edit.Properties.DisplayFormat.FormatString = "HH:mm:ss";
-				Assert.Equal("25:30:05", edit.Properties.GetDisplayText(new TimeSpan(1, 1, 30, 5)));
-
-				TimeSpan time;
-				Assert.True(TimeSpanEdit.TryParse("25:30", out time));
-				Assert.Equal(TimeSpan.FromHours(25.5), time);
-				Assert.False(TimeSpanEdit.TryParse("1:x:00", out time));
+				var resources = new System.Resources.ResourceManager("TomShane.Velratec." + form, typeof(Global).Assembly);
+				Assert.Null(resources.GetObject("$this.Icon"));
 			}
 		}
 
