@@ -80,6 +80,14 @@ namespace TomShane.Velratec
 			get { return this.btnCustomCheck; }
 		}
 
+		/// <summary>
+		/// Enables or disables the dialog's buttons, e.g. while a job runs.
+		/// </summary>
+		protected void EnableButtons(bool state)
+		{
+			this.btnOk.Enabled = this.btnClose.Enabled = this.btnApply.Enabled = this.btnCustomCheck.Enabled = state;
+		}
+
 		protected virtual void OnLocalizeStrings()
 		{
 			this.btnOk.Text = Global.Strings["Button.Ok"];
@@ -123,13 +131,6 @@ namespace TomShane.Velratec
 			this.OnSaveOptions();
 			this.OnSaveLayout();
 			base.OnFormClosed(e);
-		}
-
-		protected override void OnResize(EventArgs e)
-		{
-			base.OnResize(e);
-			if (this.pnlButtons != null)
-				this.LayoutButtons();
 		}
 
 		/// <summary>
@@ -176,6 +177,7 @@ namespace TomShane.Velratec
 			this.pnlHeader.Controls.Add(this.lblDescription);
 
 			this.btnOk.Size = this.btnClose.Size = this.btnApply.Size = new Size(80, 24);
+			this.btnOk.Anchor = this.btnClose.Anchor = this.btnApply.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.btnCustomCheck.Size = new Size(160, 24);
 			this.btnOk.Click += (sender, e) => this.OnOkButtonClick();
 			this.btnClose.Click += (sender, e) => this.OnCancelButtonClick();
