@@ -1,0 +1,241 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.XtraEditors;
+using TomShane.Velratec.Core;
+using TomShane.Velratec.Model;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// the jobs of the project, import, option and overview dialogs and pages, run through the main module on a fresh data file
+	public class Views1Tests : IDisposable
+	{
+		private const string TwoTracks = @"<?xml version=""1.0""?>
+<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
+ <trk><name>Morning ride</name><trkseg>
+  <trkpt lat=""50"" lon=""14""><ele>100</ele><time>2026-05-01T08:00:00Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.001""><ele>110</ele><time>2026-05-01T08:00:10Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.002""><ele>105</ele><time>2026-05-01T08:00:20Z</time></trkpt>
+ </trkseg></trk>
+ <trk><name>Evening ride</name><trkseg>
+  <trkpt lat=""50"" lon=""14""><ele>100</ele><time>2026-05-01T18:00:00Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.001""><ele>100</ele><time>2026-05-01T18:00:10Z</time></trkpt>
+ </trkseg></trk>
+</gpx>";
+
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-views1-" + Guid.NewGuid().ToString("N"));
+		private readonly MainModule module;
+
+		public Views1Tests()
+		{
+			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
+			Context.ResetSession();
+			module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			if (!module.IsDisposed)
+				module.View.Close();
+			Application.DoEvents();
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		// shows a page of a dialog as its navigation bar would
+		private static T ShowPage<T>(Form dialog, string field) where T : BasePage
+		{
+			T page = Get<T>(dialog, field);
+			dialog.GetType().GetMethod("ShowPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { page });
+			return page;
+		}
+
+		private static void Enter(BaseEdit edit, object value)
+		{
+			edit.EditValue = value;
+			foreach (Binding binding in edit.DataBindings)
+				binding.WriteValue();
+		}
+
+		// answers the next dialog of type T once it is ready: fill sets its values, then its OK button is clicked
+		private static void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : DialogView
+		{
+			int ticks = 0;
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				if (dialog == null)
+					return;
+				fill(dialog);
+				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+			};
+			timer.Start();
+		}
+
+		private Project OpenNewProject()
+		{
+			int id;
+			using (var session = new UnitOfWork())
+			{
+				var project = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
+				session.CommitChanges();
+				id = project.Id;
+			}
+			module.OpenProject(id);
+			return Context.CurrentProject;
+		}
+
+		[Fact]
+		public void NewProjectTakesTheValuesOfItsDialogAndIsSaved()
+		{
+			Answer<NewProjectView>(x => true, x => { x.ProjectName = "Alps 2026"; x.ProjectDescription = "Summer rides"; });
+			module.NewProject();
+
+			Assert.Equal("Alps 2026", Context.CurrentProject.Name);
+			using (var session = new UnitOfWork())
+			{
+				Project project = session.FindObject<Project>(CriteriaOperator.Parse("Name = ?", "Alps 2026"));
+				Assert.Equal("Summer rides", project.Description);
+			}
+		}
+
+		[Fact]
+		public void OpenProjectOpensTheProjectChosenInItsDialog()
+		{
+			int id;
+			using (var session = new UnitOfWork())
+			{
+				new Project(session) { Name = "Alps 2026" };
+				var project = new Project(session) { Name = "Dolomites 2026" };
+				session.CommitChanges();
+				id = project.Id;
+			}
+			Answer<OpenProjectView>(x => true, x => x.ProjectId = id);
+			module.OpenProject();
+
+			Assert.Equal("Dolomites 2026", Context.CurrentProject.Name);
+		}
+
+		[Fact]
+		public void ProjectRenamedInItsPropertiesKeepsTheName()
+		{
+			OpenNewProject();
+			Answer<ProjectPropertiesView>(x => true, x => Enter(Get<TextEdit>(ShowPage<ProjectGeneralPage>(x, "pageGeneral"), "txtName"), "Dolomites 2026"));
+			module.ShowProjectProperties();
+
+			Assert.Equal("Dolomites 2026", Context.CurrentProject.Name);
+		}
+
+		[Fact]
+		public void ImportMakesActivitiesOfTheChosenTracksWithTheChosenValuesAndKnowsThemAgain()
+		{
+			Project project = OpenNewProject();
+			string file = Path.Combine(dir, "rides.gpx");
+			File.WriteAllText(file, TwoTracks);
+
+			Answer<ActivityImportView>(x => x.Tracks.Count == 2, x =>
+			{
+				x.Tracks[0].Name = "Col du Galibier";
+				x.Tracks[1].Import = false;
+				x.Defaults.Category = ActivityCategory.RoadCycling;
+				x.Defaults.Event = ActivityEvent.Race;
+			});
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = file });
+				view.ShowDialog(module.View);
+			}
+
+			Activity activity = project.Activities.Single();
+			Assert.Equal("Col du Galibier", activity.Name);
+			Assert.Equal(ActivityCategory.RoadCycling, activity.Category);
+			Assert.Equal(ActivityEvent.Race, activity.Event);
+			Assert.Equal(3, activity.PointCount);
+			Assert.True(activity.Distance > 0);
+
+			// read again, the imported track is known and not offered; the other one still is
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = file });
+				view.ReadTracks();
+				Assert.Equal(new[] { SyncStatus.Existing, SyncStatus.New }, view.Tracks.Select(x => x.Track.Status));
+				Assert.Equal(new[] { false, true }, view.Tracks.Select(x => x.Import));
+			}
+		}
+
+		[Fact]
+		public void NewActivityTakesTheNameEnteredOnItsGeneralPage()
+		{
+			Project project = OpenNewProject();
+			Answer<ActivityView>(x => true, x => Enter(Get<TextEdit>(ShowPage<ActivityGeneralPage>(x, "pageGeneral"), "txtName"), "Evening loop"));
+			module.ShowActivity(null);
+
+			Assert.Equal("Evening loop", project.Activities.Single().Name);
+		}
+
+		[Fact]
+		public void UnitsSetAsASystemOrOneByOneInTheOptionsAreSaved()
+		{
+			try
+			{
+				Answer<TomShane.Velratec.OptionsView>(x => true, x =>
+				{
+					OptionsUnitsPage page = ShowPage<OptionsUnitsPage>(x, "pageUnits");
+					Get<LookUpEdit>(page, "txtDisplayUnits").EditValue = DisplayUnits.Statute;
+					Get<LookUpEdit>(page, "txtSpeed").EditValue = SpeedUnits.Kmh;
+				});
+				module.ShowOptions();
+
+				Assert.Equal(LengthUnits.Mi, Context.Options.DistanceUnits);
+				Assert.Equal(LengthUnits.Ft, Context.Options.ElevationUnits);
+				Assert.Equal(TemperatureUnits.F, Context.Options.TemperatureUnits);
+				Assert.Equal(SpeedUnits.Kmh, Context.Options.SpeedUnitsEx);
+				Assert.Equal(DisplayUnits.Custom, Context.Options.DisplayUnits);
+			}
+			finally
+			{
+				Context.Options.DisplayUnits = DisplayUnits.Metric;
+				Context.Options.DistanceUnits = LengthUnits.Km;
+				Context.Options.ElevationUnits = LengthUnits.M;
+				Context.Options.TemperatureUnits = TemperatureUnits.C;
+				Context.Options.SaveChanges();
+			}
+		}
+
+		[Fact]
+		public void OverviewsListAndSumUpTheActivitiesOfTheProject()
+		{
+			Project project = OpenNewProject();
+			project.Activities.Add(new Activity(Context.Session) { Name = "A", Date = DateTime.Today, Category = ActivityCategory.RoadCycling, Distance = 20000 });
+			project.Activities.Add(new Activity(Context.Session) { Name = "B", Date = DateTime.Today, Category = ActivityCategory.MountainBiking, Distance = 10000 });
+			Context.SaveProject();
+
+			var list = new OverviewListModule();
+			module.ShowDocument(list, false);
+			Assert.Equal(2, list.View.GridView.DataRowCount);
+
+			var summary = new OverviewSummaryModule();
+			module.ShowDocument(summary, false);
+			object activities = ((IList)Get<DevExpress.XtraGrid.GridControl>(summary.View.Page, "grdSummary").DataSource)[0];
+			Assert.Equal("2", activities.GetType().GetProperty("Value").GetValue(activities));
+			Assert.Equal(2, ((IList)summary.View.Page.Chart.Series[0].DataSource).Count);
+		}
+	}
+}
