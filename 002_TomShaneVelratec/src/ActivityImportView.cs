@@ -164,7 +164,7 @@ namespace TomShane.Velratec
 				activity.Conditions = Defaults.Conditions;
 				activity.Color = Defaults.Color;
 				activity.Region = Defaults.Region;
-				activity.Project = Context.CurrentProject;
+				Context.CurrentProject.Activities.Add(activity);
 				if (Defaults.Equipment != null)
 					foreach (EquipmentLink link in Defaults.Equipment.EquipmentLinks)
 						activity.ActivityEquipmentLinks.Add(new ActivityEquipmentLink(Context.Session) { Activity = activity, EquipmentItem = link.EquipmentItem });
