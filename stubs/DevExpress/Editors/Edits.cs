@@ -56,7 +56,22 @@ namespace DevExpress.XtraEditors
 		public RepositoryItem Properties { get { return properties; } }
 
 		public IDXMenuManager MenuManager { get; set; }
-		public bool IsModified { get; set; }
+		bool isModified;
+
+		/// <summary>True once the user has changed the value since it was last set; Modified fires when it turns true.</summary>
+		public bool IsModified
+		{
+			get { return isModified; }
+			set
+			{
+				bool raise = value && !isModified;
+				isModified = value;
+				if (raise)
+					Modified?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		public event EventHandler Modified;
 		public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
 		public new bool Focused { get { return ContainsFocus; } }
 		public bool EditorContainsFocus { get { return ContainsFocus; } }
@@ -90,7 +105,9 @@ namespace DevExpress.XtraEditors
 		/// <summary>Takes a value the user chose: EditValueChanging may cancel it.</summary>
 		protected internal void CommitUserValue(object value)
 		{
-			IsModified = false;
+			if (!Equals(editValue, value))
+				IsModified = true;
+			isModified = false;
 			if (Equals(editValue, value))
 				return;
 			if (!Properties.RaiseEditValueChanging(editValue, value))
@@ -506,15 +523,11 @@ namespace DevExpress.XtraEditors
 		protected override bool AllowsText { get { return false; } }
 		protected override void OnUserSelected() { CommitUserValue((Combo.SelectedItem as ImageComboBoxItem)?.Value); }
 		protected override object ValueAt(int index) { return ((ImageComboBoxItem)Combo.Items[index]).Value; }
-		protected override int IndexOfValue(object value) { return Combo.Items.IndexOf(Properties.Items.GetItem(value)); }
-	}
-
-	public class LookUpEditBase : PopupBaseEdit
-	{
-		public override string EditorTypeName { get { return "LookUpEditBase"; } }
-
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
+		protected override int IndexOfValue(object value)
+		{
+			ImageComboBoxItem item = Properties.Items.GetItem(value);
+			return item == null ? -1 : Combo.Items.IndexOf(item);
+		}
 	}
 
 	/// <summary>One row of a look-up list as the ComboBox shows it.</summary>
@@ -525,13 +538,13 @@ namespace DevExpress.XtraEditors
 		public override string ToString() { return Text; }
 	}
 
-	/// <summary>A look-up editor: its list (DataSource, DisplayMember, ValueMember) shows in a ComboBox.</summary>
-	public class LookUpEdit : LookUpEditBase
+	/// <summary>A look-up editor: its list (DataSource, DisplayMember, ValueMember) shows in a ComboBox; EditValue is the ValueMember of the chosen row.</summary>
+	public class LookUpEditBase : PopupBaseEdit
 	{
-		public override string EditorTypeName { get { return "LookUpEdit"; } }
+		public override string EditorTypeName { get { return "LookUpEditBase"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
+		public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
 
 		internal ComboBox Combo { get { return (ComboBox)Inner; } }
 
@@ -553,7 +566,7 @@ namespace DevExpress.XtraEditors
 		{
 			Updating = true;
 			Combo.Items.Clear();
-			RepositoryItemLookUpEditBase p = base.Properties;
+			RepositoryItemLookUpEditBase p = Properties;
 			foreach (object row in p.Rows)
 				Combo.Items.Add(new LookUpRow { Row = row, Value = RepositoryItemLookUpEditBase.GetMember(row, p.ValueMember), Text = Convert.ToString(RepositoryItemLookUpEditBase.GetMember(row, p.DisplayMember)) });
 			Updating = false;
@@ -591,6 +604,37 @@ namespace DevExpress.XtraEditors
 
 		public override void ShowPopup() { Combo.DroppedDown = true; }
 		public override void ClosePopup() { Combo.DroppedDown = false; }
+	}
+
+	public class LookUpEdit : LookUpEditBase
+	{
+		public override string EditorTypeName { get { return "LookUpEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
+	}
+
+	/// <summary>A look-up whose list is described by a grid view (Properties.View); the rows show in the ComboBox.</summary>
+	public class GridLookUpEdit : LookUpEditBase
+	{
+		public override string EditorTypeName { get { return "GridLookUpEdit"; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemGridLookUpEdit Properties { get { return (RepositoryItemGridLookUpEdit)base.Properties; } }
+	}
+
+	/// <summary>A list of check boxes filled from DataSource (ValueMember, DisplayMember).</summary>
+	public class CheckedListBoxControl : CheckedListBox
+	{
+		public CheckedListBoxControl() { CheckOnClick = true; }
+
+		public int FindItem(object value)
+		{
+			for (int i = 0; i < Items.Count; i++)
+				if (Equals(FilterItemOnProperty(Items[i], ValueMember), value))
+					return i;
+			return -1;
+		}
 	}
 
 	/// <summary>A list of checkable items that drops down under a read-only text box; EditValue is the checked values joined by SeparatorChar.</summary>
@@ -997,6 +1041,14 @@ namespace DevExpress.XtraEditors
 
 	public class RadioGroup : BaseEdit
 	{
+		public event EventHandler SelectedIndexChanged;
+
+		protected override void OnEditValueChanged()
+		{
+			base.OnEditValueChanged();
+			SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+		}
+
 		public override string EditorTypeName { get { return "RadioGroup"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -1136,6 +1188,7 @@ namespace DevExpress.XtraEditors.Registrator
 			Add("ImageComboBoxEdit", typeof(ImageComboBoxEdit), typeof(RepositoryItemImageComboBox));
 			Add("LookUpEditBase", typeof(LookUpEditBase), typeof(RepositoryItemLookUpEditBase));
 			Add("LookUpEdit", typeof(LookUpEdit), typeof(RepositoryItemLookUpEdit));
+			Add("GridLookUpEdit", typeof(GridLookUpEdit), typeof(RepositoryItemGridLookUpEdit));
 			Add("CheckedComboBoxEdit", typeof(CheckedComboBoxEdit), typeof(RepositoryItemCheckedComboBoxEdit));
 			Add("DateEdit", typeof(DateEdit), typeof(RepositoryItemDateEdit));
 			Add("BaseSpinEdit", typeof(BaseSpinEdit), typeof(RepositoryItemBaseSpinEdit));
@@ -1157,6 +1210,13 @@ namespace DevExpress.XtraEditors.Registrator
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
+	public class BaseButtonViewInfo
+	{
+		public DevExpress.Utils.Drawing.ObjectState State { get; set; }
+	}
+
+	public class CheckButtonViewInfo : BaseButtonViewInfo { }
+
 	public class BaseEditViewInfo { }
 	public class TextEditViewInfo : BaseEditViewInfo { }
 	public class ButtonEditViewInfo : TextEditViewInfo { }
