@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using System.Data.SqlServerCe;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils.Menu;

@@ -68,7 +68,7 @@ namespace TomShane.Velratec
             base.Dispose(disposing);
         }
 
-        protected override void CreateView() { View = new MainView(); }
+        protected override void CreateView() { base.View = new MainView(); }
 
         public void NewProject()
         {

@@ -58,7 +58,7 @@ namespace TomShane.Velratec.Core
 			return infos.Find(x => x.Code == code).EnglishName;
 		}
 
-        public static string RemoveDiacritics(string text)
+        public static string RemoveDiacritics(this string text)
         {
             var normalizedString = text.Normalize(NormalizationForm.FormD);
             var stringBuilder = new StringBuilder();
