@@ -67,21 +67,14 @@ namespace DevExpress.XtraBars.Ribbon
 			ItemLinks.Changed += (s, e) => OnChanged();
 		}
 
-		public RibbonPageGroup(string text)
-			: this()
-		{
-			this.text = text;
-		}
-
 		public string Name { get; set; }
 		public string Text { get { return text; } set { text = value; OnChanged(); } }
 		public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 		public bool ShowCaptionButton { get; set; }
 		public bool AllowMinimize { get; set; }
 		public Image Glyph { get; set; }
-		public int ImageIndex { get; set; } = -1;
 		public BarItemLinkCollection ItemLinks { get; private set; }
-		public RibbonPage Page { get; internal set; }
+		internal RibbonPage Page { get; set; }
 
 		void OnChanged()
 		{
@@ -129,19 +122,12 @@ namespace DevExpress.XtraBars.Ribbon
 			Groups = new RibbonPageGroupCollection(this);
 		}
 
-		public RibbonPage(string text)
-			: this()
-		{
-			this.text = text;
-		}
-
 		public string Name { get; set; }
 		public string Text { get { return text; } set { text = value; OnChanged(); } }
 		public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 		public int MergeOrder { get; set; }
-		public Image Image { get; set; }
 		public RibbonPageGroupCollection Groups { get; private set; }
-		public RibbonControl Ribbon { get; internal set; }
+		internal RibbonControl Ribbon { get; set; }
 
 		internal void OnChanged()
 		{
@@ -188,7 +174,6 @@ namespace DevExpress.XtraBars.Ribbon
 			Pages = new RibbonPageCollection(ribbon);
 		}
 
-		public string Text { get; set; }
 		public RibbonPageCollection Pages { get; private set; }
 	}
 
@@ -262,7 +247,6 @@ namespace DevExpress.XtraBars.Ribbon
 		public List<RibbonPageCategory> PageCategories { get; private set; }
 		public RibbonPageCollection Pages { get { return DefaultCategory.Pages; } }
 		public BarItems Items { get { return manager.Items; } }
-		public BarManager Manager { get { return manager; } }
 		public List<RepositoryItem> RepositoryItems { get { return manager.RepositoryItems; } }
 		public RibbonQuickAccessToolbar Toolbar { get; private set; }
 		public BarItemLinkCollection PageHeaderItemLinks { get; private set; }
@@ -284,7 +268,6 @@ namespace DevExpress.XtraBars.Ribbon
 		public bool ShowToolbarCustomizeItem { get; set; }
 		public bool ShowCategoryInCaption { get; set; }
 		public bool TransparentEditors { get; set; }
-		public RibbonControl MergedRibbon { get { return mergedChild; } }
 
 		public RibbonPage SelectedPage
 		{
@@ -397,7 +380,8 @@ namespace DevExpress.XtraBars.Ribbon
 					link.ToolItem.Alignment = ToolStripItemAlignment.Right;
 					header.Items.Add(link.ToolItem);
 				}
-				header.Visible = header.Items.Count > 0;
+				headerShown = header.Items.Count > 0;
+				header.Visible = headerShown;
 
 				foreach (TabPage old in tabs.TabPages.Cast<TabPage>().ToList())
 					old.Dispose();
@@ -405,14 +389,10 @@ namespace DevExpress.XtraBars.Ribbon
 				foreach (var page in ShownPages())
 				{
 					var tab = new TabPage(page.Key.Text) { Tag = page.Key };
-					var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
+					var groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
 					foreach (RibbonPageGroup group in page.Value.Where(x => x.Visible))
-					{
-						if (strip.Items.Count > 0)
-							strip.Items.Add(new ToolStripSeparator());
-						BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
-					}
-					tab.Controls.Add(strip);
+						groups.Controls.Add(MakeGroup(group));
+					tab.Controls.Add(groups);
 					tabs.TabPages.Add(tab);
 				}
 			}
@@ -421,9 +401,39 @@ namespace DevExpress.XtraBars.Ribbon
 				rebuilding = false;
 			}
 			SelectTab();
+			Height = 0;
 			if (mergeOwner != null)
 				mergeOwner.RequestRebuild();
 		}
+
+		/// <summary>A group: its links in a row above its caption.</summary>
+		static Control MakeGroup(RibbonPageGroup group)
+		{
+			var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
+			BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
+			var caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
+			var box = new Panel { Height = GroupHeight, Width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6, Margin = new Padding(0, 0, 6, 0) };
+			box.Controls.Add(strip);
+			box.Controls.Add(caption);
+			// Captions change after the ribbon is built (localization): the group follows its strip.
+			strip.Layout += (s, e) =>
+			{
+				int width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6;
+				if (box.Width != width)
+					box.Width = width;
+			};
+			return box;
+		}
+
+		const int GroupHeight = 50;
+
+		/// <summary>The ribbon is as high as its strips: the header, the page tabs and a row of groups.</summary>
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			base.SetBoundsCore(x, y, width, (headerShown ? 25 : 0) + GroupHeight + 36, specified);
+		}
+
+		bool headerShown;
 
 		void SelectTab()
 		{
@@ -477,7 +487,6 @@ namespace DevExpress.XtraBars.Ribbon
 
 		public PopupControlContainer RightPaneControlContainer { get; set; }
 		public bool ShowRightPane { get; set; }
-		public int RightPaneWidth { get; set; }
 
 		internal override void AddExtraItems(ContextMenuStrip menu)
 		{
