@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds what is missing and starts Velratec under Mono (under xvfb-run when there is no display).
+set -euo pipefail
+cd "$(dirname "$0")"
+if ! command -v mono >/dev/null || { [ -z "${DISPLAY:-}" ] && ! command -v xvfb-run >/dev/null; }; then
+	apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth libgdiplus >/dev/null
+fi
+dotnet build 002_TomShaneVelratec/Velratec.csproj -nologo -v q -clp:NoSummary
+exe=002_TomShaneVelratec/bin/Debug/Velratec.exe
+if [ -n "${DISPLAY:-}" ]; then
+	exec mono "$exe" "$@"
+else
+	exec xvfb-run -a mono "$exe" "$@"
+fi
