@@ -495,7 +495,7 @@ namespace TomShane.Velratec
 		{
 		}
 
-		public SimpleFormater(int decimals, string units)
+		public SimpleFormater(int decimals, string units = "")
 		{
 			this.units = units;
 			this.decimals = decimals;

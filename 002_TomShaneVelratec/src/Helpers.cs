@@ -156,7 +156,7 @@ namespace TomShane.Velratec
       /// <param name="type">Enum type that represents the lookup values.</param>
 		/// <param name="width">Width of the look-up edit control to be associated with the repository.</param>
 		public static void SetupLookupEdit(ref RepositoryItemLookUpEdit edit,
-				Type type, Int32 width)
+				Type type, Int32 width = 0)
 		{
 			// Assign control datasource and lookup fields
 			edit.DataSource = CreateLookupList(type);
@@ -419,7 +419,7 @@ namespace TomShane.Velratec
 		/// <param name="type">Enum type that represents the lookup values.</param>
 		/// <param name="width">Control's width.</param>
 		public static void SetupLookupEdit(
-			ref CheckedComboBoxEdit edit, Type type, Int32 width)
+			ref CheckedComboBoxEdit edit, Type type, Int32 width = 0)
 		{
 			// Assign control datasource and lookup fields
 			edit.Properties.DataSource = CreateLookupList(type, true);
@@ -575,7 +575,7 @@ namespace TomShane.Velratec
                info.GetCustomAttributes(typeof(OverviewAttribute), true);
 
             // Determine whether this value should be in the list
-            if ((overviewAttributes.Length > 0 && function == OverviewFunction.Sum && overviewAttributes.Contains(new OverviewSumAttribute())) ||
+            if ((overviewAttributes.Length > 0 && function == OverviewFunction.Total && overviewAttributes.Contains(new OverviewSumAttribute())) ||
                 (function == OverviewFunction.Average && overviewAttributes.Contains(new OverviewAvgAttribute())) ||
                 (function == OverviewFunction.Minimum && overviewAttributes.Contains(new OverviewMinAttribute())) ||
                 (function == OverviewFunction.Maximum && overviewAttributes.Contains(new OverviewMaxAttribute())))
@@ -1140,7 +1140,7 @@ namespace TomShane.Velratec
 
          LengthUnits distUnits = (Context.Options.DistanceUnits == LengthUnits.Ft || 
             Context.Options.DistanceUnits == LengthUnits.Mi ? 
-            LengthUnits.Ft : LengthUnits.Metres);
+            LengthUnits.Ft : LengthUnits.M);
          double value = Length.Convert((double)val, Context.Options.DistanceUnits, distUnits);
          double lower = 0;
          double upper = 0;
@@ -1233,7 +1233,7 @@ namespace TomShane.Velratec
       {
          LengthUnits distUnits = (Context.Options.DistanceUnits == LengthUnits.Ft || 
             Context.Options.DistanceUnits == LengthUnits.Mi ? 
-            LengthUnits.Ft : LengthUnits.Metres);
+            LengthUnits.Ft : LengthUnits.M);
          double v1 = Length.Convert(value1, Context.Options.DistanceUnits, distUnits);
          double v2 = Length.Convert(value2, Context.Options.DistanceUnits, distUnits);
          int result = Comparer.Default.Compare(v1, v2);

@@ -513,7 +513,7 @@ namespace TomShane.Velratec {
 
                 var provider = GetFormatProvider(Module.Quantity);
 
-                if (Module.Function == OverviewFunction.Sum) {
+                if (Module.Function == OverviewFunction.Total) {
                     this.bsiTotal.Caption = string.Format(provider, "{0}: {1}", Strings["Text.Total"], filtered.Where(x => x != null).Sum(x => x.Value));
                     this.bsiAverage.Caption = string.Format(provider, "{0}: {1}", Strings["Text.Average"], filtered.Where(x => x != null).Average(x => x.Value));
                     this.bsiTotal.Visibility = this.bsiAverage.Visibility = BarItemVisibility.Always;
