@@ -60,7 +60,6 @@ namespace TomShane.Velratec
 			// 
 			this.txtDegree.Location = new System.Drawing.Point(200, 44);
 			this.txtDegree.Name = "txtDegree";
-			this.txtDegree.Properties.IsFloatValue = false;
 			this.txtDegree.Properties.MaxValue = new decimal(20);
 			this.txtDegree.Size = new System.Drawing.Size(100, 20);
 			this.txtDegree.TabIndex = 1;
@@ -74,7 +73,6 @@ namespace TomShane.Velratec
 			// 
 			this.txtPasses.Location = new System.Drawing.Point(200, 72);
 			this.txtPasses.Name = "txtPasses";
-			this.txtPasses.Properties.IsFloatValue = false;
 			this.txtPasses.Properties.MaxValue = new decimal(20);
 			this.txtPasses.Size = new System.Drawing.Size(100, 20);
 			this.txtPasses.TabIndex = 2;

@@ -10,6 +10,23 @@ namespace TomShane.Velratec
 		// the tolerance in metres of the map's detail levels: full, highest, high, medium, low, lowest
 		static readonly double[] mapDetails = { 0, 1, 2.5, 5, 10, 20 };
 
+		// the number of steps a chart's line takes along the activity at each detail level: full, highest, high, medium, low, lowest
+		static readonly int[] chartSteps = { 10000, 4000, 2000, 1000, 500, 250 };
+
+		/// <summary>
+		/// The width of one step of a chart's argument (metres or seconds): a bar covers barInterval kilometres
+		/// or minutes; a line divides the activity into the steps of its detail level.
+		/// </summary>
+		public static double GetChartInterval(Activity activity, int detail, int barInterval, ChartArgument argument, ChartType type)
+		{
+			if (type == ChartType.Bars)
+				return Math.Max(1, barInterval) * (argument == ChartArgument.Distance ? 1000 : 60);
+
+			double length = argument == ChartArgument.Distance ? activity.Distance : activity.TotalTime.TotalSeconds;
+			double interval = length / chartSteps[Math.Max(0, Math.Min(chartSteps.Length - 1, detail))];
+			return interval > 0 ? interval : 1;
+		}
+
 		public static double GetMapDetail(int detail)
 		{
 			return mapDetails[Math.Max(0, Math.Min(mapDetails.Length - 1, detail))];

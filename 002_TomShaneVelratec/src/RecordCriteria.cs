@@ -2,6 +2,8 @@ namespace TomShane.Velratec
 {
 	enum RecordCriteria
 	{
+		[SkipLookup]
+		None = -1,
 		[LookupValue("Distance")]
 		Distance = 0,
 		[LookupValue("Total Time")]
