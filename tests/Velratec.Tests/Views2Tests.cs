@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.XtraEditors;
+using TomShane.Velratec.Model;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// the jobs of the calendar, challenges, chart presets, records, category colours and elevation correction,
+	// run through the main module on a fresh data file
+	public class Views2Tests : IDisposable
+	{
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-views2-" + Guid.NewGuid().ToString("N"));
+		private readonly MainModule module;
+		private readonly Project project;
+
+		public Views2Tests()
+		{
+			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
+			Context.ResetSession();
+			module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			Application.DoEvents();
+
+			int id;
+			using (var session = new UnitOfWork())
+			{
+				var p = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
+				session.CommitChanges();
+				id = p.Id;
+			}
+			module.OpenProject(id);
+			project = Context.CurrentProject;
+		}
+
+		public void Dispose()
+		{
+			if (!module.IsDisposed)
+				module.View.Close();
+			Application.DoEvents();
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		// shows the dialog modally, as the program does, and clicks its OK button once fill has set its values
+		private static DialogResult Run<T>(T dialog, Action<T> fill) where T : DialogView
+		{
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				if (!dialog.Visible)
+					return;
+				timer.Stop();
+				fill(dialog);
+				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+			};
+			timer.Start();
+			DialogResult result = dialog.ShowDialog(Context.MainModule.View);
+			timer.Dispose();
+			return result;
+		}
+
+		// an activity of the current project: one point every 10 seconds, 100 m apart, at the given elevations
+		private Activity AddActivity(string name, DateTime date, params double[] elevations)
+		{
+			var track = new SourceTrack { Name = name, Date = date.ToUniversalTime(), Points = new System.Collections.Generic.List<SourceTrackPoint>() };
+			for (int i = 0; i < elevations.Length; i++)
+				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.0014 * i, Elevation = elevations[i] });
+			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
+			activity.Project = project;
+			Context.Session.CommitChanges();
+			return activity;
+		}
+
+		[Fact]
+		public void CalendarListsTheActivitiesOfTheDayAndTellsTheMainWindowItsSelectionAndProjects()
+		{
+			Activity morning = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
+			AddActivity("Next day", new DateTime(2026, 5, 2, 8, 0, 0), 100, 100);
+			module.View.RefreshView();
+
+			module.View.OpenCalendar();
+			var calendar = (CalendarModule)module.View.FindModule(typeof(CalendarModule));
+			Assert.Equal(new[] { morning }, calendar.GetActivities(new DateTime(2026, 5, 1), new DateTime(2026, 5, 1)));
+
+			calendar.SelectActivities(new System.Collections.Generic.List<Activity> { morning });
+			Assert.Same(morning, module.View.SelectedActivity);
+
+			calendar.AllProjects = true;
+			Assert.True(module.View.AllProjects);
+		}
+
+		[Fact]
+		public void ChallengesShowTheCurrentProjectsOnesOrThoseOfAllProjects()
+		{
+			UnitOfWork session = Context.Session;
+			new Challenge(session) { Name = "Mine", Project = project };
+			new Challenge(session) { Name = "Anywhere" };
+			new Challenge(session) { Name = "Other", Project = new Project(session) { Name = "Dolomites 2026" } };
+			session.CommitChanges();
+
+			module.View.ShowModule(typeof(ChallengesModule));
+			var challenges = (ChallengesModule)module.View.FindModule(typeof(ChallengesModule));
+			Assert.Equal(new[] { "Anywhere", "Mine" }, challenges.Data.Select(x => x.Name).OrderBy(x => x));
+
+			challenges.AllProjects = true;
+			Assert.Equal(3, challenges.Data.Count);
+		}
+
+		[Fact]
+		public void ChartPresetMadeInItsDialogIsSavedAndChosen()
+		{
+			using (var view = new ChartPresetView())
+			{
+				Assert.Equal(DialogResult.OK, Run(view, x =>
+				{
+					x.AddPreset().Name = "Climbs";
+					x.AddItem().Data = ChartData.Elevation;
+				}));
+				Assert.Equal("Climbs", view.Preset.Name);
+			}
+			using (var session = new UnitOfWork())
+			{
+				ChartPreset preset = session.FindObject<ChartPreset>(CriteriaOperator.Parse("Name = ?", "Climbs"));
+				Assert.Equal(ChartData.Elevation, preset.Items.Single().Data);
+			}
+		}
+
+		[Fact]
+		public void RecordTemplateIsSavedAndItsHistoryFindsTheRecords()
+		{
+			AddActivity("Short", new DateTime(2026, 5, 1, 8, 0, 0), 100, 100);
+			Activity longer = AddActivity("Long", new DateTime(2026, 5, 2, 8, 0, 0), 100, 100, 100, 100);
+
+			RecordTemplate template;
+			using (var view = new RecordTemplateView(null))
+			{
+				Run(view, x => { x.Item.Name = "Longest ride"; x.Item.Criteria = RecordCriteria.LongestDistance; });
+				template = (RecordTemplate)((NestedUnitOfWork)view.Item.Session).GetParentObject(view.Item);
+			}
+			Assert.Equal("Longest ride", template.Name);
+			Assert.Equal(RecordType.Maximum, template.Type);
+
+			using (var view = new RecordHistoryView(template))
+				Run(view, x => x.GenerateHistory());
+			Assert.Same(longer, template.CurrentRecord.Activity);
+		}
+
+		[Fact]
+		public void CategoryColorSetInItsDialogColoursTheCategory()
+		{
+			using (var view = new CategoryColorsView())
+				Run(view, x =>
+				{
+					CategoryColor color = x.AddColor();
+					color.Category = ActivityCategory.RoadCycling;
+					color.Color = System.Drawing.Color.Gold.ToArgb();
+				});
+
+			Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Helpers.GetCategoryColor(ActivityCategory.RoadCycling).ToArgb());
+			Assert.Equal(System.Drawing.Color.WhiteSmoke.ToArgb(), Helpers.GetCategoryColor(ActivityCategory.Running).ToArgb());
+		}
+
+		[Fact]
+		public void ElevationCorrectionShiftsTheActivitysElevation()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
+			Context.Options.ElevationUnits = LengthUnits.M;
+
+			using (var view = new ElevationCorrectionView(activity))
+				Run(view, x => Get<SpinEdit>(x, "txtOffset").EditValue = 50m);
+
+			Context.Session.Reload(activity, true);
+			Assert.Equal(new[] { 150.0, 160.0, 155.0 }, activity.TrackPoints.Select(x => x.RawElevation));
+			Assert.Equal(160, activity.MaximumElevation, 1);
+		}
+	}
+}
