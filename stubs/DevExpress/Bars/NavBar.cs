@@ -263,7 +263,7 @@ namespace DevExpress.XtraNavBar
 		public SkinExplorerBarViewScrollStyle SkinExplorerBarViewScrollStyle { get; set; }
 		public object SmallImages { get; set; }
 		public IDXMenuManager MenuManager { get; set; }
-		public string StoreDefaultPaintStyleName { get; set; }
+		public bool StoreDefaultPaintStyleName { get; set; }
 
 		public NavBarGroup ActiveGroup
 		{

@@ -18,7 +18,7 @@ namespace DevExpress.XtraGrid.Columns
 		public bool ReadOnly { get; set; }
 		public bool AllowEdit { get; set; } = true;
 		public bool AllowFocus { get; set; } = true;
-		public bool AllowGroup { get; set; } = true;
+		public DevExpress.Utils.DefaultBoolean AllowGroup { get; set; }
 		public bool AllowMove { get; set; } = true;
 		public bool AllowShowHide { get; set; } = true;
 		public bool AllowSize { get; set; } = true;
