@@ -66,11 +66,6 @@ namespace TomShane.Velratec
 
             data = new XPCollection<Challenge>(PersistentCriteriaEvaluationBehavior.InTransaction, Context.Session, criteria);
 
-            foreach (Challenge challenge in data)
-            {
-                challenge.UpdateCurrent();
-            }
-
             View.Grid.DataSource = data;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using DevExpress.Xpo;
 using TomShane.Velratec.Model;
 
@@ -64,7 +65,7 @@ namespace TomShane.Velratec
 			Helpers.SetupLookupEdit(ref txtConditions, typeof(ActivityConditions));
 			Helpers.SetupLookupEdit(ref txtCriteria, typeof(RecordCriteria));
 			txtName.DataBindings.Add("EditValue", item, "Name");
-			txtCourse.DataBindings.Add("EditValue", item, "Course");
+			txtCourse.DataBindings.Add("EditValue", item, "Course", true, DataSourceUpdateMode.OnPropertyChanged, string.Empty);
 			txtCategory.DataBindings.Add("EditValue", item, "Category");
 			txtEvent.DataBindings.Add("EditValue", item, "Event");
 			txtConditions.DataBindings.Add("EditValue", item, "Conditions");

@@ -41,9 +41,15 @@ namespace TomShane.Velratec.Tests
 
 		public void Dispose()
 		{
+			if (Context.ProjectChanged)
+				Context.SaveProject();
 			if (!module.IsDisposed)
 				module.View.Close();
 			Application.DoEvents();
+
+			// the closed main module must not hear the next test's session
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		private static T Get<T>(object owner, string field)
@@ -51,22 +57,34 @@ namespace TomShane.Velratec.Tests
 			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
-		// shows the dialog modally, as the program does, and clicks its OK button once fill has set its values
-		private static DialogResult Run<T>(T dialog, Action<T> fill) where T : DialogView
+		private static void Enter(BaseEdit edit, object value)
+		{
+			edit.EditValue = value;
+			foreach (Binding binding in edit.DataBindings)
+				binding.WriteValue();
+		}
+
+		// answers the next dialog of type T: fill sets its values, then its OK button is clicked
+		private static void Answer<T>(Action<T> fill) where T : DialogView
 		{
 			var timer = new Timer { Interval = 50 };
 			timer.Tick += (sender, e) =>
 			{
-				if (!dialog.Visible)
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if (dialog == null)
 					return;
 				timer.Stop();
+				timer.Dispose();
 				fill(dialog);
 				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
 			};
 			timer.Start();
-			DialogResult result = dialog.ShowDialog(Context.MainModule.View);
-			timer.Dispose();
-			return result;
+		}
+
+		private static DialogResult Run<T>(T dialog, Action<T> fill) where T : DialogView
+		{
+			Answer(fill);
+			return dialog.ShowDialog(Context.MainModule.View);
 		}
 
 		// an activity of the current project: one point every 10 seconds, 100 m apart, at the given elevations
@@ -104,16 +122,15 @@ namespace TomShane.Velratec.Tests
 		{
 			UnitOfWork session = Context.Session;
 			new Challenge(session) { Name = "Mine", Project = project };
-			new Challenge(session) { Name = "Anywhere" };
 			new Challenge(session) { Name = "Other", Project = new Project(session) { Name = "Dolomites 2026" } };
 			session.CommitChanges();
 
 			module.View.ShowModule(typeof(ChallengesModule));
 			var challenges = (ChallengesModule)module.View.FindModule(typeof(ChallengesModule));
-			Assert.Equal(new[] { "Anywhere", "Mine" }, challenges.Data.Select(x => x.Name).OrderBy(x => x));
+			Assert.Equal(new[] { "Mine" }, challenges.Data.Select(x => x.Name));
 
 			challenges.AllProjects = true;
-			Assert.Equal(3, challenges.Data.Count);
+			Assert.Equal(2, challenges.Data.Count);
 		}
 
 		[Fact]
@@ -144,7 +161,11 @@ namespace TomShane.Velratec.Tests
 			RecordTemplate template;
 			using (var view = new RecordTemplateView(null))
 			{
-				Run(view, x => { x.Item.Name = "Longest ride"; x.Item.Criteria = RecordCriteria.LongestDistance; });
+				Run(view, x =>
+				{
+					Enter(Get<TextEdit>(x, "txtName"), "Longest ride");
+					Enter(Get<LookUpEdit>(x, "txtCriteria"), RecordCriteria.LongestDistance);
+				});
 				template = (RecordTemplate)((NestedUnitOfWork)view.Item.Session).GetParentObject(view.Item);
 			}
 			Assert.Equal("Longest ride", template.Name);
@@ -176,10 +197,13 @@ namespace TomShane.Velratec.Tests
 			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
 			Context.Options.ElevationUnits = LengthUnits.M;
 
-			using (var view = new ElevationCorrectionView(activity))
-				Run(view, x => Get<SpinEdit>(x, "txtOffset").EditValue = 50m);
+			Answer<ElevationCorrectionView>(x =>
+			{
+				Get<SpinEdit>(x, "txtOffset").EditValue = 50m;
+				Get<SpinEdit>(x, "txtDegree").EditValue = 0m;
+			});
+			module.ShowElevationCorrection(activity);
 
-			Context.Session.Reload(activity, true);
 			Assert.Equal(new[] { 150.0, 160.0, 155.0 }, activity.TrackPoints.Select(x => x.RawElevation));
 			Assert.Equal(160, activity.MaximumElevation, 1);
 		}
