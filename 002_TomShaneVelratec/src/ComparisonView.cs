@@ -14,8 +14,6 @@ using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraCharts;
 
-using TomShane.Velratec.Business;
-using TomShane.Velratec.Charting;
 using TomShane.Velratec.Properties;
 
 using System.Reflection;
@@ -63,7 +61,7 @@ namespace TomShane.Velratec
 		{
 			base.OnSaveOptions();
 
-			this.Context.Options.SaveChanges();
+			Context.Options.SaveChanges();
 		}
 
 		protected override void OnLoadLayout()

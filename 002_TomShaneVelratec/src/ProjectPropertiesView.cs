@@ -6,7 +6,6 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using TomShane.Velratec.Model;
-using TomShane.Velratec.Presentation;
 
 namespace TomShane.Velratec
 {
@@ -23,8 +22,8 @@ namespace TomShane.Velratec
             this.InitializeComponent();
             this.Buttons = DialogButtons.All;
 
-            this.session = ((Session)this.Context.Session).BeginNestedUnitOfWork();
-            this.project = this.session.GetNestedObject<Project>(this.Context.CurrentProject);
+            this.session = ((Session)Context.Session).BeginNestedUnitOfWork();
+            this.project = this.session.GetNestedObject<Project>(Context.CurrentProject);
 
             this.pageGeneral = new ProjectGeneralPage(this.project);
             this.pageProperties = new ProjectPropertiesPage(this.session, this.project);
