@@ -98,7 +98,7 @@ namespace DevExpress.Xpo {
 		internal void AssociationChanged(XPMemberInfo reference, XPBaseObject child, bool added) {
 			foreach(XPMemberInfo m in ClassInfo.AssociationListProperties) {
 				XPBaseCollection collection;
-				if(collections.TryGetValue(m.Name, out collection) && m.GetAssociatedMember().Name == reference.Name)
+				if(collections.TryGetValue(m.Name, out collection) && m.GetAssociatedMember() == reference)
 					collection.AssociationChanged(child, added);
 			}
 			if(!IsLoading) session.RaiseObjectChanged(new ObjectChangeEventArgs(session, this, ObjectChangeReason.CollectionChanged));

@@ -228,8 +228,10 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class PanelControl : Panel
+	public class PanelControl : Panel, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		BorderStyles borderStyle;
 
 		public PanelControl()

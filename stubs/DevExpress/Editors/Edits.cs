@@ -906,8 +906,10 @@ namespace DevExpress.XtraEditors
 
 	}
 
-	public class TrackBarControl : BaseEdit
+	public class TrackBarControl : BaseEdit, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public override string EditorTypeName { get { return "TrackBarControl"; } }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
