@@ -30,11 +30,9 @@ namespace TomShane.Velratec
 			this.txtEquipment = new DevExpress.XtraEditors.LookUpEdit();
 			this.lblColor = new DevExpress.XtraEditors.LabelControl();
 			this.txtColor = new DevExpress.XtraEditors.ColorEdit();
-			((System.ComponentModel.ISupportInitialize)(this.pnlClient)).BeginInit();
 			this.pnlClient.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.grdTracks)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.grvTracks)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.pnlDefaults)).BeginInit();
 			this.pnlDefaults.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -115,11 +113,9 @@ namespace TomShane.Velratec
 			this.Name = "ActivityImportView";
 			this.Text = "-";
 			this.Controls.SetChildIndex(this.pnlClient, 0);
-			((System.ComponentModel.ISupportInitialize)(this.pnlClient)).EndInit();
 			this.pnlClient.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.grdTracks)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.grvTracks)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.pnlDefaults)).EndInit();
 			this.pnlDefaults.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}

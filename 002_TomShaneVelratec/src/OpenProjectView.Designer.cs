@@ -15,7 +15,6 @@ namespace TomShane.Velratec
 			this.colDescription = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.colCount = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.colModified = new DevExpress.XtraGrid.Columns.GridColumn();
-			((System.ComponentModel.ISupportInitialize)(this.pnlClient)).BeginInit();
 			this.pnlClient.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.grdProjects)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.grvProjects)).BeginInit();
@@ -95,7 +94,6 @@ namespace TomShane.Velratec
 			this.Name = "OpenProjectView";
 			this.Text = "-";
 			this.Controls.SetChildIndex(this.pnlClient, 0);
-			((System.ComponentModel.ISupportInitialize)(this.pnlClient)).EndInit();
 			this.pnlClient.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.grdProjects)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.grvProjects)).EndInit();

@@ -150,7 +150,6 @@ namespace TomShane.Velratec
 			this.chtBreakdown = new DevExpress.XtraCharts.ChartControl();
 			((System.ComponentModel.ISupportInitialize)(this.grdSummary)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.grvSummary)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.pnlBreakdown)).BeginInit();
 			this.pnlBreakdown.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.chtBreakdown)).BeginInit();
 			this.SuspendLayout();
@@ -232,7 +231,6 @@ namespace TomShane.Velratec
 			this.Size = new System.Drawing.Size(794, 400);
 			((System.ComponentModel.ISupportInitialize)(this.grdSummary)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.grvSummary)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.pnlBreakdown)).EndInit();
 			this.pnlBreakdown.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.chtBreakdown)).EndInit();
 			this.ResumeLayout(false);

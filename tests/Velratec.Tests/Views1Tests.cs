@@ -31,11 +31,15 @@ namespace TomShane.Velratec.Tests
 
 		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-views1-" + Guid.NewGuid().ToString("N"));
 		private readonly MainModule module;
+		private Exception error;
 
 		public Views1Tests()
 		{
 			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
 			Context.ResetSession();
+			// the program has one main module a run: the handlers that earlier ones left on Context go
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			module = new MainModule();
 			Context.Options.AutoOpenProjects = false;
 			module.View.Show();
@@ -45,8 +49,13 @@ namespace TomShane.Velratec.Tests
 		public void Dispose()
 		{
 			if (!module.IsDisposed)
+			{
+				module.View.SetDataSource(null);
+				Context.ResetSession();
 				module.View.Close();
+			}
 			Application.DoEvents();
+			Assert.True(error == null, Convert.ToString(error));
 		}
 
 		private static T Get<T>(object owner, string field)
@@ -69,8 +78,9 @@ namespace TomShane.Velratec.Tests
 				binding.WriteValue();
 		}
 
-		// answers the next dialog of type T once it is ready: fill sets its values, then its OK button is clicked
-		private static void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : DialogView
+		// answers the next dialog of type T once it is ready: fill sets its values, then its OK button is clicked;
+		// what goes wrong on the way closes the dialog and fails the test
+		private void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : DialogView
 		{
 			int ticks = 0;
 			var timer = new Timer { Interval = 50 };
@@ -81,10 +91,17 @@ namespace TomShane.Velratec.Tests
 					return;
 				timer.Stop();
 				timer.Dispose();
-				if (dialog == null)
-					return;
-				fill(dialog);
-				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+				try
+				{
+					fill(dialog);
+					((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+				}
+				catch (Exception exception)
+				{
+					error = exception;
+					if (dialog != null)
+						dialog.Close();
+				}
 			};
 			timer.Start();
 		}
@@ -175,8 +192,8 @@ namespace TomShane.Velratec.Tests
 			{
 				view.FileNames.Add(new ImportFileInfo { FileName = file });
 				view.ReadTracks();
-				Assert.Equal(new[] { SyncStatus.Existing, SyncStatus.New }, view.Tracks.Select(x => x.Track.Status));
-				Assert.Equal(new[] { false, true }, view.Tracks.Select(x => x.Import));
+				Assert.Equal(new[] { SyncStatus.Existing, SyncStatus.New }, view.Tracks.Select(x => x.Track.Status).ToArray());
+				Assert.Equal(new[] { false, true }, view.Tracks.Select(x => x.Import).ToArray());
 			}
 		}
 
