@@ -7,6 +7,8 @@ namespace TomShane.Velratec
 		[LookupValue("ChartType.Spline")]
 		Spline = 1,
 		[LookupValue("ChartType.Bars")]
-		Bars = 2
+		Bars = 2,
+		[LookupValue("ChartType.Area")]
+		Area = 3
 	}
 }

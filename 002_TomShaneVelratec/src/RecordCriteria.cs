@@ -17,6 +17,8 @@ namespace TomShane.Velratec
 		[LookupValue("Longest Moving Time")]
 		LongestMovingTime = 7,
 		[LookupValue("Highest Climb")]
-		HighestClimb = 5
+		HighestClimb = 5,
+		[SkipLookup]
+		None = 8
 	}
 }

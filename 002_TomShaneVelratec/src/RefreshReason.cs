@@ -7,6 +7,8 @@ namespace TomShane.Velratec
 		Splits,
 		Zones,
 		Presets,
-		SelfRefresh
+		SelfRefresh,
+		Gears,
+		All
 	}
 }

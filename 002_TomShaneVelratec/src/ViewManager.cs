@@ -33,7 +33,7 @@ namespace TomShane.Velratec
             }
         }
 
-        public static void SetupViews(string prefix, BarSubItem rootItem, GridView gridView, Action viewChanged)
+        public static void SetupViews(string prefix, BarSubItem rootItem, GridView gridView, Action viewChanged = null)
         {
             ConvertLegacyView(prefix, gridView);
 

@@ -56,7 +56,7 @@ namespace TomShane.Velratec.Core
 		/// <param name="latitude">latitude in degrees</param>
 		/// <param name="longitude">longitude in degrees</param>
 		/// <param name="elevation">elevation in meters</param>
-		public GeoPoint3( double latitude, double longitude, double elevation)
+		public GeoPoint3( double latitude, double longitude, double elevation = 0)
 		{
 			this.longitude = longitude;
 			this.latitude = latitude;
