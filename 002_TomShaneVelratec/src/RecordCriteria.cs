@@ -19,8 +19,6 @@ namespace TomShane.Velratec
 		[LookupValue("Longest Moving Time")]
 		LongestMovingTime = 7,
 		[LookupValue("Highest Climb")]
-		HighestClimb = 5,
-		[SkipLookup]
-		None = 8
+		HighestClimb = 5
 	}
 }
