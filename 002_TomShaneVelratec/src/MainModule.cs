@@ -29,8 +29,8 @@ namespace TomShane.Velratec
         public MainModule()
         {
             Context.MainModule = this;
-            Context.SessionChanged += (sender, e) => View.SyncControls();
-            Context.SessionSaved += (sender, e) => View.SyncControls();
+            Context.SessionChanged += (sender, e) => View?.SyncControls();
+            Context.SessionSaved += (sender, e) => View?.SyncControls();
             equipmentAlert = new EquipmentAlertWindow(View);
             challengeAlert = new ChallengeAlertWindow(View);
             recordAlert = new RecordAlertWindow(View);
