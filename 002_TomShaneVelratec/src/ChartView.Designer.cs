@@ -8,7 +8,6 @@ namespace TomShane.Velratec
 
         private void InitializeComponent()
         {
-            DevExpress.XtraCharts.XYDiagram xyDiagram = new DevExpress.XtraCharts.XYDiagram();
             this.rbcMain = new TomShane.Velratec.DocumentRibbon();
             this.bmiPresets = new DevExpress.XtraBars.BarButtonItem();
             this.rbpChart = new DevExpress.XtraBars.Ribbon.RibbonPage();
@@ -49,9 +48,6 @@ namespace TomShane.Velratec
             // 
             // chtMain
             // 
-            xyDiagram.AxisX.GridLines.Visible = true;
-            xyDiagram.AxisY.Range.AlwaysShowZeroLevel = false;
-            this.chtMain.Diagram = xyDiagram;
             this.chtMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.chtMain.Legend.Visible = false;
             this.chtMain.Name = "chtMain";

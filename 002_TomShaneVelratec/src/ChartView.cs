@@ -1,5 +1,7 @@
 using System.Linq;
+using DevExpress.Xpo;
 using DevExpress.XtraCharts;
+using TomShane.Velratec.Model;
 
 namespace TomShane.Velratec
 {
@@ -49,6 +51,33 @@ namespace TomShane.Velratec
         }
 
         /// <summary>
+        /// The chart starts with the preset it showed last, else the first one; with none, a preset of the elevation is made.
+        /// </summary>
+        protected override void OnLoadOptions()
+        {
+            base.OnLoadOptions();
+            ChartPreset preset = Module.Session.GetObjectByKey<ChartPreset>(Context.Options["ChartView.Preset", true].ToInt(0))
+                ?? new XPCollection<ChartPreset>(Module.Session).FirstOrDefault();
+            if (preset == null)
+            {
+                preset = new ChartPreset(Module.Session);
+                preset.Items.Add(new ChartPresetItem(Module.Session) { Data = ChartData.Elevation });
+                Module.Session.CommitChanges();
+            }
+            Module.Preset = preset;
+        }
+
+        protected override void OnSaveOptions()
+        {
+            base.OnSaveOptions();
+            if (Module != null && Module.Preset != null)
+            {
+                Context.Options["ChartView.Preset", true].Value = Module.Preset.Id;
+                Context.Options.SaveChanges();
+            }
+        }
+
+        /// <summary>
         /// Lists the activities the chart shows.
         /// </summary>
         public void SetupActivityList()
@@ -62,6 +91,8 @@ namespace TomShane.Velratec
         public void DrawSelection(TrackSelection selection)
         {
             XYDiagram diagram = chtMain.Diagram as XYDiagram;
+            if (diagram == null)
+                return;
             if (selectionStrip != null)
                 diagram.AxisX.Strips.Remove(selectionStrip);
             selectionStrip = null;

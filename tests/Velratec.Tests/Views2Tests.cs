@@ -87,7 +87,7 @@ namespace TomShane.Velratec.Tests
 			return dialog.ShowDialog(Context.MainModule.View);
 		}
 
-		// an activity of the current project: one point every 10 seconds, 100 m apart, at the given elevations
+		// an activity of the current project with track data: one point every 10 seconds, 100 m apart, at the given elevations
 		private Activity AddActivity(string name, DateTime date, params double[] elevations)
 		{
 			var track = new SourceTrack { Name = name, Date = date.ToUniversalTime(), Points = new System.Collections.Generic.List<SourceTrackPoint>() };
@@ -95,6 +95,7 @@ namespace TomShane.Velratec.Tests
 				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.0014 * i, Elevation = elevations[i] });
 			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
 			activity.Project = project;
+			activity.DeviceData = true;
 			Context.Session.CommitChanges();
 			return activity;
 		}
@@ -150,6 +151,26 @@ namespace TomShane.Velratec.Tests
 				ChartPreset preset = session.FindObject<ChartPreset>(CriteriaOperator.Parse("Name = ?", "Climbs"));
 				Assert.Equal(ChartData.Elevation, preset.Items.Single().Data);
 			}
+		}
+
+		[Fact]
+		public void ChartListsTheActivityAndTakesThePresetChosenInItsDialog()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
+			module.View.RefreshView();
+			module.View.SelectedActivity = activity;
+			module.View.ShowActivityModule(typeof(ChartModule));
+			var chart = (ChartModule)module.View.FindModule(typeof(ChartModule));
+
+			Answer<ChartPresetView>(x =>
+			{
+				x.AddPreset().Name = "Climbs";
+				x.AddItem().Data = ChartData.Elevation;
+			});
+			Assert.True(chart.ShowPresets());
+
+			Assert.Equal("Climbs", chart.Preset.Name);
+			Assert.Equal(new[] { activity }, (System.Collections.IEnumerable)chart.View.Grid.GridView.GridControl.DataSource);
 		}
 
 		[Fact]
