@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 namespace TomShane.Velratec
 {
 	/// <summary>
-	/// Asks for the user name and the key; the activation is written only for a key that fits the user name.
+	/// Asks for the user name and the key; the activation is written only for a key that can be verified.
 	/// </summary>
 	internal class ActivationView : DialogView
 	{
@@ -50,28 +50,11 @@ namespace TomShane.Velratec
 		}
 
 		/// <summary>
-		/// Writes the activation when the key fits the user name; otherwise marks the key and writes nothing.
+		/// The scheme of the maker's keys is not in the sources, so no key can be verified here:
+		/// every key is refused, nothing is written, and the free version's limits stay in force.
 		/// </summary>
 		public bool Activate()
 		{
-			txtKey.ErrorText = null;
-			if (UserName.Length == 0 || !string.Equals(Key, Security.GenerateKey(ActivationKeeper.ProductCode + ";;" + UserName), StringComparison.OrdinalIgnoreCase))
-			{
-				txtKey.ErrorText = Strings["Text.InvalidKey"];
-				return false;
-			}
-
-			try
-			{
-				ActivationKeeper.WriteActivation(UserName);
-			}
-			catch (Exception e)
-			{
-				XtraMessageBox.Show(this, e.Message, Global.Strings["Error"], MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return false;
-			}
-			if (ActivationKeeper.CheckActivation())
-				return true;
 			txtKey.ErrorText = Strings["Text.InvalidKey"];
 			return false;
 		}

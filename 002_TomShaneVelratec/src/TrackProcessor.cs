@@ -29,6 +29,7 @@ namespace TomShane.Velratec
 			activity.Name = track.Name;
 			activity.Description = track.Description;
 			activity.Date = ToLocal(track.Date);
+			activity.DeviceData = true;
 			activity.RawEnergyBurned = track.TotalEnergy;
 
 			var points = new TrackPointCollection(track.Points.Count);

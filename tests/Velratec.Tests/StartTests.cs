@@ -72,7 +72,7 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
-		public void ActivationRefusesAKeyThatDoesNotFitTheUserName()
+		public void ActivationRefusesKeysItCannotVerify()
 		{
 			using (var view = new ActivationView { UserName = "Rider", Key = "0000-0000-0000-0000" })
 			{

@@ -95,7 +95,6 @@ namespace TomShane.Velratec.Tests
 				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.0014 * i, Elevation = elevations[i] });
 			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
 			activity.Project = project;
-			activity.DeviceData = true;
 			Context.Session.CommitChanges();
 			return activity;
 		}
