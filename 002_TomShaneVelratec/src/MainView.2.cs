@@ -397,6 +397,8 @@ namespace TomShane.Velratec
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
+			// Mono raises Shown inside the Load handler; the project opens once the window has loaded
+			BeginInvoke(new MethodInvoker(() => {
 			if (Context.Options.AutoOpenProjects)
 			{
 				if (Context.Session.Query<Project>().Any())
@@ -408,6 +410,7 @@ namespace TomShane.Velratec
 					module.NewProject();
 				}
 			}
+			}));
 		}
 
 		private void LoadOptions()
