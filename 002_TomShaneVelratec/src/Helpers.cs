@@ -922,7 +922,7 @@ namespace TomShane.Velratec
       /// <returns>Full path.</returns>
       public static String GetGeneralMarkerUrl(String name)
       {
-         return string.Format("{0}\\markers\\general\\{1}.png", Path.GetDirectoryName(Application.ExecutablePath), name);
+         return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "markers", "general", name + ".png");
       }
 
       /// <summary>
@@ -933,7 +933,7 @@ namespace TomShane.Velratec
       public static String GetDirectionMarkerUrl(double bearing)
       {
          int bearingIncrement = (int)((bearing + 15) / 30) * 30; // keep in 30 degress multiples
-         return string.Format("{0}\\markers\\directions\\{1}.png", Path.GetDirectoryName(Application.ExecutablePath), bearingIncrement);
+         return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "markers", "directions", bearingIncrement + ".png");
       }
 
 
@@ -945,7 +945,7 @@ namespace TomShane.Velratec
       public static String GetSplitMarkerUrl(Int32 number)
       {
          // Check if it's already generated
-         string file = string.Format("{0}\\markers\\splits\\{1}.png", Path.GetDirectoryName(Application.ExecutablePath), number);
+         string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "markers", "splits", number + ".png");
          if (File.Exists(file))
             return file;
 

@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TomShane.Velratec.Core;
 using TomShane.Velratec.Map;
+using TomShane.Velratec.Model;
 using Xunit;
 
 namespace TomShane.Velratec.Tests
@@ -116,6 +121,64 @@ namespace TomShane.Velratec.Tests
 				Assert.Equal(zoom + 1, map.Zoom);
 				Assert.Equal(100, map.ToClient(under).X, 2);
 				Assert.Equal(80, map.ToClient(under).Y, 2);
+			}
+		}
+	}
+
+	// what the map module puts on the map for an activity, through the main module on a fresh data file
+	public class MapModuleTests
+	{
+		[Fact]
+		public void ShowsAnActivitysTrackWithStartAndFinishAndFitsTheMapToIt()
+		{
+			Datafile.Initialize(Path.Combine(Path.GetTempPath(), "velratec-map-" + Guid.NewGuid().ToString("N"), Datafile.FileName));
+			Context.ResetSession();
+			var module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			try
+			{
+				var project = new Project(Context.Session) { Name = "Map", Created = DateTime.Now };
+				Context.Session.CommitChanges();
+				module.OpenProject(project.Id);
+
+				var track = new SourceTrack { Name = "Ride", Date = new DateTime(2026, 5, 1, 8, 0, 0, DateTimeKind.Utc), Points = new List<SourceTrackPoint>() };
+				for (int i = 0; i < 20; i++)
+					track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50 + 0.001 * i, Longitude = 14 + 0.002 * i, Elevation = 300 });
+				Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
+				activity.Project = Context.CurrentProject;
+				var manual = new Activity(Context.Session) { Name = "Manual", Project = Context.CurrentProject };
+				Context.Session.CommitChanges();
+
+				var map = new MapModule();
+				module.ShowDocument(map, true);
+				map.AddActivity(activity);
+				map.AddActivity(manual);
+				Application.DoEvents();
+
+				var tracks = (Dictionary<Activity, MapTrack>)typeof(MapModule).GetField("tracks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map);
+				MapTrack line = Assert.Single(tracks.Values);
+				Assert.Same(map.View.Map, line.Map);
+				Assert.Equal(Color.FromArgb(activity.Color).ToArgb(), line.Color.ToArgb());
+				Assert.Equal(50, line.Positions.First().Latitude, 6);
+				Assert.Equal(50.019, line.Positions.Last().Latitude, 6);
+				foreach (string marker in new[] { "mkStart", "mkFinish" })
+					Assert.NotNull(typeof(MapTrack).GetField(marker, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(line));
+
+				map.FitMap();
+				GeoBounds bounds = map.View.Map.GetBounds();
+				Assert.InRange(50.0, bounds.LeftTop.Latitude, bounds.RightBottom.Latitude);
+				Assert.InRange(50.019, bounds.LeftTop.Latitude, bounds.RightBottom.Latitude);
+				Assert.InRange(14.0, bounds.LeftTop.Longitude, bounds.RightBottom.Longitude);
+				Assert.InRange(14.038, bounds.LeftTop.Longitude, bounds.RightBottom.Longitude);
+			}
+			finally
+			{
+				Context.SaveProject();
+				module.View.Close();
+				Application.DoEvents();
+				foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+					typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			}
 		}
 	}
