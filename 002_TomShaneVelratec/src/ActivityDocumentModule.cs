@@ -7,7 +7,8 @@ namespace TomShane.Velratec
 	/// <summary>
 	/// A document module that shows a list of activities and a track selection. A child module that
 	/// shows activities gets the parent's activities when it is added; activities added or removed and
-	/// colours set go on to it; a new selection goes to the parent and the children.
+	/// colours set go on to it first, since subclasses (MapModule) override the On... methods without
+	/// calling the base; a new selection goes to the parent and the children.
 	/// </summary>
 	abstract class ActivityDocumentModule : DocumentModule, IActivityDocumentModule
 	{
@@ -55,6 +56,8 @@ namespace TomShane.Velratec
 			if (!this.activities.Contains(activity))
 			{
 				this.activities.Add(activity);
+				foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+					child.AddActivity(activity);
 				this.OnAddActivity(activity);
 			}
 		}
@@ -62,31 +65,33 @@ namespace TomShane.Velratec
 		public virtual void RemoveActivity(Activity activity)
 		{
 			if (this.activities.Remove(activity))
+			{
+				foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+					child.RemoveActivity(activity);
 				this.OnRemoveActivity(activity);
+			}
 		}
 
 		public virtual void SetActivityColor(Activity activity)
 		{
 			if (this.activities.Contains(activity))
+			{
+				foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
+					child.SetActivityColor(activity);
 				this.OnSetActivityColor(activity);
+			}
 		}
 
 		protected virtual void OnAddActivity(Activity activity)
 		{
-			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
-				child.AddActivity(activity);
 		}
 
 		protected virtual void OnRemoveActivity(Activity activity)
 		{
-			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
-				child.RemoveActivity(activity);
 		}
 
 		protected virtual void OnSetActivityColor(Activity activity)
 		{
-			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
-				child.SetActivityColor(activity);
 		}
 
 		protected virtual void OnSelectionChanged(TrackSelection selection)

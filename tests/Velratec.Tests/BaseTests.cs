@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using TomShane.Velratec.Core;
+using TomShane.Velratec.Map;
+using TomShane.Velratec.Model;
 using Xunit;
 
 namespace TomShane.Velratec.Tests
@@ -127,6 +132,81 @@ namespace TomShane.Velratec.Tests
 					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
 			Assert.Equal(UnitsConverterTarget.Zone, group.State);
 			Assert.Equal(1, changes);
+		}
+	}
+
+	// activities, colours and a selection of a document module go on to its child, through the map and its chart
+	public class ActivityDocumentModuleTests
+	{
+		private static Activity Ride(DateTime date, int points)
+		{
+			var track = new SourceTrack { Name = "Ride", Date = date, Points = new List<SourceTrackPoint>() };
+			for (int i = 0; i < points; i++)
+				track.Points.Add(new SourceTrackPoint { Time = date.AddSeconds(10 * i), Latitude = 50 + 0.001 * i, Longitude = 14, Elevation = 300 });
+			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
+			activity.Project = Context.CurrentProject;
+			return activity;
+		}
+
+		[Fact]
+		public void MapHandsItsActivitiesColoursAndSelectionToItsChartAndTakesTheChartsSelection()
+		{
+			Datafile.Initialize(Path.Combine(Path.GetTempPath(), "velratec-document-" + Guid.NewGuid().ToString("N"), Datafile.FileName));
+			Context.ResetSession();
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			var module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			try
+			{
+				var project = new Project(Context.Session) { Name = "Document", Created = DateTime.Now };
+				Context.Session.CommitChanges();
+				module.OpenProject(project.Id);
+				Activity first = Ride(new DateTime(2026, 5, 1, 8, 0, 0, DateTimeKind.Utc), 10);
+				Activity second = Ride(new DateTime(2026, 5, 2, 8, 0, 0, DateTimeKind.Utc), 20);
+				var manual = new Activity(Context.Session) { Name = "Manual", Project = Context.CurrentProject };
+				Context.Session.CommitChanges();
+
+				var map = new MapModule();
+				module.ShowDocument(map, true);
+				map.AddActivity(first);
+				// the map's chart button adds a chart, which gets the map's activities
+				var button = (DevExpress.XtraBars.BarButtonItem)typeof(MapView).GetField("bmiChart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map.View);
+				button.Down = true;
+				Application.DoEvents();
+				ChartModule chart = Assert.IsType<ChartModule>(Assert.Single(map.Children));
+				Assert.Same(map, chart.Parent);
+				Assert.Equal(new[] { first }, chart.Activities);
+
+				// added and removed on the map, on the chart too; an activity without a track is on neither
+				map.AddActivity(second);
+				map.AddActivity(manual);
+				map.RemoveActivity(first);
+				Assert.Equal(new[] { second }, map.Activities);
+				Assert.Equal(new[] { second }, chart.Activities);
+
+				second.Color = Color.Orange.ToArgb();
+				map.SetActivityColor(second);
+				var tracks = (Dictionary<Activity, MapTrack>)typeof(MapModule).GetField("tracks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map);
+				Assert.Equal(Color.Orange.ToArgb(), tracks[second].Color.ToArgb());
+
+				// a selection made on the chart goes to the map, one made on the map to the chart
+				var onChart = new TrackSelection(chart);
+				chart.Selection = onChart;
+				Assert.Same(onChart, map.Selection);
+				var onMap = new TrackSelection(map);
+				map.Selection = onMap;
+				Assert.Same(onMap, chart.Selection);
+			}
+			finally
+			{
+				Context.SaveProject();
+				module.View.Close();
+				Application.DoEvents();
+				foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+					typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			}
 		}
 	}
 }

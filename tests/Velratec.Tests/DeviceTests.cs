@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using TomShane.Velratec.Communicator;
 using TomShane.Velratec.Core;
+using TomShane.Velratec.Model;
 using Xunit;
 
 namespace TomShane.Velratec.Tests
@@ -61,6 +65,91 @@ namespace TomShane.Velratec.Tests
 			}
 			finally
 			{
+				Directory.Delete(folder, true);
+			}
+		}
+	}
+
+	// the device dialog of the main window lists the stand-in device's activity files and the chosen one is imported
+	public class DeviceImportViewTests
+	{
+		private const string Ride = @"<?xml version=""1.0""?>
+<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
+ <trk><name>Morning ride</name><trkseg>
+  <trkpt lat=""50"" lon=""14""><ele>100</ele><time>2026-05-01T08:00:00Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.001""><ele>110</ele><time>2026-05-01T08:00:10Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.002""><ele>105</ele><time>2026-05-01T08:00:20Z</time></trkpt>
+ </trkseg></trk>
+</gpx>";
+
+		private static SimpleButton OkButton(DialogView dialog)
+		{
+			return (SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+		}
+
+		// clicks OK of the next dialog of type T once it is ready
+		private static void Answer<T>(Func<T, bool> ready) where T : DialogView
+		{
+			int ticks = 0;
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				if (dialog != null && ready(dialog))
+					OkButton(dialog).PerformClick();
+				else if (dialog != null)
+					dialog.Close();
+			};
+			timer.Start();
+		}
+
+		[Fact]
+		public void ListsTheDevicesActivityFilesAndImportsThemIntoTheProject()
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Device");
+			Directory.CreateDirectory(Path.Combine(folder, "Activities"));
+			string file = Path.Combine(folder, "Activities", "ride.gpx");
+			File.WriteAllText(file, Ride);
+			var stamp = new DateTime(2026, 5, 1, 10, 30, 15);
+			File.SetLastWriteTime(file, stamp);
+
+			Datafile.Initialize(Path.Combine(Path.GetTempPath(), "velratec-device-" + Guid.NewGuid().ToString("N"), Datafile.FileName));
+			Context.ResetSession();
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			var module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			try
+			{
+				var project = new Project(Context.Session) { Name = "Device", Created = DateTime.Now };
+				Context.Session.CommitChanges();
+				module.OpenProject(project.Id);
+
+				// the device dialog is ready once the stand-in is listed and chosen; its OK reads the files
+				Answer<DeviceImportView>(x => OkButton(x).Enabled);
+				Answer<ActivityImportView>(x => x.Tracks.Count == 1);
+				typeof(MainView).GetMethod("bmiActivityImportDevice_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module.View, new object[] { null, null });
+
+				Activity activity = Context.CurrentProject.Activities.Single();
+				Assert.Equal("Morning ride", activity.Name);
+				Assert.Equal(3, activity.PointCount);
+				Assert.Equal(new DateTime(2026, 5, 1, 8, 0, 0), activity.Date.ToUniversalTime());
+				Assert.InRange(activity.Distance, 100, 200);
+				// the device's file time is what the import is known by
+				Assert.Equal(SyncStatus.Existing, SyncObject.GetSyncStatus(true, SyncType.Activity, stamp));
+			}
+			finally
+			{
+				Context.SaveProject();
+				module.View.Close();
+				Application.DoEvents();
+				foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+					typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 				Directory.Delete(folder, true);
 			}
 		}
