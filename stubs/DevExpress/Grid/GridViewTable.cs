@@ -231,7 +231,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Table_SelectionChanged(object sender, EventArgs e)
 		{
-			if (syncing || !OptionsSelection.MultiSelect)
+			// a table clears its selection as it is disposed: that is no change of the view's selection
+			if (syncing || !OptionsSelection.MultiSelect || GridControl == null || GridControl.Disposing)
 				return;
 			selected.Clear();
 			foreach (DataGridViewRow row in table.SelectedRows)
