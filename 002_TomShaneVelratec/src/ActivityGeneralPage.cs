@@ -44,7 +44,7 @@ namespace TomShane.Velratec
 				activity.Category = defaults.Category;
 				activity.Event = defaults.Event;
 				activity.Conditions = defaults.Conditions;
-				activity.Color = defaults.Color;
+				activity.Color = Context.Options.UseCategoryColor ? Helpers.GetCategoryColor(defaults.Category).ToArgb() : defaults.Color;
 				activity.Region = defaults.Region;
 			}
 		}

@@ -7,6 +7,7 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using TomShane.Velratec.Core;
 using TomShane.Velratec.Model;
+using TomShane.Velratec.Weather;
 
 namespace TomShane.Velratec
 {
@@ -162,8 +163,10 @@ namespace TomShane.Velratec
 				activity.Category = Defaults.Category;
 				activity.Event = Defaults.Event;
 				activity.Conditions = Defaults.Conditions;
-				activity.Color = Defaults.Color;
+				activity.Color = Context.Options.UseCategoryColor ? Helpers.GetCategoryColor(Defaults.Category).ToArgb() : Defaults.Color;
 				activity.Region = Defaults.Region;
+				if (Defaults.Region != null && Defaults.Region.Station != null)
+					activity.Conditions = GetConditions(Defaults.Region.Station, activity.Date, activity.Conditions);
 				Context.CurrentProject.Activities.Add(activity);
 				if (Defaults.Equipment != null)
 					foreach (EquipmentLink link in Defaults.Equipment.EquipmentLinks)
@@ -180,6 +183,25 @@ namespace TomShane.Velratec
 				Helpers.PeformChallengeCheck();
 			}
 			return activities;
+		}
+
+		// the conditions of the station's observation nearest to the time, or the given ones when it has none
+		private static ActivityConditions GetConditions(WeatherStation station, DateTime time, ActivityConditions conditions)
+		{
+			using (var service = new WeatherService(Context.Options.DetectProxy))
+			{
+				try
+				{
+					var weather = service.GetWeather(station.Name, time);
+					if (weather != null)
+						return (ActivityConditions)weather.Conditions;
+				}
+				catch
+				{
+					// Do not worry if the weather is not received
+				}
+			}
+			return conditions;
 		}
 
 		protected override void OnOkButtonClick()

@@ -41,13 +41,18 @@ namespace TomShane.Velratec
 		}
 
 		/// <summary>
-		/// Opens the data file as the data layer of every new session; a missing file is written on the first commit.
+		/// Opens the data file as the data layer of every new session; a missing file is written with the default zones,
+		/// which MainModule copies into each new project.
 		/// </summary>
 		public static void Initialize(string path)
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+			bool created = !File.Exists(path);
 			XpoDefault.DataLayer = XpoDefault.GetDataLayer(InMemoryDataStore.GetConnectionString(path), AutoCreateOption.DatabaseAndSchema);
 			initialized = true;
+			if (created)
+				using (UnitOfWork session = new UnitOfWork())
+					ZonesPage.CreateDefaultZones(session);
 		}
 
 		/// <summary>

@@ -475,6 +475,29 @@ namespace TomShane.Velratec
 			grvMain.OptionsBehavior.Editable = !useDefault;
 		}
 
+		/// <summary>
+		/// Writes the zones Reset makes, of every type, as the default zones (of no project): what a new data file gets (Datafile).
+		/// </summary>
+		public static void CreateDefaultZones(UnitOfWork session)
+		{
+			foreach (ZoneType type in Enum.GetValues(typeof(ZoneType)))
+			{
+				using (ZonesPage page = new ZonesPage(session, type))
+				{
+					page.FilterData(true);
+					switch (type)
+					{
+						case ZoneType.HeartRate: page.ResetHeartRate(); break;
+						case ZoneType.Power: page.ResetPower(); break;
+						case ZoneType.Speed: page.ResetSpeed(); break;
+						case ZoneType.Cadence: page.ResetCadence(); break;
+						case ZoneType.Gradient: page.ResetGradient(); break;
+					}
+				}
+			}
+			session.CommitChanges();
+		}
+
 		#endregion
 
 		#region - Designer -----------------------------------

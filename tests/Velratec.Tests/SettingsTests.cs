@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.XtraEditors;
+using TomShane.Velratec.Core;
+using TomShane.Velratec.Model;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// what the settings do once set: default zones of a new data file, category colours and a region's weather station,
+	// run through the main module on a fresh data file
+	public class SettingsTests : IDisposable
+	{
+		// the tests' config file points WeatherService at this port (App.config)
+		private const int Port = 48470;
+
+		private const string Ride = @"<?xml version=""1.0""?>
+<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"" xmlns:tpx=""http://www.garmin.com/xmlschemas/TrackPointExtension/v1"">
+ <trk><name>Morning ride</name><trkseg>
+  <trkpt lat=""50"" lon=""14""><ele>100</ele><time>2026-05-01T08:00:00Z</time><extensions><tpx:TrackPointExtension><tpx:hr>130</tpx:hr></tpx:TrackPointExtension></extensions></trkpt>
+  <trkpt lat=""50"" lon=""14.001""><ele>100</ele><time>2026-05-01T08:00:10Z</time><extensions><tpx:TrackPointExtension><tpx:hr>150</tpx:hr></tpx:TrackPointExtension></extensions></trkpt>
+  <trkpt lat=""50"" lon=""14.002""><ele>100</ele><time>2026-05-01T08:00:20Z</time><extensions><tpx:TrackPointExtension><tpx:hr>160</tpx:hr></tpx:TrackPointExtension></extensions></trkpt>
+  <trkpt lat=""50"" lon=""14.003""><ele>100</ele><time>2026-05-01T08:00:30Z</time><extensions><tpx:TrackPointExtension><tpx:hr>160</tpx:hr></tpx:TrackPointExtension></extensions></trkpt>
+ </trkseg></trk>
+ <trk><name>Evening ride</name><trkseg>
+  <trkpt lat=""50"" lon=""14""><ele>100</ele><time>2026-05-01T18:00:00Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.001""><ele>100</ele><time>2026-05-01T18:00:10Z</time></trkpt>
+ </trkseg></trk>
+</gpx>";
+
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-settings-" + Guid.NewGuid().ToString("N"));
+		private readonly MainModule module;
+		private Exception error;
+
+		public SettingsTests()
+		{
+			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
+			Context.ResetSession();
+			// the program has one main module and one data file a run: the handlers that earlier ones left on Context go,
+			// and the options and zones are read from this data file, as a project's ones are found only there
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			typeof(Context).GetField("options", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Options());
+			typeof(Units).GetField("zones", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			Application.DoEvents();
+			File.WriteAllText(Path.Combine(dir, "rides.gpx"), Ride);
+		}
+
+		public void Dispose()
+		{
+			if (!module.IsDisposed)
+			{
+				module.View.SetDataSource(null);
+				Context.ResetSession();
+				module.View.Close();
+			}
+			Application.DoEvents();
+			Assert.True(error == null, Convert.ToString(error));
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		// answers the next dialog of type T once it is ready: fill sets its values, then its OK button is clicked;
+		// what goes wrong on the way closes the dialog and fails the test
+		private void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : DialogView
+		{
+			int ticks = 0;
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				try
+				{
+					fill(dialog);
+					((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+				}
+				catch (Exception exception)
+				{
+					error = exception;
+					if (dialog != null)
+						dialog.Close();
+				}
+			};
+			timer.Start();
+		}
+
+		// a new project made through its dialog, as Project > New does
+		private void NewProject()
+		{
+			Answer<NewProjectView>(x => true, x => x.ProjectName = "Alps 2026");
+			module.NewProject();
+		}
+
+		// imports the track of the ride file with the given number, with the values fill chooses in the import dialog
+		private Activity Import(int track, Action<ImportDefaultValues> fill)
+		{
+			Answer<ActivityImportView>(x => x.Tracks.Count == 2, x =>
+			{
+				for (int i = 0; i < 2; i++)
+					x.Tracks[i].Import = i == track;
+				fill(x.Defaults);
+			});
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = Path.Combine(dir, "rides.gpx") });
+				view.ShowDialog(module.View);
+			}
+			return Context.CurrentProject.Activities.Single(x => x.Name == (track == 0 ? "Morning ride" : "Evening ride"));
+		}
+
+		[Fact]
+		public void NewProjectGetsTheDefaultZonesAndTheBreakdownShowsTimePerHeartRateZone()
+		{
+			NewProject();
+			module.View.SelectedActivity = Import(0, x => { });
+			// the Breakdown tab of the panels clicked
+			Get<DevExpress.XtraBars.Docking.DockManager>(module.View, "dckManager").ActivePanel = Get<DevExpress.XtraBars.Docking.DockPanel>(module.View, "dckBreakdown");
+
+			var breakdown = (List<TrackBreakdownItem>)Get<DevExpress.XtraGrid.GridControl>(module.View, "grdBreakdown").DataSource;
+			var heartRate = breakdown.Where(x => x.ZoneType == ZoneType.HeartRate).ToList();
+			Assert.Equal(new[] { "Healthy", "Recovery", "Aerobic", "Anaerobic", "Redline" }, heartRate.Select(x => x.Name));
+			Assert.Equal(new[] { 0d, 10, 20, 0, 0 }, heartRate.Select(x => x.Time.TotalSeconds));
+		}
+
+		[Fact]
+		public void WithUseCategoryColorImportedActivitiesTakeTheColoursOfTheirCategories()
+		{
+			NewProject();
+			Context.Options.UseCategoryColor = true;
+			using (var session = new UnitOfWork())
+			{
+				new CategoryColor(session) { Category = ActivityCategory.RoadCycling, Color = Color.Red.ToArgb() };
+				new CategoryColor(session) { Category = ActivityCategory.MountainBiking, Color = Color.Green.ToArgb() };
+				session.CommitChanges();
+			}
+
+			Assert.Equal(Color.Red.ToArgb(), Import(0, x => x.Category = ActivityCategory.RoadCycling).Color);
+			Assert.Equal(Color.Green.ToArgb(), Import(1, x => x.Category = ActivityCategory.MountainBiking).Color);
+		}
+
+		[Fact]
+		public void ActivityImportedIntoARegionWithAStationTakesTheConditionsOfItsNearestObservation()
+		{
+			string file = Path.Combine(dir, "weather.xml");
+			File.WriteAllText(file, @"<weather>
+  <station key='Czech Republic/Prague' name='LKPR' country='Czech Republic' state='' city='Prague-Ruzyne' distance='11000' airport='true'>
+    <observation time='2026-05-01T06:00:00' temperature='9.0' conditions='Fog' />
+    <observation time='2026-05-01T20:00:00' temperature='14.0' conditions='Rain' />
+  </station>
+</weather>");
+			NewProject();
+			var region = new ActivityRegion(Context.Session) { Name = "Prague", Country = "CZ", City = "Prague" };
+			region.Station = new WeatherStation(Context.Session) { Key = "Czech Republic/Prague", Name = "LKPR" };
+			Context.SaveProject();
+
+			using (var server = new WeatherServer.WeatherServer(file, Port))
+			{
+				server.Start();
+				Assert.Equal(ActivityConditions.Fog, Import(0, x => { x.Region = region; x.Conditions = ActivityConditions.Sunny; }).Conditions);
+				Assert.Equal(ActivityConditions.Rain, Import(1, x => { x.Region = region; x.Conditions = ActivityConditions.Sunny; }).Conditions);
+			}
+		}
+	}
+}
