@@ -30,6 +30,7 @@ namespace TomShane.Velratec
 					// the last zone takes everything above it
 					Zone next = Units.GetZoneByIndex(type, no + 1);
 					var inZone = points.Where(x => GetValue(type, x) >= zone.Low && (GetValue(type, x) < zone.High || next == null)).ToList();
+					double length = inZone.Sum(x => x.Length);
 
 					var item = new TrackBreakdownItem
 					{
@@ -38,7 +39,8 @@ namespace TomShane.Velratec
 						Zone = zone.No,
 						Low = zone.Low,
 						High = zone.High,
-						Distance = inZone.Sum(x => x.Length),
+						// in the user's units: MainView's column formats it without converting
+						Distance = Length.Convert(length, Units.InternalDistance, Context.Options.DistanceUnits),
 						Time = TimeSpan.FromSeconds(inZone.Sum(x => x.Duration.TotalSeconds))
 					};
 
@@ -49,7 +51,7 @@ namespace TomShane.Velratec
 						item.Average = inZone.Average(x => GetValue(type, x));
 					}
 					item.Percent = totalSeconds > 0 ? item.Time.TotalSeconds / totalSeconds * 100 : 0;
-					item.AverageSpeed = item.Time.TotalSeconds > 0 ? Speed.Convert(item.Distance / item.Time.TotalSeconds, SpeedUnits.Ms, Units.InternalSpeed) : 0;
+					item.AverageSpeed = item.Time.TotalSeconds > 0 ? Speed.Convert(length / item.Time.TotalSeconds, SpeedUnits.Ms, Units.InternalSpeed) : 0;
 
 					data.Add(item);
 				}

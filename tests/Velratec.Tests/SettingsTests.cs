@@ -128,7 +128,7 @@ namespace TomShane.Velratec.Tests
 		public void NewProjectGetsTheDefaultZonesAndTheBreakdownShowsTimePerHeartRateZone()
 		{
 			NewProject();
-			module.View.SelectedActivity = Import(0, x => { });
+			Activity activity = module.View.SelectedActivity = Import(0, x => { });
 			// the Breakdown tab of the panels clicked
 			Get<DevExpress.XtraBars.Docking.DockManager>(module.View, "dckManager").ActivePanel = Get<DevExpress.XtraBars.Docking.DockPanel>(module.View, "dckBreakdown");
 
@@ -136,6 +136,8 @@ namespace TomShane.Velratec.Tests
 			var heartRate = breakdown.Where(x => x.ZoneType == ZoneType.HeartRate).ToList();
 			Assert.Equal(new[] { "Healthy", "Recovery", "Aerobic", "Anaerobic", "Redline" }, heartRate.Select(x => x.Name));
 			Assert.Equal(new[] { 0d, 10, 20, 0, 0 }, heartRate.Select(x => x.Time.TotalSeconds));
+			// in the user's units, as the activity list shows its distance
+			Assert.Equal(activity.DistanceInUnits, Math.Round(heartRate.Sum(x => x.Distance), 2));
 		}
 
 		[Fact]
