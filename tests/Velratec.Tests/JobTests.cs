@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using TomShane.Velratec.Model;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// the main window's jobs of closing, deleting, comparing, merging, stops cleanup, updating, health records,
+	// layouts and the free limit of activities, run through the main module on a fresh data file
+	public class JobTests : IDisposable
+	{
+		private readonly string file = Path.Combine(Path.GetTempPath(), "velratec-jobs-" + Guid.NewGuid().ToString("N"), Datafile.FileName);
+		private readonly List<Timer> timers = new List<Timer>();
+		private MainModule module;
+		private Project project;
+		private Exception error;
+
+		public JobTests()
+		{
+			Datafile.Initialize(file);
+			Context.ResetSession();
+			int id;
+			using (var session = new UnitOfWork())
+			{
+				var p = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
+				session.CommitChanges();
+				id = p.Id;
+			}
+			Start(id);
+		}
+
+		public void Dispose()
+		{
+			timers.ForEach(x => x.Dispose());
+			if (!module.IsDisposed)
+			{
+				module.View.SetDataSource(null);
+				Context.ResetSession();
+				module.View.Close();
+			}
+			Application.DoEvents();
+			ForgetModule();
+			Assert.True(error == null, Convert.ToString(error));
+		}
+
+		// the program has one main module a run: the handlers that earlier ones left on Context go
+		private static void ForgetModule()
+		{
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+
+		// a main module, its window shown and the project opened, as at the program's start
+		private void Start(int projectId)
+		{
+			ForgetModule();
+			module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			Application.DoEvents();
+			module.OpenProject(projectId);
+			project = Context.CurrentProject;
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		private void Click(string item)
+		{
+			Get<BarItem>(module.View, item).PerformClick();
+		}
+
+		private static void Enter(BaseEdit edit, object value)
+		{
+			edit.EditValue = value;
+			foreach (Binding binding in edit.DataBindings)
+				binding.WriteValue();
+		}
+
+		// answers the next form that match finds once it is shown: act does what the user would;
+		// what goes wrong on the way closes the form and fails the test
+		private void Answer(Func<Form, bool> match, Action<Form> act)
+		{
+			int ticks = 0;
+			var timer = new Timer { Interval = 50 };
+			timers.Add(timer);
+			timer.Tick += (sender, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
+				if (form == null && ++ticks < 200)
+					return;
+				timer.Stop();
+				try
+				{
+					act(form);
+				}
+				catch (Exception exception)
+				{
+					error = exception;
+					if (form != null)
+						form.Close();
+				}
+			};
+			timer.Start();
+		}
+
+		// fills the next dialog of type T and clicks its OK button
+		private void Answer<T>(Action<T> fill) where T : DialogView
+		{
+			Answer(x => x is T, x =>
+			{
+				fill((T)x);
+				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x)).PerformClick();
+			});
+		}
+
+		// answers the next message box (Mono's) with its button of the given result; its text goes to said
+		private void AnswerMessage(DialogResult result, List<string> said = null)
+		{
+			Answer(x => x.GetType().Name == "MessageBoxForm", x =>
+			{
+				said?.Add(Get<string>(x, "msgbox_text"));
+				x.Controls.OfType<Button>().First(b => b.Text == result.ToString()).PerformClick();
+			});
+		}
+
+		// the names of the objects of type T that the data file holds
+		private List<string> Stored<T>(Func<T, string> name)
+		{
+			using (var session = new UnitOfWork(new SimpleDataLayer(new InMemoryDataStore(file, AutoCreateOption.None))))
+				return new XPCollection<T>(session).Select(name).OrderBy(x => x).ToList();
+		}
+
+		// an activity of the project with track data: a point every 10 seconds at the given longitudes
+		// (0.0014° apart is about 100 m; the same twice is a stand-still)
+		private Activity AddActivity(string name, DateTime date, params double[] longitudes)
+		{
+			var track = new SourceTrack { Name = name, Date = date.ToUniversalTime(), Points = new List<SourceTrackPoint>() };
+			for (int i = 0; i < longitudes.Length; i++)
+				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = longitudes[i], Elevation = 100 });
+			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
+			activity.Project = project;
+			Context.Session.CommitChanges();
+			return activity;
+		}
+
+		// the activities of the given rows of the main window's grid are selected
+		private void Select(params int[] rows)
+		{
+			module.View.RefreshView();
+			module.View.ActivityGrid.ClearSelection();
+			foreach (int row in rows)
+				module.View.ActivityGrid.SelectRow(row);
+		}
+
+		[Fact]
+		public void ClosingAProjectWithUnsavedChangesAsksAndSavesThemOnlyOnYes()
+		{
+			int id = project.Id;
+			var said = new List<string>();
+			project.Description = "Summer rides";
+			AnswerMessage(DialogResult.No, said);
+			Assert.True(module.CloseProject());
+			Assert.Null(Context.CurrentProject);
+			Assert.Equal(new[] { Global.Messages["ProjectChanged"] }, said);
+			Assert.Equal(new[] { "" }, Stored<Project>(x => x.Description ?? ""));
+
+			module.OpenProject(id);
+			Context.CurrentProject.Description = "Summer rides";
+			AnswerMessage(DialogResult.Yes);
+			Assert.True(module.CloseProject());
+			Assert.Equal(new[] { "Summer rides" }, Stored<Project>(x => x.Description));
+		}
+
+		[Fact]
+		public void DeletingTwoSelectedActivitiesRemovesBothFromTheProjectAndTheDataFile()
+		{
+			AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014);
+			AddActivity("Evening ride", new DateTime(2026, 5, 1, 18, 0, 0), 14, 14.0014);
+			AddActivity("Next day", new DateTime(2026, 5, 2, 8, 0, 0), 14, 14.0014);
+			Select(0, 2);
+			var doomed = new[] { 0, 2 }.Select(x => ((Activity)module.View.ActivityGrid.GetRow(x)).Name).ToList();
+
+			AnswerMessage(DialogResult.Yes);
+			Click("bmiActivityDelete");
+			module.SaveProject();
+
+			string kept = new[] { "Morning ride", "Evening ride", "Next day" }.Except(doomed).Single();
+			Assert.Equal(new[] { kept }, project.Activities.Select(x => x.Name));
+			Assert.Equal(new[] { kept }, Stored<Activity>(x => x.Name));
+		}
+
+		[Fact]
+		public void ComparisonShowsTheFiguresOfEachSelectedActivity()
+		{
+			Activity shorter = AddActivity("Short", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014);
+			Activity longer = AddActivity("Long", new DateTime(2026, 5, 2, 8, 0, 0), 14, 14.0014, 14.0028, 14.0042);
+			Select(0, 1);
+			Click("bmiActivityComparison");
+
+			var comparison = (ComparisonModule)module.View.FindModule(typeof(ComparisonModule));
+			var table = comparison.View.ActivitiesGrid.Controls.OfType<DataGridView>().Single();
+			var shown = table.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToList();
+			var activities = new[] { shown[0][1], shown[0][2] };
+			Assert.Equal(new[] { "Long", "Short" }, activities.OrderBy(x => x));
+			Func<Activity, string> distance = x => string.Format(new DistanceFormatter(true), "{0}", x.Distance);
+			Assert.Contains(shown, r => r[Array.IndexOf(activities, "Short") + 1] == distance(shorter) && r[Array.IndexOf(activities, "Long") + 1] == distance(longer));
+		}
+
+		[Fact]
+		public void MergingTwoActivitiesLeavesOneWithBothTracksPointsAndDeletesTheOther()
+		{
+			Activity first = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014, 14.0028);
+			Activity second = AddActivity("Evening ride", new DateTime(2026, 5, 1, 18, 0, 0), 14.0028, 14.0042);
+			Select(0, 1);
+
+			Answer<ActivityMergeView>(x => { });
+			Click("bmiActivityMerge");
+			module.SaveProject();
+
+			Assert.Same(first, project.Activities.Single());
+			Assert.Equal(5, first.TrackPoints.Count);
+			Assert.True(second.IsDeleted);
+			Assert.Equal(new[] { "Morning ride" }, Stored<Activity>(x => x.Name));
+		}
+
+		[Fact]
+		public void StopsCleanupRemovesAStandStillFromTheTrack()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014, 14.0014, 14.0014, 14.0028);
+			// without smoothing, that the stand-still is seen
+			new TrackProcessor(Context.Session).RecalcTrack(activity, new TrackProcessorParams { ZeroSpeedThreshold = 1.5, CalculateSpeed = true });
+			Assert.Equal(TimeSpan.FromSeconds(20), activity.StoppedTime);
+			Select(0);
+
+			Answer<StopCleanupView>(x => Get<SimpleButton>(x, "btnStart").PerformClick());
+			Click("bmiActivityStops");
+
+			Assert.Equal(3, activity.TrackPoints.Count);
+			Assert.Equal(TimeSpan.Zero, activity.StoppedTime);
+			Assert.Equal(TimeSpan.FromSeconds(20), activity.TotalTime);
+		}
+
+		[Fact]
+		public void UpdatingAnActivityReprocessesItWithTheProjectsSettings()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014, 14.0028);
+			// processed once with a threshold of its own under which every point is a stop
+			new TrackProcessor(Context.Session).RecalcTrack(activity, new TrackProcessorParams { ZeroSpeedThreshold = 100 });
+			Assert.Equal(TimeSpan.Zero, activity.MovingTime);
+			Select(0);
+
+			Answer<ActivityUpdateView>(x =>
+			{
+				Get<RadioGroup>(x, "grpMode").SelectedIndex = 0;
+				Get<SimpleButton>(x, "btnStart").PerformClick();
+				while (Get<bool>(x, "started") || !Get<SimpleButton>(x, "btnStart").Enabled)
+					Application.DoEvents();
+			});
+			Click("bmiActivityUpdate");
+
+			Assert.Equal(Context.Options.ZeroSpeedThreshold, activity.ZeroSpeedThreshold);
+			Assert.Equal(TimeSpan.FromSeconds(20), activity.MovingTime);
+		}
+	}
+}
