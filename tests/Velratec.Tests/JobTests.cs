@@ -8,6 +8,7 @@ using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using TomShane.Velratec.Core;
 using TomShane.Velratec.Model;
 using Xunit;
 
@@ -64,6 +65,8 @@ namespace TomShane.Velratec.Tests
 			ForgetModule();
 			module = new MainModule();
 			Context.Options.AutoOpenProjects = false;
+			// the grid shows the project's own activities (an earlier test may have left All Projects on)
+			Context.Options["MainView.AllProjects"].Value = false;
 			module.View.Show();
 			Application.DoEvents();
 			module.OpenProject(projectId);
@@ -271,6 +274,117 @@ namespace TomShane.Velratec.Tests
 
 			Assert.Equal(Context.Options.ZeroSpeedThreshold, activity.ZeroSpeedThreshold);
 			Assert.Equal(TimeSpan.FromSeconds(20), activity.MovingTime);
+		}
+		// a scale's weight FIT file: its file id says weight (9), then a weight a minute from the given time
+		private static byte[] ScaleFile(DateTime start, params double[] weights)
+		{
+			var data = new List<byte> { 0x40, 0, 0, 0, 0, 1, 0, 1, 0x00, 0x00, 9 };
+			data.AddRange(new byte[] { 0x41, 0, 0, 30, 0, 2, 253, 4, 0x86, 0, 2, 0x84 });
+			for (int i = 0; i < weights.Length; i++)
+			{
+				data.Add(0x01);
+				data.AddRange(BitConverter.GetBytes((uint)(start.AddMinutes(i) - new DateTime(1989, 12, 31, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds));
+				data.AddRange(BitConverter.GetBytes((ushort)(weights[i] * 100)));
+			}
+			var bytes = new List<byte> { 12, 0x10, 0x08, 0x08 };
+			bytes.AddRange(BitConverter.GetBytes(data.Count));
+			bytes.AddRange(System.Text.Encoding.ASCII.GetBytes(".FIT"));
+			bytes.AddRange(data);
+			return bytes.ToArray();
+		}
+
+		[Fact]
+		public void HealthRecordsAddedAndImportedFromAScaleCountAgainstTheFreeLimit()
+		{
+			Click("bmiHomeHealth");
+			var health = (HealthModule)module.View.FindModule(typeof(HealthModule));
+			foreach (double weight in new[] { 71.5, 71.0 })
+			{
+				Answer<HealthRecordView>(x => Enter(Get<UnitsEdit>(x, "txtWeight"), weight));
+				Get<BarItem>(health.View, "bmiNew").PerformClick();
+			}
+			module.SaveProject();
+			Assert.Equal(new[] { "71", "71.5" }, Stored<HealthRecord>(x => x.Weight.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+
+			// 19 weighings more make 21, past the free version's 20: the project is not saved
+			string scale = Path.Combine(Path.GetDirectoryName(file), "weight.fit");
+			File.WriteAllBytes(scale, ScaleFile(DateTime.UtcNow.Date.AddDays(-1), Enumerable.Range(0, 19).Select(x => 70.0).ToArray()));
+			using (var view = new HealthImportView(scale))
+				view.Run(health.View);
+			health.Refresh(RefreshReason.SelfRefresh);
+			Assert.Equal(21, ((System.Collections.ICollection)health.View.Grid.DataSource).Count);
+
+			var said = new List<string>();
+			AnswerMessage(DialogResult.OK, said);
+			module.SaveProject();
+			Assert.Equal(new[] { string.Format(Global.Messages["ActivationKeeper.HealthRecordLimit"], 20) }, said);
+			Assert.Equal(2, Stored<HealthRecord>(x => "").Count);
+		}
+
+		[Fact]
+		public void LayoutSavedFromTheLayoutMenuIsChosenAgainAndRestoredInANewMainWindow()
+		{
+			var menu = Get<BarSubItem>(module.View, "bmiHomeLayout");
+			Func<string, BarButtonItem> item = name => menu.ItemLinks.Cast<BarItemLink>().Select(x => x.Item).OfType<BarButtonItem>().First(x => x.Name == name || x.Caption == name);
+			Func<bool> splits = () => Get<BarCheckItem>(module.View, "bmiLayoutSplits").Checked;
+			Action<string> save = name =>
+			{
+				// the layout's name is asked for in an input box
+				Answer(x => x.GetType() == typeof(XtraForm), x =>
+				{
+					x.Controls.OfType<TextEdit>().Single().Text = name;
+					x.Controls.OfType<SimpleButton>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+				});
+				item("bmiViewSaveAs").PerformClick();
+			};
+
+			// a layout with the overview list open and the splits panel hidden, and one without
+			Click("bmiOverviewList");
+			if (splits())
+				Click("bmiLayoutSplits");
+			save("Rides");
+			module.View.CloseDocuments(false);
+			Click("bmiLayoutSplits");
+			save("Plain");
+			Assert.True(item("Plain").Down);
+			Assert.Null(module.View.FindModule(typeof(OverviewListModule)));
+
+			item("Rides").PerformClick();
+			Assert.NotNull(module.View.FindModule(typeof(OverviewListModule)));
+			Assert.False(splits());
+
+			// the main window made anew shows the layout chosen last
+			module.View.Close();
+			Application.DoEvents();
+			Start(project.Id);
+			Assert.True(item("Rides").Down);
+			Assert.NotNull(module.View.FindModule(typeof(OverviewListModule)));
+			Assert.False(splits());
+		}
+
+		[Fact]
+		public void ImportPastTheFreeLimitOfTenActivitiesIsNotSaved()
+		{
+			for (int i = 0; i < 10; i++)
+				AddActivity("Ride " + i, new DateTime(2026, 4, 1 + i, 8, 0, 0), 14, 14.0014);
+			string gpx = Path.Combine(Path.GetDirectoryName(file), "ride.gpx");
+			File.WriteAllText(gpx, @"<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1""><trk><name>Eleventh</name><trkseg>
+<trkpt lat=""50"" lon=""14""><time>2026-05-01T08:00:00Z</time></trkpt><trkpt lat=""50"" lon=""14.001""><time>2026-05-01T08:00:10Z</time></trkpt></trkseg></trk></gpx>");
+
+			Answer<ActivityImportView>(x => Assert.Single(x.Tracks));
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = gpx });
+				view.ShowDialog(module.View);
+			}
+			Assert.Equal(11, project.Activities.Count);
+
+			var said = new List<string>();
+			AnswerMessage(DialogResult.OK, said);
+			module.SaveProject();
+			Assert.Equal(new[] { string.Format(Global.Messages["ActivationKeeper.ActivityLimit"], 10) }, said);
+			Assert.Equal(10, Stored<Activity>(x => x.Name).Count);
+			Assert.DoesNotContain("Eleventh", Stored<Activity>(x => x.Name));
 		}
 	}
 }
