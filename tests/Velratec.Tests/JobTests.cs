@@ -117,13 +117,18 @@ namespace TomShane.Velratec.Tests
 			timer.Start();
 		}
 
+		private static SimpleButton OkButton(Form dialog)
+		{
+			return (SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+		}
+
 		// fills the next dialog of type T and clicks its OK button
 		private void Answer<T>(Action<T> fill) where T : DialogView
 		{
 			Answer(x => x is T, x =>
 			{
 				fill((T)x);
-				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(x)).PerformClick();
+				OkButton(x).PerformClick();
 			});
 		}
 
@@ -192,15 +197,14 @@ namespace TomShane.Velratec.Tests
 			AddActivity("Evening ride", new DateTime(2026, 5, 1, 18, 0, 0), 14, 14.0014);
 			AddActivity("Next day", new DateTime(2026, 5, 2, 8, 0, 0), 14, 14.0014);
 			Select(0, 2);
-			var doomed = new[] { 0, 2 }.Select(x => ((Activity)module.View.ActivityGrid.GetRow(x)).Name).ToList();
+			var kept = (Activity)module.View.ActivityGrid.GetRow(1);
 
 			AnswerMessage(DialogResult.Yes);
 			Click("bmiActivityDelete");
 			module.SaveProject();
 
-			string kept = new[] { "Morning ride", "Evening ride", "Next day" }.Except(doomed).Single();
-			Assert.Equal(new[] { kept }, project.Activities.Select(x => x.Name));
-			Assert.Equal(new[] { kept }, Stored<Activity>(x => x.Name));
+			Assert.Same(kept, project.Activities.Single());
+			Assert.Equal(new[] { kept.Name }, Stored<Activity>(x => x.Name));
 		}
 
 		[Fact]
@@ -267,7 +271,8 @@ namespace TomShane.Velratec.Tests
 			{
 				Get<RadioGroup>(x, "grpMode").SelectedIndex = 0;
 				Get<SimpleButton>(x, "btnStart").PerformClick();
-				while (Get<bool>(x, "started") || !Get<SimpleButton>(x, "btnStart").Enabled)
+				// the activities are processed on another thread; the dialog's buttons come back when it is done
+				while (Get<bool>(x, "started") || !OkButton(x).Enabled)
 					Application.DoEvents();
 			});
 			Click("bmiActivityUpdate");
