@@ -90,8 +90,8 @@ namespace TomShane.Velratec.Tests
 				binding.WriteValue();
 		}
 
-		// answers the next form that match finds once it is shown: act does what the user would;
-		// what goes wrong on the way closes the form and fails the test
+		// answers the next form that match finds once it is shown and ready: act does what the user would;
+		// what goes wrong on the way closes the dialogs up and fails the test
 		private void Answer(Func<Form, bool> match, Action<Form> act)
 		{
 			int ticks = 0;
@@ -105,13 +105,15 @@ namespace TomShane.Velratec.Tests
 				timer.Stop();
 				try
 				{
+					if (form == null)
+						throw new InvalidOperationException("The dialog awaited did not come.");
 					act(form);
 				}
 				catch (Exception exception)
 				{
 					error = exception;
-					if (form != null)
-						form.Close();
+					foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList())
+						open.Close();
 				}
 			};
 			timer.Start();
@@ -280,6 +282,7 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(Context.Options.ZeroSpeedThreshold, activity.ZeroSpeedThreshold);
 			Assert.Equal(TimeSpan.FromSeconds(20), activity.MovingTime);
 		}
+
 		// a scale's weight FIT file: its file id says weight (9), then a weight a minute from the given time
 		private static byte[] ScaleFile(DateTime start, params double[] weights)
 		{
@@ -376,7 +379,7 @@ namespace TomShane.Velratec.Tests
 			File.WriteAllText(gpx, @"<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1""><trk><name>Eleventh</name><trkseg>
 <trkpt lat=""50"" lon=""14""><time>2026-05-01T08:00:00Z</time></trkpt><trkpt lat=""50"" lon=""14.001""><time>2026-05-01T08:00:10Z</time></trkpt></trkseg></trk></gpx>");
 
-			Answer<ActivityImportView>(x => Assert.Single(x.Tracks));
+			Answer(x => x is ActivityImportView && ((ActivityImportView)x).Tracks.Count == 1, x => OkButton(x).PerformClick());
 			using (var view = new ActivityImportView())
 			{
 				view.FileNames.Add(new ImportFileInfo { FileName = gpx });
