@@ -12,6 +12,7 @@ namespace TomShane.Velratec
 	{
 		private UnitOfWork session = new UnitOfWork();
 		private XPCollection<ChartPreset> presets;
+		private ChartPreset shown;
 
 		public ChartPresetView()
 		{
@@ -20,7 +21,7 @@ namespace TomShane.Velratec
 		}
 
 		/// <summary>
-		/// The focused preset (one of this dialog's session, or null).
+		/// The focused preset (one of this dialog's session, or null); one set before the dialog shows is focused as it shows.
 		/// </summary>
 		public ChartPreset Preset
 		{
@@ -28,6 +29,7 @@ namespace TomShane.Velratec
 			set
 			{
 				ChartPreset preset = value == null ? null : presets.FirstOrDefault(x => x.Id == value.Id);
+				shown = preset;
 				grvPresets.FocusedRowHandle = preset == null ? -1 : grvPresets.GetRowHandle(presets.IndexOf(preset));
 				ShowItems();
 			}
@@ -81,9 +83,8 @@ namespace TomShane.Velratec
 			Helpers.SetupLookupEdit(ref repFunction, typeof(ChartFunction), 0);
 			Helpers.SetupLookupEdit(ref repType, typeof(ChartType), 0);
 			Helpers.SetupLookupEdit(ref repPosition, typeof(ChartPosition), 0);
-			ChartPreset preset = Preset;
 			grdPresets.DataSource = presets;
-			Preset = preset;
+			Preset = shown;
 		}
 
 		protected override void OnOkButtonClick()

@@ -39,6 +39,6 @@ namespace TomShane.Velratec.Properties
 		internal static Bitmap Views { get { return Blank(16, 16); } }
 		internal static Bitmap Views_ { get { return Blank(32, 32); } }
 		internal static Bitmap Warning { get { return Blank(64, 64); } }
-		internal static Bitmap SplashScreen { get { return Blank(480, 300); } }
+		internal static Bitmap SplashScreen { get { return Blank(480, 360); } }
 	}
 }

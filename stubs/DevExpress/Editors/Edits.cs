@@ -576,9 +576,11 @@ namespace DevExpress.XtraEditors
 	}
 
 	/// <summary>A list of check boxes filled from DataSource (ValueMember, DisplayMember).</summary>
-	public class CheckedListBoxControl : CheckedListBox
+	public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
 	{
 		public CheckedListBoxControl() { CheckOnClick = true; }
+		public void BeginInit() { }
+		public void EndInit() { }
 
 		public int FindItem(object value)
 		{

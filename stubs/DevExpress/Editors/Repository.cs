@@ -45,6 +45,12 @@ namespace DevExpress.XtraEditors.Repository
 		public event CustomDisplayTextEventHandler CustomDisplayText;
 		public event InvalidValueExceptionEventHandler InvalidValue;
 
+		public RepositoryItem()
+		{
+			DisplayFormat.Changed += delegate { OnPropertiesChanged(); };
+			EditFormat.Changed += delegate { OnPropertiesChanged(); };
+		}
+
 		public void BeginUpdate() { updateCount++; }
 		public void EndUpdate() { if (--updateCount <= 0) { updateCount = 0; OnPropertiesChanged(); } }
 		public void BeginInit() { BeginUpdate(); }

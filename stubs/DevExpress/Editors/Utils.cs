@@ -17,9 +17,16 @@ namespace DevExpress.Utils
 
 	public class FormatInfo
 	{
-		public FormatType FormatType { get; set; }
-		public string FormatString { get; set; } = "";
-		public IFormatProvider Format { get; set; }
+		FormatType formatType;
+		string formatString = "";
+		IFormatProvider format;
+
+		public FormatType FormatType { get { return formatType; } set { formatType = value; Changed?.Invoke(this, EventArgs.Empty); } }
+		public string FormatString { get { return formatString; } set { formatString = value; Changed?.Invoke(this, EventArgs.Empty); } }
+		public IFormatProvider Format { get { return format; } set { format = value; Changed?.Invoke(this, EventArgs.Empty); } }
+
+		/// <summary>Raised when the format is set, so that what shows it redraws.</summary>
+		public event EventHandler Changed;
 
 		public bool IsEmpty { get { return FormatType == FormatType.None && string.IsNullOrEmpty(FormatString) && Format == null; } }
 
