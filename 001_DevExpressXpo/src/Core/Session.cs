@@ -208,6 +208,9 @@ namespace DevExpress.Xpo {
 			RaiseObjectChanged(new ObjectChangeEventArgs(this, obj, ObjectChangeReason.ObjectChange));
 			if(!TrackingChanges) CommitCore();
 		}
+		public void Delete(ICollection objects) {
+			foreach(object theObject in objects.Cast<object>().ToList()) Delete(theObject);
+		}
 		internal void OnObjectChanged(XPBaseObject obj, string propertyName, object oldValue, object newValue) {
 			if(TrackingChanges && !obj.isDeleted) MarkToSave(obj);
 			XPMemberInfo member = obj.ClassInfo.FindMember(propertyName);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.Xpo.Metadata;
 
 namespace DevExpress.Xpo {
@@ -18,6 +19,7 @@ namespace DevExpress.Xpo {
 	}
 
 	// A persistent object: its property changes are tracked by its session.
+	[TypeDescriptionProvider(typeof(XPTypeDescriptionProvider))]
 	public class XPBaseObject : IXPObject, INotifyPropertyChanged, IEditableObject {
 		readonly Session session;
 		internal int isLoading;
@@ -38,6 +40,9 @@ namespace DevExpress.Xpo {
 		public Session Session { get { return session; } }
 		[Browsable(false)]
 		public XPClassInfo ClassInfo { get { return session.GetClassInfo(this); } }
+		// The object itself, for look-ups whose value is the row.
+		[Browsable(false)]
+		public object This { get { return this; } }
 		[Browsable(false)]
 		public bool IsLoading { get { return isLoading > 0 || Session.IsObjectsLoading; } }
 		[Browsable(false)]
@@ -134,5 +139,36 @@ namespace DevExpress.Xpo {
 		void IEditableObject.BeginEdit() { BeginEdit(); }
 		void IEditableObject.EndEdit() { EndEdit(); }
 		void IEditableObject.CancelEdit() { CancelEdit(); }
+	}
+
+	// The properties of a persistent class, and for each reference "Name!": the referenced object itself.
+	class XPTypeDescriptionProvider : TypeDescriptionProvider {
+		public XPTypeDescriptionProvider() : base(TypeDescriptor.GetProvider(typeof(object))) { }
+		public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance) {
+			return new XPTypeDescriptor(base.GetTypeDescriptor(objectType, instance));
+		}
+	}
+	class XPTypeDescriptor : CustomTypeDescriptor {
+		public XPTypeDescriptor(ICustomTypeDescriptor parent) : base(parent) { }
+		public override PropertyDescriptorCollection GetProperties() { return WithReferences(base.GetProperties()); }
+		public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return WithReferences(base.GetProperties(attributes)); }
+		static PropertyDescriptorCollection WithReferences(PropertyDescriptorCollection properties) {
+			List<PropertyDescriptor> list = properties.Cast<PropertyDescriptor>().ToList();
+			list.AddRange(list.Where(p => typeof(XPBaseObject).IsAssignableFrom(p.PropertyType)).Select(p => new XPReferenceDescriptor(p)).ToList());
+			return new PropertyDescriptorCollection(list.ToArray());
+		}
+	}
+	class XPReferenceDescriptor : PropertyDescriptor {
+		readonly PropertyDescriptor reference;
+		public XPReferenceDescriptor(PropertyDescriptor reference) : base(reference.Name + "!", null) { this.reference = reference; }
+		public override string DisplayName { get { return reference.DisplayName; } }
+		public override Type ComponentType { get { return reference.ComponentType; } }
+		public override Type PropertyType { get { return reference.PropertyType; } }
+		public override bool IsReadOnly { get { return reference.IsReadOnly; } }
+		public override object GetValue(object component) { return reference.GetValue(component); }
+		public override void SetValue(object component, object value) { reference.SetValue(component, value); }
+		public override bool CanResetValue(object component) { return false; }
+		public override void ResetValue(object component) { }
+		public override bool ShouldSerializeValue(object component) { return false; }
 	}
 }

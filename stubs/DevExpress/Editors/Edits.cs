@@ -43,6 +43,9 @@ namespace DevExpress.XtraEditors
 				Inner.LostFocus += (s, e) => OnLostFocus(e);
 				Controls.Add(Inner);
 			}
+			// Mono's Binding hands DBNull for an empty value, where .NET hands null: the editor keeps null (EditValue)
+			// and gives null back to the bound property
+			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) b.DataSourceNullValue = null; };
 		}
 
 		/// <summary>The WinForms control that shows the value.</summary>
@@ -81,6 +84,8 @@ namespace DevExpress.XtraEditors
 			get { return editValue; }
 			set
 			{
+				if (value is DBNull)
+					value = null;
 				if (Equals(editValue, value))
 					return;
 				editValue = value;

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.XtraEditors;
+using TomShane.Velratec.Core;
+using TomShane.Velratec.Model;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// look-ups (a row as the value, an empty value), references bound as "Name!" and collections deleted, through the main module's dialogs
+	public class LookupTests : IDisposable
+	{
+		private const string Ride = @"<?xml version=""1.0""?>
+<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
+ <trk><name>Ride</name><trkseg>
+  <trkpt lat=""50"" lon=""14""><ele>100</ele><time>2026-05-0{0}T08:00:00Z</time></trkpt>
+  <trkpt lat=""50"" lon=""14.001""><ele>110</ele><time>2026-05-0{0}T08:00:10Z</time></trkpt>
+ </trkseg></trk>
+</gpx>";
+
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-lookup-" + Guid.NewGuid().ToString("N"));
+		private readonly MainModule module;
+		private Exception error;
+
+		public LookupTests()
+		{
+			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
+			Context.ResetSession();
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			Context.ResetLayout = false;
+			module.View.SetDataSource(null);
+			Context.ResetSession();
+			module.View.Close();
+			Application.DoEvents();
+			Assert.True(error == null, Convert.ToString(error));
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		private static void Click(object owner, string handler)
+		{
+			owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, null });
+		}
+
+		// answers the next dialog of type T once it is ready: fill acts as the user, then OK is clicked as a click would (focus first)
+		private void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : Form
+		{
+			int ticks = 0;
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				try
+				{
+					fill(dialog);
+					var ok = (SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+					ok.Focus();
+					Assert.True(ok.Focused, "validation keeps the focus in the dialog's box");
+					ok.PerformClick();
+				}
+				catch (Exception exception)
+				{
+					error = error ?? exception;
+					if (dialog != null)
+						dialog.Close();
+				}
+			};
+			timer.Start();
+		}
+
+		private Project OpenNewProject()
+		{
+			var project = new Project(Context.Session) { Name = "Alps 2026", Created = DateTime.Now };
+			Context.Session.CommitChanges();
+			module.OpenProject(project.Id);
+			return Context.CurrentProject;
+		}
+
+		// the user goes into the region box, picks the row (or none) and clicks OK
+		private void Import(int day, int region)
+		{
+			string file = Path.Combine(dir, "ride" + day + ".gpx");
+			File.WriteAllText(file, string.Format(Ride, day));
+			Answer<ActivityImportView>(x => x.Tracks.Count == 1, x =>
+			{
+				var box = Get<LookUpEdit>(x, "txtRegion");
+				box.Focus();
+				if (region >= 0)
+					box.ItemIndex = region;
+			});
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = file });
+				view.ShowDialog(module.View);
+			}
+		}
+
+		[Fact]
+		public void ImportedActivityGetsNoRegionOrTheRegionChosenInTheImportDialog()
+		{
+			Project project = OpenNewProject();
+			var alps = new ActivityRegion(Context.Session) { Name = "Alps" };
+			Context.Session.CommitChanges();
+
+			Import(1, -1);
+			Import(2, 0);
+
+			Activity[] activities = project.Activities.OrderBy(x => x.Date).ToArray();
+			Assert.Equal(2, activities.Length);
+			Assert.Null(activities[0].Region);
+			Assert.Same(alps, activities[1].Region);
+		}
+	}
+}
