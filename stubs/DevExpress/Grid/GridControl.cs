@@ -168,6 +168,8 @@ namespace DevExpress.XtraGrid
 			AutoGenerateColumns = false;
 			ShowCellToolTips = false;
 			DoubleBuffered = true;
+			// its own, so that the window making one later (for an editor's list, say) does not rebind the table and move its current row
+			BindingContext = new BindingContext();
 		}
 	}
 
