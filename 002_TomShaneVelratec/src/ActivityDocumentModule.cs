@@ -8,7 +8,8 @@ namespace TomShane.Velratec
 	/// A document module that shows a list of activities and a track selection. A child module that
 	/// shows activities gets the parent's activities when it is added; activities added or removed and
 	/// colours set go on to it first, since subclasses (MapModule) override the On... methods without
-	/// calling the base; a new selection goes to the parent and the children.
+	/// calling the base; a new selection goes to the parent and the children, and the parent shows it
+	/// in the main window's selection panel.
 	/// </summary>
 	abstract class ActivityDocumentModule : DocumentModule, IActivityDocumentModule
 	{
@@ -101,6 +102,7 @@ namespace TomShane.Velratec
 				parent.Selection = selection;
 			foreach (IActivityDocumentModule child in this.Children.OfType<IActivityDocumentModule>())
 				child.Selection = selection;
+			SelectionViewer.Show(this, selection, true);
 		}
 	}
 }

@@ -242,6 +242,9 @@ namespace DevExpress.XtraBars
 		public void ShowPopup(Point screenPoint)
 		{
 			HidePopup();
+			// the strip shown last time is disposed only now: Mono still routes keys to a strip closed from a click
+			if (strip != null)
+				strip.Dispose();
 			strip = new ContextMenuStrip();
 			if (ShowCaption && !string.IsNullOrEmpty(MenuCaption))
 			{
@@ -256,7 +259,6 @@ namespace DevExpress.XtraBars
 				// A hosted pane (the application menu's right pane) is kept for the next time.
 				foreach (ToolStripControlHost host in shown.Items.OfType<ToolStripControlHost>().ToList())
 					shown.Items.Remove(host);
-				shown.BeginInvoke((MethodInvoker)shown.Dispose);
 			};
 			strip.Show(screenPoint);
 		}
@@ -274,13 +276,12 @@ namespace DevExpress.XtraBars
 		{
 			if (strip != null && !strip.IsDisposed)
 				strip.Close();
-			strip = null;
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing)
-				HidePopup();
+			if (disposing && strip != null)
+				strip.Dispose();
 			base.Dispose(disposing);
 		}
 	}
@@ -321,7 +322,27 @@ namespace DevExpress.XtraBars
 		internal ToolStripControlHost CreateHost()
 		{
 			Visible = true;
-			return new ToolStripControlHost(this) { AutoSize = false, Size = Size };
+			Height = Math.Max(Height, NeededHeight(this));
+			return new PaneHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty };
+		}
+
+		// the height that a control's docked children take
+		static int NeededHeight(Control control)
+		{
+			int height = control.Padding.Vertical;
+			foreach (Control child in control.Controls)
+				if ((child.Dock == DockStyle.Top || child.Dock == DockStyle.Bottom))
+					height += child.Height;
+				else if (child.Dock == DockStyle.Fill)
+					height += NeededHeight(child);
+			return height;
+		}
+
+		// a menu lays its items out at their preferred heights: the pane's is its own
+		class PaneHost : ToolStripControlHost
+		{
+			public PaneHost(Control control) : base(control) { }
+			public override Size GetPreferredSize(Size constrainingSize) { return Control.Size; }
 		}
 
 		public void HidePopup()

@@ -254,7 +254,22 @@ namespace DevExpress.XtraBars.Ribbon
 		public RibbonStatusBar StatusBar { get; set; }
 		public object ApplicationButtonDropDownControl { get; set; }
 		public string ApplicationButtonText { get { return applicationButton.Caption; } set { applicationButton.Caption = string.IsNullOrEmpty(value) ? "File" : value; } }
-		public string ApplicationCaption { get; set; }
+		/// <summary>The caption of the form the ribbon stands on.</summary>
+		public string ApplicationCaption { get { return applicationCaption; } set { applicationCaption = value; SetFormCaption(); } }
+		string applicationCaption;
+
+		void SetFormCaption()
+		{
+			Form form = FindForm();
+			if (form != null && applicationCaption != null)
+				form.Text = applicationCaption;
+		}
+
+		protected override void OnParentChanged(EventArgs e)
+		{
+			base.OnParentChanged(e);
+			SetFormCaption();
+		}
 		public DefaultBoolean ShowApplicationButton { get { return showApplicationButton; } set { showApplicationButton = value; RequestRebuild(); } }
 		DefaultBoolean showApplicationButton;
 		public bool AutoSizeItems { get; set; }

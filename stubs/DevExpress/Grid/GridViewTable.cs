@@ -113,7 +113,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 					c.AutoSizeMode = autoWidth && !column.OptionsColumn.FixedWidth ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
 					if (autoWidth)
 						c.FillWeight = Math.Max(1, column.Width);
-					else
+					if (!autoWidth || column.OptionsColumn.FixedWidth)
 						c.Width = Math.Max(5, column.Width);
 					c.Frozen = column.Fixed == FixedStyle.Left;
 					c.Resizable = column.OptionsColumn.AllowSize && OptionsCustomization.AllowColumnResizing ? DataGridViewTriState.True : DataGridViewTriState.False;
@@ -195,10 +195,50 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
 		{
-			if (e.RowIndex < 0 || HandleAt(e.RowIndex) >= 0)
+			if (e.RowIndex < 0 || e.ColumnIndex < 0)
+				return;
+			int handle = HandleAt(e.RowIndex);
+			var column = (GridColumn)table.Columns[e.ColumnIndex].Tag;
+			object value = handle >= 0 ? GetRowCellValue(handle, column) : null;
+			RepositoryItem item = handle >= 0 ? CellItem(handle, column) : null;
+			if (handle >= 0 && !IsCheck(item, value) && !(item is RepositoryItemColorEdit))
 				return;
 			e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
 			e.Handled = true;
+			if (handle < 0)
+				return;
+			// a check box for a check column, a swatch of the colour for a colour column
+			Rectangle cell = e.CellBounds;
+			if (IsCheck(item, value))
+			{
+				var box = new Rectangle(cell.Left + (cell.Width - 13) / 2, cell.Top + (cell.Height - 13) / 2, 13, 13);
+				ControlPaint.DrawCheckBox(e.Graphics, box, ButtonState.Flat | (IsChecked(item, value) ? ButtonState.Checked : ButtonState.Normal));
+			}
+			else if (value is int || value is Color)
+			{
+				var swatch = Rectangle.Inflate(cell, -4, -3);
+				using (var brush = new SolidBrush(value is int ? Color.FromArgb((int)value) : (Color)value))
+					e.Graphics.FillRectangle(brush, swatch);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark, swatch);
+			}
+		}
+
+		// the repository item that shows a cell, as CustomRowCellEdit picks it
+		RepositoryItem CellItem(int handle, GridColumn column)
+		{
+			if (CustomRowCellEdit == null)
+				return column.ColumnEdit;
+			var e = new CustomRowCellEditEventArgs(handle, column, column.ColumnEdit);
+			CustomRowCellEdit(this, e);
+			return e.RepositoryItem;
+		}
+
+		static bool IsCheck(RepositoryItem item, object value) { return item is RepositoryItemCheckEdit || item == null && value is bool; }
+
+		static bool IsChecked(RepositoryItem item, object value)
+		{
+			var check = item as RepositoryItemCheckEdit;
+			return check != null ? Equals(value, check.ValueChecked) : Equals(value, true);
 		}
 
 		void Table_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
@@ -404,6 +444,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			if (item != null && item.ReadOnly)
 				return;
+			object value = GetRowCellValue(handle, column);
+			if (handle >= 0 && IsCheck(item, value))
+			{
+				// a click on a check box toggles it
+				var check = item as RepositoryItemCheckEdit;
+				object next = IsChecked(item, value) ? (check != null ? check.ValueUnchecked : false) : (check != null ? check.ValueChecked : true);
+				CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(handle, column, next));
+				SetRowCellValue(handle, column, next);
+				UpdateCurrentRow(handle);
+				return;
+			}
 			int row = shown.IndexOf(handle);
 			int col = table.Columns.Cast<DataGridViewColumn>().ToList().FindIndex(c => c.Tag == column);
 			if (row < 0 || col < 0)
@@ -411,7 +462,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			editorHandle = handle;
 			editorColumn = column;
 			editor = (item ?? new RepositoryItemTextEdit()).CreateEditor();
-			editor.EditValue = GetRowCellValue(handle, column);
+			editor.EditValue = value;
 			editor.Bounds = table.GetCellDisplayRectangle(col, row, false);
 			editor.EditValueChanged += Editor_EditValueChanged;
 			editor.KeyDown += Editor_KeyDown;
