@@ -423,7 +423,8 @@ namespace DevExpress.XtraBars
 				syncing = true;
 				try
 				{
-					var editor = Control as BaseEdit;
+					// the editor stands in the panel: made again only for another repository item, so a focused one stays
+					var editor = Control.Controls.Count > 0 ? Control.Controls[0] as BaseEdit : null;
 					if (made != item.Edit || editor == null && item.Edit != null)
 					{
 						made = item.Edit;

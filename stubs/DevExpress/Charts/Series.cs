@@ -263,7 +263,8 @@ namespace DevExpress.XtraCharts
 		{
 			List<SeriesPoint> points = new List<SeriesPoint>();
 			System.Collections.IEnumerable items = dataSource as System.Collections.IEnumerable;
-			string valueMember = valueDataMembers.Count > 0 ? valueDataMembers[0] : "";
+			// the first member set: a member added after the collection's empty first one counts too
+			string valueMember = valueDataMembers.Find(x => !string.IsNullOrEmpty(x)) ?? "";
 
 			if (items == null || string.IsNullOrEmpty(argumentDataMember) || string.IsNullOrEmpty(valueMember))
 			{
