@@ -1,0 +1,115 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using TomShane.Velratec.Model;
+using Xunit;
+
+namespace TomShane.Velratec.Tests
+{
+	// the main window's selection panel, overview breakdown and recent items, through the main module on a fresh data file
+	public class MainWindowTests : IDisposable
+	{
+		private readonly MainModule module;
+
+		public MainWindowTests()
+		{
+			Datafile.Initialize(Path.Combine(Path.GetTempPath(), "velratec-main-" + Guid.NewGuid().ToString("N"), Datafile.FileName));
+			Context.ResetSession();
+			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
+				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			module = new MainModule();
+			Context.Options.AutoOpenProjects = false;
+			module.View.Show();
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			module.View.SetDataSource(null);
+			Context.ResetSession();
+			module.View.Close();
+			Application.DoEvents();
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		private int OpenNewProject()
+		{
+			int id;
+			using (var session = new UnitOfWork())
+			{
+				var project = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
+				session.CommitChanges();
+				id = project.Id;
+			}
+			module.OpenProject(id);
+			return id;
+		}
+
+		[Fact]
+		public void SelectionInAnActivityDocumentFillsTheSelectionPanel()
+		{
+			OpenNewProject();
+			var track = new SourceTrack { Name = "Ride", Date = new DateTime(2026, 5, 1, 8, 0, 0, DateTimeKind.Utc), Points = new List<SourceTrackPoint>() };
+			for (int i = 0; i < 20; i++)
+				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.001 * i, Elevation = 300 });
+			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
+			activity.Project = Context.CurrentProject;
+			Context.Session.CommitChanges();
+
+			var map = new MapModule();
+			module.ShowDocument(map, true);
+			map.AddActivity(activity);
+			TrackPoint start = activity.TrackPoints.First(x => x.No == 5), end = activity.TrackPoints.First(x => x.No == 15);
+			map.Selection = new TrackSelection(map, activity, start, end);
+
+			var data = Assert.IsType<SelectionData>(module.View.SelectionGrid.SelectedObject);
+			Assert.Equal("Ride", data.Activity);
+			Assert.Equal(end.Distance - start.Distance, data.Distance, 6);
+			Assert.Equal(TimeSpan.FromSeconds(100), data.TotalTime);
+		}
+
+		[Fact]
+		public void OverviewBreakdownChartHasAPointPerCategory()
+		{
+			OpenNewProject();
+			Project project = Context.CurrentProject;
+			foreach (var category in new[] { ActivityCategory.RoadCycling, ActivityCategory.MountainBiking, ActivityCategory.RoadCycling })
+				project.Activities.Add(new Activity(Context.Session) { Name = "A", Date = DateTime.Today, Category = category, Distance = 10000 });
+			Context.SaveProject();
+
+			var summary = new OverviewSummaryModule();
+			module.ShowDocument(summary, false);
+
+			var series = summary.View.Page.Chart.Series.Single();
+			var points = (IList)typeof(DevExpress.XtraCharts.Series).GetMethod("GetPoints", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(series, null);
+			Assert.Equal(2, points.Count);
+		}
+
+		[Fact]
+		public void RecentItemReopensItsProject()
+		{
+			int id = OpenNewProject();
+			module.CloseProject();
+			Assert.Null(Context.CurrentProject);
+
+			// the File menu shows the recent items; a click on the project's name opens it
+			Get<DevExpress.XtraBars.Ribbon.ApplicationMenu>(module.View, "mnuFile").ShowPopup(module.View.PointToScreen(System.Drawing.Point.Empty));
+			Application.DoEvents();
+			var item = Get<Control>(module.View, "pnlRecentItems").Controls.OfType<AppMenuFileLabel>().Single();
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Label>(item, "lblText"), new object[] { EventArgs.Empty });
+			Application.DoEvents();
+
+			Assert.Equal(id, Context.CurrentProject.Id);
+			Assert.StartsWith("Alps 2026 - ", module.View.Text);
+		}
+	}
+}
