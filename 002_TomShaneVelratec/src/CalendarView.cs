@@ -13,6 +13,9 @@ namespace TomShane.Velratec
         {
             InitializeComponent();
             rbcMain.DefaultCategory.Pages.Add(rbpCalendar);
+            // Mono's month calendar makes its rows just as high as its font's Height, too low for the days
+            // of the default font here (DejaVu Sans); a font of Arial's metrics fits them
+            calDays.Font = new System.Drawing.Font("Arial", 8.25f);
         }
 
         protected override void Dispose(bool disposing)
