@@ -169,6 +169,25 @@ namespace DevExpress.XtraGrid
 			ShowCellToolTips = false;
 			DoubleBuffered = true;
 		}
+
+		internal bool Rebinding;
+		internal event EventHandler Rebound;
+
+		// A form's first binding context, made when a control first asks for it (the first document shown), rebinds
+		// the table, which clears its current cell and selection: the view ignores that and puts them back.
+		protected override void OnBindingContextChanged(EventArgs e)
+		{
+			Rebinding = true;
+			try
+			{
+				base.OnBindingContextChanged(e);
+			}
+			finally
+			{
+				Rebinding = false;
+			}
+			Rebound?.Invoke(this, EventArgs.Empty);
+		}
 	}
 
 	/// <summary>The footer under the table with the total summaries of the columns.</summary>

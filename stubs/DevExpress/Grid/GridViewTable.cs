@@ -46,6 +46,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.MouseUp += Table_MouseUp;
 			table.DoubleClick += Table_DoubleClick;
 			table.KeyDown += Table_KeyDown;
+			table.Rebound += Table_Rebound;
 			SetDataSource(control.DataSource);
 		}
 
@@ -69,6 +70,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.MouseUp -= Table_MouseUp;
 			table.DoubleClick -= Table_DoubleClick;
 			table.KeyDown -= Table_KeyDown;
+			table.Rebound -= Table_Rebound;
 			table = null;
 		}
 
@@ -203,10 +205,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RepositoryItem item = handle >= 0 ? CellItem(handle, column) : null;
 			if (handle >= 0 && !IsCheck(item, value) && !(item is RepositoryItemColorEdit))
 				return;
-			e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+			bool isSelected = (e.State & DataGridViewElementStates.Selected) != 0;
 			e.Handled = true;
 			if (handle < 0)
+			{
+				e.PaintBackground(e.ClipBounds, isSelected);
 				return;
+			}
+			using (var back = new SolidBrush(isSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+				e.Graphics.FillRectangle(back, e.CellBounds);
 			// a check box for a check column, a swatch of the colour for a colour column
 			Rectangle cell = e.CellBounds;
 			if (IsCheck(item, value))
@@ -262,7 +269,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Table_CurrentCellChanged(object sender, EventArgs e)
 		{
-			if (syncing || table.CurrentCell == null)
+			if (syncing || table.Rebinding || table.CurrentCell == null)
 				return;
 			int handle = HandleAt(table.CurrentCell.RowIndex);
 			if (handle != focusedHandle)
@@ -272,7 +279,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		void Table_SelectionChanged(object sender, EventArgs e)
 		{
 			// a table clears its selection as it is disposed: that is no change of the view's selection
-			if (syncing || !OptionsSelection.MultiSelect || GridControl == null || GridControl.Disposing)
+			if (syncing || table.Rebinding || !OptionsSelection.MultiSelect || GridControl == null || GridControl.Disposing)
 				return;
 			selected.Clear();
 			foreach (DataGridViewRow row in table.SelectedRows)
@@ -282,6 +289,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 					selected.Add(GetRow(handle));
 			}
 			OnSelectionChanged();
+		}
+
+		void Table_Rebound(object sender, EventArgs e)
+		{
+			int row = shown.IndexOf(focusedHandle);
+			if (TableHasRow(row))
+				Sync(() => table.CurrentCell = table[FirstVisibleColumn(), row]);
+			SyncSelectionToTable();
 		}
 
 		void Table_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)

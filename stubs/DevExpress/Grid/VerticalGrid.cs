@@ -156,7 +156,7 @@ namespace DevExpress.XtraVerticalGrid
 			for (int i = 0; i < shown.Count; i++)
 			{
 				if (shown[i].Height > 0)
-					table.Rows[i].Height = shown[i].Height;
+					table.Rows[i].Height = Math.Max(shown[i].Height, table.RowTemplate.Height);
 				table.Rows[i].Frozen = i < frozen;
 				if (shown[i] is CategoryRow)
 					table.Rows[i].DefaultCellStyle.Font = new Font(Font, FontStyle.Bold);
@@ -184,7 +184,13 @@ namespace DevExpress.XtraVerticalGrid
 			if (e.ColumnIndex == 0)
 				e.Value = row.Properties.Caption;
 			else if (!(row is CategoryRow) && e.ColumnIndex - 1 < Records.Count)
-				e.Value = GridView.FormatValue(row.Properties.Format, GridView.GetValue(Records[e.ColumnIndex - 1], row.Properties.FieldName));
+			{
+				object record = Records[e.ColumnIndex - 1];
+				object value = GridView.GetValue(record, row.Properties.FieldName);
+				// a row without a format shows its value as the property's type converter gives it
+				PropertyDescriptor property = row.Properties.Format.IsEmpty ? TypeDescriptor.GetProperties(record).Find(row.Properties.FieldName, false) : null;
+				e.Value = property != null ? property.Converter.ConvertToString(value) : GridView.FormatValue(row.Properties.Format, value);
+			}
 		}
 
 		void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
