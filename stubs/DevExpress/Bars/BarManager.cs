@@ -322,7 +322,6 @@ namespace DevExpress.XtraBars
 		internal ToolStripControlHost CreateHost()
 		{
 			Visible = true;
-			Height = Math.Max(Height, NeededHeight(this));
 			return new PaneHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty };
 		}
 
@@ -338,11 +337,17 @@ namespace DevExpress.XtraBars
 			return height;
 		}
 
-		// a menu lays its items out at their preferred heights: the pane's is its own
+		// a menu lays its items out at their preferred heights: the pane's is its own, grown to what its
+		// docked children take in the menu's font
 		class PaneHost : ToolStripControlHost
 		{
 			public PaneHost(Control control) : base(control) { }
-			public override Size GetPreferredSize(Size constrainingSize) { return Control.Size; }
+
+			public override Size GetPreferredSize(Size constrainingSize)
+			{
+				Control.Height = Math.Max(Control.Height, NeededHeight(Control));
+				return Control.Size;
+			}
 		}
 
 		public void HidePopup()

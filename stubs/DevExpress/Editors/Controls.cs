@@ -71,6 +71,12 @@ namespace DevExpress.XtraEditors
 			FitHeight();
 		}
 
+		protected override void OnFontChanged(EventArgs e)
+		{
+			base.OnFontChanged(e);
+			FitHeight();
+		}
+
 		/// <summary>In Vertical mode the text wraps within the width and the height follows it.</summary>
 		void FitHeight()
 		{
