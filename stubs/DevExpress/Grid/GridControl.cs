@@ -170,6 +170,14 @@ namespace DevExpress.XtraGrid
 			DoubleBuffered = true;
 		}
 
+		// the view edits cells in editors of its own: the table itself edits none (Mono starts an edit on a
+		// click of the current cell whose value just changed)
+		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+		{
+			e.Cancel = true;
+			base.OnCellBeginEdit(e);
+		}
+
 		internal bool Rebinding;
 		internal event EventHandler Rebound;
 
