@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraCharts;
 using TomShane.Velratec.Model;
@@ -12,11 +14,14 @@ namespace TomShane.Velratec
     internal partial class ChartView : DocumentView, IActivityDocumentView
     {
         Strip selectionStrip;
+        double dragStart = double.NaN;
 
         public ChartView()
         {
             InitializeComponent();
             rbcMain.DefaultCategory.Pages.Add(rbpChart);
+            chtMain.MouseDown += chtMain_MouseDown;
+            chtMain.MouseMove += chtMain_MouseMove;
         }
 
         protected override void Dispose(bool disposing)
@@ -108,6 +113,32 @@ namespace TomShane.Velratec
             selectionStrip.Color = ChartModule.SelectionColor;
             diagram.AxisX.Strips.Add(selectionStrip);
             chtMain.Invalidate();
+        }
+
+        /// <summary>
+        /// A drag over the chart selects that part of the first activity's track.
+        /// </summary>
+        private void chtMain_MouseDown(object sender, MouseEventArgs e)
+        {
+            XYDiagram diagram = chtMain.Diagram as XYDiagram;
+            dragStart = e.Button == MouseButtons.Left && diagram != null ? diagram.PointToDiagram(e.Location).NumericalArgument : double.NaN;
+        }
+
+        private void chtMain_MouseMove(object sender, MouseEventArgs e)
+        {
+            XYDiagram diagram = chtMain.Diagram as XYDiagram;
+            if (e.Button != MouseButtons.Left || double.IsNaN(dragStart) || diagram == null || Module.CurrentActivity == null || Module.Preset == null)
+                return;
+            DiagramCoordinates end = diagram.PointToDiagram(e.Location);
+            if (!end.IsEmpty)
+                Module.Selection = new TrackSelection(Module, Module.CurrentActivity, PointAt(dragStart), PointAt(end.NumericalArgument));
+        }
+
+        // the track point nearest an argument of the chart, as DrawSelection places points
+        private TrackPoint PointAt(double argument)
+        {
+            bool distance = Module.Preset.Argument == ChartArgument.Distance;
+            return Module.CurrentActivity.TrackPoints.OrderBy(x => Math.Abs((distance ? x.Distance : x.ElapsedTime.TotalSeconds) - argument)).First();
         }
 
         private void bmiPresets_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -55,26 +55,34 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
-		public void SelectionInAnActivityDocumentFillsTheSelectionPanel()
+		public void DragOverTheChartFillsTheSelectionPanel()
 		{
 			OpenNewProject();
 			var track = new SourceTrack { Name = "Ride", Date = new DateTime(2026, 5, 1, 8, 0, 0, DateTimeKind.Utc), Points = new List<SourceTrackPoint>() };
-			for (int i = 0; i < 20; i++)
-				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.001 * i, Elevation = 300 });
+			for (int i = 0; i < 100; i++)
+				track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.001 * i, Elevation = 300 + i % 7 });
 			Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
 			activity.Project = Context.CurrentProject;
 			Context.Session.CommitChanges();
 
-			var map = new MapModule();
-			module.ShowDocument(map, true);
-			map.AddActivity(activity);
-			TrackPoint start = activity.TrackPoints.First(x => x.No == 5), end = activity.TrackPoints.First(x => x.No == 15);
-			map.Selection = new TrackSelection(map, activity, start, end);
+			var chart = new ChartModule();
+			module.ShowDocument(chart, true);
+			chart.AddActivity(activity);
+			Application.DoEvents();
+
+			// a drag from a quarter to three quarters of the chart's width
+			Control control = chart.View.Chart;
+			foreach (string mouse in new[] { "OnMouseDown", "OnMouseMove" })
+			{
+				int x = mouse == "OnMouseDown" ? control.Width / 4 : control.Width * 3 / 4;
+				typeof(Control).GetMethod(mouse, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, control.Height / 2, 0) });
+			}
 
 			var data = Assert.IsType<SelectionData>(module.View.SelectionGrid.SelectedObject);
 			Assert.Equal("Ride", data.Activity);
-			Assert.Equal(end.Distance - start.Distance, data.Distance, 6);
-			Assert.Equal(TimeSpan.FromSeconds(100), data.TotalTime);
+			Assert.Same(activity, chart.Selection.Activity);
+			Assert.Equal(chart.Selection.End.Distance - chart.Selection.Start.Distance, data.Distance, 6);
+			Assert.InRange(data.TotalTime, TimeSpan.FromSeconds(300), TimeSpan.FromSeconds(700));
 		}
 
 		[Fact]

@@ -109,7 +109,19 @@ namespace DevExpress.XtraCharts
 			BackColor = Color.White;
 		}
 
-		public Diagram Diagram { get { return diagram; } set { diagram = value; Invalidate(); } }
+		public Diagram Diagram
+		{
+			get { return diagram; }
+			set
+			{
+				diagram = value;
+				if (diagram != null)
+				{
+					diagram.Chart = this;
+				}
+				Invalidate();
+			}
+		}
 		public SeriesCollection Series { get { return series; } }
 		public SeriesBase SeriesTemplate { get { return seriesTemplate; } }
 		public ChartTitleCollection Titles { get { return titles; } }

@@ -73,6 +73,7 @@ namespace DevExpress.XtraCharts
 			{
 				DrawStrips(axis);
 			}
+			DrawStrips(diagram.AxisX);
 
 			g.SetClip(plot);
 			foreach (Series s in visibleSeries)
@@ -121,6 +122,28 @@ namespace DevExpress.XtraCharts
 					axis.Range.SetMinMaxValues(min, max);
 				}
 			}
+		}
+
+		/// <summary>The argument of the X axis under an x of the chart; NaN beside the plot.</summary>
+		public double ArgumentAt(int x)
+		{
+			if (diagram == null)
+			{
+				return double.NaN;
+			}
+
+			using (g = chart.CreateGraphics())
+			{
+				DrawTitles(false);
+				Layout();
+			}
+
+			double[] range = ranges[diagram.AxisX];
+			if (plot.Width <= 0 || x < plot.Left || x > plot.Right)
+			{
+				return double.NaN;
+			}
+			return range[0] + (x - plot.Left) * (range[1] - range[0]) / plot.Width;
 		}
 
 		private double[] WholeRange()
@@ -511,14 +534,16 @@ namespace DevExpress.XtraCharts
 		{
 			foreach (Strip strip in axis.Strips)
 			{
-				float y1 = Math.Max(plot.Top, Y(axis, ToDouble(strip.MaxValue)));
-				float y2 = Math.Min(plot.Bottom, Y(axis, ToDouble(strip.MinValue)));
-				if (y2 <= y1)
+				// a strip of the argument axis is a band across the plot's height
+				AxisXBase axisX = axis as AxisXBase;
+				float from = axisX != null ? Math.Max(plot.Left, X(axisX, ToDouble(strip.MinValue))) : Math.Max(plot.Top, Y(axis, ToDouble(strip.MaxValue)));
+				float to = axisX != null ? Math.Min(plot.Right, X(axisX, ToDouble(strip.MaxValue))) : Math.Min(plot.Bottom, Y(axis, ToDouble(strip.MinValue)));
+				if (to <= from)
 				{
 					continue;
 				}
 
-				RectangleF rect = new RectangleF(plot.Left, y1, plot.Width, y2 - y1);
+				RectangleF rect = axisX != null ? new RectangleF(from, plot.Top, to - from, plot.Height) : new RectangleF(plot.Left, from, plot.Width, to - from);
 				RectangleGradientFillOptions gradient = strip.FillStyle.Options as RectangleGradientFillOptions;
 				Brush brush = strip.FillStyle.FillMode == FillMode.Gradient && gradient != null ?
 					(Brush)new LinearGradientBrush(new RectangleF(rect.X, rect.Y - 1, rect.Width, rect.Height + 2), strip.Color, gradient.Color2, LinearGradientMode.Vertical) :

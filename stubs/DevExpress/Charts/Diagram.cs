@@ -389,6 +389,8 @@ namespace DevExpress.XtraCharts
 
 	public abstract class Diagram : ChartElement, ISupportInitialize
 	{
+		internal ChartControl Chart { get; set; }
+
 		public void BeginInit()
 		{
 		}
@@ -411,6 +413,12 @@ namespace DevExpress.XtraCharts
 
 		public AxisX AxisX { get { return axisX; } }
 		public AxisY AxisY { get { return axisY; } }
+
+		/// <summary>The argument under a point of the chart; empty beside the plot.</summary>
+		public DiagramCoordinates PointToDiagram(Point p)
+		{
+			return new DiagramCoordinates(Chart == null ? double.NaN : new ChartPainter(Chart, null).ArgumentAt(p.X));
+		}
 		public SecondaryAxisXCollection SecondaryAxesX { get { return secondaryAxesX; } }
 		public SecondaryAxisYCollection SecondaryAxesY { get { return secondaryAxesY; } }
 		public XYDiagramPane DefaultPane { get { return defaultPane; } }
@@ -420,5 +428,16 @@ namespace DevExpress.XtraCharts
 		public int PaneDistance { get; set; }
 		public bool EnableAxisXScrolling { get; set; }
 		public bool EnableAxisXZooming { get; set; }
+	}
+
+	public class DiagramCoordinates
+	{
+		internal DiagramCoordinates(double argument)
+		{
+			NumericalArgument = argument;
+		}
+
+		public double NumericalArgument { get; private set; }
+		public bool IsEmpty { get { return double.IsNaN(NumericalArgument); } }
 	}
 }
