@@ -170,6 +170,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RefreshData();
 		}
 
+		// the display name of a field of the rows: the caption of a column that has none of its own
+		internal string FieldCaption(string field)
+		{
+			PropertyDescriptor property = dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource).Find(field, false);
+			return property?.DisplayName;
+		}
+
 		void Source_ListChanged(object sender, ListChangedEventArgs e)
 		{
 			if (!building && dataUpdateCount == 0 && e.ListChangedType != ListChangedType.ItemChanged)
