@@ -171,6 +171,33 @@ namespace DevExpress.XtraGrid
 			// its own, so that the window making one later (for an editor's list, say) does not rebind the table and move its current row
 			BindingContext = new BindingContext();
 		}
+
+		// the view edits cells in editors of its own: the table itself edits none (Mono starts an edit on a
+		// click of the current cell whose value just changed)
+		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+		{
+			e.Cancel = true;
+			base.OnCellBeginEdit(e);
+		}
+
+		internal bool Rebinding;
+		internal event EventHandler Rebound;
+
+		// A form's first binding context, made when a control first asks for it (the first document shown), rebinds
+		// the table, which clears its current cell and selection: the view ignores that and puts them back.
+		protected override void OnBindingContextChanged(EventArgs e)
+		{
+			Rebinding = true;
+			try
+			{
+				base.OnBindingContextChanged(e);
+			}
+			finally
+			{
+				Rebinding = false;
+			}
+			Rebound?.Invoke(this, EventArgs.Empty);
+		}
 	}
 
 	/// <summary>The footer under the table with the total summaries of the columns.</summary>
