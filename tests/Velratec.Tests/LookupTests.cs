@@ -130,5 +130,67 @@ namespace TomShane.Velratec.Tests
 			Assert.Null(activities[0].Region);
 			Assert.Same(alps, activities[1].Region);
 		}
+
+		[Fact]
+		public void ChallengeMadeInItsDialogBelongsToTheProjectAndCountsItsActivities()
+		{
+			Project project = OpenNewProject();
+			project.Activities.Add(new Activity(Context.Session) { Name = "Ride", Date = DateTime.Today });
+			Context.Session.CommitChanges();
+			var challenges = (ChallengesModule)module.View.ShowModule(typeof(ChallengesModule));
+
+			Answer<ChallengeItemView>(x => true, x =>
+			{
+				// typed into the name box, whose string was null; the project box shows the current project
+				var name = Get<TextEditEx>(x, "txtName");
+				name.Focus();
+				name.Controls[0].Text = "Two rides";
+				var type = Get<LookUpEdit>(x, "txtType");
+				type.Focus();
+				type.EditValue = ChallengeType.Frequency;
+				var target = Get<UnitsEdit>(x, "txtTarget");
+				target.Focus();
+				target.EditValue = 2.0;
+				Get<LookUpEdit>(x, "txtProject").Focus();
+			});
+			Click(challenges.View, "bmiNew_ItemClick");
+
+			Challenge challenge = challenges.Data.Single();
+			Assert.Equal("Two rides", challenge.Name);
+			Assert.Same(project, challenge.Project);
+			challenge.PerformCheck();
+			Assert.Equal(50, challenge.Progress);
+		}
+
+		[Fact]
+		public void ResetLayoutsOfTheMaintenancePageDeletesEveryLayout()
+		{
+			using (var session = new UnitOfWork())
+			{
+				new LayoutData(session) { Name = "MainView.Grid" };
+				new LayoutData(session) { Name = "ActivityRegionsView.Grid" };
+				session.CommitChanges();
+			}
+			// the confirmation and the report of success are answered Yes / OK
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
+					box.DialogResult = DialogResult.Yes;
+			};
+			timer.Start();
+			Answer<Velratec.OptionsView>(x => true, x =>
+			{
+				var page = Get<OptionsMaintenancePage>(x, "pageMaintenance");
+				x.GetType().GetMethod("ShowPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(x, new object[] { page });
+				Click(page, "btnResetLayouts_Click");
+			});
+			module.ShowOptions();
+			timer.Dispose();
+
+			using (var session = new UnitOfWork())
+			using (var layouts = new XPCollection<LayoutData>(session))
+				Assert.Empty(layouts);
+		}
 	}
 }
