@@ -2,8 +2,9 @@
 # Builds what is missing and starts Velratec under Mono (under xvfb-run when there is no display).
 set -euo pipefail
 cd "$(dirname "$0")"
-if ! command -v mono >/dev/null || { [ -z "${DISPLAY:-}" ] && ! command -v xvfb-run >/dev/null; }; then
-	apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth libgdiplus >/dev/null
+# the calendar's font (Arial) is Nimbus Sans here, of fonts-urw-base35
+if ! command -v mono >/dev/null || { [ -z "${DISPLAY:-}" ] && ! command -v xvfb-run >/dev/null; } || ! fc-list 2>/dev/null | grep -q "Nimbus Sans"; then
+	apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth libgdiplus fonts-urw-base35 >/dev/null
 fi
 dotnet build 002_TomShaneVelratec/Velratec.csproj -nologo -v q -clp:NoSummary
 exe=002_TomShaneVelratec/bin/Debug/Velratec.exe
