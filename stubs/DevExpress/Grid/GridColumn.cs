@@ -51,7 +51,7 @@ namespace DevExpress.XtraGrid.Columns
 		public GridView View { get; internal set; }
 		public string Name { get; set; } = "";
 		public string FieldName { get; set; } = "";
-		public string Caption { get { return caption ?? FieldName; } set { caption = value; View?.OnLayoutChanged(); } }
+		public string Caption { get { return caption ?? View?.GetFieldDisplayName(FieldName) ?? FieldName; } set { caption = value; View?.OnLayoutChanged(); } }
 		public FormatInfo DisplayFormat { get; } = new FormatInfo();
 		public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 		public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();

@@ -415,6 +415,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		static readonly Dictionary<string, PropertyDescriptor> descriptors = new Dictionary<string, PropertyDescriptor>();
 
+		/// <summary>The display name of a field of the rows, the caption of a column that sets none.</summary>
+		internal string GetFieldDisplayName(string fieldName)
+		{
+			PropertyDescriptorCollection properties = (dataSource as ITypedList)?.GetItemProperties(null) ?? (items.Count > 0 ? TypeDescriptor.GetProperties(items[0]) : null);
+			return properties?.Find(fieldName, false)?.DisplayName;
+		}
+
 		internal static object GetValue(object row, string fieldName)
 		{
 			if (row == null || string.IsNullOrEmpty(fieldName))
