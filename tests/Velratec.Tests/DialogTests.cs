@@ -111,6 +111,8 @@ namespace TomShane.Velratec.Tests
 			Get<BarButtonItem>(equipment, "bmiNewItem").PerformClick();
 			EquipmentItem item = new XPCollection<EquipmentItem>(PersistentCriteriaEvaluationBehavior.InTransaction, Context.Session, null).Single();
 			Assert.Equal("Road", item.Groups);
+			// saving the dialog's unit of work does not retire the item
+			Assert.Null(item.DateRetired);
 
 			// the activity's equipment page takes the group's items
 			Answer<ActivityView>(x =>

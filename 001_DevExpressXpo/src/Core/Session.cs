@@ -457,7 +457,8 @@ namespace DevExpress.Xpo {
 				object value = m.GetValue(from);
 				if(m.ReferenceType != null) value = mapReference(value);
 				else if(m.Converter != null && value != null) value = m.Converter.ConvertFromStorageType(m.Converter.ConvertToStorageType(value));
-				m.SetValue(to, value);
+				// only what differs: a setter's side effects (EquipmentItem.Retired dates the item) run for a change alone
+				if(!Equals(m.GetValue(to), value)) m.SetValue(to, value);
 			}
 		}
 		protected override IEnumerable<XPBaseObject> GetSourceObjects(XPClassInfo classInfo) {
