@@ -170,10 +170,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RefreshData();
 		}
 
-		// the display name of a field of the rows: the caption of a column that has none of its own
+		// the display name of a field of the rows (of its last part, as in EquipmentItem.State): the caption of a column that has none of its own
 		internal string FieldCaption(string field)
 		{
-			PropertyDescriptor property = dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource).Find(field, false);
+			PropertyDescriptor property = null;
+			PropertyDescriptorCollection properties = dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource);
+			foreach (string part in field.Split('.'))
+			{
+				property = properties?.Find(part, false);
+				properties = property == null ? null : TypeDescriptor.GetProperties(property.PropertyType);
+			}
 			return property?.DisplayName;
 		}
 
