@@ -426,6 +426,10 @@ namespace DevExpress.XtraBars.Ribbon
 		{
 			var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
 			BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
+			// Mono's strip moves an item that does not fit into its overflow even without CanOverflow, and draws it
+			// there at its menu place once the group has widened: the group's items stay in the row.
+			foreach (ToolStripItem item in strip.Items)
+				item.Overflow = ToolStripItemOverflow.Never;
 			var caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
 			var box = new Panel { Height = GroupHeight, Width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6, Margin = new Padding(0, 0, 6, 0) };
 			box.Controls.Add(strip);
