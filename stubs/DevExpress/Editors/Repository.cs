@@ -200,7 +200,7 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public RepositoryItemButtonEdit()
 		{
-			Buttons.Add(new EditorButton());
+			// no default button: a designer lists all of an editor's buttons itself, the default one too
 			Buttons.Changed += delegate { OnPropertiesChanged(); };
 		}
 
