@@ -209,7 +209,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			e.Handled = true;
 			if (handle < 0)
 			{
-				e.PaintBackground(e.ClipBounds, isSelected);
+				// a focused group row in the selection colour, under its text in the selection's text colour (Mono's PaintBackground leaves the selection out)
+				e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.SelectionBackground | DataGridViewPaintParts.Border);
 				return;
 			}
 			using (var back = new SolidBrush(isSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
