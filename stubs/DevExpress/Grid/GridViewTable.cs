@@ -439,6 +439,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public void ShowEditor()
 		{
+			// an open editor is made anew: it shows the settings (a look-up's list) as the program has just changed them
+			HideEditor();
 			ShowEditorAt(focusedHandle, FocusedColumn);
 		}
 
