@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
-using DevExpress.XtraEditors;
 using TomShane.Velratec.Communicator;
 using TomShane.Velratec.Core;
 using TomShane.Velratec.Model;
@@ -71,7 +69,7 @@ namespace TomShane.Velratec.Tests
 	}
 
 	// the device dialog of the main window lists the stand-in device's activity files and the chosen one is imported
-	public class DeviceImportViewTests
+	public class DeviceImportViewTests : MainWindowFixture
 	{
 		private const string Ride = @"<?xml version=""1.0""?>
 <gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
@@ -82,29 +80,10 @@ namespace TomShane.Velratec.Tests
  </trkseg></trk>
 </gpx>";
 
-		private static SimpleButton OkButton(DialogView dialog)
-		{
-			return (SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-		}
-
 		// clicks OK of the next dialog of type T once it is ready
-		private static void Answer<T>(Func<T, bool> ready) where T : DialogView
+		private void Answer<T>(Func<T, bool> ready) where T : DialogView
 		{
-			int ticks = 0;
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				if (dialog != null && ready(dialog))
-					OkButton(dialog).PerformClick();
-				else if (dialog != null)
-					dialog.Close();
-			};
-			timer.Start();
+			Answer(ready, x => { });
 		}
 
 		[Fact]
@@ -117,13 +96,6 @@ namespace TomShane.Velratec.Tests
 			var stamp = new DateTime(2026, 5, 1, 10, 30, 15);
 			File.SetLastWriteTime(file, stamp);
 
-			Datafile.Initialize(Path.Combine(Path.GetTempPath(), "velratec-device-" + Guid.NewGuid().ToString("N"), Datafile.FileName));
-			Context.ResetSession();
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			var module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
 			try
 			{
 				var project = new Project(Context.Session) { Name = "Device", Created = DateTime.Now };
@@ -145,11 +117,6 @@ namespace TomShane.Velratec.Tests
 			}
 			finally
 			{
-				Context.SaveProject();
-				module.View.Close();
-				Application.DoEvents();
-				foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-					typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 				Directory.Delete(folder, true);
 			}
 		}

@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -12,73 +9,13 @@ using Xunit;
 namespace TomShane.Velratec.Tests
 {
 	// the equipment item, activity and chart preset dialogs, run through the main module on a fresh data file
-	public class DialogTests : IDisposable
+	public class DialogTests : MainWindowFixture
 	{
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-dialogs-" + Guid.NewGuid().ToString("N"));
-		private readonly MainModule module;
 		private readonly Project project;
 
 		public DialogTests()
 		{
-			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
-			Context.ResetSession();
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
-			Application.DoEvents();
-
-			int id;
-			using (var session = new UnitOfWork())
-			{
-				var p = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
-				session.CommitChanges();
-				id = p.Id;
-			}
-			module.OpenProject(id);
-			project = Context.CurrentProject;
-		}
-
-		public void Dispose()
-		{
-			if (Context.ProjectChanged)
-				Context.SaveProject();
-			if (!module.IsDisposed)
-				module.View.Close();
-			Application.DoEvents();
-
-			// the closed main module must not hear the next test's session
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		// shows a page of a dialog as its navigation bar would
-		private static T ShowPage<T>(Form dialog, string field) where T : BasePage
-		{
-			T page = Get<T>(dialog, field);
-			dialog.GetType().GetMethod("ShowPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { page });
-			return page;
-		}
-
-		// answers the next dialog of type T: fill sets its values, then its OK button is clicked
-		private static void Answer<T>(Action<T> fill) where T : DialogView
-		{
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-				if (dialog == null)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				fill(dialog);
-				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-			};
-			timer.Start();
+			project = OpenNewProject();
 		}
 
 		// an activity of the current project with track data: one point every 10 seconds, 100 m apart

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
@@ -16,122 +15,32 @@ namespace TomShane.Velratec.Tests
 {
 	// the main window's jobs of closing, deleting, comparing, merging, stops cleanup, updating, health records,
 	// layouts and the free limit of activities, run through the main module on a fresh data file
-	public class JobTests : IDisposable
+	public class JobTests : MainWindowFixture
 	{
-		private readonly string file = Path.Combine(Path.GetTempPath(), "velratec-jobs-" + Guid.NewGuid().ToString("N"), Datafile.FileName);
-		private readonly List<Timer> timers = new List<Timer>();
-		private MainModule module;
 		private Project project;
-		private Exception error;
 
 		public JobTests()
 		{
-			Datafile.Initialize(file);
-			Context.ResetSession();
-			int id;
-			using (var session = new UnitOfWork())
-			{
-				var p = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
-				session.CommitChanges();
-				id = p.Id;
-			}
-			Start(id);
+			project = OpenNewProject();
 		}
 
-		public void Dispose()
+		// the grid shows the project's own activities (an earlier test may have left All Projects on)
+		private protected override void BeforeStart()
 		{
-			timers.ForEach(x => x.Dispose());
-			if (!module.IsDisposed)
-			{
-				module.View.SetDataSource(null);
-				Context.ResetSession();
-				module.View.Close();
-			}
-			Application.DoEvents();
-			ForgetModule();
-			Assert.True(error == null, Convert.ToString(error));
-		}
-
-		// the program has one main module a run: the handlers that earlier ones left on Context go
-		private static void ForgetModule()
-		{
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			Context.Options["MainView.AllProjects"].Value = false;
 		}
 
 		// a main module, its window shown and the project opened, as at the program's start
 		private void Start(int projectId)
 		{
-			ForgetModule();
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			// the grid shows the project's own activities (an earlier test may have left All Projects on)
-			Context.Options["MainView.AllProjects"].Value = false;
-			module.View.Show();
-			Application.DoEvents();
+			ShowMainWindow();
 			module.OpenProject(projectId);
 			project = Context.CurrentProject;
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		private void Click(string item)
 		{
 			Get<BarItem>(module.View, item).PerformClick();
-		}
-
-		private static void Enter(BaseEdit edit, object value)
-		{
-			edit.EditValue = value;
-			foreach (Binding binding in edit.DataBindings)
-				binding.WriteValue();
-		}
-
-		// answers the next form that match finds once it is shown and ready: act does what the user would;
-		// what goes wrong on the way closes the dialogs up and fails the test
-		private void Answer(Func<Form, bool> match, Action<Form> act)
-		{
-			int ticks = 0;
-			var timer = new Timer { Interval = 50 };
-			timers.Add(timer);
-			timer.Tick += (sender, e) =>
-			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-				if (form == null && ++ticks < 200)
-					return;
-				timer.Stop();
-				try
-				{
-					if (form == null)
-						throw new InvalidOperationException("The dialog awaited did not come.");
-					act(form);
-				}
-				catch (Exception exception)
-				{
-					error = exception;
-					foreach (Form open in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList())
-						open.Close();
-				}
-			};
-			timer.Start();
-		}
-
-		private static SimpleButton OkButton(Form dialog)
-		{
-			return (SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-		}
-
-		// fills the next dialog of type T and clicks its OK button
-		private void Answer<T>(Action<T> fill) where T : DialogView
-		{
-			Answer(x => x is T, x =>
-			{
-				fill((T)x);
-				OkButton(x).PerformClick();
-			});
 		}
 
 		// answers the next message box (Mono's) with its button of the given result; its text goes to said
@@ -147,7 +56,7 @@ namespace TomShane.Velratec.Tests
 		// the names of the objects of type T that the data file holds
 		private List<string> Stored<T>(Func<T, string> name)
 		{
-			using (var session = new UnitOfWork(new SimpleDataLayer(new InMemoryDataStore(file, AutoCreateOption.None))))
+			using (var session = new UnitOfWork(new SimpleDataLayer(new InMemoryDataStore(Path.Combine(dir, Datafile.FileName), AutoCreateOption.None))))
 				return new XPCollection<T>(session).Select(name).OrderBy(x => x).ToList();
 		}
 
@@ -315,7 +224,7 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(new[] { "71", "71.5" }, Stored<HealthRecord>(x => x.Weight.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
 			// 19 weighings more make 21, past the free version's 20: the project is not saved
-			string scale = Path.Combine(Path.GetDirectoryName(file), "weight.fit");
+			string scale = Path.Combine(dir, "weight.fit");
 			File.WriteAllBytes(scale, ScaleFile(DateTime.UtcNow.Date.AddDays(-1), Enumerable.Range(0, 19).Select(x => 70.0).ToArray()));
 			using (var view = new HealthImportView(scale))
 				view.Run(health.View);
@@ -375,7 +284,7 @@ namespace TomShane.Velratec.Tests
 		{
 			for (int i = 0; i < 10; i++)
 				AddActivity("Ride " + i, new DateTime(2026, 4, 1 + i, 8, 0, 0), 14, 14.0014);
-			string gpx = Path.Combine(Path.GetDirectoryName(file), "ride.gpx");
+			string gpx = Path.Combine(dir, "ride.gpx");
 			File.WriteAllText(gpx, @"<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1""><trk><name>Eleventh</name><trkseg>
 <trkpt lat=""50"" lon=""14""><time>2026-05-01T08:00:00Z</time></trkpt><trkpt lat=""50"" lon=""14.001""><time>2026-05-01T08:00:10Z</time></trkpt></trkseg></trk></gpx>");
 

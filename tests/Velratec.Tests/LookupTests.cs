@@ -12,7 +12,7 @@ using Xunit;
 namespace TomShane.Velratec.Tests
 {
 	// look-ups (a row as the value, an empty value), references bound as "Name!" and collections deleted, through the main module's dialogs
-	public class LookupTests : IDisposable
+	public class LookupTests : MainWindowFixture
 	{
 		private const string Ride = @"<?xml version=""1.0""?>
 <gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
@@ -22,35 +22,10 @@ namespace TomShane.Velratec.Tests
  </trkseg></trk>
 </gpx>";
 
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-lookup-" + Guid.NewGuid().ToString("N"));
-		private readonly MainModule module;
-		private Exception error;
-
-		public LookupTests()
-		{
-			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
-			Context.ResetSession();
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
-			Application.DoEvents();
-		}
-
-		public void Dispose()
+		public override void Dispose()
 		{
 			Context.ResetLayout = false;
-			module.View.SetDataSource(null);
-			Context.ResetSession();
-			module.View.Close();
-			Application.DoEvents();
-			Assert.True(error == null, Convert.ToString(error));
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+			base.Dispose();
 		}
 
 		private static void Click(object owner, string handler)
@@ -58,42 +33,13 @@ namespace TomShane.Velratec.Tests
 			owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, null });
 		}
 
-		// answers the next dialog of type T once it is ready: fill acts as the user, then OK is clicked as a click would (focus first)
-		private void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : Form
+		// OK is clicked as a click would: the focus goes to it first
+		private protected override void ClickOk(Form dialog)
 		{
-			int ticks = 0;
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				try
-				{
-					fill(dialog);
-					var ok = (SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-					ok.Focus();
-					Assert.True(ok.Focused, "validation keeps the focus in the dialog's box");
-					ok.PerformClick();
-				}
-				catch (Exception exception)
-				{
-					error = error ?? exception;
-					if (dialog != null)
-						dialog.Close();
-				}
-			};
-			timer.Start();
-		}
-
-		private Project OpenNewProject()
-		{
-			var project = new Project(Context.Session) { Name = "Alps 2026", Created = DateTime.Now };
-			Context.Session.CommitChanges();
-			module.OpenProject(project.Id);
-			return Context.CurrentProject;
+			SimpleButton ok = OkButton(dialog);
+			ok.Focus();
+			Assert.True(ok.Focused, "validation keeps the focus in the dialog's box");
+			ok.PerformClick();
 		}
 
 		// the user goes into the region box, picks the row (or none) and clicks OK

@@ -1,59 +1,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.Xpo;
 using TomShane.Velratec.Model;
 using Xunit;
 
 namespace TomShane.Velratec.Tests
 {
 	// the main window's selection panel, overview breakdown and recent items, through the main module on a fresh data file
-	public class MainWindowTests : IDisposable
+	public class MainWindowTests : MainWindowFixture
 	{
-		private readonly MainModule module;
-
-		public MainWindowTests()
-		{
-			Datafile.Initialize(Path.Combine(Path.GetTempPath(), "velratec-main-" + Guid.NewGuid().ToString("N"), Datafile.FileName));
-			Context.ResetSession();
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
-			Application.DoEvents();
-		}
-
-		public void Dispose()
-		{
-			module.View.SetDataSource(null);
-			Context.ResetSession();
-			module.View.Close();
-			Application.DoEvents();
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		private int OpenNewProject()
-		{
-			int id;
-			using (var session = new UnitOfWork())
-			{
-				var project = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
-				session.CommitChanges();
-				id = project.Id;
-			}
-			module.OpenProject(id);
-			return id;
-		}
-
 		[Fact]
 		public void DragOverTheChartFillsTheSelectionPanel()
 		{
@@ -105,7 +63,7 @@ namespace TomShane.Velratec.Tests
 		[Fact]
 		public void RecentItemReopensItsProject()
 		{
-			int id = OpenNewProject();
+			int id = OpenNewProject().Id;
 			module.CloseProject();
 			Assert.Null(Context.CurrentProject);
 

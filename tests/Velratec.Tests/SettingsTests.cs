@@ -4,9 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
 using DevExpress.Xpo;
-using DevExpress.XtraEditors;
 using TomShane.Velratec.Core;
 using TomShane.Velratec.Model;
 using Xunit;
@@ -15,7 +13,7 @@ namespace TomShane.Velratec.Tests
 {
 	// what the settings do once set: default zones of a new data file, category colours and a region's weather station,
 	// run through the main module on a fresh data file
-	public class SettingsTests : IDisposable
+	public class SettingsTests : MainWindowFixture
 	{
 		// the tests' config file points WeatherService at this port (App.config)
 		private const int Port = 48470;
@@ -34,70 +32,17 @@ namespace TomShane.Velratec.Tests
  </trkseg></trk>
 </gpx>";
 
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-settings-" + Guid.NewGuid().ToString("N"));
-		private readonly MainModule module;
-		private Exception error;
-
 		public SettingsTests()
 		{
-			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
-			Context.ResetSession();
-			// the program has one main module and one data file a run: the handlers that earlier ones left on Context go,
-			// and the options and zones are read from this data file, as a project's ones are found only there
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			typeof(Context).GetField("options", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Options());
-			typeof(Units).GetField("zones", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
-			Application.DoEvents();
 			File.WriteAllText(Path.Combine(dir, "rides.gpx"), Ride);
 		}
 
-		public void Dispose()
+		// the program has one data file a run: the options and zones are read from this data file,
+		// as a project's ones are found only there
+		private protected override void BeforeStart()
 		{
-			if (!module.IsDisposed)
-			{
-				module.View.SetDataSource(null);
-				Context.ResetSession();
-				module.View.Close();
-			}
-			Application.DoEvents();
-			Assert.True(error == null, Convert.ToString(error));
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		// answers the next dialog of type T once it is ready: fill sets its values, then its OK button is clicked;
-		// what goes wrong on the way closes the dialog and fails the test
-		private void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : DialogView
-		{
-			int ticks = 0;
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				try
-				{
-					fill(dialog);
-					((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-				}
-				catch (Exception exception)
-				{
-					error = exception;
-					if (dialog != null)
-						dialog.Close();
-				}
-			};
-			timer.Start();
+			typeof(Context).GetField("options", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Options());
+			typeof(Units).GetField("zones", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		}
 
 		// a new project made through its dialog, as Project > New does

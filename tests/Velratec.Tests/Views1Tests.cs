@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
@@ -14,7 +12,7 @@ using Xunit;
 namespace TomShane.Velratec.Tests
 {
 	// the jobs of the project, import, option and overview dialogs and pages, run through the main module on a fresh data file
-	public class Views1Tests : IDisposable
+	public class Views1Tests : MainWindowFixture
 	{
 		private const string TwoTracks = @"<?xml version=""1.0""?>
 <gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
@@ -28,96 +26,6 @@ namespace TomShane.Velratec.Tests
   <trkpt lat=""50"" lon=""14.001""><ele>100</ele><time>2026-05-01T18:00:10Z</time></trkpt>
  </trkseg></trk>
 </gpx>";
-
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-views1-" + Guid.NewGuid().ToString("N"));
-		private readonly MainModule module;
-		private Exception error;
-
-		public Views1Tests()
-		{
-			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
-			Context.ResetSession();
-			// the program has one main module a run: the handlers that earlier ones left on Context go
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
-			Application.DoEvents();
-		}
-
-		public void Dispose()
-		{
-			if (!module.IsDisposed)
-			{
-				module.View.SetDataSource(null);
-				Context.ResetSession();
-				module.View.Close();
-			}
-			Application.DoEvents();
-			Assert.True(error == null, Convert.ToString(error));
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		// shows a page of a dialog as its navigation bar would
-		private static T ShowPage<T>(Form dialog, string field) where T : BasePage
-		{
-			T page = Get<T>(dialog, field);
-			dialog.GetType().GetMethod("ShowPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { page });
-			return page;
-		}
-
-		private static void Enter(BaseEdit edit, object value)
-		{
-			edit.EditValue = value;
-			foreach (Binding binding in edit.DataBindings)
-				binding.WriteValue();
-		}
-
-		// answers the next dialog of type T once it is ready: fill sets its values, then its OK button is clicked;
-		// what goes wrong on the way closes the dialog and fails the test
-		private void Answer<T>(Func<T, bool> ready, Action<T> fill) where T : DialogView
-		{
-			int ticks = 0;
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-				if ((dialog == null || !ready(dialog)) && ++ticks < 200)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				try
-				{
-					fill(dialog);
-					((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-				}
-				catch (Exception exception)
-				{
-					error = exception;
-					if (dialog != null)
-						dialog.Close();
-				}
-			};
-			timer.Start();
-		}
-
-		private Project OpenNewProject()
-		{
-			int id;
-			using (var session = new UnitOfWork())
-			{
-				var project = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
-				session.CommitChanges();
-				id = project.Id;
-			}
-			module.OpenProject(id);
-			return Context.CurrentProject;
-		}
 
 		[Fact]
 		public void NewProjectTakesTheValuesOfItsDialogAndIsSaved()

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
@@ -13,75 +11,16 @@ namespace TomShane.Velratec.Tests
 {
 	// the jobs of the calendar, challenges, chart presets, records, category colours and elevation correction,
 	// run through the main module on a fresh data file
-	public class Views2Tests : IDisposable
+	public class Views2Tests : MainWindowFixture
 	{
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "velratec-views2-" + Guid.NewGuid().ToString("N"));
-		private readonly MainModule module;
 		private readonly Project project;
 
 		public Views2Tests()
 		{
-			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
-			Context.ResetSession();
-			module = new MainModule();
-			Context.Options.AutoOpenProjects = false;
-			module.View.Show();
-			Application.DoEvents();
-
-			int id;
-			using (var session = new UnitOfWork())
-			{
-				var p = new Project(session) { Name = "Alps 2026", Created = DateTime.Now };
-				session.CommitChanges();
-				id = p.Id;
-			}
-			module.OpenProject(id);
-			project = Context.CurrentProject;
+			project = OpenNewProject();
 		}
 
-		public void Dispose()
-		{
-			if (Context.ProjectChanged)
-				Context.SaveProject();
-			if (!module.IsDisposed)
-				module.View.Close();
-			Application.DoEvents();
-
-			// the closed main module must not hear the next test's session
-			foreach (string name in new[] { "SessionChanged", "SessionSaved" })
-				typeof(Context).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		}
-
-		private static T Get<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		private static void Enter(BaseEdit edit, object value)
-		{
-			edit.EditValue = value;
-			foreach (Binding binding in edit.DataBindings)
-				binding.WriteValue();
-		}
-
-		// answers the next dialog of type T: fill sets its values, then its OK button is clicked
-		private static void Answer<T>(Action<T> fill) where T : DialogView
-		{
-			var timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-				if (dialog == null)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				fill(dialog);
-				((SimpleButton)typeof(DialogView).GetProperty("OkButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-			};
-			timer.Start();
-		}
-
-		private static DialogResult Run<T>(T dialog, Action<T> fill) where T : DialogView
+		private DialogResult Run<T>(T dialog, Action<T> fill) where T : DialogView
 		{
 			Answer(fill);
 			return dialog.ShowDialog(Context.MainModule.View);
