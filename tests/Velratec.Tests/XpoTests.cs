@@ -6,6 +6,7 @@ using DevExpress.Data.Filtering.Exceptions;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Metadata;
+using TomShane.Velratec.Model;
 using Xunit;
 
 namespace TomShane.Velratec.Tests
@@ -189,6 +190,31 @@ namespace TomShane.Velratec.Tests
 			var fresh = new UnitOfWork(uow.DataLayer);
 			Assert.Equal(new[] { "c" }, fresh.Query<XItem>().Select(x => x.Name).ToList());
 			Assert.Equal(new[] { "Ann" }, fresh.Query<XOwner>().Select(x => x.Name).ToList());
+		}
+
+		[Fact]
+		public void AboutReadsTheDatafileVersionTheDataFileHoldsAfterARestart()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "xpo-" + Guid.NewGuid() + ".xml");
+			IDataLayer saved = XpoDefault.DataLayer;
+			// a start: the data file opened, then SystemData's statics read its row as About first uses the class
+			Action start = () =>
+			{
+				Datafile.Initialize(path);
+				typeof(SystemData).TypeInitializer.Invoke(null, null);
+			};
+			try
+			{
+				start();
+				SystemData.SetDatafileVersion("2026.12.11");
+				start();
+				Assert.Equal("2026.12.11", SystemData.GetDatafileVersion());
+			}
+			finally
+			{
+				XpoDefault.DataLayer = saved;
+				File.Delete(path);
+			}
 		}
 
 		[Fact]

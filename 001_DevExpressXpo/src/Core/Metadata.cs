@@ -113,8 +113,10 @@ namespace DevExpress.Xpo.Metadata {
 				return descendants;
 			}
 		}
+		// Through a constructor taking the session, or else the parameterless one (SystemData's gives its own session).
 		public object CreateNewObject(Session session) {
-			return Activator.CreateInstance(classType, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { session }, null);
+			ConstructorInfo c = classType.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(Session) }, null);
+			return c != null ? c.Invoke(new object[] { session }) : Activator.CreateInstance(classType, true);
 		}
 		public object CreateObject(Session session) {
 			bool old = Session.IsObjectsLoading;
