@@ -127,6 +127,7 @@ namespace TomShane.Velratec
         if(view.ShowDialog(this) == DialogResult.OK)
         {
           Challenge c = (view.Item.Session as NestedUnitOfWork).GetParentObject<Challenge>(view.Item);
+          c.UpdateCurrent();
           c.TriggerObjectChanged();
           Module.Data.Add(c);
           grvData.RefreshData();
@@ -148,6 +149,7 @@ namespace TomShane.Velratec
             if(copy)
             {
               Challenge c2 = (view.Item.Session as NestedUnitOfWork).GetParentObject<Challenge>(view.Item);
+              c2.UpdateCurrent();
               c2.TriggerObjectChanged();
               Module.Data.Add(c2);
             }

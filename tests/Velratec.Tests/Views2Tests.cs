@@ -112,6 +112,52 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
+		public void ChallengeMadeWithNewShowsItsProgressAtOnce()
+		{
+			AddActivity("Morning ride", DateTime.Today.AddMinutes(1), 100, 110, 105);
+			module.View.ShowModule(typeof(ChallengesModule));
+			var challenges = (ChallengesModule)module.View.FindModule(typeof(ChallengesModule));
+
+			Answer<ChallengeItemView>(x =>
+			{
+				Enter(Get<LookUpEdit>(x, "txtType"), ChallengeType.Frequency);
+				Enter(Get<UnitsEdit>(x, "txtTarget"), 2.0);
+			});
+			Get<DevExpress.XtraBars.BarItem>(challenges.View, "bmiNew").PerformClick();
+
+			Challenge challenge = challenges.Data.Single();
+			Assert.Equal(1, challenge.Current);
+			Assert.Equal(50, challenge.Progress);
+		}
+
+		[Fact]
+		public void PresetItemsChangedInTheDialogReachTheOpenChart()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
+			module.View.RefreshView();
+			module.View.SelectedActivity = activity;
+			module.View.ShowActivityModule(typeof(ChartModule));
+			var chart = (ChartModule)module.View.FindModule(typeof(ChartModule));
+			Answer<ChartPresetView>(x =>
+			{
+				x.AddPreset().Name = "Climbs";
+				x.AddItem().Data = ChartData.Elevation;
+				x.AddItem().Data = ChartData.HeartRate;
+			});
+			chart.ShowPresets();
+
+			Answer<ChartPresetView>(x =>
+			{
+				x.Preset.Items[0].Visible = false;
+				x.Preset.Items[1].Data = ChartData.Speed;
+			});
+			Assert.True(chart.ShowPresets());
+
+			var series = chart.View.Chart.Series.Cast<DevExpress.XtraCharts.Series>();
+			Assert.Equal(ChartData.Speed, Assert.Single(series.Select(x => ((System.Collections.Generic.KeyValuePair<Activity, ChartPresetItem>)x.Tag).Value.Data)));
+		}
+
+		[Fact]
 		public void RecordTemplateIsSavedAndItsHistoryFindsTheRecords()
 		{
 			AddActivity("Short", new DateTime(2026, 5, 1, 8, 0, 0), 100, 100);

@@ -301,9 +301,14 @@ namespace DevExpress.Xpo {
 			InMemoryRow row = FindRow(ci, GetKeyValue(obj), out table);
 			if(row != null) Fill(obj, ci, table, row);
 		}
+		// forceAggregatesReload: the objects of the aggregated collections are read again from the store too.
 		public void Reload(object theObject, bool forceAggregatesReload) {
 			Reload(theObject);
-			((XPBaseObject)theObject).ResetCollections();
+			XPBaseObject obj = (XPBaseObject)theObject;
+			obj.ResetCollections();
+			if(forceAggregatesReload)
+				foreach(XPMemberInfo m in obj.ClassInfo.AssociationListProperties.Where(x => x.IsAggregated))
+					foreach(object child in (XPBaseCollection)m.GetValue(obj)) Reload(child, true);
 		}
 		InMemoryRow FindRow(XPClassInfo ci, object key, out InMemoryTable table) {
 			table = Store.GetTable(ci.TableName);
