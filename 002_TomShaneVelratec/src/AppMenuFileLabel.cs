@@ -69,12 +69,33 @@ namespace TomShane.Velratec
 			set { base.Text = value; this.ShowText(); }
 		}
 
+		private bool autoHeight;
+
 		/// <summary>
-		/// When set, the item is as high as a line of its font.
+		/// When set, the item is as high as its text, wrapped to its width (a line of its font for a short name).
 		/// </summary>
 		public bool AutoHeight
 		{
-			set { if (value) this.Height = this.Font.Height + 10; }
+			set { this.autoHeight = value; this.FitHeight(); }
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			this.FitHeight();
+		}
+
+		protected override void OnFontChanged(EventArgs e)
+		{
+			base.OnFontChanged(e);
+			this.FitHeight();
+		}
+
+		private void FitHeight()
+		{
+			int width = this.Width - this.picPin.Width;
+			if (this.autoHeight && width > 0)
+				this.Height = Math.Max(this.Font.Height, this.lblText.GetPreferredSize(new Size(width, 0)).Height) + 10;
 		}
 
 		protected override void OnForeColorChanged(EventArgs e)
@@ -86,6 +107,7 @@ namespace TomShane.Velratec
 		private void ShowText()
 		{
 			this.lblText.Text = string.IsNullOrEmpty(this.caption) ? this.Text : this.caption + " " + this.Text;
+			this.FitHeight();
 		}
 	}
 }

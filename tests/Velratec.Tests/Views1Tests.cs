@@ -106,6 +106,64 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
+		public void UpdateWithTheSettingsBelowShowsThemWholeAndReprocessesTheActivitiesWithThem()
+		{
+			Project project = OpenNewProject();
+			string file = Path.Combine(dir, "rides.gpx");
+			File.WriteAllText(file, TwoTracks);
+			Answer<ActivityImportView>(x => x.Tracks.Count == 2, x => { });
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = file });
+				view.ShowDialog(module.View);
+			}
+
+			bool whole = false;
+			Answer<ActivityUpdateView>(x =>
+			{
+				Get<RadioGroup>(x, "grpMode").SelectedIndex = 2;
+				ActivityUpdatePage page = Get<ActivityUpdatePage>(x, "fraProcessing");
+				// the page's last check box lies within the dialog's frame
+				System.Windows.Forms.Control frame = page.Parent;
+				whole = frame.ClientRectangle.Contains(frame.RectangleToClient(page.chkCalculateEnergy.RectangleToScreen(page.chkCalculateEnergy.ClientRectangle)));
+				Enter(page.trkSpeedDegree, 7);
+				Enter(page.chkCalculateEnergy, true);
+				Get<SimpleButton>(x, "btnStart").PerformClick();
+				while (Get<bool>(x, "started") || !OkButton(x).Enabled)
+					System.Windows.Forms.Application.DoEvents();
+			});
+			module.UpdateActivity(project.Activities.ToList());
+
+			Assert.True(whole);
+			Assert.All(project.Activities, x => Assert.Equal(7, x.SpeedSmoothingDegree));
+			Assert.All(project.Activities, x => Assert.True(x.CalculateEnergy));
+		}
+
+		[Fact]
+		public void HealthRecordShowsItsBmiAndBmrInItsDialogAsTheWeightIsEntered()
+		{
+			OpenNewProject();
+			var health = new HealthModule();
+			module.ShowDocument(health, false);
+			HealthRecord record = null;
+			string bmi = null;
+			object bmr = null;
+			Answer<HealthRecordView>(x =>
+			{
+				Enter(Get<UnitsEdit>(x, "txtWeight"), 72.5);
+				System.Windows.Forms.Application.DoEvents();
+				record = x.Record;
+				bmi = Get<TextEditEx>(x, "txtBmi").Text;
+				bmr = Get<UnitsEdit>(x, "txtBmr").EditValue;
+			});
+			Get<DevExpress.XtraBars.BarItem>(health.View, "bmiNew").PerformClick();
+
+			Assert.Equal(record.BodyMassIndex.ToString("0.0"), bmi);
+			Assert.True(record.BasalMetabolicRate > 0);
+			Assert.Equal(record.BasalMetabolicRate, bmr);
+		}
+
+		[Fact]
 		public void NewActivityTakesTheNameEnteredOnItsGeneralPage()
 		{
 			Project project = OpenNewProject();

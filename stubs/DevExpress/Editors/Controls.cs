@@ -23,8 +23,24 @@ namespace DevExpress.XtraEditors
 
 	public class XtraUserControl : UserControl
 	{
+		SizeF designDimensions;
+
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		/// <summary>Mono scales the control each time these are set: where the designer of a page and that of its base
+		/// both set the same ones (ActivityUpdatePage), the page is scaled once, not twice.</summary>
+		public new SizeF AutoScaleDimensions
+		{
+			get { return base.AutoScaleDimensions; }
+			set
+			{
+				if (value == designDimensions)
+					return;
+				designDimensions = value;
+				base.AutoScaleDimensions = value;
+			}
+		}
 	}
 
 	/// <summary>Shows a message box and returns the button pressed.</summary>

@@ -99,8 +99,16 @@ namespace DevExpress.XtraEditors.Controls
 		public RadioGroupItem() { }
 		public RadioGroupItem(object value, string description) { Value = value; Description = description; }
 		public object Value { get; set; }
-		public string Description { get; set; }
 		public bool Enabled { get; set; } = true;
+		internal RadioGroupItemCollection Collection;
+		string description;
+
+		/// <summary>The item's text; a change shows on the radio group at once.</summary>
+		public string Description
+		{
+			get { return description; }
+			set { description = value; Collection?.RaiseChanged(); }
+		}
 	}
 
 	public class RadioGroupItemCollection : ChangeNotifyingList<RadioGroupItem>
@@ -110,6 +118,8 @@ namespace DevExpress.XtraEditors.Controls
 			foreach (var i in items)
 				Add(i);
 		}
+
+		protected override void OnAdded(RadioGroupItem item) { item.Collection = this; }
 	}
 
 	public class CheckedListBoxItem
@@ -206,6 +216,7 @@ namespace DevExpress.Utils.Internal
 		public int IndexOf(T item) { return List.IndexOf(item); }
 
 		protected virtual void OnAdded(T item) { }
+		internal void RaiseChanged() { Changed?.Invoke(this, EventArgs.Empty); }
 		protected override void OnInsertComplete(int index, object value) { OnAdded((T)value); Changed?.Invoke(this, EventArgs.Empty); }
 		protected override void OnRemoveComplete(int index, object value) { Changed?.Invoke(this, EventArgs.Empty); }
 		protected override void OnSetComplete(int index, object oldValue, object newValue) { OnAdded((T)newValue); Changed?.Invoke(this, EventArgs.Empty); }

@@ -45,7 +45,39 @@ namespace DevExpress.XtraEditors
 			}
 			// Mono's Binding hands DBNull for an empty value, where .NET hands null: the editor keeps null (EditValue)
 			// and gives null back to the bound property
-			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) b.DataSourceNullValue = null; };
+			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) b.DataSourceNullValue = null; FollowSources(); };
+		}
+
+		readonly List<INotifyPropertyChanged> sources = new List<INotifyPropertyChanged>();
+
+		/// <summary>Mono's Binding does not follow the PropertyChanged of a bound object: the editor does, and shows the object's values
+		/// anew when it raises it (another property of the object may follow from the one changed: a health record's BMI from its weight).</summary>
+		void FollowSources()
+		{
+			sources.ForEach(x => x.PropertyChanged -= OnSourceChanged);
+			sources.Clear();
+			if (IsDisposed || Disposing)
+				return;
+			foreach (Binding b in DataBindings)
+				if (b.DataSource is INotifyPropertyChanged source && !sources.Contains(source))
+				{
+					source.PropertyChanged += OnSourceChanged;
+					sources.Add(source);
+				}
+		}
+
+		/// <summary>A focused editor takes only its own property, so that a value being entered is kept.</summary>
+		void OnSourceChanged(object sender, PropertyChangedEventArgs e)
+		{
+			foreach (Binding b in DataBindings)
+				if (b.DataSource == sender && (!ContainsFocus || b.BindingMemberInfo.BindingField == e.PropertyName))
+					b.ReadValue();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			base.Dispose(disposing);
+			FollowSources();
 		}
 
 		/// <summary>The WinForms control that shows the value.</summary>
@@ -819,6 +851,8 @@ namespace DevExpress.XtraEditors
 		{
 			Box.Text = Properties.Caption;
 			Box.Enabled = !Properties.ReadOnly;
+			if (Properties.AutoWidth)
+				Width = Box.GetPreferredSize(Size.Empty).Width;
 			base.OnPropertiesChanged();
 		}
 
@@ -994,7 +1028,18 @@ namespace DevExpress.XtraEditors
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)base.Properties; } }
 
-		protected override Control CreateInner() { return new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false }; }
+		/// <summary>The items share the height, one under another.</summary>
+		protected override Control CreateInner()
+		{
+			var panel = new Panel();
+			panel.Layout += (s, e) =>
+			{
+				int n = panel.Controls.Count;
+				for (int i = 0; i < n; i++)
+					panel.Controls[i].SetBounds(0, i * panel.Height / n, panel.Width, panel.Height / n);
+			};
+			return panel;
+		}
 
 		protected internal override void OnPropertiesChanged()
 		{
@@ -1002,7 +1047,7 @@ namespace DevExpress.XtraEditors
 			foreach (RadioGroupItem item in Properties.Items)
 			{
 				RadioGroupItem it = item;
-				var r = new RadioButton { Text = item.Description, AutoSize = true, Enabled = item.Enabled };
+				var r = new RadioButton { Text = item.Description, Enabled = item.Enabled };
 				r.CheckedChanged += (s, e) => { if (!Updating && r.Checked) CommitUserValue(it.Value); };
 				Inner.Controls.Add(r);
 			}
