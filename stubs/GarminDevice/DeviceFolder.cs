@@ -6,6 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Dynastream.Fit;
+using DateTime = System.DateTime;
 
 namespace Garmin.Device
 {
@@ -34,7 +37,7 @@ namespace Garmin.Device
 
 		/// <summary>
 		/// The activity files on the unit: their ids (paths within the folder, '/' separated) and
-		/// times (last written, to the second).
+		/// times (the activity's start, to the second: a file without one gives its last write time).
 		/// </summary>
 		public List<KeyValuePair<string, DateTime>> ListFiles()
 		{
@@ -43,11 +46,38 @@ namespace Garmin.Device
 				.OrderBy(x => x, StringComparer.Ordinal)
 				.Select(x =>
 				{
-					DateTime t = File.GetLastWriteTime(x);
+					DateTime t = GetStart(x) ?? File.GetLastWriteTime(x);
 					return new KeyValuePair<string, DateTime>(x.Substring(Path.Length).TrimStart(System.IO.Path.DirectorySeparatorChar).Replace(System.IO.Path.DirectorySeparatorChar, '/'),
 						new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second, t.Kind));
 				})
 				.ToList();
+		}
+
+		// the time of the first track point (FIT record, TCX Trackpoint, GPX trkpt)
+		static DateTime? GetStart(string file)
+		{
+			try
+			{
+				if (!file.EndsWith(".fit", StringComparison.OrdinalIgnoreCase))
+					return (DateTime?)XDocument.Load(file).Descendants().FirstOrDefault(x => (x.Name.LocalName == "time" && x.Parent.Name.LocalName == "trkpt") ||
+						(x.Name.LocalName == "Time" && x.Parent.Name.LocalName == "Trackpoint"));
+				DateTime? start = null;
+				var decode = new Decode();
+				decode.MesgEvent += (s, e) =>
+				{
+					Field time = e.mesg.fields.Find(x => x.Num == 253);
+					if (start == null && e.mesg.Num == MesgNum.Record && time != null)
+						start = new Dynastream.Fit.DateTime((uint)time.GetValue()).GetDateTime();
+				};
+				using (var stream = File.OpenRead(file))
+					if (decode.CheckIntegrity(stream))
+						decode.Read(stream);
+				return start;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
 		}
 
 		/// <summary>

@@ -80,10 +80,12 @@ namespace TomShane.Velratec.Tests
  </trkseg></trk>
 </gpx>";
 
-		// clicks OK of the next dialog of type T once it is ready
-		private void Answer<T>(Func<T, bool> ready) where T : DialogView
+		// the device dialog is ready once the stand-in is listed and chosen; its OK reads the files, whose tracks choose ticks
+		private void ImportFromDevice(Action<ActivityImportView> choose)
 		{
-			Answer(ready, x => { });
+			Answer<DeviceImportView>(x => OkButton(x).Enabled, x => { });
+			Answer<ActivityImportView>(x => x.Tracks.Count == 4, choose);
+			typeof(MainView).GetMethod("bmiActivityImportDevice_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module.View, new object[] { null, null });
 		}
 
 		[Fact]
@@ -91,10 +93,14 @@ namespace TomShane.Velratec.Tests
 		{
 			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Device");
 			Directory.CreateDirectory(Path.Combine(folder, "Activities"));
-			string file = Path.Combine(folder, "Activities", "ride.gpx");
-			File.WriteAllText(file, Ride);
-			var stamp = new DateTime(2026, 5, 1, 10, 30, 15);
-			File.SetLastWriteTime(file, stamp);
+			// four rides copied onto the device in one go: their files share one write time
+			var copied = DateTime.Now;
+			for (int i = 1; i <= 4; i++)
+			{
+				string file = Path.Combine(folder, "Activities", "ride" + i + ".gpx");
+				File.WriteAllText(file, Ride.Replace("Morning ride", "Ride " + i).Replace("T08:", "T0" + i + ":"));
+				File.SetLastWriteTime(file, copied);
+			}
 
 			try
 			{
@@ -102,18 +108,20 @@ namespace TomShane.Velratec.Tests
 				Context.Session.CommitChanges();
 				module.OpenProject(project.Id);
 
-				// the device dialog is ready once the stand-in is listed and chosen; its OK reads the files
-				Answer<DeviceImportView>(x => OkButton(x).Enabled);
-				Answer<ActivityImportView>(x => x.Tracks.Count == 1);
-				typeof(MainView).GetMethod("bmiActivityImportDevice_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module.View, new object[] { null, null });
+				ImportFromDevice(x => x.Tracks[2].Import = x.Tracks[3].Import = false);
+				List<Activity> activities = Context.CurrentProject.Activities.OrderBy(x => x.Name).ToList();
+				Assert.Equal(new[] { "Ride 1", "Ride 2" }, activities.Select(x => x.Name));
+				Assert.Equal(3, activities[0].PointCount);
+				Assert.Equal(new DateTime(2026, 5, 1, 1, 0, 0), activities[0].Date.ToUniversalTime());
+				Assert.InRange(activities[0].Distance, 100, 200);
 
-				Activity activity = Context.CurrentProject.Activities.Single();
-				Assert.Equal("Morning ride", activity.Name);
-				Assert.Equal(3, activity.PointCount);
-				Assert.Equal(new DateTime(2026, 5, 1, 8, 0, 0), activity.Date.ToUniversalTime());
-				Assert.InRange(activity.Distance, 100, 200);
-				// the device's file time is what the import is known by
-				Assert.Equal(SyncStatus.Existing, SyncObject.GetSyncStatus(true, SyncType.Activity, stamp));
+				// once the two imported are deleted, the two never imported are still new and ticked
+				activities.ForEach(module.DeleteActivity);
+				var tracks = new List<ActivityImportView.ImportTrack>();
+				ImportFromDevice(x => tracks.AddRange(x.Tracks));
+				Assert.Equal(new[] { SyncStatus.Deleted, SyncStatus.Deleted, SyncStatus.New, SyncStatus.New }, tracks.Select(x => x.Track.Status).ToArray());
+				Assert.Equal(new[] { false, false, true, true }, tracks.Select(x => x.Import));
+				Assert.Equal(new[] { "Ride 3", "Ride 4" }, Context.CurrentProject.Activities.Select(x => x.Name).OrderBy(x => x));
 			}
 			finally
 			{
