@@ -134,7 +134,7 @@ namespace DevExpress.XtraBars
 		{
 			if (strip == null)
 			{
-				strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = true };
+				strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
 				Controls.Add(strip);
 			}
 			strip.SuspendLayout();
@@ -147,6 +147,10 @@ namespace DevExpress.XtraBars
 					strip.Items.Add(new ToolStripSeparator());
 				BarItemLinkCollection.Fill(strip.Items, bar.ItemLinks, false);
 			}
+			// as in a ribbon group: Mono draws an item it moved to the overflow while the bar was narrow (hidden) at
+			// its menu place over the first one once the bar is wide again, so the items stay in the row
+			foreach (ToolStripItem item in strip.Items)
+				item.Overflow = ToolStripItemOverflow.Never;
 			strip.ResumeLayout();
 			Height = strip.PreferredSize.Height;
 		}
