@@ -78,10 +78,13 @@ namespace DevExpress.XtraBars.Alerter
 		public int Width { get; set; }
 	}
 
-	/// <summary>Shows small windows above the corner of the screen, each with a caption, text, image and the buttons.</summary>
+	/// <summary>
+	/// Shows small windows above the corner of the screen, each with a caption, text, image and the buttons;
+	/// the windows of all alert controls stack there, the newest at the bottom.
+	/// </summary>
 	public class AlertControl : Component
 	{
-		readonly List<AlertForm> shown = new List<AlertForm>();
+		static readonly List<AlertForm> shown = new List<AlertForm>();
 
 		public AlertControl()
 		{
@@ -111,18 +114,17 @@ namespace DevExpress.XtraBars.Alerter
 			var width = new AlertFormWidthEventArgs(250);
 			if (GetDesiredAlertFormWidth != null)
 				GetDesiredAlertFormWidth(this, width);
-			if (FormMaxCount > 0 && shown.Count >= FormMaxCount)
-				shown[0].Close();
+			// the oldest of this control's windows goes
+			if (FormMaxCount > 0 && shown.Count(x => x.Alerts == this) >= FormMaxCount)
+				shown.Last(x => x.Alerts == this).Close();
 			var form = new AlertForm(this, info, width.Width);
-			shown.Add(form);
 			form.FormClosed += (s, e) => { shown.Remove(form); Place(); };
-			shown.Remove(form);
 			shown.Insert(0, form);
 			Place();
 			form.Show(owner);
 		}
 
-		void Place()
+		static void Place()
 		{
 			Rectangle area = Screen.PrimaryScreen.WorkingArea;
 			int bottom = area.Bottom;
@@ -142,7 +144,7 @@ namespace DevExpress.XtraBars.Alerter
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
-				foreach (AlertForm form in shown.ToList())
+				foreach (AlertForm form in shown.Where(x => x.Alerts == this).ToList())
 					form.Close();
 			base.Dispose(disposing);
 		}
@@ -153,6 +155,7 @@ namespace DevExpress.XtraBars.Alerter
 
 			public AlertForm(AlertControl owner, AlertInfo info, int width)
 			{
+				Alerts = owner;
 				FormBorderStyle = FormBorderStyle.FixedToolWindow;
 				ShowInTaskbar = false;
 				TopMost = true;
@@ -189,6 +192,8 @@ namespace DevExpress.XtraBars.Alerter
 				timer.Tick += (s, e) => Close();
 				timer.Start();
 			}
+
+			public AlertControl Alerts { get; private set; }
 
 			protected override bool ShowWithoutActivation { get { return true; } }
 
