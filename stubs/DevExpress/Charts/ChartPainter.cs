@@ -330,6 +330,8 @@ namespace DevExpress.XtraCharts
 			}
 			if (min == max)
 			{
+				// a single value lies in the middle of the range (zero at its bottom)
+				min -= min == 0 ? 0 : 0.5;
 				max = min + 1;
 			}
 

@@ -347,5 +347,19 @@ namespace DevExpress.XtraCharts
 
 			base.InsertItem(index, item);
 		}
+
+		// the range set for the series shown no longer fits once one goes: its Y axis follows the data again
+		protected override void RemoveItem(int index)
+		{
+			XYDiagramSeriesViewBase view = this[index].View as XYDiagramSeriesViewBase;
+			XYDiagram diagram = chart.Diagram as XYDiagram;
+			AxisYBase axis = view != null ? view.AxisY ?? (diagram != null ? diagram.AxisY : null) : null;
+			if (axis != null)
+			{
+				axis.Range.Auto = true;
+			}
+
+			base.RemoveItem(index);
+		}
 	}
 }
