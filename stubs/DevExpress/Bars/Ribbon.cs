@@ -407,6 +407,7 @@ namespace DevExpress.XtraBars.Ribbon
 					var groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
 					foreach (RibbonPageGroup group in page.Value.Where(x => x.Visible))
 						groups.Controls.Add(MakeGroup(group));
+					groups.Layout += (s, e) => Fit(groups);
 					tab.Controls.Add(groups);
 					tabs.TabPages.Add(tab);
 				}
@@ -421,27 +422,98 @@ namespace DevExpress.XtraBars.Ribbon
 				mergeOwner.RequestRebuild();
 		}
 
-		/// <summary>A group: its links in a row above its caption.</summary>
+		/// <summary>A group: its links in a row above its caption, reduced while the page is too narrow for it.</summary>
 		static Control MakeGroup(RibbonPageGroup group)
 		{
-			var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
-			BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
-			// Mono's strip moves an item that does not fit into its overflow even without CanOverflow, and draws it
-			// there at its menu place once the group has widened: the group's items stay in the row.
-			foreach (ToolStripItem item in strip.Items)
-				item.Overflow = ToolStripItemOverflow.Never;
-			var caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
-			var box = new Panel { Height = GroupHeight, Width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6, Margin = new Padding(0, 0, 6, 0) };
-			box.Controls.Add(strip);
-			box.Controls.Add(caption);
-			// Captions change after the ribbon is built (localization): the group follows its strip.
-			strip.Layout += (s, e) =>
+			return new GroupPanel(group) { Height = GroupHeight, Margin = new Padding(0, 0, 6, 0) };
+		}
+
+		// the groups fit the page, as a ribbon reduces them: the last ones first, and whole again once there is room
+		void Fit(FlowLayoutPanel groups)
+		{
+			if (fitting)
+				return;
+			fitting = true;
+			try
 			{
-				int width = Math.Max(strip.PreferredSize.Width, caption.PreferredWidth) + 6;
-				if (box.Width != width)
-					box.Width = width;
-			};
-			return box;
+				var boxes = groups.Controls.OfType<GroupPanel>().ToList();
+				Func<int> width = () => boxes.Sum(x => x.Width + x.Margin.Horizontal);
+				for (int i = boxes.Count - 1; i >= 0 && width() > groups.ClientSize.Width; i--)
+					boxes[i].Reduced = true;
+				foreach (GroupPanel box in boxes.Where(x => x.Reduced))
+				{
+					if (width() - box.Width + box.FullWidth > groups.ClientSize.Width)
+						break;
+					box.Reduced = false;
+				}
+			}
+			finally
+			{
+				fitting = false;
+			}
+		}
+
+		bool fitting;
+
+		/// <summary>A group shown: its links in a row above its caption, or, reduced, one button with the group's
+		/// caption that drops its links down.</summary>
+		class GroupPanel : Panel
+		{
+			readonly ToolStrip strip = NewStrip();
+			readonly ToolStrip reducedStrip = NewStrip();
+			readonly Label caption;
+			bool reduced;
+			int fullWidth;
+
+			public GroupPanel(RibbonPageGroup group)
+			{
+				var button = new ToolStripDropDownButton(group.Text);
+				BarItemLinkCollection.Fill(button.DropDownItems, group.ItemLinks, true);
+				reducedStrip.Items.Add(button);
+				reducedStrip.Visible = false;
+				BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
+				// Mono's strip moves an item that does not fit into its overflow even without CanOverflow, and draws it
+				// there at its menu place once the group has widened: the group's items stay in the row.
+				foreach (ToolStripItem item in strip.Items.Cast<ToolStripItem>().Concat(reducedStrip.Items.Cast<ToolStripItem>()))
+					item.Overflow = ToolStripItemOverflow.Never;
+				caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
+				Controls.Add(strip);
+				Controls.Add(reducedStrip);
+				Controls.Add(caption);
+				Width = NeededWidth;
+				// Captions change after the ribbon is built (localization): the group follows its strip.
+				strip.Layout += (s, e) =>
+				{
+					if (!reduced && Width != NeededWidth)
+						Width = NeededWidth;
+				};
+			}
+
+			static ToolStrip NewStrip()
+			{
+				return new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
+			}
+
+			int NeededWidth { get { return Math.Max((reduced ? reducedStrip : strip).PreferredSize.Width, caption.PreferredWidth) + 6; } }
+
+			// the width the group takes whole
+			public int FullWidth { get { return reduced ? fullWidth : Width; } }
+
+			public bool Reduced
+			{
+				get { return reduced; }
+				set
+				{
+					if (reduced == value)
+						return;
+					if (value)
+						fullWidth = Width;
+					reduced = value;
+					strip.Visible = !value;
+					reducedStrip.Visible = value;
+					Width = value ? NeededWidth : fullWidth;
+				}
+			}
 		}
 
 		const int GroupHeight = 50;
