@@ -14,7 +14,7 @@ using Xunit;
 namespace TomShane.Velratec.Tests
 {
 	// the main window's jobs of closing, deleting, comparing, merging, stops cleanup, updating, health records,
-	// layouts and the free limit of activities, run through the main module on a fresh data file
+	// layouts, a chart's rides, alerts and the free limit of activities, run through the main module on a fresh data file
 	public class JobTests : MainWindowFixture
 	{
 		private Project project;
@@ -302,6 +302,63 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(new[] { string.Format(Global.Messages["ActivationKeeper.ActivityLimit"], 10) }, said);
 			Assert.Equal(10, Stored<Activity>(x => x.Name).Count);
 			Assert.DoesNotContain("Eleventh", Stored<Activity>(x => x.Name));
+		}
+
+		[Fact]
+		public void ChartsAxisFollowsTheRideLeftWhenTheOtherIsUnticked()
+		{
+			// rides that climb from 100 m to the given height
+			Func<string, double, Activity> ride = (name, top) =>
+			{
+				var track = new SourceTrack { Name = name, Date = new DateTime(2026, 5, 1, 8, 0, 0, DateTimeKind.Utc), Points = new List<SourceTrackPoint>() };
+				for (int i = 0; i < 60; i++)
+					track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.001 * i, Elevation = 100 + (top - 100) * i / 59 });
+				Activity activity = new TrackProcessor(Context.Session).CreateActivity(track);
+				activity.Project = project;
+				Context.Session.CommitChanges();
+				return activity;
+			};
+			Activity low = ride("Low", 150), high = ride("High", 400);
+			var chart = new ChartModule();
+			module.ShowDocument(chart, true);
+			chart.AddActivity(low);
+			chart.AddActivity(high);
+			Application.DoEvents();
+
+			// unticked in the main window's list (MainView's grvActivities_CellValueChanging), the chart is drawn anew
+			chart.RemoveActivity(high);
+			chart.View.Chart.Refresh();
+			var axis = chart.AxesY.Values.Single();
+			Assert.InRange(Convert.ToDouble(axis.Range.MaxValue), 140, 160);
+		}
+
+		[Fact]
+		public void HealthChartOfOneRecordShowsItsPointInsideTheAxis()
+		{
+			Click("bmiHomeHealth");
+			var health = (HealthModule)module.View.FindModule(typeof(HealthModule));
+			Answer<HealthRecordView>(x => Enter(Get<UnitsEdit>(x, "txtWeight"), 72.5));
+			Get<BarItem>(health.View, "bmiNew").PerformClick();
+
+			var chart = Get<DevExpress.XtraCharts.ChartControl>(health.View, "chart");
+			chart.Refresh();
+			var range = ((DevExpress.XtraCharts.XYDiagram)chart.Diagram).AxisY.Range;
+			Assert.InRange(72.5, Convert.ToDouble(range.MinValue) + 0.1, Convert.ToDouble(range.MaxValue) - 0.1);
+		}
+
+		[Fact]
+		public void RecordAndChallengeAlertsOfOneImportLieApart()
+		{
+			// what RecordTracker and Challenge show for a ride that sets two records and completes a challenge
+			module.ShowRecordAlert("Highest climb", "A new record");
+			module.ShowRecordAlert("Longest distance", "A new record");
+			module.ShowChallengeAlert("Half an hour", "Completed", new Challenge(Context.Session) { Name = "Half an hour" });
+			Application.DoEvents();
+
+			var alerts = Application.OpenForms.Cast<Form>().Where(x => x.FormBorderStyle == FormBorderStyle.FixedToolWindow && x.Visible).ToList();
+			Assert.Equal(3, alerts.Count);
+			Assert.DoesNotContain(alerts, x => alerts.Any(y => y != x && y.Bounds.IntersectsWith(x.Bounds)));
+			alerts.ForEach(x => x.Close());
 		}
 	}
 }
