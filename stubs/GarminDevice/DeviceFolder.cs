@@ -41,16 +41,23 @@ namespace Garmin.Device
 		/// </summary>
 		public List<KeyValuePair<string, DateTime>> ListFiles()
 		{
+			return Files().Select(x =>
+			{
+				DateTime t = GetStart(x) ?? File.GetLastWriteTime(x);
+				return new KeyValuePair<string, DateTime>(GetId(x), new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second, t.Kind));
+			}).ToList();
+		}
+
+		IEnumerable<string> Files()
+		{
 			return Directory.GetFiles(Path, "*", SearchOption.AllDirectories)
 				.Where(x => activityExtensions.Contains(System.IO.Path.GetExtension(x).ToLowerInvariant()))
-				.OrderBy(x => x, StringComparer.Ordinal)
-				.Select(x =>
-				{
-					DateTime t = GetStart(x) ?? File.GetLastWriteTime(x);
-					return new KeyValuePair<string, DateTime>(x.Substring(Path.Length).TrimStart(System.IO.Path.DirectorySeparatorChar).Replace(System.IO.Path.DirectorySeparatorChar, '/'),
-						new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second, t.Kind));
-				})
-				.ToList();
+				.OrderBy(x => x, StringComparer.Ordinal);
+		}
+
+		string GetId(string file)
+		{
+			return file.Substring(Path.Length).TrimStart(System.IO.Path.DirectorySeparatorChar).Replace(System.IO.Path.DirectorySeparatorChar, '/');
 		}
 
 		// the time of the first track point (FIT record, TCX Trackpoint, GPX trkpt)
@@ -85,7 +92,7 @@ namespace Garmin.Device
 		/// </summary>
 		public byte[] ReadFile(string id)
 		{
-			if (!ListFiles().Any(x => x.Key == id))
+			if (!Files().Any(x => GetId(x) == id))
 				throw new FileNotFoundException("The device has no file " + id + ".");
 			return File.ReadAllBytes(System.IO.Path.Combine(Path, id.Replace('/', System.IO.Path.DirectorySeparatorChar)));
 		}
