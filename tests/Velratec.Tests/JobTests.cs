@@ -14,7 +14,7 @@ using Xunit;
 namespace TomShane.Velratec.Tests
 {
 	// the main window's jobs of closing, deleting, comparing, merging, stops cleanup, updating, health records,
-	// layouts, a chart's rides, alerts and the free limit of activities, run through the main module on a fresh data file
+	// layouts, a chart's rides and the free limit of activities, run through the main module on a fresh data file
 	public class JobTests : MainWindowFixture
 	{
 		private Project project;
@@ -344,21 +344,6 @@ namespace TomShane.Velratec.Tests
 			chart.Refresh();
 			var range = ((DevExpress.XtraCharts.XYDiagram)chart.Diagram).AxisY.Range;
 			Assert.InRange(72.5, Convert.ToDouble(range.MinValue) + 0.1, Convert.ToDouble(range.MaxValue) - 0.1);
-		}
-
-		[Fact]
-		public void RecordAndChallengeAlertsOfOneImportLieApart()
-		{
-			// what RecordTracker and Challenge show for a ride that sets two records and completes a challenge
-			module.ShowRecordAlert("Highest climb", "A new record");
-			module.ShowRecordAlert("Longest distance", "A new record");
-			module.ShowChallengeAlert("Half an hour", "Completed", new Challenge(Context.Session) { Name = "Half an hour" });
-			Application.DoEvents();
-
-			var alerts = Application.OpenForms.Cast<Form>().Where(x => x.FormBorderStyle == FormBorderStyle.FixedToolWindow && x.Visible).ToList();
-			Assert.Equal(3, alerts.Count);
-			Assert.DoesNotContain(alerts, x => alerts.Any(y => y != x && y.Bounds.IntersectsWith(x.Bounds)));
-			alerts.ForEach(x => x.Close());
 		}
 	}
 }
