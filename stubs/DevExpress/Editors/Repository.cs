@@ -93,10 +93,14 @@ namespace DevExpress.XtraEditors.Repository
 		}
 
 		/// <summary>Makes an editor of this kind that holds these settings (used by in-place editing).</summary>
-		public virtual BaseEdit CreateEditor()
+		public virtual BaseEdit CreateEditor() { return CreateEditor(null); }
+
+		// an editor that starts with a value: given before the settings and their events, it raises no EditValueChanged
+		internal BaseEdit CreateEditor(object value)
 		{
 			EditorClassInfo info = EditorRegistrationInfo.Default.Editors[EditorTypeName];
 			BaseEdit edit = info != null ? (BaseEdit)Activator.CreateInstance(info.EditorType) : new TextEdit();
+			edit.EditValue = value;
 			edit.Properties.Assign(this);
 			return edit;
 		}

@@ -479,8 +479,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			editorHandle = handle;
 			editorColumn = column;
-			editor = (item ?? new RepositoryItemTextEdit()).CreateEditor();
-			editor.EditValue = value;
+			editor = (item ?? new RepositoryItemTextEdit()).CreateEditor(value);
 			editor.Bounds = table.GetCellDisplayRectangle(col, row, false);
 			editor.EditValueChanged += Editor_EditValueChanged;
 			editor.KeyDown += Editor_KeyDown;
@@ -491,7 +490,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Editor_EditValueChanged(object sender, EventArgs e)
 		{
-			CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(editorHandle, editorColumn, editor.EditValue));
+			// the program's own handler of the item may have closed the editor already (CloseEditor)
+			if (editor != null)
+				CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(editorHandle, editorColumn, editor.EditValue));
 		}
 
 		void Editor_KeyDown(object sender, KeyEventArgs e)
