@@ -44,6 +44,40 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
+		public void AfterAMergeThePropertiesPanelShowsTheMergedActivity()
+		{
+			OpenNewProject();
+			var rides = new List<Activity>();
+			foreach (string name in new[] { "Ride A", "Ride B" })
+			{
+				var track = new SourceTrack { Name = name, Date = new DateTime(2026, 5, rides.Count + 1, 8, 0, 0, DateTimeKind.Utc), Points = new List<SourceTrackPoint>() };
+				for (int i = 0; i < 20; i++)
+					track.Points.Add(new SourceTrackPoint { Time = track.Date.AddSeconds(10 * i), Latitude = 50, Longitude = 14 + 0.001 * i, Elevation = 300 });
+				Activity ride = new TrackProcessor(Context.Session).CreateActivity(track);
+				ride.Project = Context.CurrentProject;
+				Context.Session.CommitChanges();
+				module.View.Activities.Add(ride);
+				rides.Add(ride);
+			}
+
+			// A clicked, then B ctrl-clicked: both selected, B focused
+			GridViewEx grid = module.View.ActivityGrid;
+			grid.ClearSelection();
+			foreach (Activity ride in rides)
+			{
+				grid.FocusedRowHandle = grid.GetRowHandle(module.View.Activities.IndexOf(ride));
+				grid.SelectRow(grid.FocusedRowHandle);
+			}
+			Assert.Same(rides[1], Get<PropertyList>(module.View, "ctrlProperties").Activity);
+
+			Answer<ActivityMergeView>(x => { });
+			Get<DevExpress.XtraBars.BarButtonItem>(module.View, "bmiActivityMerge").PerformClick();
+
+			Assert.Equal(new[] { rides[0] }, module.View.Activities.Cast<Activity>());
+			Assert.Same(rides[0], Get<PropertyList>(module.View, "ctrlProperties").Activity);
+		}
+
+		[Fact]
 		public void OverviewBreakdownChartHasAPointPerCategory()
 		{
 			OpenNewProject();

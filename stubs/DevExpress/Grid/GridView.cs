@@ -196,6 +196,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (dataUpdateCount > 0)
 				return;
 			object focusedRow = GetRow(focusedHandle);
+			int previous = focusedHandle, place = shown.IndexOf(focusedHandle);
 			building = true;
 			try
 			{
@@ -210,18 +211,26 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				building = false;
 			}
-			selected.RemoveWhere(o => !indexOf.ContainsKey(o));
+			int removed = selected.RemoveWhere(o => !indexOf.ContainsKey(o));
 			int handle = focusedRow != null ? GetRowHandleOfRow(focusedRow) : NoRow;
 			if (handle == NoRow && order.Length > 0)
-				handle = shown.Where(h => h != NewRow).DefaultIfEmpty(0).First();
+			{
+				// a focused row that left the list gives the focus to the row now in its place
+				var rows = shown.Where(h => h != NewRow).DefaultIfEmpty(0).ToList();
+				handle = rows[focusedRow != null ? Math.Max(0, Math.Min(place, rows.Count - 1)) : 0];
+			}
 			UpdateTable();
 			SetFocusedRowHandle(handle, true);
+			if (previous == focusedHandle && focusedRow != null && GetRow(focusedHandle) != focusedRow)
+				FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(focusedHandle));
 			if (OptionsSelection.MultiSelect && selected.Count == 0 && focusedHandle >= 0)
 			{
 				// At first the focused row is the selection.
 				selected.Add(GetRow(focusedHandle));
-				SelectionUpdated();
+				removed++;
 			}
+			if (removed > 0)
+				SelectionUpdated();
 		}
 
 		public void BeginUpdate() { updateCount++; }
