@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -79,6 +81,34 @@ namespace TomShane.Velratec.Tests
 
 			Assert.Equal("0.40 km", distance);
 			Assert.Equal("132 bpm", heartRate);
+		}
+
+		[Fact]
+		public void ZoneValueTypedWrongThenCorrectedIsStoredByOk()
+		{
+			new Zone(Context.Session, ZoneType.Speed, 1, "Slow", 0, 10, 0) { Project = project };
+			new Zone(Context.Session, ZoneType.Speed, 2, "Fast", 10, 90, 0) { Project = project };
+			Context.Session.CommitChanges();
+			int id = 0;
+			Answer<ZonesView>(x =>
+			{
+				ZonesPage page = Get<ZonesPage>(x, "pageSpeed");
+				var view = Get<DevExpress.XtraGrid.Views.Grid.GridView>(page, "grvMain");
+				view.FocusedRowHandle = 1;
+				view.FocusedColumn = Get<DevExpress.XtraGrid.Columns.GridColumn>(page, "colLow");
+				id = ((Zone)view.GetFocusedRow()).Id;
+				view.ShowEditor();
+				// the cell's editor, typed in and closed with Enter: "abc" is refused and stays to be corrected
+				var box = Get<Control>(page, "grdMain").Controls.OfType<DataGridView>().Single().Controls.OfType<TextEdit>().Single().Controls.OfType<TextBox>().Single();
+				foreach (string text in new[] { "abc", "12" })
+				{
+					box.Text = text;
+					typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+				}
+			});
+			module.ShowZones();
+
+			Assert.Equal(Speed.Convert(12, Context.Options.SpeedUnitsEx, Units.InternalSpeed, -1), new UnitOfWork().GetObjectByKey<Zone>(id).Low, 6);
 		}
 
 		[Fact]

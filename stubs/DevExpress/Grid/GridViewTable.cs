@@ -55,6 +55,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (table == null)
 				return;
 			CloseEditor();
+			HideEditor();
 			table.CellValueNeeded -= Table_CellValueNeeded;
 			table.CellFormatting -= Table_CellFormatting;
 			table.CellPainting -= Table_CellPainting;
@@ -100,6 +101,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			Sync(() =>
 			{
 				CloseEditor();
+				HideEditor();
 				var wanted = Columns.Where(c => c.Visible && (OptionsView.ShowGroupedColumns || c.GroupIndex < 0)).OrderBy(c => c.VisibleIndex).ToList();
 				if (!wanted.SequenceEqual(table.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag)))
 				{
@@ -483,6 +485,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			editor.Bounds = table.GetCellDisplayRectangle(col, row, false);
 			editor.EditValueChanged += Editor_EditValueChanged;
 			editor.KeyDown += Editor_KeyDown;
+			// Enter and Escape close or cancel the cell's edit, not the dialog (its OK or Cancel button)
+			if (editor.Inner != null)
+				editor.Inner.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
 			editor.Leave += Editor_Leave;
 			table.Controls.Add(editor);
 			editor.Focus();
@@ -511,11 +516,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Editor_Leave(object sender, EventArgs e) { CloseEditor(); }
 
-		/// <summary>Puts the editor's value into the cell and closes the editor.</summary>
+		/// <summary>Puts the editor's value into the cell and closes the editor; one that can't take its text stays open with its error.</summary>
 		public void CloseEditor()
 		{
 			if (editor == null)
 				return;
+			if (!editor.DoValidate())
+			{
+				// the focus comes back to it once the click that took it away is done
+				table.BeginInvoke(new Action(() => editor?.Focus()));
+				return;
+			}
 			BaseEdit edit = editor;
 			int handle = editorHandle;
 			GridColumn column = editorColumn;
@@ -549,6 +560,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			edit.Leave -= Editor_Leave;
 			edit.EditValueChanged -= Editor_EditValueChanged;
 			edit.KeyDown -= Editor_KeyDown;
+			// a text it could not take is dropped with its error
+			edit.IsModified = false;
+			edit.ErrorText = "";
 			table?.Controls.Remove(edit);
 			edit.Dispose();
 			table?.Focus();
