@@ -742,7 +742,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 				item = ce.RepositoryItem;
 			}
 			string text;
-			if (item != null)
+			if (value is DateTime date && date == DateTime.MinValue && (item == null || item is RepositoryItemDateEdit))
+				text = ""; // a date editor's NullDate, the column's own or the one a date column gets, shows as empty
+			else if (item != null)
 				text = column.DisplayFormat.IsEmpty ? item.GetDisplayText(value) : item.GetDisplayText(column.DisplayFormat, value);
 			else
 				text = FormatValue(column.DisplayFormat, value);

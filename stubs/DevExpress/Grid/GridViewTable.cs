@@ -205,7 +205,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			var column = (GridColumn)table.Columns[e.ColumnIndex].Tag;
 			object value = handle >= 0 ? GetRowCellValue(handle, column) : null;
 			RepositoryItem item = handle >= 0 ? CellItem(handle, column) : null;
-			if (handle >= 0 && !IsCheck(item, value) && !(item is RepositoryItemColorEdit))
+			if (handle >= 0 && !IsCheck(item, value) && !(item is RepositoryItemColorEdit) && !(item is RepositoryItemProgressBar))
 				return;
 			bool isSelected = (e.State & DataGridViewElementStates.Selected) != 0;
 			e.Handled = true;
@@ -217,12 +217,22 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			using (var back = new SolidBrush(isSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
 				e.Graphics.FillRectangle(back, e.CellBounds);
-			// a check box for a check column, a swatch of the colour for a colour column
+			// a check box for a check column, a swatch of the colour for a colour column, a bar for a progress column
 			Rectangle cell = e.CellBounds;
 			if (IsCheck(item, value))
 			{
 				var box = new Rectangle(cell.Left + (cell.Width - 13) / 2, cell.Top + (cell.Height - 13) / 2, 13, 13);
 				ControlPaint.DrawCheckBox(e.Graphics, box, ButtonState.Flat | (IsChecked(item, value) ? ButtonState.Checked : ButtonState.Normal));
+			}
+			else if (item is RepositoryItemProgressBar bar)
+			{
+				// filled to the value's part of the bar's range; its title is that part in percent
+				double part = bar.Maximum > bar.Minimum && value != null ? Math.Max(0, Math.Min(1, (Convert.ToDouble(value) - bar.Minimum) / (bar.Maximum - bar.Minimum))) : 0;
+				var frame = Rectangle.Inflate(cell, -3, -3);
+				e.Graphics.FillRectangle(SystemBrushes.Highlight, frame.Left, frame.Top, (int)(frame.Width * part), frame.Height);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark, frame);
+				if (bar.ShowTitle)
+					TextRenderer.DrawText(e.Graphics, (int)(part * 100) + "%", e.CellStyle.Font, frame, isSelected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 			}
 			else if (value is int || value is Color)
 			{
