@@ -109,9 +109,58 @@ namespace DevExpress.XtraBars.Docking
 			{
 				dock = value;
 				if (ParentPanel == null)
+				{
 					base.Dock = value == DockingStyle.Top ? DockStyle.Top : value == DockingStyle.Bottom ? DockStyle.Bottom
 						: value == DockingStyle.Right ? DockStyle.Right : value == DockingStyle.Fill ? DockStyle.Fill : DockStyle.Left;
+					// a strip along the inner edge, which a drag moves to resize the panel
+					Padding = value == DockingStyle.Left ? new Padding(0, 0, Edge, 0) : value == DockingStyle.Right ? new Padding(Edge, 0, 0, 0)
+						: value == DockingStyle.Top ? new Padding(0, 0, 0, Edge) : value == DockingStyle.Bottom ? new Padding(0, Edge, 0, 0) : Padding.Empty;
+				}
 			}
+		}
+
+		const int Edge = 4;
+		Point dragFrom;
+		Size dragSize;
+		bool dragging;
+
+		// the panel's own surface is its inner edge: the children cover the rest
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			if (e.Button != MouseButtons.Left || Padding == Padding.Empty)
+				return;
+			dragging = true;
+			dragFrom = MousePosition;
+			dragSize = Size;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			bool across = dock == DockingStyle.Left || dock == DockingStyle.Right;
+			if (Padding != Padding.Empty)
+				Cursor = across ? Cursors.VSplit : Cursors.HSplit;
+			if (!dragging)
+				return;
+			int dx = MousePosition.X - dragFrom.X, dy = MousePosition.Y - dragFrom.Y;
+			if (across)
+				Width = Math.Max(Edge * 5, dragSize.Width + (dock == DockingStyle.Left ? dx : -dx));
+			else
+				Height = Math.Max(Edge * 5, dragSize.Height + (dock == DockingStyle.Top ? dy : -dy));
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			dragging = false;
+		}
+
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			if (!dragging)
+				Cursor = Cursors.Default;
 		}
 
 		public bool Tabbed
@@ -238,6 +287,7 @@ namespace DevExpress.XtraBars.Docking
 		void SetDockFill()
 		{
 			base.Dock = DockStyle.Fill;
+			Padding = Padding.Empty;
 		}
 
 		protected override void OnEnter(EventArgs e)
