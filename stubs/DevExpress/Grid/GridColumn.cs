@@ -80,6 +80,9 @@ namespace DevExpress.XtraGrid.Columns
 			set { width = value; View?.OnLayoutChanged(); }
 		}
 
+		// the width a user gave the column in its table, which needs no new layout
+		internal void SetWidth(int value) { width = value; }
+
 		public bool Visible
 		{
 			get { return visible; }

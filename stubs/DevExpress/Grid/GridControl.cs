@@ -170,6 +170,18 @@ namespace DevExpress.XtraGrid
 			DoubleBuffered = true;
 			// its own, so that the window making one later (for an editor's list, say) does not rebind the table and move its current row
 			BindingContext = new BindingContext();
+			VerticalScrollBar.VisibleChanged += (s, e) => RoomChanged?.Invoke(this, e);
+		}
+
+		/// <summary>The width the columns have: the client's, less the row headers and a vertical scroll bar.</summary>
+		internal int RoomWidth { get { return ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0); } }
+
+		internal event EventHandler RoomChanged;
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			RoomChanged?.Invoke(this, e);
 		}
 
 		// the view edits cells in editors of its own: the table itself edits none (Mono starts an edit on a

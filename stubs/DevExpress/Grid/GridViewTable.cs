@@ -40,13 +40,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.CellMouseClick += Table_CellMouseClick;
 			table.CellMouseDown += Table_CellMouseDown;
 			table.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
-			table.ColumnWidthChanged += Table_ColumnLayoutChanged;
+			table.ColumnWidthChanged += Table_ColumnWidthChanged;
 			table.ColumnDisplayIndexChanged += Table_ColumnLayoutChanged;
 			table.Scroll += Table_Scroll;
 			table.MouseUp += Table_MouseUp;
 			table.DoubleClick += Table_DoubleClick;
 			table.KeyDown += Table_KeyDown;
 			table.Rebound += Table_Rebound;
+			table.RoomChanged += Table_RoomChanged;
 			SetDataSource(control.DataSource);
 		}
 
@@ -65,13 +66,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.CellMouseClick -= Table_CellMouseClick;
 			table.CellMouseDown -= Table_CellMouseDown;
 			table.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
-			table.ColumnWidthChanged -= Table_ColumnLayoutChanged;
+			table.ColumnWidthChanged -= Table_ColumnWidthChanged;
 			table.ColumnDisplayIndexChanged -= Table_ColumnLayoutChanged;
 			table.Scroll -= Table_Scroll;
 			table.MouseUp -= Table_MouseUp;
 			table.DoubleClick -= Table_DoubleClick;
 			table.KeyDown -= Table_KeyDown;
 			table.Rebound -= Table_Rebound;
+			table.RoomChanged -= Table_RoomChanged;
 			table = null;
 		}
 
@@ -109,16 +111,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 					foreach (GridColumn column in wanted)
 						table.Columns.Add(new DataGridViewTextBoxColumn { Tag = column, SortMode = DataGridViewColumnSortMode.Programmatic });
 				}
-				bool autoWidth = OptionsView.ColumnAutoWidth;
 				foreach (DataGridViewColumn c in table.Columns)
 				{
 					var column = (GridColumn)c.Tag;
 					c.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : "";
-					c.AutoSizeMode = autoWidth && !column.OptionsColumn.FixedWidth ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
-					if (autoWidth)
-						c.FillWeight = Math.Max(1, column.Width);
-					if (!autoWidth || column.OptionsColumn.FixedWidth)
-						c.Width = Math.Max(5, column.Width);
+					c.Width = Math.Max(5, column.Width);
 					c.Frozen = column.Fixed == FixedStyle.Left;
 					c.Resizable = column.OptionsColumn.AllowSize && OptionsCustomization.AllowColumnResizing ? DataGridViewTriState.True : DataGridViewTriState.False;
 					c.DefaultCellStyle.Alignment = column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight : column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
@@ -149,6 +146,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				GridControl.Caption.Visible = OptionsView.ShowViewCaption;
 				GridControl.Caption.Text = ViewCaption;
 			});
+			FitColumns();
 			SyncSelectionToTable();
 			table.Invalidate();
 			GridControl.Footer.Invalidate();
@@ -350,13 +348,54 @@ namespace DevExpress.XtraGrid.Views.Grid
 			column.SortOrder = order;
 		}
 
-		void Table_ColumnLayoutChanged(object sender, DataGridViewColumnEventArgs e)
+		void Table_RoomChanged(object sender, EventArgs e) { FitColumns(); }
+
+		// With ColumnAutoWidth the columns share the table's width by their widths; one of fixed width keeps its own.
+		void FitColumns()
+		{
+			if (table == null || !OptionsView.ColumnAutoWidth || updateCount > 0)
+				return;
+			var columns = table.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
+			var flexible = columns.Where(c => !((GridColumn)c.Tag).OptionsColumn.FixedWidth).ToList();
+			int free = table.RoomWidth - columns.Except(flexible).Sum(c => c.Width);
+			double weights = flexible.Sum(c => (double)Math.Max(1, ((GridColumn)c.Tag).Width));
+			Sync(() =>
+			{
+				foreach (DataGridViewColumn c in flexible)
+				{
+					int width = c == flexible.Last() ? free : (int)(free * Math.Max(1, ((GridColumn)c.Tag).Width) / weights);
+					c.Width = Math.Max(c.MinimumWidth, width);
+					free -= width;
+					weights -= Math.Max(1, ((GridColumn)c.Tag).Width);
+				}
+			});
+			GridControl.Footer.Invalidate();
+		}
+
+		void Table_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
 		{
 			if (syncing)
 				return;
 			var column = (GridColumn)e.Column.Tag;
 			if (!OptionsView.ColumnAutoWidth)
 				column.Width = e.Column.Width;
+			else
+			{
+				// a column resized by its header's border takes its width from the flexible columns to its right, as far as they give way
+				var columns = table.Columns.Cast<DataGridViewColumn>().ToList();
+				var after = columns.Where(c => c.DisplayIndex > e.Column.DisplayIndex && c.Visible && !((GridColumn)c.Tag).OptionsColumn.FixedWidth).ToList();
+				int had = after.Sum(c => c.Width), rest = table.RoomWidth - columns.Except(after).Where(c => c.Visible).Sum(c => c.Width);
+				foreach (DataGridViewColumn c in columns)
+					((GridColumn)c.Tag).SetWidth(after.Contains(c) && had > 0 ? Math.Max(10, c.Width * rest / had) : c.Width);
+				FitColumns();
+			}
+			Table_ColumnLayoutChanged(sender, e);
+		}
+
+		void Table_ColumnLayoutChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (syncing)
+				return;
 			syncing = true;
 			try
 			{

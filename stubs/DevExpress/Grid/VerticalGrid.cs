@@ -67,7 +67,18 @@ namespace DevExpress.XtraVerticalGrid
 			table.DefaultCellStyle.SelectionForeColor = SystemColors.ControlText;
 			table.CellValueNeeded += Table_CellValueNeeded;
 			table.CellFormatting += Table_CellFormatting;
+			table.Resize += (s, e) => FitRecord();
 			Controls.Add(table);
+		}
+
+		// a property grid's one record and the row headers share its width in the parts of their widths
+		void FitRecord()
+		{
+			if (!(this is PropertyGridControl) || table.ColumnCount != 2)
+				return;
+			int room = table.ClientSize.Width - (table.Controls.OfType<VScrollBar>().Any(b => b.Visible) ? SystemInformation.VerticalScrollBarWidth : 0);
+			table.Columns[0].Width = Math.Max(5, room * rowHeaderWidth / (rowHeaderWidth + recordWidth));
+			table.Columns[1].Width = Math.Max(5, room - table.Columns[0].Width);
 		}
 
 		public VGridRows Rows { get; }
@@ -161,6 +172,7 @@ namespace DevExpress.XtraVerticalGrid
 				if (shown[i] is CategoryRow)
 					table.Rows[i].DefaultCellStyle.Font = new Font(Font, FontStyle.Bold);
 			}
+			FitRecord();
 			table.Invalidate();
 		}
 
