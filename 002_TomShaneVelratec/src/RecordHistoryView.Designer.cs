@@ -29,6 +29,7 @@ namespace TomShane.Velratec
 			this.pnlClient.Controls.Add(this.grdData);
 			this.pnlClient.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pnlClient.Name = "pnlClient";
+			this.pnlClient.Size = new System.Drawing.Size(544, 292);
 			// 
 			// btnGenerate
 			// 
