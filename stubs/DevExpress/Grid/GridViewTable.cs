@@ -573,7 +573,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (!editor.DoValidate())
 			{
 				// the focus comes back to it once the click that took it away is done
-				table.BeginInvoke(new Action(() => editor?.Focus()));
+				if (table.IsHandleCreated)
+					table.BeginInvoke(new Action(() => editor?.Focus()));
 				return;
 			}
 			BaseEdit edit = editor;
