@@ -40,13 +40,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.CellMouseClick += Table_CellMouseClick;
 			table.CellMouseDown += Table_CellMouseDown;
 			table.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
-			table.ColumnWidthChanged += Table_ColumnLayoutChanged;
+			table.ColumnWidthChanged += Table_ColumnWidthChanged;
 			table.ColumnDisplayIndexChanged += Table_ColumnLayoutChanged;
 			table.Scroll += Table_Scroll;
 			table.MouseUp += Table_MouseUp;
 			table.DoubleClick += Table_DoubleClick;
 			table.KeyDown += Table_KeyDown;
 			table.Rebound += Table_Rebound;
+			table.RoomChanged += Table_RoomChanged;
 			SetDataSource(control.DataSource);
 		}
 
@@ -55,6 +56,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (table == null)
 				return;
 			CloseEditor();
+			HideEditor();
 			table.CellValueNeeded -= Table_CellValueNeeded;
 			table.CellFormatting -= Table_CellFormatting;
 			table.CellPainting -= Table_CellPainting;
@@ -64,13 +66,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			table.CellMouseClick -= Table_CellMouseClick;
 			table.CellMouseDown -= Table_CellMouseDown;
 			table.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
-			table.ColumnWidthChanged -= Table_ColumnLayoutChanged;
+			table.ColumnWidthChanged -= Table_ColumnWidthChanged;
 			table.ColumnDisplayIndexChanged -= Table_ColumnLayoutChanged;
 			table.Scroll -= Table_Scroll;
 			table.MouseUp -= Table_MouseUp;
 			table.DoubleClick -= Table_DoubleClick;
 			table.KeyDown -= Table_KeyDown;
 			table.Rebound -= Table_Rebound;
+			table.RoomChanged -= Table_RoomChanged;
 			table = null;
 		}
 
@@ -100,6 +103,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			Sync(() =>
 			{
 				CloseEditor();
+				HideEditor();
 				var wanted = Columns.Where(c => c.Visible && (OptionsView.ShowGroupedColumns || c.GroupIndex < 0)).OrderBy(c => c.VisibleIndex).ToList();
 				if (!wanted.SequenceEqual(table.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag)))
 				{
@@ -107,16 +111,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 					foreach (GridColumn column in wanted)
 						table.Columns.Add(new DataGridViewTextBoxColumn { Tag = column, SortMode = DataGridViewColumnSortMode.Programmatic });
 				}
-				bool autoWidth = OptionsView.ColumnAutoWidth;
 				foreach (DataGridViewColumn c in table.Columns)
 				{
 					var column = (GridColumn)c.Tag;
 					c.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : "";
-					c.AutoSizeMode = autoWidth && !column.OptionsColumn.FixedWidth ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;
-					if (autoWidth)
-						c.FillWeight = Math.Max(1, column.Width);
-					if (!autoWidth || column.OptionsColumn.FixedWidth)
-						c.Width = Math.Max(5, column.Width);
+					c.Width = Math.Max(5, column.Width);
 					c.Frozen = column.Fixed == FixedStyle.Left;
 					c.Resizable = column.OptionsColumn.AllowSize && OptionsCustomization.AllowColumnResizing ? DataGridViewTriState.True : DataGridViewTriState.False;
 					c.DefaultCellStyle.Alignment = column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight : column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
@@ -147,6 +146,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				GridControl.Caption.Visible = OptionsView.ShowViewCaption;
 				GridControl.Caption.Text = ViewCaption;
 			});
+			FitColumns();
 			SyncSelectionToTable();
 			table.Invalidate();
 			GridControl.Footer.Invalidate();
@@ -203,7 +203,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			var column = (GridColumn)table.Columns[e.ColumnIndex].Tag;
 			object value = handle >= 0 ? GetRowCellValue(handle, column) : null;
 			RepositoryItem item = handle >= 0 ? CellItem(handle, column) : null;
-			if (handle >= 0 && !IsCheck(item, value) && !(item is RepositoryItemColorEdit))
+			if (handle >= 0 && !IsCheck(item, value) && !(item is RepositoryItemColorEdit) && !(item is RepositoryItemProgressBar))
 				return;
 			bool isSelected = (e.State & DataGridViewElementStates.Selected) != 0;
 			e.Handled = true;
@@ -215,12 +215,22 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			using (var back = new SolidBrush(isSelected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
 				e.Graphics.FillRectangle(back, e.CellBounds);
-			// a check box for a check column, a swatch of the colour for a colour column
+			// a check box for a check column, a swatch of the colour for a colour column, a bar for a progress column
 			Rectangle cell = e.CellBounds;
 			if (IsCheck(item, value))
 			{
 				var box = new Rectangle(cell.Left + (cell.Width - 13) / 2, cell.Top + (cell.Height - 13) / 2, 13, 13);
 				ControlPaint.DrawCheckBox(e.Graphics, box, ButtonState.Flat | (IsChecked(item, value) ? ButtonState.Checked : ButtonState.Normal));
+			}
+			else if (item is RepositoryItemProgressBar bar)
+			{
+				// filled to the value's part of the bar's range; its title is that part in percent
+				double part = bar.Maximum > bar.Minimum && value != null ? Math.Max(0, Math.Min(1, (Convert.ToDouble(value) - bar.Minimum) / (bar.Maximum - bar.Minimum))) : 0;
+				var frame = Rectangle.Inflate(cell, -3, -3);
+				e.Graphics.FillRectangle(SystemBrushes.Highlight, frame.Left, frame.Top, (int)(frame.Width * part), frame.Height);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark, frame);
+				if (bar.ShowTitle)
+					TextRenderer.DrawText(e.Graphics, (int)(part * 100) + "%", e.CellStyle.Font, frame, isSelected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 			}
 			else if (value is int || value is Color)
 			{
@@ -338,13 +348,54 @@ namespace DevExpress.XtraGrid.Views.Grid
 			column.SortOrder = order;
 		}
 
-		void Table_ColumnLayoutChanged(object sender, DataGridViewColumnEventArgs e)
+		void Table_RoomChanged(object sender, EventArgs e) { FitColumns(); }
+
+		// With ColumnAutoWidth the columns share the table's width by their widths; one of fixed width keeps its own.
+		void FitColumns()
+		{
+			if (table == null || !OptionsView.ColumnAutoWidth || updateCount > 0)
+				return;
+			var columns = table.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
+			var flexible = columns.Where(c => !((GridColumn)c.Tag).OptionsColumn.FixedWidth).ToList();
+			int free = table.RoomWidth - columns.Except(flexible).Sum(c => c.Width);
+			double weights = flexible.Sum(c => (double)Math.Max(1, ((GridColumn)c.Tag).Width));
+			Sync(() =>
+			{
+				foreach (DataGridViewColumn c in flexible)
+				{
+					int width = c == flexible.Last() ? free : (int)(free * Math.Max(1, ((GridColumn)c.Tag).Width) / weights);
+					c.Width = Math.Max(c.MinimumWidth, width);
+					free -= width;
+					weights -= Math.Max(1, ((GridColumn)c.Tag).Width);
+				}
+			});
+			GridControl.Footer.Invalidate();
+		}
+
+		void Table_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
 		{
 			if (syncing)
 				return;
 			var column = (GridColumn)e.Column.Tag;
 			if (!OptionsView.ColumnAutoWidth)
 				column.Width = e.Column.Width;
+			else
+			{
+				// a column resized by its header's border takes its width from the flexible columns to its right, as far as they give way
+				var columns = table.Columns.Cast<DataGridViewColumn>().ToList();
+				var after = columns.Where(c => c.DisplayIndex > e.Column.DisplayIndex && c.Visible && !((GridColumn)c.Tag).OptionsColumn.FixedWidth).ToList();
+				int had = after.Sum(c => c.Width), rest = table.RoomWidth - columns.Except(after).Where(c => c.Visible).Sum(c => c.Width);
+				foreach (DataGridViewColumn c in columns)
+					((GridColumn)c.Tag).SetWidth(after.Contains(c) && had > 0 ? Math.Max(10, c.Width * rest / had) : c.Width);
+				FitColumns();
+			}
+			Table_ColumnLayoutChanged(sender, e);
+		}
+
+		void Table_ColumnLayoutChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (syncing)
+				return;
 			syncing = true;
 			try
 			{
@@ -479,11 +530,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			editorHandle = handle;
 			editorColumn = column;
-			editor = (item ?? new RepositoryItemTextEdit()).CreateEditor();
-			editor.EditValue = value;
+			editor = (item ?? new RepositoryItemTextEdit()).CreateEditor(value);
 			editor.Bounds = table.GetCellDisplayRectangle(col, row, false);
 			editor.EditValueChanged += Editor_EditValueChanged;
 			editor.KeyDown += Editor_KeyDown;
+			// Enter and Escape close or cancel the cell's edit, not the dialog (its OK or Cancel button)
+			if (editor.Inner != null)
+				editor.Inner.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
 			editor.Leave += Editor_Leave;
 			table.Controls.Add(editor);
 			editor.Focus();
@@ -491,7 +544,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Editor_EditValueChanged(object sender, EventArgs e)
 		{
-			CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(editorHandle, editorColumn, editor.EditValue));
+			// the program's own handler of the item may have closed the editor already (CloseEditor)
+			if (editor != null)
+				CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(editorHandle, editorColumn, editor.EditValue));
 		}
 
 		void Editor_KeyDown(object sender, KeyEventArgs e)
@@ -510,11 +565,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Editor_Leave(object sender, EventArgs e) { CloseEditor(); }
 
-		/// <summary>Puts the editor's value into the cell and closes the editor.</summary>
+		/// <summary>Puts the editor's value into the cell and closes the editor; one that can't take its text stays open with its error.</summary>
 		public void CloseEditor()
 		{
 			if (editor == null)
 				return;
+			if (!editor.DoValidate())
+			{
+				// the focus comes back to it once the click that took it away is done
+				if (table.IsHandleCreated)
+					table.BeginInvoke(new Action(() => editor?.Focus()));
+				return;
+			}
 			BaseEdit edit = editor;
 			int handle = editorHandle;
 			GridColumn column = editorColumn;
@@ -548,6 +610,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			edit.Leave -= Editor_Leave;
 			edit.EditValueChanged -= Editor_EditValueChanged;
 			edit.KeyDown -= Editor_KeyDown;
+			// a text it could not take is dropped with its error
+			edit.IsModified = false;
+			edit.ErrorText = "";
 			table?.Controls.Remove(edit);
 			edit.Dispose();
 			table?.Focus();
