@@ -989,6 +989,15 @@ namespace DevExpress.XtraEditors
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemColorEdit Properties { get { return (RepositoryItemColorEdit)base.Properties; } }
 
+		/// <summary>A designer's Combo button stands for the default one: the arrow is shown once (the activity list's Color cell).</summary>
+		protected override bool IsBuiltIn(EditorButton b)
+		{
+			foreach (EditorButton x in Properties.Buttons)
+				if (x.Kind == ButtonPredefines.Combo)
+					return b.Kind == ButtonPredefines.Combo && x != b;
+			return false;
+		}
+
 		protected internal override void RefreshDisplay()
 		{
 			base.RefreshDisplay();
