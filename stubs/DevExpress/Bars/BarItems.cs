@@ -614,6 +614,14 @@ namespace DevExpress.XtraBars
 				items.Add(link.ToolItem);
 			}
 		}
+
+		/// <summary>Mono's strip moves an item that does not fit into its overflow even without CanOverflow, and draws it
+		/// there at its menu place once the strip has widened: the items of a bar or a ribbon group stay in the row.</summary>
+		internal static void KeepInRow(ToolStrip strip)
+		{
+			foreach (ToolStripItem item in strip.Items)
+				item.Overflow = ToolStripItemOverflow.Never;
+		}
 	}
 
 	/// <summary>The items of a BarManager (or of a ribbon's manager).</summary>

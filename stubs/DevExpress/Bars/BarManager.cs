@@ -147,10 +147,8 @@ namespace DevExpress.XtraBars
 					strip.Items.Add(new ToolStripSeparator());
 				BarItemLinkCollection.Fill(strip.Items, bar.ItemLinks, false);
 			}
-			// as in a ribbon group: Mono draws an item it moved to the overflow while the bar was narrow (hidden) at
-			// its menu place over the first one once the bar is wide again, so the items stay in the row
-			foreach (ToolStripItem item in strip.Items)
-				item.Overflow = ToolStripItemOverflow.Never;
+			// items moved to the overflow while the bar was narrow (hidden) were drawn over the first one once it was wide again
+			BarItemLinkCollection.KeepInRow(strip);
 			strip.ResumeLayout();
 			Height = strip.PreferredSize.Height;
 		}

@@ -472,10 +472,8 @@ namespace DevExpress.XtraBars.Ribbon
 				reducedStrip.Items.Add(button);
 				reducedStrip.Visible = false;
 				BarItemLinkCollection.Fill(strip.Items, group.ItemLinks, false);
-				// Mono's strip moves an item that does not fit into its overflow even without CanOverflow, and draws it
-				// there at its menu place once the group has widened: the group's items stay in the row.
-				foreach (ToolStripItem item in strip.Items.Cast<ToolStripItem>().Concat(reducedStrip.Items.Cast<ToolStripItem>()))
-					item.Overflow = ToolStripItemOverflow.Never;
+				BarItemLinkCollection.KeepInRow(strip);
+				BarItemLinkCollection.KeepInRow(reducedStrip);
 				caption = new Label { Text = group.Text, Dock = DockStyle.Bottom, Height = 15, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
 				Controls.Add(strip);
 				Controls.Add(reducedStrip);
