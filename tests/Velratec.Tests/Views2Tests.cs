@@ -91,14 +91,20 @@ namespace TomShane.Velratec.Tests
 			}
 		}
 
+		// the chart of the activity selected in the main window's list
+		private ChartModule ShowChart(Activity activity)
+		{
+			module.View.RefreshView();
+			module.View.SelectedActivity = activity;
+			module.View.ShowActivityModule(typeof(ChartModule));
+			return (ChartModule)module.View.FindModule(typeof(ChartModule));
+		}
+
 		[Fact]
 		public void ChartListsTheActivityAndTakesThePresetChosenInItsDialog()
 		{
 			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
-			module.View.RefreshView();
-			module.View.SelectedActivity = activity;
-			module.View.ShowActivityModule(typeof(ChartModule));
-			var chart = (ChartModule)module.View.FindModule(typeof(ChartModule));
+			ChartModule chart = ShowChart(activity);
 
 			Answer<ChartPresetView>(x =>
 			{
@@ -134,10 +140,7 @@ namespace TomShane.Velratec.Tests
 		public void PresetItemsChangedInTheDialogReachTheOpenChart()
 		{
 			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
-			module.View.RefreshView();
-			module.View.SelectedActivity = activity;
-			module.View.ShowActivityModule(typeof(ChartModule));
-			var chart = (ChartModule)module.View.FindModule(typeof(ChartModule));
+			ChartModule chart = ShowChart(activity);
 			Answer<ChartPresetView>(x =>
 			{
 				x.AddPreset().Name = "Climbs";
