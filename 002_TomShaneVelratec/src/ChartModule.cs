@@ -559,6 +559,7 @@ namespace TomShane.Velratec
         {
             switch (type)
             {
+                case ChartType.Line: return ViewType.Line;
                 case ChartType.Area: return ViewType.Area;
                 case ChartType.Spline: return ViewType.SplineArea;
             }
@@ -1054,11 +1055,11 @@ namespace TomShane.Velratec
 
                 if (last != next)
                 {
-                    if (!(last.View is BarSeriesView))
+                    if (last.View is AreaSeriesView)
                     {
                         ((AreaSeriesView)(last.View as AreaSeriesView)).Transparency = 255;
                     }
-                    else
+                    else if (last.View is BarSeriesView)
                     {
                         (last.View as BarSeriesView).Transparency = (byte)((1 - opacity * BarAlphaIndex) * 255);
                         (last.View as BarSeriesView).Border.Color = GetBarBorderColor(last, false);

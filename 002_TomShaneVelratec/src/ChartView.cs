@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
@@ -15,6 +17,7 @@ namespace TomShane.Velratec
     {
         Strip selectionStrip;
         double dragStart = double.NaN;
+        int cursorX = -1;
 
         public ChartView()
         {
@@ -22,6 +25,9 @@ namespace TomShane.Velratec
             rbcMain.DefaultCategory.Pages.Add(rbpChart);
             chtMain.MouseDown += chtMain_MouseDown;
             chtMain.MouseMove += chtMain_MouseMove;
+            chtMain.MouseLeave += chtMain_MouseLeave;
+            chtMain.Paint += chtMain_Paint;
+            chtMain.CustomDrawAxisLabel += chtMain_CustomDrawAxisLabel;
         }
 
         protected override void Dispose(bool disposing)
@@ -53,6 +59,51 @@ namespace TomShane.Velratec
             rbpChart.Text = Strings["RibbonPage.Chart"];
             rbgChart.Text = Strings["RibbonGroup.Chart"];
             bmiPresets.Caption = Strings["Button.Presets"];
+            rbgStyle.Text = Strings["RibbonGroup.Style"];
+            rbgView.Text = Strings["RibbonGroup.View"];
+            rbgZones.Text = Strings["RibbonGroup.Zones"];
+            bmiDetail.Caption = Strings["Edit.Detail", ":"];
+            bmiLine.Caption = Strings["Edit.Line", ":"];
+            bmiOpacity.Caption = Strings["Edit.Opacity", ":"];
+            bmiZones.Caption = Strings["Edit.Zones", ":"];
+            bmiFocused.Caption = Strings["Edit.Focused", ":"];
+            bmiSplits.Caption = Strings["Check.Splits"];
+            bmiGrid.Caption = Strings["Check.Grid"];
+            bmiTicks.Caption = Strings["Check.Ticks"];
+            bmiPoints.Caption = Strings["Check.Points"];
+            bmiUnits.Caption = Strings["Check.Units"];
+            bmiCursor.Caption = Strings["Check.Cursor"];
+            bmiGrayFill.Caption = Strings["Check.GrayFill"];
+            bmiRemoveStops.Caption = Strings["Check.RemoveStops"];
+            bmiAdjustRanges.Caption = Strings["Check.AdjustRanges"];
+            bmiZoomSelection.Caption = Strings["Button.ZoomSelection"];
+            bmiResetZoom.Caption = Strings["Button.ResetZoom"];
+        }
+
+        protected override void OnSetupEditors()
+        {
+            base.OnSetupEditors();
+
+            List<Lookup> styles = new List<Lookup>();
+            for (double d = 1.0; d <= 10; d++)
+                styles.Add(new Lookup(Math.Round(d / 10, 1), ((int)Math.Ceiling(d * 10)).ToString() + "%"));
+            styles.Insert(2, new Lookup(0.25, "25%"));
+            styles.Insert(8, new Lookup(0.75, "75%"));
+            repOpacity.DataSource = styles;
+            Helpers.SetupLookupEdit(ref repOpacity, bmiOpacity.Width);
+
+            List<Lookup> lines = new List<Lookup>();
+            for (int i = 1; i <= 10; i++)
+                lines.Add(new Lookup(i, i.ToString() + " px"));
+            repLine.DataSource = lines;
+            Helpers.SetupLookupEdit(ref repLine, bmiLine.Width);
+
+            string[] details = { "Full", "Highest", "High", "Medium", "Low", "Lowest" };
+            repDetail.DataSource = details.Select((x, i) => new Lookup(i, Strings["MenuItem.Detail" + x])).ToList();
+            Helpers.SetupLookupEdit(ref repDetail, bmiDetail.Width);
+
+            repZones.DataSource = Enum.GetValues(typeof(ChartZones)).Cast<ChartZones>().Select(x => new Lookup((int)x, Strings["MenuItem.Zones" + x])).ToList();
+            Helpers.SetupLookupEdit(ref repZones, bmiZones.Width);
         }
 
         /// <summary>
@@ -69,7 +120,22 @@ namespace TomShane.Velratec
                 preset.Items.Add(new ChartPresetItem(Module.Session) { Data = ChartData.Elevation });
                 Module.Session.CommitChanges();
             }
+            Module.PresetChanged += Module_PresetChanged;
             Module.Preset = preset;
+
+            bmiDetail.EditValue = Context.Options["ChartView.Detail", true].ToInt(Module.Detail);
+            bmiLine.EditValue = Context.Options["ChartView.LineWeight", true].ToInt(Module.LineWeight);
+            bmiOpacity.EditValue = Context.Options["ChartView.ChartOpacity", true].ToDouble(Module.ChartOpacity);
+            bmiZones.EditValue = Context.Options["ChartView.ZonesVisible", true].ToInt((int)Module.ZonesVisible);
+            bmiSplits.Down = Context.Options["ChartView.SplitsVisible", true].ToBool(Module.SplitsVisible);
+            bmiGrid.Down = Context.Options["ChartView.GridVisible", true].ToBool(Module.GridVisible);
+            bmiTicks.Down = Context.Options["ChartView.TicksVisible", true].ToBool(Module.TicksVisible);
+            bmiPoints.Down = Context.Options["ChartView.PointsVisible", true].ToBool(Module.PointsVisible);
+            bmiUnits.Down = Context.Options["ChartView.UnitsVisible", true].ToBool(Module.UnitsVisible);
+            bmiCursor.Down = Context.Options["ChartView.CursorVisible", true].ToBool(Module.CursorVisible);
+            bmiGrayFill.Down = Context.Options["ChartView.GrayFill", true].ToBool(Module.GrayFill);
+            bmiRemoveStops.Down = Context.Options["ChartView.RemoveStops", true].ToBool(Module.RemoveStops);
+            bmiAdjustRanges.Down = Context.Options["ChartView.AdjustRanges", true].ToBool(Module.AdjustRanges);
         }
 
         protected override void OnSaveOptions()
@@ -78,8 +144,21 @@ namespace TomShane.Velratec
             if (Module != null && Module.Preset != null)
             {
                 Context.Options["ChartView.Preset", true].Value = Module.Preset.Id;
-                Context.Options.SaveChanges();
             }
+            Context.Options["ChartView.Detail", true].Value = bmiDetail.EditValue;
+            Context.Options["ChartView.LineWeight", true].Value = bmiLine.EditValue;
+            Context.Options["ChartView.ChartOpacity", true].Value = bmiOpacity.EditValue;
+            Context.Options["ChartView.ZonesVisible", true].Value = bmiZones.EditValue;
+            Context.Options["ChartView.SplitsVisible", true].Value = bmiSplits.Down;
+            Context.Options["ChartView.GridVisible", true].Value = bmiGrid.Down;
+            Context.Options["ChartView.TicksVisible", true].Value = bmiTicks.Down;
+            Context.Options["ChartView.PointsVisible", true].Value = bmiPoints.Down;
+            Context.Options["ChartView.UnitsVisible", true].Value = bmiUnits.Down;
+            Context.Options["ChartView.CursorVisible", true].Value = bmiCursor.Down;
+            Context.Options["ChartView.GrayFill", true].Value = bmiGrayFill.Down;
+            Context.Options["ChartView.RemoveStops", true].Value = bmiRemoveStops.Down;
+            Context.Options["ChartView.AdjustRanges", true].Value = bmiAdjustRanges.Down;
+            Context.Options.SaveChanges();
         }
 
         /// <summary>
@@ -106,9 +185,8 @@ namespace TomShane.Velratec
             if (selection == null || selection.Start == null || selection.End == null || Module.Preset == null)
                 return;
 
-            bool distance = Module.Preset.Argument == ChartArgument.Distance;
-            double start = distance ? selection.Start.Distance : selection.Start.ElapsedTime.TotalSeconds;
-            double end = distance ? selection.End.Distance : selection.End.ElapsedTime.TotalSeconds;
+            double start = ArgumentOf(selection.Start);
+            double end = ArgumentOf(selection.End);
             selectionStrip = new Strip("Selection", System.Math.Min(start, end), System.Math.Max(start, end));
             selectionStrip.Color = ChartModule.SelectionColor;
             diagram.AxisX.Strips.Add(selectionStrip);
@@ -127,6 +205,8 @@ namespace TomShane.Velratec
         private void chtMain_MouseMove(object sender, MouseEventArgs e)
         {
             XYDiagram diagram = chtMain.Diagram as XYDiagram;
+            cursorX = diagram != null && !diagram.PointToDiagram(e.Location).IsEmpty ? e.X : -1;
+            chtMain.Invalidate();
             if (e.Button != MouseButtons.Left || double.IsNaN(dragStart) || diagram == null || Module.CurrentActivity == null || Module.Preset == null)
                 return;
             DiagramCoordinates end = diagram.PointToDiagram(e.Location);
@@ -134,16 +214,161 @@ namespace TomShane.Velratec
                 Module.Selection = new TrackSelection(Module, Module.CurrentActivity, PointAt(dragStart), PointAt(end.NumericalArgument));
         }
 
-        // the track point nearest an argument of the chart, as DrawSelection places points
+        // the track point nearest an argument of the chart
         private TrackPoint PointAt(double argument)
         {
-            bool distance = Module.Preset.Argument == ChartArgument.Distance;
-            return Module.CurrentActivity.TrackPoints.OrderBy(x => Math.Abs((distance ? x.Distance : x.ElapsedTime.TotalSeconds) - argument)).First();
+            return Module.CurrentActivity.TrackPoints.OrderBy(x => Math.Abs(ArgumentOf(x) - argument)).First();
+        }
+
+        // a track point's place on the chart's argument axis
+        private double ArgumentOf(TrackPoint point)
+        {
+            return Module.Preset.Argument == ChartArgument.Distance ? point.Distance : point.ElapsedTime.TotalSeconds;
         }
 
         private void bmiPresets_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             Module.ShowPresets();
+        }
+
+        // the focused item is chosen from the visible items of the chart's preset, the first one to start with
+        private void Module_PresetChanged(object sender, EventArgs e)
+        {
+            List<Lookup> items = Module.Preset == null ? new List<Lookup>() :
+                Module.Preset.Items.Where(x => x.Visible).Select(x => new Lookup(x, Global.Enums["ChartData." + x.Data])).ToList();
+            repFocused.DataSource = items;
+            Helpers.SetupLookupEdit(ref repFocused, bmiFocused.Width);
+            bmiFocused.EditValue = items.Select(x => x.Key).FirstOrDefault(x => x == Module.FocusedItem) ?? items.Select(x => x.Key).FirstOrDefault();
+        }
+
+        private void bmiFocused_EditValueChanged(object sender, EventArgs e)
+        {
+            Module.FocusedItem = bmiFocused.EditValue as ChartPresetItem;
+            Module.SetupZones();
+        }
+
+        private void bmiZones_EditValueChanged(object sender, EventArgs e)
+        {
+            if (bmiZones.EditValue != null)
+                Module.ZonesVisible = (ChartZones)(int)bmiZones.EditValue;
+        }
+
+        private void bmiDetail_EditValueChanged(object sender, EventArgs e)
+        {
+            if (bmiDetail.EditValue != null)
+                Module.Detail = (int)bmiDetail.EditValue;
+        }
+
+        private void bmiLine_EditValueChanged(object sender, EventArgs e)
+        {
+            if (bmiLine.EditValue != null)
+                Module.LineWeight = (int)bmiLine.EditValue;
+        }
+
+        private void bmiOpacity_EditValueChanged(object sender, EventArgs e)
+        {
+            if (bmiOpacity.EditValue != null)
+                Module.ChartOpacity = (double)bmiOpacity.EditValue;
+        }
+
+        private void bmiSplits_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.SplitsVisible = bmiSplits.Down;
+        }
+
+        private void bmiGrid_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.GridVisible = bmiGrid.Down;
+        }
+
+        private void bmiTicks_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.TicksVisible = bmiTicks.Down;
+        }
+
+        private void bmiPoints_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.PointsVisible = bmiPoints.Down;
+        }
+
+        private void bmiUnits_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.UnitsVisible = bmiUnits.Down;
+        }
+
+        private void bmiCursor_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.CursorVisible = bmiCursor.Down;
+            chtMain.Invalidate();
+        }
+
+        private void bmiGrayFill_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.GrayFill = bmiGrayFill.Down;
+        }
+
+        private void bmiRemoveStops_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.RemoveStops = bmiRemoveStops.Down;
+        }
+
+        private void bmiAdjustRanges_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.AdjustRanges = bmiAdjustRanges.Down;
+        }
+
+        private void bmiZoomSelection_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            TrackSelection selection = Module.Selection;
+            if (selection != null && selection.Start != null && selection.End != null && Module.Preset != null)
+                Module.ZoomToSelection(ArgumentOf(selection.Start), ArgumentOf(selection.End));
+        }
+
+        private void bmiResetZoom_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Module.ResetZoom();
+        }
+
+        // the cursor: a line at the mouse over the diagram
+        private void chtMain_Paint(object sender, PaintEventArgs e)
+        {
+            if (Module != null && Module.CursorVisible && cursorX >= 0)
+                using (Pen pen = new Pen(ChartModule.CursorColor, ChartModule.CursorWidth))
+                    e.Graphics.DrawLine(pen, cursorX, 0, cursorX, chtMain.Height);
+        }
+
+        private void chtMain_MouseLeave(object sender, EventArgs e)
+        {
+            cursorX = -1;
+            chtMain.Invalidate();
+        }
+
+        // with units shown, a value axis' labels end with the unit of its item's data, the argument axis' with metres
+        private void chtMain_CustomDrawAxisLabel(object sender, CustomDrawAxisLabelEventArgs e)
+        {
+            if (Module == null || !Module.UnitsVisible || Module.Preset == null || e.Item.Axis.CustomLabels.Count > 0)
+                return;
+            ChartPresetItem item = Module.AxesY.FirstOrDefault(x => x.Value == e.Item.Axis).Key;
+            Enum units = item == null ? (Module.Preset.Argument == ChartArgument.Distance ? Units.InternalDistance : (Enum)null) : UnitsOf(item.Data);
+            if (units != null)
+                e.Item.Text += " " + Units.ToString(units);
+        }
+
+        private static Enum UnitsOf(ChartData data)
+        {
+            switch (data)
+            {
+                case ChartData.Elevation:
+                case ChartData.RawElevation: return Units.InternalElevation;
+                case ChartData.Distance: return Units.InternalDistance;
+                case ChartData.Speed: return Units.InternalSpeed;
+                case ChartData.Gradient: return Units.InternalGradient;
+                case ChartData.HeartRate: return Units.InternalHeartRate;
+                case ChartData.Cadence: return Units.InternalCadence;
+                case ChartData.Power: return Units.InternalPower;
+                case ChartData.Temperature: return Units.InternalTemperature;
+            }
+            return null;
         }
     }
 }

@@ -221,8 +221,9 @@ namespace DevExpress.XtraCharts
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			base.OnPaint(e);
+			// the Paint event's handlers draw over the chart (a view's cursor line)
 			new ChartPainter(this, e.Graphics).Draw();
+			base.OnPaint(e);
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)

@@ -618,15 +618,22 @@ namespace DevExpress.XtraCharts
 				polygon.Insert(0, new PointF(positions[0].X, baseline));
 				polygon.Add(new PointF(positions[positions.Length - 1].X, baseline));
 
+				// a spline's curve through the points (its tension 0-100 % as GDI+'s 0-1), else straight segments
+				float tension = view is SplineAreaSeriesView ? ((SplineAreaSeriesView)view).LineTensionPercent / 100f : 0;
+				using (GraphicsPath path = new GraphicsPath())
 				using (Brush brush = new SolidBrush(Color.FromArgb(255 - view.Transparency, color)))
 				{
-					g.FillPolygon(brush, polygon.ToArray());
+					path.AddLine(polygon[0], positions[0]);
+					if (positions.Length > 1)
+						path.AddCurve(positions, tension);
+					path.AddLine(positions[positions.Length - 1], polygon[polygon.Count - 1]);
+					g.FillPath(brush, path);
 				}
 				if (positions.Length > 1)
 				{
 					using (Pen pen = new Pen(view.Border.Color.IsEmpty ? color : view.Border.Color, view.Border.Thickness))
 					{
-						g.DrawLines(pen, positions);
+						g.DrawCurve(pen, positions, tension);
 					}
 				}
 				if (view.MarkerVisibility == DefaultBoolean.True)

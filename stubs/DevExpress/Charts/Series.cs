@@ -7,7 +7,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraCharts
 {
-	public enum ViewType { Bar, Area, SplineArea }
+	public enum ViewType { Bar, Line, Area, SplineArea }
 	public enum MarkerKind { Square, Circle }
 	public enum ResolveOverlappingMode { Default, JustifyAroundPoint }
 
@@ -174,7 +174,7 @@ namespace DevExpress.XtraCharts
 	{
 	}
 
-	/// <summary>Drawn as a plain area.</summary>
+	/// <summary>Drawn as an area under a curve through its points, bent by LineTensionPercent.</summary>
 	public class SplineAreaSeriesView : AreaSeriesView
 	{
 		public int LineTensionPercent { get; set; }
@@ -252,6 +252,7 @@ namespace DevExpress.XtraCharts
 		{
 			switch (viewType)
 			{
+				case ViewType.Line: View = new LineSeriesView { MarkerVisibility = DefaultBoolean.False }; break;
 				case ViewType.Area: View = new AreaSeriesView(); break;
 				case ViewType.SplineArea: View = new SplineAreaSeriesView(); break;
 				default: View = new SideBySideBarSeriesView(); break;
