@@ -512,6 +512,10 @@ namespace TomShane.Velratec
                     (areaView as SplineAreaSeriesView).LineTensionPercent = splineTension;
                 }
             }
+            else if (item.Type == ChartType.Line)
+            {
+                (series.View as LineSeriesView).MarkerVisibility = pointsVisible ? DevExpress.Utils.DefaultBoolean.True : DevExpress.Utils.DefaultBoolean.False;
+            }
             else if (item.Type == ChartType.Bars)
             {
                 SideBySideBarSeriesView barView = series.View as SideBySideBarSeriesView;

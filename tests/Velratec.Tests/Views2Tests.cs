@@ -54,6 +54,7 @@ namespace TomShane.Velratec.Tests
 
 			calendar.AllProjects = true;
 			Assert.True(module.View.AllProjects);
+			calendar.AllProjects = false; // the main window's option would outlast the test and empty the next one's list
 		}
 
 		[Fact]
@@ -214,6 +215,43 @@ namespace TomShane.Velratec.Tests
 
 			Assert.Equal(new[] { 150.0, 160.0, 155.0 }, activity.TrackPoints.Select(x => x.RawElevation));
 			Assert.Equal(160, activity.MaximumElevation, 1);
+		}
+
+		[Fact]
+		public void ChartsFocusedItemChosenOnItsRibbonHasItsZonesDrawnOnItsAxis()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
+			using (var session = new UnitOfWork())
+			{
+				new Zone(session, ZoneType.HeartRate, 1, "Threshold", 150, 170, System.Drawing.Color.Red.ToArgb()) { Project = session.GetObjectByKey<Project>(project.Id) };
+				session.CommitChanges();
+			}
+			ChartModule chart = ShowChart(activity);
+			Answer<ChartPresetView>(x =>
+			{
+				x.AddPreset().Name = "Heart";
+				x.AddItem().Data = ChartData.Elevation;
+				x.AddItem().Data = ChartData.HeartRate;
+			});
+			chart.ShowPresets();
+			ChartPresetItem heart = chart.Preset.Items.Single(x => x.Data == ChartData.HeartRate);
+
+			Get<DevExpress.XtraBars.BarEditItem>(chart.View, "bmiFocused").EditValue = heart;
+
+			DevExpress.XtraCharts.AxisYBase axis = chart.AxesY[heart];
+			Assert.Equal(150.0, Assert.Single(axis.Strips.Cast<DevExpress.XtraCharts.Strip>()).MinValue);
+			Assert.Equal(ChartModule.FocusedAxisColor, axis.Color);
+			Assert.Empty(chart.AxesY.Where(x => x.Key != heart).SelectMany(x => x.Value.Strips.Cast<DevExpress.XtraCharts.Strip>()));
+		}
+
+		[Fact]
+		public void ChartsLineItemIsDrawnAsALine()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
+			ChartModule chart = ShowChart(activity);
+
+			Assert.Equal(ChartType.Line, chart.Preset.Items.Single().Type);
+			Assert.IsType<DevExpress.XtraCharts.LineSeriesView>(Assert.Single(chart.View.Chart.Series.Cast<DevExpress.XtraCharts.Series>()).View);
 		}
 	}
 }

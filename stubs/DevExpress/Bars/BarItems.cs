@@ -437,12 +437,17 @@ namespace DevExpress.XtraBars
 								if (!syncing)
 									item.EditValue = ((BaseEdit)s).EditValue;
 							};
+							editor.Enter += (s, e) => Sync();
 							Control.Controls.Clear();
 							Control.Controls.Add(editor);
 							Control.Size = editor.Size;
 						}
 					}
 					editor = Control.Controls.Count > 0 ? Control.Controls[0] as BaseEdit : null;
+					// a look-up's list given anew to the repository item reaches its editor (when shown or entered)
+					var lookup = made as RepositoryItemLookUpEditBase;
+					if (editor != null && lookup != null && ((RepositoryItemLookUpEditBase)editor.Properties).DataSource != lookup.DataSource)
+						editor.Properties.Assign(made);
 					if (editor != null)
 						editor.EditValue = item.EditValue;
 				}

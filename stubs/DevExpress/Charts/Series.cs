@@ -252,7 +252,7 @@ namespace DevExpress.XtraCharts
 		{
 			switch (viewType)
 			{
-				case ViewType.Line: View = new LineSeriesView { MarkerVisibility = DefaultBoolean.False }; break;
+				case ViewType.Line: View = new LineSeriesView(); break;
 				case ViewType.Area: View = new AreaSeriesView(); break;
 				case ViewType.SplineArea: View = new SplineAreaSeriesView(); break;
 				default: View = new SideBySideBarSeriesView(); break;
