@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Exceptions;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Metadata;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
 using TomShane.Velratec.Model;
 using Xunit;
 
@@ -224,6 +227,44 @@ namespace TomShane.Velratec.Tests
 			Assert.Throws<CriteriaParserException>(() => CriteriaOperator.Parse("Name = ?"));
 			Assert.Throws<CriteriaParserException>(() => CriteriaOperator.Parse("(Name = 'x'"));
 			Assert.Throws<CriteriaParserException>(() => CriteriaOperator.Parse("Name is"));
+		}
+	}
+
+	// a query finds what the store holds: layouts are looked up by name in GridLayout's session, renamed in LayoutManager's
+	public class XpoLayoutTests : MainWindowFixture
+	{
+		[Fact]
+		public void LayoutRenamedFromTheLayoutMenuIsLoadedAndSavedOverByItsNewName()
+		{
+			OpenNewProject();
+			var menu = Get<BarSubItem>(module.View, "bmiHomeLayout");
+			var splits = Get<BarCheckItem>(module.View, "bmiLayoutSplits");
+			Func<string, BarButtonItem[]> items = name => menu.ItemLinks.Cast<BarItemLink>().Select(x => x.Item).OfType<BarButtonItem>().Where(x => x.Name == name || x.Caption == name).ToArray();
+			// the save and rename commands ask for the layout's name in an input box
+			Action<string, string> ask = (command, name) =>
+			{
+				Answer(x => x.GetType() == typeof(XtraForm), x =>
+				{
+					x.Controls.OfType<TextEdit>().Single().Text = name;
+					x.Controls.OfType<SimpleButton>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+				});
+				items(command)[0].PerformClick();
+			};
+
+			if (splits.Checked)
+				splits.PerformClick();
+			ask("bmiViewSaveAs", "Compact A");
+			splits.PerformClick();
+			ask("bmiViewSaveAs", "Full A");
+			items("Compact A")[0].PerformClick();
+			ask("bmiViewRename", "Compact Z");
+
+			items("Full A")[0].PerformClick();
+			Assert.True(splits.Checked);
+			items("Compact Z")[0].PerformClick();
+			Assert.False(splits.Checked);
+			ask("bmiViewSaveAs", "Compact Z");
+			Assert.Single(items("Compact Z"));
 		}
 	}
 }

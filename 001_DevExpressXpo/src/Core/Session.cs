@@ -75,8 +75,16 @@ namespace DevExpress.Xpo {
 	public delegate void ObjectsManipulationEventHandler(object sender, ObjectsManipulationEventArgs e);
 
 	// Compares persistent objects by identity, or by key when they come from different sessions.
+	// An object whose row a query read is tested by the values the row stores.
 	class SessionCriteriaEvaluator : CriteriaEvaluator {
-		public SessionCriteriaEvaluator(CriteriaOperator criteria) : base(criteria) { }
+		readonly ObjectDictionary<Func<XPMemberInfo, object>> stored;
+		public SessionCriteriaEvaluator(CriteriaOperator criteria, ObjectDictionary<Func<XPMemberInfo, object>> stored) : base(criteria) { this.stored = stored; }
+		protected override object GetPropertyValue(object target, string name) {
+			Func<XPMemberInfo, object> read = null;
+			XPBaseObject obj = target as XPBaseObject;
+			XPMemberInfo m = obj != null && stored.TryGetValue(obj, out read) ? obj.ClassInfo.FindMember(name) : null;
+			return m != null && m.IsPersistent ? read(m) : base.GetPropertyValue(target, name);
+		}
 		protected override bool ObjectsEqual(object left, object right) {
 			XPBaseObject a = left as XPBaseObject, b = right as XPBaseObject;
 			if(a == null || b == null) return Equals(left, right);
@@ -226,23 +234,29 @@ namespace DevExpress.Xpo {
 		}
 
 		// Objects of a class (and its subclasses) that fit a criteria, as this session sees them.
+		// The stored values decide, as in the store's own query; an in-transaction query sees the session's changes.
 		public ICollection GetObjects(XPClassInfo classInfo, CriteriaOperator criteria, bool inTransaction) {
-			List<object> source = GetSourceObjects(classInfo).Cast<object>().ToList();
+			ObjectDictionary<Func<XPMemberInfo, object>> stored = new ObjectDictionary<Func<XPMemberInfo, object>>();
+			List<object> source = GetSourceObjects(classInfo, stored).Cast<object>().ToList();
 			if(inTransaction) {
 				source.RemoveAll(o => objectsToDelete.Contains(o));
 				source.AddRange(newObjects.Keys.Where(o => classInfo.ClassType.IsInstanceOfType(o) && !source.Contains(o)));
+				foreach(object o in objectsToSave) stored.Remove(o);
 			}
-			SessionCriteriaEvaluator evaluator = new SessionCriteriaEvaluator(criteria);
+			SessionCriteriaEvaluator evaluator = new SessionCriteriaEvaluator(criteria, stored);
 			return source.Where(o => evaluator.Fit(o)).ToList();
 		}
-		// The persisted objects of a class, loaded into the identity map.
-		protected virtual IEnumerable<XPBaseObject> GetSourceObjects(XPClassInfo classInfo) {
+		// The persisted objects of a class, loaded into the identity map; stored gets how to read each one's row.
+		protected virtual IEnumerable<XPBaseObject> GetSourceObjects(XPClassInfo classInfo, ObjectDictionary<Func<XPMemberInfo, object>> stored) {
 			List<XPBaseObject> result = new List<XPBaseObject>();
 			foreach(XPClassInfo ci in classInfo.StoredClasses) {
 				InMemoryTable table = Store.GetTable(ci.TableName);
 				if(table == null) continue;
-				foreach(InMemoryRow row in Store.Select(new SelectStatement(ci.TableName, "N0")))
-					result.Add(GetOrLoad(ci, table, row));
+				foreach(InMemoryRow row in Store.Select(new SelectStatement(ci.TableName, "N0"))) {
+					XPBaseObject obj = GetOrLoad(ci, table, row);
+					stored[obj] = m => { InMemoryColumn column = table.GetColumn(m.MappingField); return FromStorage(m, column == null ? null : row[column]); };
+					result.Add(obj);
+				}
 			}
 			return result;
 		}
@@ -466,7 +480,7 @@ namespace DevExpress.Xpo {
 				if(!Equals(m.GetValue(to), value)) m.SetValue(to, value);
 			}
 		}
-		protected override IEnumerable<XPBaseObject> GetSourceObjects(XPClassInfo classInfo) {
+		protected override IEnumerable<XPBaseObject> GetSourceObjects(XPClassInfo classInfo, ObjectDictionary<Func<XPMemberInfo, object>> stored) {
 			return parent.GetObjects(classInfo, null, true).Cast<object>().Select(o => (XPBaseObject)GetNestedObject(o)).ToList();
 		}
 		public override object GetObjectByKey(XPClassInfo classInfo, object id) {
