@@ -90,6 +90,7 @@ namespace TomShane.Velratec
                         Context.Options.CopyOptions();
                         CopyZones(project); 
 
+                        View.SetupLayouts();
                         View.SetDataSource(View.Activities);
                         View.RecentItems.AddItem(project.Id);
                         View.SyncControls();

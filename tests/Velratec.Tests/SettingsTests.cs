@@ -70,9 +70,11 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
-		public void NewProjectGetsTheDefaultZonesAndTheBreakdownShowsTimePerHeartRateZone()
+		public void NewProjectGetsTheDefaultZonesAndLayoutsAndTheBreakdownShowsTimePerHeartRateZone()
 		{
 			NewProject();
+			// the Layout menu of the new project offers to save a layout
+			Assert.Contains(Get<DevExpress.XtraBars.BarSubItem>(module.View, "bmiHomeLayout").ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), x => x.Item.Name == "bmiViewSaveAs");
 			Activity activity = module.View.SelectedActivity = Import(0, x => { });
 			// the Breakdown tab of the panels clicked
 			Get<DevExpress.XtraBars.Docking.DockManager>(module.View, "dckManager").ActivePanel = Get<DevExpress.XtraBars.Docking.DockPanel>(module.View, "dckBreakdown");
