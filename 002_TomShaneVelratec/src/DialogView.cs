@@ -25,6 +25,7 @@ namespace TomShane.Velratec
 		private SimpleButton btnOk;
 		private SimpleButton btnClose;
 		private SimpleButton btnApply;
+		private SimpleButton btnCustom;
 		private CheckButton btnCustomCheck;
 
 		public DialogView()
@@ -60,6 +61,7 @@ namespace TomShane.Velratec
 				this.btnOk.Visible = (value & DialogButtons.Ok) != 0;
 				this.btnClose.Visible = (value & DialogButtons.Cancel) != 0;
 				this.btnApply.Visible = (value & DialogButtons.Apply) != 0;
+				this.btnCustom.Visible = (value & DialogButtons.CustomButton) != 0;
 				this.btnCustomCheck.Visible = (value & DialogButtons.CustomCheckButton) != 0;
 				this.LayoutButtons();
 			}
@@ -73,6 +75,11 @@ namespace TomShane.Velratec
 		protected SimpleButton CloseButton
 		{
 			get { return this.btnClose; }
+		}
+
+		protected SimpleButton CustomButton
+		{
+			get { return this.btnCustom; }
 		}
 
 		protected CheckButton CustomCheckButton
@@ -112,6 +119,7 @@ namespace TomShane.Velratec
 		}
 
 		protected virtual void OnApplyButtonClick() { }
+		protected virtual void OnCustomButtonClick() { }
 		protected virtual void OnCustomCheckButtonClick() { }
 
 		protected override void OnLoad(EventArgs e)
@@ -134,7 +142,7 @@ namespace TomShane.Velratec
 		}
 
 		/// <summary>
-		/// OK, Cancel and Apply stand right-aligned in this order; the custom check button stands on the left.
+		/// OK, Cancel and Apply stand right-aligned in this order; the custom button and the custom check button stand on the left.
 		/// </summary>
 		private void LayoutButtons()
 		{
@@ -149,7 +157,7 @@ namespace TomShane.Velratec
 				button.Location = new Point(x, 6);
 				x -= 6;
 			}
-			this.btnCustomCheck.Location = new Point(8, 6);
+			this.btnCustom.Location = this.btnCustomCheck.Location = new Point(8, 6);
 		}
 
 		private void InitializeComponent()
@@ -161,6 +169,7 @@ namespace TomShane.Velratec
 			this.btnOk = new SimpleButton();
 			this.btnClose = new SimpleButton();
 			this.btnApply = new SimpleButton();
+			this.btnCustom = new SimpleButton();
 			this.btnCustomCheck = new CheckButton();
 			this.SuspendLayout();
 
@@ -176,16 +185,17 @@ namespace TomShane.Velratec
 			this.pnlHeader.Controls.Add(this.lblCaption);
 			this.pnlHeader.Controls.Add(this.lblDescription);
 
-			this.btnOk.Size = this.btnClose.Size = this.btnApply.Size = new Size(80, 24);
+			this.btnOk.Size = this.btnClose.Size = this.btnApply.Size = this.btnCustom.Size = new Size(80, 24);
 			this.btnOk.Anchor = this.btnClose.Anchor = this.btnApply.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.btnCustomCheck.Size = new Size(160, 24);
 			this.btnOk.Click += (sender, e) => this.OnOkButtonClick();
 			this.btnClose.Click += (sender, e) => this.OnCancelButtonClick();
 			this.btnApply.Click += (sender, e) => this.OnApplyButtonClick();
+			this.btnCustom.Click += (sender, e) => this.OnCustomButtonClick();
 			this.btnCustomCheck.Click += (sender, e) => this.OnCustomCheckButtonClick();
 			this.pnlButtons.Dock = DockStyle.Bottom;
 			this.pnlButtons.Height = ButtonBarHeight;
-			this.pnlButtons.Controls.AddRange(new Control[] { this.btnOk, this.btnClose, this.btnApply, this.btnCustomCheck });
+			this.pnlButtons.Controls.AddRange(new Control[] { this.btnOk, this.btnClose, this.btnApply, this.btnCustom, this.btnCustomCheck });
 
 			this.CancelButton = this.btnClose;
 			this.Controls.Add(this.pnlButtons);

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using TomShane.Velratec.Model;
 
@@ -13,12 +14,13 @@ namespace TomShane.Velratec
 		private XPCollection<Project> projects;
 		private bool move;
 
-		// move: pick the project that the selected activities move to (the current one is not offered)
+		// move: pick the project that the selected activities move to (the current one is not offered);
+		// else a project is opened, or deleted (the current one is not offered for that)
 		public OpenProjectView(bool move)
 		{
 			InitializeComponent();
 			this.move = move;
-			Buttons = DialogButtons.Ok | DialogButtons.Cancel;
+			Buttons = DialogButtons.Ok | DialogButtons.Cancel | (move ? DialogButtons.None : DialogButtons.CustomButton);
 
 			CriteriaOperator criteria = move && Context.CurrentProject != null ? new BinaryOperator("Id", Context.CurrentProject.Id, BinaryOperatorType.NotEqual) : null;
 			projects = new XPCollection<Project>(PersistentCriteriaEvaluationBehavior.InTransaction, Context.Session, criteria, new SortProperty("Name", DevExpress.Xpo.DB.SortingDirection.Ascending));
@@ -59,6 +61,7 @@ namespace TomShane.Velratec
 			Text = move ? Strings["View.TitleMove"] : Strings["View.Title"];
 			Caption = move ? Strings["View.CaptionMove"] : Strings["View.Caption"];
 			Description = move ? Strings["View.DescriptionMove"] : Strings["View.Description"];
+			CustomButton.Text = Strings["Button.Delete"];
 			colName.Caption = Global.Fields["Project.Name"];
 			colDescription.Caption = Global.Fields["Project.Description"];
 			colCount.Caption = Global.Fields["Project.Count"];
@@ -68,12 +71,30 @@ namespace TomShane.Velratec
 		protected override void OnSetupEditors()
 		{
 			base.OnSetupEditors();
+			SyncButtons();
+		}
+
+		private void SyncButtons()
+		{
 			OkButton.Enabled = ProjectId != 0;
+			CustomButton.Enabled = ProjectId != 0 && (Context.CurrentProject == null || ProjectId != Context.CurrentProject.Id);
+		}
+
+		// the focused project goes with its activities once the user agrees; the list shows what is left
+		protected override void OnCustomButtonClick()
+		{
+			Project project = grvProjects.GetFocusedRow() as Project;
+			if (XtraMessageBox.Show(this, string.Format(Strings["Message.ConfirmDelete"], project.Name), Global.Strings["Confirmation"], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			{
+				Context.DeleteProject(project);
+				projects.Reload();
+				SyncButtons();
+			}
 		}
 
 		private void grvProjects_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
 		{
-			OkButton.Enabled = ProjectId != 0;
+			SyncButtons();
 		}
 
 		private void grvProjects_DoubleClick(object sender, EventArgs e)
