@@ -1123,7 +1123,7 @@ namespace TomShane.Velratec
 			{
 				var groups = activity.TrackPoints
 					.GroupBy(g => CalcTrainingZone(g.HeartRate, hrMax))
-					.Select(x => new { Zone = x.Key, Time = x.Sum(v => v.Duration.TotalMinutes) });
+					.Select(x => new { Zone = x.Key, Time = TimeSpan.FromTicks(x.Sum(v => v.Duration.Ticks)).TotalMinutes });
 
 				// Add each group into the result var
 				foreach (var group in groups)

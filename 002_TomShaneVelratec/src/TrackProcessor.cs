@@ -302,7 +302,7 @@ namespace TomShane.Velratec
 				// the splits' energy where the laps give it, else the whole activity's
 				double splitEnergy = activity.ActivitySplits.Sum(x => x.EnergyBurned);
 				activity.EnergyBurned = splitEnergy > 0 ? splitEnergy : (p.CalculateEnergy ? GetEnergy(points) : activity.RawEnergyBurned);
-				activity.TrainingScore = GetTrainingScore(points);
+				activity.TrainingScore = Helpers.CalcTrainingScore(activity);
 			}
 
 			if (!activity.LockSpeed)
@@ -364,13 +364,6 @@ namespace TomShane.Velratec
 		private static double GetSpeed(double distance, TimeSpan time)
 		{
 			return time.TotalSeconds > 0 ? Speed.Convert(distance / time.TotalSeconds, SpeedUnits.Ms, Units.InternalSpeed) : 0;
-		}
-
-		// minutes in motion weighted by the heart rate zone: twice its average over the time is the intensity rating
-		private static double GetTrainingScore(List<TrackPoint> points)
-		{
-			return points.Where(x => !x.Stop && x.HeartRate > 0)
-				.Sum(x => x.Duration.TotalMinutes * Units.ValueToZone(ZoneType.HeartRate, x.HeartRate));
 		}
 	}
 }
