@@ -345,5 +345,54 @@ namespace TomShane.Velratec.Tests
 			var range = ((DevExpress.XtraCharts.XYDiagram)chart.Diagram).AxisY.Range;
 			Assert.InRange(72.5, Convert.ToDouble(range.MinValue) + 0.1, Convert.ToDouble(range.MaxValue) - 0.1);
 		}
+
+		[Fact]
+		public void ProjectDeletedInTheOpenDialogGoesWithItsActivitiesOnlyOnYes()
+		{
+			AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014);
+			Assert.True(module.CloseProject());
+			var said = new List<string>();
+			int left = -1;
+			Answer(x => x is OpenProjectView, x =>
+			{
+				var delete = (SimpleButton)typeof(DialogView).GetProperty("CustomButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(x);
+				AnswerMessage(DialogResult.No);
+				delete.PerformClick();
+				AnswerMessage(DialogResult.Yes, said);
+				delete.PerformClick();
+				left = Get<XPCollection<Project>>(x, "projects").Count;
+				((OpenProjectView)x).CancelButton.PerformClick();
+			});
+			module.OpenProject();
+
+			Assert.Equal(new[] { string.Format(new Localization("OpenProjectView")["Message.ConfirmDelete"], "Alps 2026") }, said);
+			Assert.Equal(0, left);
+			Assert.Empty(Stored<Project>(x => x.Name));
+			Assert.Empty(Stored<Activity>(x => x.Name));
+		}
+
+		[Fact]
+		public void ImportedRideHasTheTrainingScoreOfItsMinutesInTheHeartRateZone()
+		{
+			// 150 bpm for 60 minutes, a point every 10 seconds
+			string gpx = Path.Combine(dir, "ride.gpx");
+			File.WriteAllText(gpx, @"<gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"" xmlns:gpxtpx=""http://www.garmin.com/xmlschemas/TrackPointExtension/v1""><trk><name>Hour</name><trkseg>"
+				+ string.Concat(Enumerable.Range(0, 361).Select(i => string.Format(System.Globalization.CultureInfo.InvariantCulture,
+					@"<trkpt lat=""50"" lon=""{0}""><time>{1:yyyy-MM-ddTHH:mm:ss}Z</time><extensions><gpxtpx:TrackPointExtension><gpxtpx:hr>150</gpxtpx:hr></gpxtpx:TrackPointExtension></extensions></trkpt>",
+					14 + 0.001 * i, new DateTime(2026, 5, 1, 8, 0, 0).AddSeconds(10 * i))))
+				+ "</trkseg></trk></gpx>");
+			Context.Options.MaximumHeartRate = 200;
+
+			Answer(x => x is ActivityImportView && ((ActivityImportView)x).Tracks.Count == 1, x => OkButton(x).PerformClick());
+			using (var view = new ActivityImportView())
+			{
+				view.FileNames.Add(new ImportFileInfo { FileName = gpx });
+				view.ShowDialog(module.View);
+			}
+
+			Activity ride = project.Activities.Single();
+			Assert.Equal(180, ride.TrainingScore, 6);
+			Assert.Equal((IntensityRating)6, ride.IntensityRating);
+		}
 	}
 }
