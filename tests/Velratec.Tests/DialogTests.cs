@@ -125,5 +125,22 @@ namespace TomShane.Velratec.Tests
 
 			Assert.Equal(preset.Id, chart.Preset.Id);
 		}
+
+		[Fact]
+		public void ChallengeEndDateFollowsItsStartAndPeriodInItsDialog()
+		{
+			var challenges = (ChallengesModule)module.View.ShowModule(typeof(ChallengesModule));
+			bool endEnabled = true;
+			Answer<ChallengeItemView>(x =>
+			{
+				Enter(Get<DateEdit>(x, "txtStartDate"), new DateTime(2026, 12, 1));
+				Enter(Get<LookUpEdit>(x, "txtPeriod"), ChallengePeriod.Year);
+				endEnabled = Get<DateEdit>(x, "txtEndDate").Enabled;
+			});
+			Get<BarItem>(challenges.View, "bmiNew").PerformClick();
+
+			Assert.Equal(new DateTime(2027, 11, 30), challenges.Data.Single().EndDate);
+			Assert.False(endEnabled);
+		}
 	}
 }

@@ -45,10 +45,25 @@ namespace DevExpress.XtraEditors
 			}
 			// Mono's Binding hands DBNull for an empty value, where .NET hands null: the editor keeps null (EditValue)
 			// and gives null back to the bound property
-			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) b.DataSourceNullValue = null; FollowSources(); };
+			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) { b.DataSourceNullValue = null; Track(b, e.Action); } FollowSources(); };
 		}
 
 		readonly List<INotifyPropertyChanged> sources = new List<INotifyPropertyChanged>();
+		readonly List<Action> unfollow = new List<Action>();
+		object written;
+
+		/// <summary>Keeps the value last read from or written to the bound object (written), to tell a value not written yet.</summary>
+		void Track(Binding b, CollectionChangeAction action)
+		{
+			if (action != CollectionChangeAction.Add || b.PropertyName != "EditValue")
+				return;
+			written = EditValue;
+			b.Format += (s, e) => written = e.Value is DBNull ? null : e.Value;
+			b.Parse += (s, e) => written = e.Value;
+		}
+
+		/// <summary>True while the editor holds a value its binding has not written yet (set by the program before EndCurrentEdit).</summary>
+		bool Unwritten(Binding b) { return b.PropertyName == "EditValue" && !Equals(EditValue, written); }
 
 		/// <summary>Mono's Binding does not follow the PropertyChanged of a bound object: the editor does, and shows the object's values
 		/// anew when it raises it (another property of the object may follow from the one changed: a health record's BMI from its weight).</summary>
@@ -56,22 +71,44 @@ namespace DevExpress.XtraEditors
 		{
 			sources.ForEach(x => x.PropertyChanged -= OnSourceChanged);
 			sources.Clear();
+			unfollow.ForEach(x => x());
+			unfollow.Clear();
 			if (IsDisposed || Disposing)
 				return;
 			foreach (Binding b in DataBindings)
+			{
 				if (b.DataSource is INotifyPropertyChanged source && !sources.Contains(source))
 				{
 					source.PropertyChanged += OnSourceChanged;
 					sources.Add(source);
 				}
+				Binding binding = b;
+				PropertyDescriptor property = TypeDescriptor.GetProperties(b.DataSource).Find(b.BindingMemberInfo.BindingField, true);
+				if (property == null)
+					continue;
+				EventHandler announce = (s, e) => Announce(binding);
+				property.AddValueChanged(b.DataSource, announce);
+				unfollow.Add(() => property.RemoveValueChanged(binding.DataSource, announce));
+			}
 		}
 
-		/// <summary>A focused editor takes only its own property, so that a value being entered is kept.</summary>
+		/// <summary>A focused editor takes only its own property, so that a value being entered is kept; an editor keeps a value not written yet.</summary>
 		void OnSourceChanged(object sender, PropertyChangedEventArgs e)
 		{
 			foreach (Binding b in DataBindings)
-				if (b.DataSource == sender && (!ContainsFocus || b.BindingMemberInfo.BindingField == e.PropertyName))
+				if (b.DataSource == sender && (!ContainsFocus || b.BindingMemberInfo.BindingField == e.PropertyName) && !Unwritten(b))
 					b.ReadValue();
+		}
+
+		/// <summary>A value written through the property's descriptor is shown by the other bindings of that property, as .NET does
+		/// (the Update dialog's value label beside its slider).</summary>
+		void Announce(Binding b)
+		{
+			if (b.BindingManagerBase == null)
+				return;
+			foreach (Binding x in b.BindingManagerBase.Bindings)
+				if (x.Control != this && x.BindingMemberInfo.BindingField == b.BindingMemberInfo.BindingField && !(x.Control is BaseEdit edit && edit.Unwritten(x)))
+					x.ReadValue();
 		}
 
 		protected override void Dispose(bool disposing)
