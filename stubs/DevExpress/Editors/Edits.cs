@@ -735,12 +735,48 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
 
 		DateTimePicker Picker { get { return (DateTimePicker)Inner; } }
+		bool typing;
 
+		/// <summary>Mono's picker, whose next part the date separator typed moves to, as in a masked date; a digit is its input, not a
+		/// dialog character (in the ribbon Mono lost the first digit of each part on that way).</summary>
+		class DatePicker : DateTimePicker
+		{
+			internal void NextPart() { OnKeyDown(new KeyEventArgs(Keys.Right)); }
+			protected override bool IsInputChar(char charCode) { return char.IsDigit(charCode) || base.IsInputChar(charCode); }
+		}
+
+		/// <summary>Typed digits are taken with the whole date (Enter, leaving the box); a day picked, Up or Down at once. The calendar in a font
+		/// whose days fit Mono's rows (see CalendarView); Mono's picker raises no change for a day it holds already (Today on an empty box):
+		/// its calendar's DateSelected takes it.</summary>
 		protected override Control CreateInner()
 		{
-			var p = new DateTimePicker { Format = DateTimePickerFormat.Short };
-			p.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(p.Value.Date); };
+			var p = new DatePicker { Format = DateTimePickerFormat.Short, CalendarFont = new Font("Arial", 8.25f) };
+			p.ValueChanged += (s, e) => { if (!Updating && !typing) Take(p.Value); };
+			p.KeyDown += (s, e) =>
+			{
+				if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+					typing = false;
+				else if (e.KeyCode == Keys.Enter)
+					DoValidate();
+				else if (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 || e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9)
+					typing = true;
+			};
+			p.KeyPress += (s, e) => { if (e.KeyChar.ToString() == System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator) p.NextPart(); };
+			p.Leave += (s, e) => DoValidate();
+			p.DropDown += (s, e) => typing = false;
+			var calendar = typeof(DateTimePicker).GetField("month_calendar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(p) as MonthCalendar;
+			if (calendar != null)
+				calendar.DateSelected += (s, e) => Take(e.Start);
 			return p;
+		}
+
+		/// <summary>Takes the date and shows it (an empty box shows nothing until then).</summary>
+		void Take(DateTime date)
+		{
+			typing = false;
+			CommitUserValue(date.Date);
+			if (Picker.Format != DateTimePickerFormat.Short)
+				RefreshDisplay();
 		}
 
 		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
@@ -763,7 +799,12 @@ namespace DevExpress.XtraEditors
 			Updating = false;
 		}
 
-		public override bool DoValidate() { return true; }
+		public override bool DoValidate()
+		{
+			if (typing)
+				Take(Picker.Value);
+			return true;
+		}
 
 		public DateTime DateTime
 		{
