@@ -119,7 +119,8 @@ namespace DevExpress.XtraBars
 
 		internal virtual void SyncToolItem(ToolStripItem tool, BarItemLink link, bool inMenu)
 		{
-			tool.Text = link.Caption;
+			// a caption's line break is a large button's second line: the one-line button reads it as a space ("All Projects")
+			tool.Text = link.Caption.Replace("\r\n", " ");
 			tool.Image = Glyph;
 			tool.Enabled = Enabled;
 			tool.Visible = Visibility != BarItemVisibility.Never && Visibility != BarItemVisibility.OnlyInCustomizing;

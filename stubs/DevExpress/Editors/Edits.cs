@@ -326,9 +326,12 @@ namespace DevExpress.XtraEditors
 			if (IsModified)
 				return;
 			Updating = true;
-			Inner.Text = editing ? Properties.GetEditText(EditValue) : Properties.GetDisplayText(EditValue);
+			Inner.Text = editing ? EditText : Properties.GetDisplayText(EditValue);
 			Updating = false;
 		}
+
+		/// <summary>The text shown for editing while the editor has the focus.</summary>
+		internal virtual string EditText { get { return Properties.GetEditText(EditValue); } }
 
 		protected internal override void RefreshDisplay()
 		{
@@ -586,6 +589,7 @@ namespace DevExpress.XtraEditors
 				if (!Updating)
 					CommitUserValue((combo.SelectedItem as LookUpRow)?.Value);
 			};
+			combo.SizeChanged += (s, e) => FitDropDown();
 			return combo;
 		}
 
@@ -599,7 +603,17 @@ namespace DevExpress.XtraEditors
 			foreach (object row in p.Rows)
 				Combo.Items.Add(new LookUpRow { Row = row, Value = RepositoryItemLookUpEditBase.GetMember(row, p.ValueMember), Text = Convert.ToString(RepositoryItemLookUpEditBase.GetMember(row, p.DisplayMember)) });
 			Updating = false;
+			FitDropDown();
 			base.OnPropertiesChanged();
+		}
+
+		/// <summary>The list drops down as wide as its widest item (Chart Presets' Data cell).</summary>
+		void FitDropDown()
+		{
+			int width = Combo.Width;
+			foreach (object item in Combo.Items)
+				width = Math.Max(width, TextRenderer.MeasureText(item.ToString(), Combo.Font).Width + SystemInformation.VerticalScrollBarWidth + 8);
+			Combo.DropDownWidth = width;
 		}
 
 		protected internal override void RefreshDisplay()
@@ -1075,6 +1089,9 @@ namespace DevExpress.XtraEditors
 					return b.Kind == ButtonPredefines.Combo && x != b;
 			return false;
 		}
+
+		/// <summary>An open editor shows the colour as it does closed, not its integer (a colour cell being edited).</summary>
+		internal override string EditText { get { return Properties.GetDisplayText(EditValue); } }
 
 		protected internal override void RefreshDisplay()
 		{
