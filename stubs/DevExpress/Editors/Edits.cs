@@ -45,10 +45,25 @@ namespace DevExpress.XtraEditors
 			}
 			// Mono's Binding hands DBNull for an empty value, where .NET hands null: the editor keeps null (EditValue)
 			// and gives null back to the bound property
-			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) b.DataSourceNullValue = null; FollowSources(); };
+			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) { b.DataSourceNullValue = null; Track(b, e.Action); } FollowSources(); };
 		}
 
 		readonly List<INotifyPropertyChanged> sources = new List<INotifyPropertyChanged>();
+		readonly List<Action> unfollow = new List<Action>();
+		object written;
+
+		/// <summary>Keeps the value last read from or written to the bound object (written), to tell a value not written yet.</summary>
+		void Track(Binding b, CollectionChangeAction action)
+		{
+			if (action != CollectionChangeAction.Add || b.PropertyName != "EditValue")
+				return;
+			written = EditValue;
+			b.Format += (s, e) => written = e.Value is DBNull ? null : e.Value;
+			b.Parse += (s, e) => written = e.Value;
+		}
+
+		/// <summary>True while the editor holds a value its binding has not written yet (set by the program before EndCurrentEdit).</summary>
+		bool Unwritten(Binding b) { return b.PropertyName == "EditValue" && !Equals(EditValue, written); }
 
 		/// <summary>Mono's Binding does not follow the PropertyChanged of a bound object: the editor does, and shows the object's values
 		/// anew when it raises it (another property of the object may follow from the one changed: a health record's BMI from its weight).</summary>
@@ -56,22 +71,44 @@ namespace DevExpress.XtraEditors
 		{
 			sources.ForEach(x => x.PropertyChanged -= OnSourceChanged);
 			sources.Clear();
+			unfollow.ForEach(x => x());
+			unfollow.Clear();
 			if (IsDisposed || Disposing)
 				return;
 			foreach (Binding b in DataBindings)
+			{
 				if (b.DataSource is INotifyPropertyChanged source && !sources.Contains(source))
 				{
 					source.PropertyChanged += OnSourceChanged;
 					sources.Add(source);
 				}
+				Binding binding = b;
+				PropertyDescriptor property = TypeDescriptor.GetProperties(b.DataSource).Find(b.BindingMemberInfo.BindingField, true);
+				if (property == null)
+					continue;
+				EventHandler announce = (s, e) => Announce(binding);
+				property.AddValueChanged(b.DataSource, announce);
+				unfollow.Add(() => property.RemoveValueChanged(binding.DataSource, announce));
+			}
 		}
 
-		/// <summary>A focused editor takes only its own property, so that a value being entered is kept.</summary>
+		/// <summary>A focused editor takes only its own property, so that a value being entered is kept; an editor keeps a value not written yet.</summary>
 		void OnSourceChanged(object sender, PropertyChangedEventArgs e)
 		{
 			foreach (Binding b in DataBindings)
-				if (b.DataSource == sender && (!ContainsFocus || b.BindingMemberInfo.BindingField == e.PropertyName))
+				if (b.DataSource == sender && (!ContainsFocus || b.BindingMemberInfo.BindingField == e.PropertyName) && !Unwritten(b))
 					b.ReadValue();
+		}
+
+		/// <summary>A value written through the property's descriptor is shown by the other bindings of that property, as .NET does
+		/// (the Update dialog's value label beside its slider).</summary>
+		void Announce(Binding b)
+		{
+			if (b.BindingManagerBase == null)
+				return;
+			foreach (Binding x in b.BindingManagerBase.Bindings)
+				if (x.Control != this && x.BindingMemberInfo.BindingField == b.BindingMemberInfo.BindingField && !(x.Control is BaseEdit edit && edit.Unwritten(x)))
+					x.ReadValue();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -289,9 +326,12 @@ namespace DevExpress.XtraEditors
 			if (IsModified)
 				return;
 			Updating = true;
-			Inner.Text = editing ? Properties.GetEditText(EditValue) : Properties.GetDisplayText(EditValue);
+			Inner.Text = editing ? EditText : Properties.GetDisplayText(EditValue);
 			Updating = false;
 		}
+
+		/// <summary>The text shown for editing while the editor has the focus.</summary>
+		internal virtual string EditText { get { return Properties.GetEditText(EditValue); } }
 
 		protected internal override void RefreshDisplay()
 		{
@@ -549,6 +589,7 @@ namespace DevExpress.XtraEditors
 				if (!Updating)
 					CommitUserValue((combo.SelectedItem as LookUpRow)?.Value);
 			};
+			combo.SizeChanged += (s, e) => FitDropDown();
 			return combo;
 		}
 
@@ -562,7 +603,17 @@ namespace DevExpress.XtraEditors
 			foreach (object row in p.Rows)
 				Combo.Items.Add(new LookUpRow { Row = row, Value = RepositoryItemLookUpEditBase.GetMember(row, p.ValueMember), Text = Convert.ToString(RepositoryItemLookUpEditBase.GetMember(row, p.DisplayMember)) });
 			Updating = false;
+			FitDropDown();
 			base.OnPropertiesChanged();
+		}
+
+		/// <summary>The list drops down as wide as its widest item (Chart Presets' Data cell).</summary>
+		void FitDropDown()
+		{
+			int width = Combo.Width;
+			foreach (object item in Combo.Items)
+				width = Math.Max(width, TextRenderer.MeasureText(item.ToString(), Combo.Font).Width + SystemInformation.VerticalScrollBarWidth + 8);
+			Combo.DropDownWidth = width;
 		}
 
 		protected internal override void RefreshDisplay()
@@ -698,12 +749,48 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
 
 		DateTimePicker Picker { get { return (DateTimePicker)Inner; } }
+		bool typing;
 
+		/// <summary>Mono's picker, whose next part the date separator typed moves to, as in a masked date; a digit is its input, not a
+		/// dialog character (in the ribbon Mono lost the first digit of each part on that way).</summary>
+		class DatePicker : DateTimePicker
+		{
+			internal void NextPart() { OnKeyDown(new KeyEventArgs(Keys.Right)); }
+			protected override bool IsInputChar(char charCode) { return char.IsDigit(charCode) || base.IsInputChar(charCode); }
+		}
+
+		/// <summary>Typed digits are taken with the whole date (Enter, leaving the box); a day picked, Up or Down at once. The calendar in a font
+		/// whose days fit Mono's rows (see CalendarView); Mono's picker raises no change for a day it holds already (Today on an empty box):
+		/// its calendar's DateSelected takes it.</summary>
 		protected override Control CreateInner()
 		{
-			var p = new DateTimePicker { Format = DateTimePickerFormat.Short };
-			p.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(p.Value.Date); };
+			var p = new DatePicker { Format = DateTimePickerFormat.Short, CalendarFont = new Font("Arial", 8.25f) };
+			p.ValueChanged += (s, e) => { if (!Updating && !typing) Take(p.Value); };
+			p.KeyDown += (s, e) =>
+			{
+				if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+					typing = false;
+				else if (e.KeyCode == Keys.Enter)
+					DoValidate();
+				else if (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 || e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9)
+					typing = true;
+			};
+			p.KeyPress += (s, e) => { if (e.KeyChar.ToString() == System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator) p.NextPart(); };
+			p.Leave += (s, e) => DoValidate();
+			p.DropDown += (s, e) => typing = false;
+			var calendar = typeof(DateTimePicker).GetField("month_calendar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(p) as MonthCalendar;
+			if (calendar != null)
+				calendar.DateSelected += (s, e) => Take(e.Start);
 			return p;
+		}
+
+		/// <summary>Takes the date and shows it (an empty box shows nothing until then).</summary>
+		void Take(DateTime date)
+		{
+			typing = false;
+			CommitUserValue(date.Date);
+			if (Picker.Format != DateTimePickerFormat.Short)
+				RefreshDisplay();
 		}
 
 		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
@@ -726,7 +813,12 @@ namespace DevExpress.XtraEditors
 			Updating = false;
 		}
 
-		public override bool DoValidate() { return true; }
+		public override bool DoValidate()
+		{
+			if (typing)
+				Take(Picker.Value);
+			return true;
+		}
 
 		public DateTime DateTime
 		{
@@ -997,6 +1089,9 @@ namespace DevExpress.XtraEditors
 					return b.Kind == ButtonPredefines.Combo && x != b;
 			return false;
 		}
+
+		/// <summary>An open editor shows the colour as it does closed, not its integer (a colour cell being edited).</summary>
+		internal override string EditText { get { return Properties.GetDisplayText(EditValue); } }
 
 		protected internal override void RefreshDisplay()
 		{
