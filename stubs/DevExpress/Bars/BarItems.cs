@@ -376,7 +376,21 @@ namespace DevExpress.XtraBars
 		object editValue;
 		RepositoryItem edit;
 
-		public RepositoryItem Edit { get { return edit; } set { edit = value; OnChanged(); } }
+		public RepositoryItem Edit
+		{
+			get { return edit; }
+			set
+			{
+				if (edit != null)
+					edit.Changed -= OnEditChanged;
+				edit = value;
+				if (edit != null)
+					edit.Changed += OnEditChanged;
+				OnChanged();
+			}
+		}
+
+		void OnEditChanged(object sender, EventArgs e) { OnChanged(); }
 
 		public object EditValue
 		{
@@ -411,6 +425,7 @@ namespace DevExpress.XtraBars
 		{
 			readonly BarEditItem item;
 			RepositoryItem made;
+			int version;
 			bool syncing;
 
 			public EditToolItem(BarEditItem item)
@@ -433,22 +448,22 @@ namespace DevExpress.XtraBars
 						{
 							editor = made.CreateEditor();
 							editor.Width = item.Width > 0 ? item.Width : 100;
-							editor.EditValueChanged += (s, e) =>
-							{
-								if (!syncing)
-									item.EditValue = ((BaseEdit)s).EditValue;
-							};
-							editor.Enter += (s, e) => Sync();
+							editor.EditValueChanged += OnEditorChanged;
+							version = made.Version;
 							Control.Controls.Clear();
 							Control.Controls.Add(editor);
 							Control.Size = editor.Size;
 						}
 					}
 					editor = Control.Controls.Count > 0 ? Control.Controls[0] as BaseEdit : null;
-					// a look-up's list given anew to the repository item reaches its editor (when shown or entered)
-					var lookup = made as RepositoryItemLookUpEditBase;
-					if (editor != null && lookup != null && ((RepositoryItemLookUpEditBase)editor.Properties).DataSource != lookup.DataSource)
+					// settings given anew to the repository item (a look-up's list) reach its editor; Assign hands it the item's
+					// events, so its own handler is added again
+					if (editor != null && made != null && version != made.Version)
+					{
+						version = made.Version;
 						editor.Properties.Assign(made);
+						editor.EditValueChanged += OnEditorChanged;
+					}
 					if (editor != null)
 						editor.EditValue = item.EditValue;
 				}
@@ -456,6 +471,12 @@ namespace DevExpress.XtraBars
 				{
 					syncing = false;
 				}
+			}
+
+			void OnEditorChanged(object sender, EventArgs e)
+			{
+				if (!syncing)
+					item.EditValue = ((BaseEdit)sender).EditValue;
 			}
 		}
 	}

@@ -56,10 +56,19 @@ namespace DevExpress.XtraEditors.Repository
 		public void BeginInit() { BeginUpdate(); }
 		public void EndInit() { EndUpdate(); }
 
+		/// <summary>Counts the changes of the settings, and tells them to whoever holds an editor made from them (a bar's editor).</summary>
+		internal int Version { get; private set; }
+		internal event EventHandler Changed;
+
 		protected internal void OnPropertiesChanged()
 		{
-			if (updateCount == 0 && OwnerEdit != null)
+			if (updateCount != 0)
+				return;
+			Version++;
+			if (OwnerEdit != null)
 				OwnerEdit.OnPropertiesChanged();
+			else if (Changed != null)
+				Changed(this, EventArgs.Empty);
 		}
 
 		public virtual void Assign(RepositoryItem item)
