@@ -512,6 +512,10 @@ namespace TomShane.Velratec
                     (areaView as SplineAreaSeriesView).LineTensionPercent = splineTension;
                 }
             }
+            else if (item.Type == ChartType.Line)
+            {
+                (series.View as LineSeriesView).MarkerVisibility = pointsVisible ? DevExpress.Utils.DefaultBoolean.True : DevExpress.Utils.DefaultBoolean.False;
+            }
             else if (item.Type == ChartType.Bars)
             {
                 SideBySideBarSeriesView barView = series.View as SideBySideBarSeriesView;
@@ -559,6 +563,7 @@ namespace TomShane.Velratec
         {
             switch (type)
             {
+                case ChartType.Line: return ViewType.Line;
                 case ChartType.Area: return ViewType.Area;
                 case ChartType.Spline: return ViewType.SplineArea;
             }
@@ -1054,11 +1059,11 @@ namespace TomShane.Velratec
 
                 if (last != next)
                 {
-                    if (!(last.View is BarSeriesView))
+                    if (last.View is AreaSeriesView)
                     {
                         ((AreaSeriesView)(last.View as AreaSeriesView)).Transparency = 255;
                     }
-                    else
+                    else if (last.View is BarSeriesView)
                     {
                         (last.View as BarSeriesView).Transparency = (byte)((1 - opacity * BarAlphaIndex) * 255);
                         (last.View as BarSeriesView).Border.Color = GetBarBorderColor(last, false);
