@@ -101,18 +101,25 @@ namespace TomShane.Velratec.Tests
 			return (ChartModule)module.View.FindModule(typeof(ChartModule));
 		}
 
+		// a preset of these items made in the chart's Presets dialog and chosen with OK
+		private bool ShowNewPreset(ChartModule chart, string name, params ChartData[] data)
+		{
+			Answer<ChartPresetView>(x =>
+			{
+				x.AddPreset().Name = name;
+				foreach (ChartData item in data)
+					x.AddItem().Data = item;
+			});
+			return chart.ShowPresets();
+		}
+
 		[Fact]
 		public void ChartListsTheActivityAndTakesThePresetChosenInItsDialog()
 		{
 			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
 			ChartModule chart = ShowChart(activity);
 
-			Answer<ChartPresetView>(x =>
-			{
-				x.AddPreset().Name = "Climbs";
-				x.AddItem().Data = ChartData.Elevation;
-			});
-			Assert.True(chart.ShowPresets());
+			Assert.True(ShowNewPreset(chart, "Climbs", ChartData.Elevation));
 
 			Assert.Equal("Climbs", chart.Preset.Name);
 			Assert.Equal(new[] { activity }, (System.Collections.IEnumerable)chart.View.Grid.GridView.GridControl.DataSource);
@@ -142,13 +149,7 @@ namespace TomShane.Velratec.Tests
 		{
 			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
 			ChartModule chart = ShowChart(activity);
-			Answer<ChartPresetView>(x =>
-			{
-				x.AddPreset().Name = "Climbs";
-				x.AddItem().Data = ChartData.Elevation;
-				x.AddItem().Data = ChartData.HeartRate;
-			});
-			chart.ShowPresets();
+			ShowNewPreset(chart, "Climbs", ChartData.Elevation, ChartData.HeartRate);
 
 			Answer<ChartPresetView>(x =>
 			{
@@ -227,13 +228,7 @@ namespace TomShane.Velratec.Tests
 				session.CommitChanges();
 			}
 			ChartModule chart = ShowChart(activity);
-			Answer<ChartPresetView>(x =>
-			{
-				x.AddPreset().Name = "Heart";
-				x.AddItem().Data = ChartData.Elevation;
-				x.AddItem().Data = ChartData.HeartRate;
-			});
-			chart.ShowPresets();
+			ShowNewPreset(chart, "Heart", ChartData.Elevation, ChartData.HeartRate);
 			ChartPresetItem heart = chart.Preset.Items.Single(x => x.Data == ChartData.HeartRate);
 
 			Get<DevExpress.XtraBars.BarEditItem>(chart.View, "bmiFocused").EditValue = heart;
