@@ -239,6 +239,8 @@ namespace TomShane.Velratec
             repFocused.DataSource = items;
             Helpers.SetupLookupEdit(ref repFocused, bmiFocused.Width);
             bmiFocused.EditValue = items.Select(x => x.Key).FirstOrDefault(x => x == Module.FocusedItem) ?? items.Select(x => x.Key).FirstOrDefault();
+            // the chart was set up anew: its focused item's zones too, though the item (kept by the preset) is the same
+            bmiFocused_EditValueChanged(bmiFocused, EventArgs.Empty);
         }
 
         private void bmiFocused_EditValueChanged(object sender, EventArgs e)

@@ -65,6 +65,28 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(activity.Distance, item.CurrentDistance);
 		}
 
+		// New, a name typed in the name box and Tab, twice: each name goes to its own group
+		[Fact]
+		public void EachNewEquipmentGroupIsNamedFromTheNameBox()
+		{
+			module.View.ShowModule(typeof(EquipmentModule));
+			EquipmentView equipment = ((EquipmentModule)module.View.FindModule(typeof(EquipmentModule))).View;
+			Answer<EquipmentGroupsView>(x =>
+			{
+				foreach (string name in new[] { "Road bikes", "Spare" })
+				{
+					Get<SimpleButton>(x, "btnNew").PerformClick();
+					TextEditEx box = Get<TextEditEx>(x, "txtGroupName");
+					box.Controls.OfType<TextBox>().Single().Text = name;
+					typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new System.ComponentModel.CancelEventArgs() });
+				}
+			});
+			Get<BarButtonItem>(equipment, "bmiGroups").PerformClick();
+
+			var groups = new XPCollection<EquipmentGroup>(PersistentCriteriaEvaluationBehavior.InTransaction, Context.Session, null);
+			Assert.Equal(new[] { "Road bikes", "Spare" }, groups.Select(x => x.Name).OrderBy(x => x));
+		}
+
 		[Fact]
 		public void PropertiesAndPerformancePagesShowTheActivitysValuesInTheirUnits()
 		{

@@ -219,7 +219,7 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
-		public void ChartsFocusedItemChosenOnItsRibbonHasItsZonesDrawnOnItsAxis()
+		public void ChartsFocusedItemHasItsZonesOnItsAxisWhenChosenOnItsRibbonAndAfterItsDataChanges()
 		{
 			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 110, 105);
 			using (var session = new UnitOfWork())
@@ -237,6 +237,16 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(150.0, Assert.Single(axis.Strips.Cast<DevExpress.XtraCharts.Strip>()).MinValue);
 			Assert.Equal(ChartModule.FocusedAxisColor, axis.Color);
 			Assert.Empty(chart.AxesY.Where(x => x.Key != heart).SelectMany(x => x.Value.Strips.Cast<DevExpress.XtraCharts.Strip>()));
+
+			// its data changed in the Presets dialog, the item (kept by the preset) stays focused: no zones for Elevation, its own for Heart rate
+			foreach (ChartData data in new[] { ChartData.Elevation, ChartData.HeartRate })
+			{
+				Answer<ChartPresetView>(x => x.Preset.Items[1].Data = data);
+				Assert.True(chart.ShowPresets());
+				Assert.Same(heart, chart.FocusedItem);
+				Assert.Equal(data == ChartData.HeartRate ? 1 : 0, chart.AxesY.Sum(x => x.Value.Strips.Count));
+			}
+			Assert.Equal(150.0, Assert.Single(chart.AxesY[heart].Strips.Cast<DevExpress.XtraCharts.Strip>()).MinValue);
 		}
 
 		[Fact]

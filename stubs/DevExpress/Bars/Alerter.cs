@@ -187,7 +187,11 @@ namespace DevExpress.XtraBars.Alerter
 				Controls.Add(picture);
 				Controls.Add(caption);
 				Controls.Add(buttons);
-				ClientSize = new Size(width, Math.Max(90, (info.Image != null ? info.Image.Height : 0) + 56));
+				int height = Math.Max(90, (info.Image != null ? info.Image.Height : 0) + 56);
+				// AutoHeight: the window is as tall as its text
+				if (owner.AutoHeight)
+					height = Math.Max(height, caption.Height + buttons.Height + body.Padding.Vertical + TextRenderer.MeasureText(body.Text, body.Font, new Size(width - picture.Width - body.Padding.Horizontal, 0), TextFormatFlags.WordBreak).Height);
+				ClientSize = new Size(width, height);
 				timer.Interval = Math.Max(1, owner.AutoFormDelay);
 				timer.Tick += (s, e) => Close();
 				timer.Start();
@@ -199,7 +203,7 @@ namespace DevExpress.XtraBars.Alerter
 
 			static string StripTags(string text)
 			{
-				return text == null ? "" : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "");
+				return text == null ? "" : System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(text, "<br */?>", "\r\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase), "<[^>]*>", "");
 			}
 
 			protected override void Dispose(bool disposing)

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
@@ -45,7 +46,22 @@ namespace DevExpress.XtraEditors
 			}
 			// Mono's Binding hands DBNull for an empty value, where .NET hands null: the editor keeps null (EditValue)
 			// and gives null back to the bound property
-			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) { b.DataSourceNullValue = null; Track(b, e.Action); } FollowSources(); };
+			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) { b.DataSourceNullValue = null; Track(b, e.Action); } Release(); FollowSources(); };
+		}
+
+		readonly List<Binding> bound = new List<Binding>();
+
+		/// <summary>Mono's Binding taken off the editor (DataBindings.Clear) goes on writing the editor's value to its object, and showing the
+		/// object's: as in .NET, it stops (a group dialog's name box bound anew to another group).</summary>
+		void Release()
+		{
+			foreach (Binding b in bound.Except(DataBindings.Cast<Binding>()).ToList())
+			{
+				b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+				b.ControlUpdateMode = ControlUpdateMode.Never;
+				bound.Remove(b);
+			}
+			bound.AddRange(DataBindings.Cast<Binding>().Except(bound));
 		}
 
 		readonly List<INotifyPropertyChanged> sources = new List<INotifyPropertyChanged>();
@@ -776,7 +792,10 @@ namespace DevExpress.XtraEditors
 					typing = true;
 			};
 			p.KeyPress += (s, e) => { if (e.KeyChar.ToString() == System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator) p.NextPart(); };
+			// in a ribbon no Leave comes: losing the focus, or Tab, which the ribbon keeps to itself, takes the date too
 			p.Leave += (s, e) => DoValidate();
+			p.LostFocus += (s, e) => DoValidate();
+			p.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Tab) DoValidate(); };
 			p.DropDown += (s, e) => typing = false;
 			var calendar = typeof(DateTimePicker).GetField("month_calendar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(p) as MonthCalendar;
 			if (calendar != null)

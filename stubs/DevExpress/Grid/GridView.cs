@@ -186,7 +186,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 		void Source_ListChanged(object sender, ListChangedEventArgs e)
 		{
 			if (!building && dataUpdateCount == 0 && e.ListChangedType != ListChangedType.ItemChanged)
+			{
 				RefreshData();
+				// a row added to the source takes the focus where the view asks for it
+				if (e.ListChangedType == ListChangedType.ItemAdded && OptionsNavigation.AutoFocusNewRow && sender is IList list && e.NewIndex >= 0 && e.NewIndex < list.Count)
+					FocusedRowHandle = GetRowHandleOfRow(list[e.NewIndex]);
+			}
 			else if (e.ListChangedType == ListChangedType.ItemChanged)
 				table?.Invalidate();
 		}
