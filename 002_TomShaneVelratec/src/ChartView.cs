@@ -84,18 +84,10 @@ namespace TomShane.Velratec
         {
             base.OnSetupEditors();
 
-            List<Lookup> styles = new List<Lookup>();
-            for (double d = 1.0; d <= 10; d++)
-                styles.Add(new Lookup(Math.Round(d / 10, 1), ((int)Math.Ceiling(d * 10)).ToString() + "%"));
-            styles.Insert(2, new Lookup(0.25, "25%"));
-            styles.Insert(8, new Lookup(0.75, "75%"));
-            repOpacity.DataSource = styles;
+            repOpacity.DataSource = Helpers.CreateOpacityLookupList();
             Helpers.SetupLookupEdit(ref repOpacity, bmiOpacity.Width);
 
-            List<Lookup> lines = new List<Lookup>();
-            for (int i = 1; i <= 10; i++)
-                lines.Add(new Lookup(i, i.ToString() + " px"));
-            repLine.DataSource = lines;
+            repLine.DataSource = Helpers.CreateLineLookupList();
             Helpers.SetupLookupEdit(ref repLine, bmiLine.Width);
 
             string[] details = { "Full", "Highest", "High", "Medium", "Low", "Lowest" };

@@ -555,6 +555,35 @@ namespace TomShane.Velratec
 
 
       /// <summary>
+      /// Creates the opacity lookup list of the map's and the chart's ribbons: 10% to 100%, with 25% and 75%.
+      /// </summary>
+      public static List<Lookup> CreateOpacityLookupList()
+      {
+         List<Lookup> styles = new List<Lookup>();
+
+         for (double d = 1.0; d <= 10; d++)
+            styles.Add(new Lookup(Math.Round(d / 10, 1), ((int)Math.Ceiling(d * 10)).ToString() + "%"));
+
+         styles.Insert(2, new Lookup(0.25, "25%"));
+         styles.Insert(8, new Lookup(0.75, "75%"));
+
+         return styles;
+      }
+
+      /// <summary>
+      /// Creates the line weight lookup list of the map's and the chart's ribbons: 1 px to 10 px.
+      /// </summary>
+      public static List<Lookup> CreateLineLookupList()
+      {
+         List<Lookup> lines = new List<Lookup>();
+
+         for (int i = 1; i <= 10; i++)
+            lines.Add(new Lookup(i, i.ToString() + " px"));
+
+         return lines;
+      }
+
+      /// <summary>
       /// Creates an overview lookup list based on the provided enum type and function.
       /// </summary>
       /// <param name="type">Type cotaining enum.</param>
