@@ -792,8 +792,7 @@ namespace DevExpress.XtraEditors
 					typing = true;
 			};
 			p.KeyPress += (s, e) => { if (e.KeyChar.ToString() == System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator) p.NextPart(); };
-			// in a ribbon no Leave comes: losing the focus, or Tab, which the ribbon keeps to itself, takes the date too
-			p.Leave += (s, e) => DoValidate();
+			// losing the focus (in a ribbon no Leave comes), or Tab, which the ribbon keeps to itself, takes the date
 			p.LostFocus += (s, e) => DoValidate();
 			p.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Tab) DoValidate(); };
 			p.DropDown += (s, e) => typing = false;

@@ -189,7 +189,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				RefreshData();
 				// a row added to the source takes the focus where the view asks for it
-				if (e.ListChangedType == ListChangedType.ItemAdded && OptionsNavigation.AutoFocusNewRow && sender is IList list && e.NewIndex >= 0 && e.NewIndex < list.Count)
+				if (e.ListChangedType == ListChangedType.ItemAdded && OptionsNavigation.AutoFocusNewRow && sender is IList list)
 					FocusedRowHandle = GetRowHandleOfRow(list[e.NewIndex]);
 			}
 			else if (e.ListChangedType == ListChangedType.ItemChanged)
