@@ -24,6 +24,9 @@ namespace TomShane.Velratec.Tests
 		{
 			dir = Path.Combine(Path.GetTempPath(), "velratec-" + GetType().Name.ToLowerInvariant() + "-" + Guid.NewGuid().ToString("N"));
 			Datafile.Initialize(Path.Combine(dir, Datafile.FileName));
+			// as at a start, the classes that keep a session of their own make it on this data file, whatever ran before
+			foreach (Type type in new[] { typeof(LayoutManager), typeof(LayoutData), typeof(ViewManager), typeof(SystemData) })
+				type.TypeInitializer.Invoke(null, null);
 			Context.ResetSession();
 			ShowMainWindow();
 		}
