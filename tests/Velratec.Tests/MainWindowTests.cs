@@ -60,14 +60,10 @@ namespace TomShane.Velratec.Tests
 				rides.Add(ride);
 			}
 
-			// A clicked, then B ctrl-clicked: both selected, B focused
+			// both selected, B focused, as A clicked and then B ctrl-clicked leave them
 			GridViewEx grid = module.View.ActivityGrid;
-			grid.ClearSelection();
-			foreach (Activity ride in rides)
-			{
-				grid.FocusedRowHandle = grid.GetRowHandle(module.View.Activities.IndexOf(ride));
-				grid.SelectRow(grid.FocusedRowHandle);
-			}
+			grid.FocusedRowHandle = grid.GetRowHandle(module.View.Activities.IndexOf(rides[1]));
+			grid.SelectRow(grid.GetRowHandle(module.View.Activities.IndexOf(rides[0])));
 			Assert.Same(rides[1], Get<PropertyList>(module.View, "ctrlProperties").Activity);
 
 			Answer<ActivityMergeView>(x => { });

@@ -163,14 +163,23 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(record.BasalMetabolicRate, bmr);
 		}
 
+		// with another ride selected in the activity list, the new activity becomes the list's selection alone
 		[Fact]
-		public void NewActivityTakesTheNameEnteredOnItsGeneralPage()
+		public void NewActivityTakesTheNameEnteredOnItsGeneralPageAndIsTheListsSelection()
 		{
 			Project project = OpenNewProject();
+			var ride = new Activity(Context.Session) { Name = "Morning ride", Date = new DateTime(2026, 5, 1), Project = project };
+			Context.Session.CommitChanges();
+			module.View.Activities.Add(ride);
+			GridViewEx grid = module.View.ActivityGrid;
+			grid.FocusedRowHandle = grid.GetRowHandle(module.View.Activities.IndexOf(ride));
+
 			Answer<ActivityView>(x => true, x => Enter(Get<TextEdit>(ShowPage<ActivityGeneralPage>(x, "pageGeneral"), "txtName"), "Evening loop"));
 			module.ShowActivity(null);
 
-			Assert.Equal("Evening loop", project.Activities.Single().Name);
+			Activity added = project.Activities.Single(x => x != ride);
+			Assert.Equal("Evening loop", added.Name);
+			Assert.Equal(new[] { added }, grid.GetSelectedRows().Select(grid.GetRow));
 		}
 
 		[Fact]

@@ -93,6 +93,7 @@ namespace DevExpress.XtraBars
 
 		internal virtual void OnClick(BarItemLink link)
 		{
+			BarEditItem.CloseEditor();
 			if (ItemClick != null)
 				ItemClick(this, new ItemClickEventArgs(this, link));
 		}
@@ -408,6 +409,16 @@ namespace DevExpress.XtraBars
 
 		public event EventHandler EditValueChanged;
 
+		/// <summary>The bar editor last focused: another item clicked ends it, and it takes what was typed into it (a ribbon button takes
+		/// no focus, so the editor is never left).</summary>
+		static BaseEdit open;
+
+		internal static void CloseEditor()
+		{
+			if (open != null && open.ContainsFocus)
+				open.DoValidate();
+		}
+
 		internal override ToolStripItem CreateToolItemCore(BarItemLink link, bool inMenu)
 		{
 			return new EditToolItem(this);
@@ -449,6 +460,7 @@ namespace DevExpress.XtraBars
 							editor = made.CreateEditor();
 							editor.Width = item.Width > 0 ? item.Width : 100;
 							editor.EditValueChanged += OnEditorChanged;
+							editor.GotFocus += (s, e) => open = (BaseEdit)s;
 							version = made.Version;
 							Control.Controls.Clear();
 							Control.Controls.Add(editor);

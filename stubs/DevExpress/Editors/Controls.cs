@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms control suite (written from Velratec's calls alone).
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -185,6 +186,9 @@ namespace DevExpress.XtraEditors
 	public class CheckButton : SimpleButton
 	{
 		bool isChecked;
+		readonly List<Binding> bound = new List<Binding>();
+
+		public CheckButton() { DataBindings.CollectionChanged += (s, e) => BaseEdit.Release(this, bound); }
 
 		public bool Checked
 		{

@@ -46,22 +46,22 @@ namespace DevExpress.XtraEditors
 			}
 			// Mono's Binding hands DBNull for an empty value, where .NET hands null: the editor keeps null (EditValue)
 			// and gives null back to the bound property
-			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) { b.DataSourceNullValue = null; Track(b, e.Action); } Release(); FollowSources(); };
+			DataBindings.CollectionChanged += (s, e) => { if (e.Element is Binding b) { b.DataSourceNullValue = null; Track(b, e.Action); } Release(this, bound); FollowSources(); };
 		}
 
 		readonly List<Binding> bound = new List<Binding>();
 
-		/// <summary>Mono's Binding taken off the editor (DataBindings.Clear) goes on writing the editor's value to its object, and showing the
-		/// object's: as in .NET, it stops (a group dialog's name box bound anew to another group).</summary>
-		void Release()
+		/// <summary>Mono's Binding taken off the control (DataBindings.Clear) goes on writing the control's value to its object, and showing the
+		/// object's: as in .NET, it stops (a group dialog's name box and hide button bound anew to another group).</summary>
+		internal static void Release(Control control, List<Binding> bound)
 		{
-			foreach (Binding b in bound.Except(DataBindings.Cast<Binding>()).ToList())
+			foreach (Binding b in bound.Except(control.DataBindings.Cast<Binding>()).ToList())
 			{
 				b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				b.ControlUpdateMode = ControlUpdateMode.Never;
 				bound.Remove(b);
 			}
-			bound.AddRange(DataBindings.Cast<Binding>().Except(bound));
+			bound.AddRange(control.DataBindings.Cast<Binding>().Except(bound));
 		}
 
 		readonly List<INotifyPropertyChanged> sources = new List<INotifyPropertyChanged>();
@@ -767,20 +767,36 @@ namespace DevExpress.XtraEditors
 		DateTimePicker Picker { get { return (DateTimePicker)Inner; } }
 		bool typing;
 
-		/// <summary>Mono's picker, whose next part the date separator typed moves to, as in a masked date; a digit is its input, not a
-		/// dialog character (in the ribbon Mono lost the first digit of each part on that way).</summary>
-		class DatePicker : DateTimePicker
+		/// <summary>Mono's picker, whose next part the date or time separator typed moves to, as in a masked date; a digit is its input, not a
+		/// dialog character (in the ribbon Mono lost the first digit of each part on that way). Mono selects no part as the picker gets the
+		/// focus: typing starts at the first part (a click then selects the part clicked).</summary>
+		internal class DatePicker : DateTimePicker
 		{
 			internal void NextPart() { OnKeyDown(new KeyEventArgs(Keys.Right)); }
 			protected override bool IsInputChar(char charCode) { return char.IsDigit(charCode) || base.IsInputChar(charCode); }
+
+			protected override void OnGotFocus(EventArgs e)
+			{
+				base.OnGotFocus(e);
+				NextPart();
+			}
+
+			protected override void OnKeyPress(KeyPressEventArgs e)
+			{
+				var format = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
+				if (e.KeyChar.ToString() == format.DateSeparator || e.KeyChar.ToString() == format.TimeSeparator)
+					NextPart();
+				base.OnKeyPress(e);
+			}
 		}
 
 		/// <summary>Typed digits are taken with the whole date (Enter, leaving the box); a day picked, Up or Down at once. The calendar in a font
 		/// whose days fit Mono's rows (see CalendarView); Mono's picker raises no change for a day it holds already (Today on an empty box):
-		/// its calendar's DateSelected takes it.</summary>
+		/// its calendar's DateSelected takes it. The format stays Custom, the short date or none (NoDate): Mono makes its picker's window
+		/// anew for another Format, and a focused picker loses the key typed.</summary>
 		protected override Control CreateInner()
 		{
-			var p = new DatePicker { Format = DateTimePickerFormat.Short, CalendarFont = new Font("Arial", 8.25f) };
+			var p = new DatePicker { Format = DateTimePickerFormat.Custom, CustomFormat = ShortDate, CalendarFont = new Font("Arial", 8.25f) };
 			p.ValueChanged += (s, e) => { if (!Updating && !typing) Take(p.Value); };
 			p.KeyDown += (s, e) =>
 			{
@@ -789,9 +805,16 @@ namespace DevExpress.XtraEditors
 				else if (e.KeyCode == Keys.Enter)
 					DoValidate();
 				else if (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 || e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9)
+				{
+					// an empty box shows no parts: the date's parts come back to be typed into
+					if (p.CustomFormat == NoDate)
+					{
+						p.CustomFormat = ShortDate;
+						p.NextPart();
+					}
 					typing = true;
+				}
 			};
-			p.KeyPress += (s, e) => { if (e.KeyChar.ToString() == System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator) p.NextPart(); };
 			// losing the focus (in a ribbon no Leave comes), or Tab, which the ribbon keeps to itself, takes the date
 			p.LostFocus += (s, e) => DoValidate();
 			p.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Tab) DoValidate(); };
@@ -807,9 +830,12 @@ namespace DevExpress.XtraEditors
 		{
 			typing = false;
 			CommitUserValue(date.Date);
-			if (Picker.Format != DateTimePickerFormat.Short)
+			if (Picker.CustomFormat == NoDate)
 				RefreshDisplay();
 		}
+
+		const string NoDate = " ";
+		static string ShortDate { get { return System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern; } }
 
 		protected override bool IsBuiltIn(EditorButton b) { return b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown; }
 
@@ -820,14 +846,11 @@ namespace DevExpress.XtraEditors
 			Updating = true;
 			if (EditValue is DateTime d && d >= Picker.MinDate && d <= Picker.MaxDate)
 			{
-				Picker.Format = DateTimePickerFormat.Short;
+				Picker.CustomFormat = ShortDate;
 				Picker.Value = d;
 			}
 			else
-			{
-				Picker.Format = DateTimePickerFormat.Custom;
-				Picker.CustomFormat = " ";
-			}
+				Picker.CustomFormat = NoDate;
 			Updating = false;
 		}
 
@@ -911,7 +934,7 @@ namespace DevExpress.XtraEditors
 
 		protected override Control CreateInner()
 		{
-			var p = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
+			var p = new DateEdit.DatePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
 			p.ValueChanged += (s, e) => { if (!Updating) CommitUserValue(p.Value); };
 			return p;
 		}

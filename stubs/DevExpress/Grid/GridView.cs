@@ -624,7 +624,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public int FocusedRowHandle
 		{
 			get { return focusedHandle; }
-			set { SetFocusedRowHandle(value, false); }
+			set
+			{
+				SetFocusedRowHandle(value, false);
+				// a row focused from code out of the selection is the selection of a multi-select view too, as a click without Ctrl makes it
+				// (a row of the selection, focused for its context menu, keeps the selection)
+				object row = GetRow(focusedHandle);
+				if (OptionsSelection.MultiSelect && row != null && !selected.Contains(row))
+				{
+					selected.Clear();
+					selected.Add(row);
+					SelectionUpdated();
+				}
+			}
 		}
 
 		void SetFocusedRowHandle(int handle, bool force)

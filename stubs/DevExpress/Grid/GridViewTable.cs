@@ -314,13 +314,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			// A right click on a row out of the selection focuses and selects just that row, as a left click does.
 			if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !table.Rows[e.RowIndex].Selected)
-			{
 				FocusedRowHandle = HandleAt(e.RowIndex);
-				selected.Clear();
-				if (GetRow(focusedHandle) != null)
-					selected.Add(GetRow(focusedHandle));
-				SelectionUpdated();
-			}
 		}
 
 		void Table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
