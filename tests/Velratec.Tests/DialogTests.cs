@@ -133,6 +133,30 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(Speed.Convert(12, Context.Options.SpeedUnitsEx, Units.InternalSpeed, -1), new UnitOfWork().GetObjectByKey<Zone>(id).Low, 6);
 		}
 
+		// "abc" typed in Distance and Tab: the box is refused and keeps the keyboard, so the correction typed next is taken
+		[Fact]
+		public void DistanceRefusedOnTabKeepsTheKeyboardForItsCorrection()
+		{
+			Activity activity = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 5);
+			Context.Options.DistanceUnits = LengthUnits.Km;
+			bool kept = false;
+			Answer<ActivityView>(x =>
+			{
+				TextBox box = Get<UnitsEdit>(ShowPage<ActivityPropertiesPage>(x, "pageProperties"), "txtDistance").Controls.OfType<TextBox>().Single();
+				box.Focus();
+				box.Text = "abc";
+				x.SelectNextControl(box, true, true, true, true);
+				Application.DoEvents();
+				kept = box.Focused;
+				box.Text = "43";
+				x.SelectNextControl(box, true, true, true, true);
+			});
+			module.ShowActivity(activity);
+
+			Assert.True(kept);
+			Assert.Equal(43000, activity.Distance, 6);
+		}
+
 		[Fact]
 		public void ChartPresetsDialogReturnsTheChartsPreset()
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -43,8 +44,9 @@ namespace TomShane.Velratec.Tests
 			Assert.InRange(data.TotalTime, TimeSpan.FromSeconds(300), TimeSpan.FromSeconds(700));
 		}
 
+		// two rides selected and one of them right-clicked: both stay selected, and the context menu's Merge merges them
 		[Fact]
-		public void AfterAMergeThePropertiesPanelShowsTheMergedActivity()
+		public void MergeFromTheContextMenuOfTwoSelectedRidesLeavesTheMergedActivityInThePropertiesPanel()
 		{
 			OpenNewProject();
 			var rides = new List<Activity>();
@@ -60,14 +62,23 @@ namespace TomShane.Velratec.Tests
 				rides.Add(ride);
 			}
 
-			// both selected, B focused, as A clicked and then B ctrl-clicked leave them
+			// both selected, B focused, as A clicked and then B ctrl-clicked leave them; then B right-clicked
 			GridViewEx grid = module.View.ActivityGrid;
-			grid.FocusedRowHandle = grid.GetRowHandle(module.View.Activities.IndexOf(rides[1]));
+			int b = grid.GetRowHandle(module.View.Activities.IndexOf(rides[1]));
+			grid.FocusedRowHandle = b;
 			grid.SelectRow(grid.GetRowHandle(module.View.Activities.IndexOf(rides[0])));
+			DataGridView table = grid.GridControl.Controls.OfType<DataGridView>().Single();
+			Point at = Enumerable.Range(0, table.RowCount).Select(i => table.GetRowDisplayRectangle(i, true)).Select(r => new Point(r.X + 40, r.Y + r.Height / 2))
+				.First(p => grid.CalcHitInfo(new Point(p.X + table.Left, p.Y + table.Top)).RowHandle == b);
+			foreach (string mouse in new[] { "OnMouseDown", "OnMouseUp" })
+				typeof(Control).GetMethod(mouse, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+			Application.DoEvents();
+			Assert.Equal(2, grid.GetSelectedRows().Length);
 			Assert.Same(rides[1], Get<PropertyList>(module.View, "ctrlProperties").Activity);
 
 			Answer<ActivityMergeView>(x => { });
-			Get<DevExpress.XtraBars.BarButtonItem>(module.View, "bmiActivityMerge").PerformClick();
+			var menu = Get<ContextMenuStrip>(Get<DevExpress.XtraBars.PopupMenu>(module.View, "mnuActivities"), "strip");
+			menu.Items.Cast<ToolStripItem>().Single(x => x.Text == "Merge").PerformClick();
 
 			Assert.Equal(new[] { rides[0] }, module.View.Activities.Cast<Activity>());
 			Assert.Same(rides[0], Get<PropertyList>(module.View, "ctrlProperties").Activity);

@@ -139,8 +139,9 @@ namespace TomShane.Velratec.Tests
 			Assert.All(project.Activities, x => Assert.True(x.CalculateEnergy));
 		}
 
+		// the time entered, then a date picked: the record keeps the time of day
 		[Fact]
-		public void HealthRecordShowsItsBmiAndBmrInItsDialogAsTheWeightIsEntered()
+		public void HealthRecordKeepsTheTimeEnteredBeforeItsDateAndShowsItsBmiAndBmrInItsDialogAsTheWeightIsEntered()
 		{
 			OpenNewProject();
 			var health = new HealthModule();
@@ -150,6 +151,10 @@ namespace TomShane.Velratec.Tests
 			object bmr = null;
 			Answer<HealthRecordView>(x =>
 			{
+				Enter(Get<TimeEdit>(x, "txtTime"), new DateTime(2026, 12, 11, 7, 30, 0));
+				DateEdit date = Get<DateEdit>(x, "txtDate");
+				date.Controls.OfType<System.Windows.Forms.DateTimePicker>().Single().Value = new DateTime(2026, 11, 28);
+				Enter(date, date.EditValue);
 				Enter(Get<UnitsEdit>(x, "txtWeight"), 72.5);
 				System.Windows.Forms.Application.DoEvents();
 				record = x.Record;
@@ -161,6 +166,7 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(record.BodyMassIndex.ToString("0.0"), bmi);
 			Assert.True(record.BasalMetabolicRate > 0);
 			Assert.Equal(record.BasalMetabolicRate, bmr);
+			Assert.Equal(new DateTime(2026, 11, 28, 7, 30, 0), record.Date);
 		}
 
 		// with another ride selected in the activity list, the new activity becomes the list's selection alone

@@ -39,6 +39,16 @@ namespace TomShane.Velratec.Properties
 		internal static Bitmap Views { get { return Blank(16, 16); } }
 		internal static Bitmap Views_ { get { return Blank(32, 32); } }
 		internal static Bitmap Warning { get { return Blank(64, 64); } }
-		internal static Bitmap SplashScreen { get { return Blank(480, 360); } }
+		internal static Bitmap SplashScreen
+		{
+			get
+			{
+				// opaque, so that the splash screen and About, which paint only this picture, hide what is under them
+				Bitmap image = Blank(480, 360);
+				using (Graphics g = Graphics.FromImage(image))
+					g.Clear(Color.White);
+				return image;
+			}
+		}
 	}
 }

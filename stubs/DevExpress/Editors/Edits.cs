@@ -262,6 +262,15 @@ namespace DevExpress.XtraEditors
 
 		public new bool Focus() { return Inner != null ? Inner.Focus() : base.Focus(); }
 
+		/// <summary>Mono focuses the editor itself when it refuses its value (Validating cancelled): its inner control takes the keys.</summary>
+		protected override void OnGotFocus(EventArgs e)
+		{
+			if (Inner != null && !Inner.Focused)
+				Inner.Focus();
+			else
+				base.OnGotFocus(e);
+		}
+
 		protected override void OnEnabledChanged(EventArgs e)
 		{
 			base.OnEnabledChanged(e);
@@ -825,11 +834,11 @@ namespace DevExpress.XtraEditors
 			return p;
 		}
 
-		/// <summary>Takes the date and shows it (an empty box shows nothing until then).</summary>
+		/// <summary>Takes the date, with the time of day of the value held (none in an empty box), and shows it (an empty box shows nothing until then).</summary>
 		void Take(DateTime date)
 		{
 			typing = false;
-			CommitUserValue(date.Date);
+			CommitUserValue(EditValue is DateTime held ? date.Date + held.TimeOfDay : date.Date);
 			if (Picker.CustomFormat == NoDate)
 				RefreshDisplay();
 		}

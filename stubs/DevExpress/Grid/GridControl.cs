@@ -192,6 +192,14 @@ namespace DevExpress.XtraGrid
 			base.OnCellBeginEdit(e);
 		}
 
+		// Mono's table selects the row under the mouse for any button: a right click on a selected row keeps the selection
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			HitTestInfo hit = HitTest(e.X, e.Y);
+			if (e.Button != MouseButtons.Right || hit.RowIndex < 0 || !Rows[hit.RowIndex].Selected)
+				base.OnMouseDown(e);
+		}
+
 		internal bool Rebinding;
 		internal event EventHandler Rebound;
 
