@@ -24,6 +24,7 @@ namespace TomShane.Velratec
 				return;
 
 			SplashScreen.Show(0);
+			SplashScreen.Status = "";
 			try
 			{
 				Datafile.Initialize(ConfigFile.DatafilePath);

@@ -106,12 +106,13 @@ namespace TomShane.Velratec.Tests
 		}
 
 		[Fact]
-		public void ZoneValueTypedWrongThenCorrectedIsStoredByOk()
+		public void ZoneValueTypedWrongThenCorrectedIsTakenByTabAndStoredByOk()
 		{
 			new Zone(Context.Session, ZoneType.Speed, 1, "Slow", 0, 10, 0) { Project = project };
 			new Zone(Context.Session, ZoneType.Speed, 2, "Fast", 10, 90, 0) { Project = project };
 			Context.Session.CommitChanges();
 			int id = 0;
+			bool refusedKept = false, closed = false;
 			Answer<ZonesView>(x =>
 			{
 				ZonesPage page = Get<ZonesPage>(x, "pageSpeed");
@@ -120,16 +121,23 @@ namespace TomShane.Velratec.Tests
 				view.FocusedColumn = Get<DevExpress.XtraGrid.Columns.GridColumn>(page, "colLow");
 				id = ((Zone)view.GetFocusedRow()).Id;
 				view.ShowEditor();
-				// the cell's editor, typed in and closed with Enter: "abc" is refused and stays to be corrected
-				var box = Get<Control>(page, "grdMain").Controls.OfType<DataGridView>().Single().Controls.OfType<TextEdit>().Single().Controls.OfType<TextBox>().Single();
+				// the cell's editor, typed in and left with Tab as Mono's message loop hands the key on: "abc" is refused and stays to be corrected
+				var table = Get<Control>(page, "grdMain").Controls.OfType<DataGridView>().Single();
+				var box = table.Controls.OfType<TextEdit>().Single().Controls.OfType<TextBox>().Single();
 				foreach (string text in new[] { "abc", "12" })
 				{
 					box.Text = text;
-					typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+					Message key = Message.Create(box.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Tab, IntPtr.Zero);
+					if (box.PreProcessControlMessage(ref key) != PreProcessControlState.MessageProcessed)
+						typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Tab) });
+					refusedKept |= text == "abc" && table.Controls.Contains(box.Parent);
 				}
+				closed = !table.Controls.OfType<TextEdit>().Any();
 			});
 			module.ShowZones();
 
+			Assert.True(refusedKept);
+			Assert.True(closed);
 			Assert.Equal(Speed.Convert(12, Context.Options.SpeedUnitsEx, Units.InternalSpeed, -1), new UnitOfWork().GetObjectByKey<Zone>(id).Low, 6);
 		}
 

@@ -528,9 +528,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			editor.Bounds = table.GetCellDisplayRectangle(col, row, false);
 			editor.EditValueChanged += Editor_EditValueChanged;
 			editor.KeyDown += Editor_KeyDown;
-			// Enter and Escape close or cancel the cell's edit, not the dialog (its OK or Cancel button)
+			// Enter, Tab and Escape close or cancel the cell's edit, not the dialog (its OK or Cancel button) or Mono's table
 			if (editor.Inner != null)
-				editor.Inner.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
+				editor.Inner.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Escape;
 			editor.Leave += Editor_Leave;
 			table.Controls.Add(editor);
 			editor.Focus();
@@ -545,7 +545,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		void Editor_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.Enter)
+			if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
 			{
 				CloseEditor();
 				e.Handled = true;
