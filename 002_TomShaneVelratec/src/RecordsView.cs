@@ -319,7 +319,7 @@ namespace TomShane.Velratec
             {
                 switch (row.Criteria)
                 {
-                    case RecordCriteria.None:
+                    case RecordCriteria.Distance:
                     case RecordCriteria.ElevationGain:
                     case RecordCriteria.LongestTime:
                     case RecordCriteria.LongestMovingTime:

@@ -127,9 +127,7 @@ namespace TomShane.Velratec.Tests
 				foreach (string text in new[] { "abc", "12" })
 				{
 					box.Text = text;
-					Message key = Message.Create(box.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Tab, IntPtr.Zero);
-					if (box.PreProcessControlMessage(ref key) != PreProcessControlState.MessageProcessed)
-						typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Tab) });
+					Press(box, Keys.Tab);
 					refusedKept |= text == "abc" && table.Controls.Contains(box.Parent);
 				}
 				closed = !table.Controls.OfType<TextEdit>().Any();

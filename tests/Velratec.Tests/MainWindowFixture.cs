@@ -94,6 +94,14 @@ namespace TomShane.Velratec.Tests
 			return page;
 		}
 
+		// a key pressed in a box as Mono's message loop hands it on: it reaches the box's KeyDown unless something took it before
+		private protected static void Press(Control box, Keys key)
+		{
+			Message message = Message.Create(box.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)key, IntPtr.Zero);
+			if (box.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(key) });
+		}
+
 		private protected static void Enter(BaseEdit edit, object value)
 		{
 			edit.EditValue = value;

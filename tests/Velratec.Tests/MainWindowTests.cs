@@ -84,6 +84,31 @@ namespace TomShane.Velratec.Tests
 			Assert.Same(rides[0], Get<PropertyList>(module.View, "ctrlProperties").Activity);
 		}
 
+		// a colour typed in the activity list's Color cell as the cell shows it, and Tab: the program closes the editor as it takes the colour
+		[Fact]
+		public void ColourTypedInTheActivityListsColorCellIsTakenByTabAndAWrongOneRefused()
+		{
+			OpenNewProject();
+			var ride = new Activity(Context.Session) { Name = "Ride", Date = new DateTime(2026, 5, 1, 8, 0, 0), Project = Context.CurrentProject };
+			Context.Session.CommitChanges();
+			module.View.Activities.Add(ride);
+			GridViewEx grid = module.View.ActivityGrid;
+			grid.FocusedRowHandle = grid.GetRowHandle(module.View.Activities.IndexOf(ride));
+			grid.FocusedColumn = Get<DevExpress.XtraGrid.Columns.GridColumn>(module.View, "colActivityColor");
+			grid.ShowEditor();
+			DataGridView table = grid.GridControl.Controls.OfType<DataGridView>().Single();
+			TextBox box = table.Controls.OfType<DevExpress.XtraEditors.ColorEdit>().Single().Controls.OfType<TextBox>().Single();
+
+			box.Text = "abc";
+			Press(box, Keys.Tab);
+			Assert.True(table.Controls.Contains(box.Parent));
+			box.Text = "0, 128, 0";
+			Press(box, Keys.Tab);
+
+			Assert.Empty(table.Controls.OfType<DevExpress.XtraEditors.ColorEdit>());
+			Assert.Equal(Color.Green.ToArgb(), ride.Color);
+		}
+
 		[Fact]
 		public void OverviewBreakdownChartHasAPointPerCategory()
 		{

@@ -186,18 +186,57 @@ namespace TomShane.Velratec.Tests
 			Assert.Same(longer, template.CurrentRecord.Activity);
 		}
 
+		// a Distance record's history chart labels its bars as times, as the records grid shows them
 		[Fact]
-		public void CategoryColorSetInItsDialogColoursTheCategory()
+		public void DistanceRecordsHistoryBarsAreLabelledAsTimes()
 		{
+			AddActivity("Ride", new DateTime(2026, 5, 1, 8, 0, 0), 100, 100, 100, 100);
+			var template = new RecordTemplate(Context.Session) { Name = "300 m", Criteria = RecordCriteria.Distance, Type = RecordType.Distance, Value = 300 };
+			new RecordTracker(template).GenerateHistory();
+			Context.Session.CommitChanges();
+
+			module.View.ShowModule(typeof(RecordsModule));
+			RecordsView view = ((RecordsModule)module.View.FindModule(typeof(RecordsModule))).View;
+			var grid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(view, "grvData");
+			grid.FocusedRowHandle = grid.GetRowHandle(0);
+			var chart = Get<DevExpress.XtraCharts.ChartControl>(view, "chart");
+			var labels = new System.Collections.Generic.List<string>();
+			chart.CustomDrawSeriesPoint += (sender, e) => labels.Add(e.LabelText);
+			chart.Refresh();
+
+			Assert.Equal("0:00:30", Assert.Single(labels.Distinct()));
+		}
+
+		// red picked in a Color cell's colour dialog, and then Tab: the keys are back in the cell's box, which closes with red
+		[Fact]
+		public void CategoryColorPickedInItsCellsDialogAndTakenByTabColoursTheCategory()
+		{
+			Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+			all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+			bool keysBack = false;
 			using (var view = new CategoryColorsView())
 				Run(view, x =>
 				{
-					CategoryColor color = x.AddColor();
-					color.Category = ActivityCategory.RoadCycling;
-					color.Color = System.Drawing.Color.Gold.ToArgb();
+					x.AddColor().Category = ActivityCategory.RoadCycling;
+					var grid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(x, "grvData");
+					grid.FocusedColumn = Get<DevExpress.XtraGrid.Columns.GridColumn>(x, "colColor");
+					grid.ShowEditor();
+					ColorEdit edit = all(x).OfType<ColorEdit>().Single();
+					// Mono's colour dialog: its red swatch, then OK
+					Answer(d => all(d).Any(c => c.GetType().Name == "SmallColorControl"), d =>
+					{
+						Control red = all(d).First(c => c.GetType().Name == "SmallColorControl" && ((System.Drawing.Color)c.GetType().GetProperty("InternalColor").GetValue(c)).ToArgb() == System.Drawing.Color.Red.ToArgb());
+						typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(red, new object[] { EventArgs.Empty });
+						all(d).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+					});
+					edit.Controls.OfType<Button>().Single().PerformClick();
+					TextBox box = edit.Controls.OfType<TextBox>().Single();
+					keysBack = box.Focused;
+					Press(box, Keys.Tab);
 				});
 
-			Assert.Equal(System.Drawing.Color.Gold.ToArgb(), Helpers.GetCategoryColor(ActivityCategory.RoadCycling).ToArgb());
+			Assert.True(keysBack);
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), Helpers.GetCategoryColor(ActivityCategory.RoadCycling).ToArgb());
 			Assert.Equal(System.Drawing.Color.WhiteSmoke.ToArgb(), Helpers.GetCategoryColor(ActivityCategory.Running).ToArgb());
 		}
 

@@ -1158,6 +1158,8 @@ namespace DevExpress.XtraEditors
 					CommitUserValue(Properties.StoreColorAsInteger ? (object)d.Color.ToArgb() : d.Color);
 					RefreshDisplay();
 				}
+			// the keys come back to the box once the dialog is closed
+			Focus();
 		}
 
 		public Color Color

@@ -142,7 +142,7 @@ namespace DevExpress.XtraEditors.Repository
 		}
 
 		/// <summary>Turns the typed text into an edit value (ParseEditValue, then the old value's type).</summary>
-		internal object ParseText(string text, object oldValue)
+		internal virtual object ParseText(string text, object oldValue)
 		{
 			if (ParseEditValue != null)
 			{
@@ -672,6 +672,15 @@ namespace DevExpress.XtraEditors.Repository
 		{
 			Color c = editValue is int i ? Color.FromArgb(i) : editValue is Color col ? col : Color.Empty;
 			return RaiseCustomDisplayText(editValue, c.IsEmpty ? "" : c.IsNamedColor ? c.Name : string.Format("{0}, {1}, {2}", c.R, c.G, c.B));
+		}
+
+		/// <summary>A colour is typed as it is shown ("0, 128, 0"), by its name or as its ARGB integer.</summary>
+		internal override object ParseText(string text, object oldValue)
+		{
+			if (string.IsNullOrEmpty(text))
+				return base.ParseText(text, oldValue);
+			var color = (Color)new ColorConverter().ConvertFromString(null, System.Globalization.CultureInfo.InvariantCulture, text);
+			return StoreColorAsInteger ? (object)color.ToArgb() : color;
 		}
 
 		public override void Assign(RepositoryItem item)

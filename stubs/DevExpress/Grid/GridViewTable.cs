@@ -571,6 +571,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 					table.BeginInvoke(new Action(() => editor?.Focus()));
 				return;
 			}
+			// the program's own handler of the value taken may have closed the editor (the activity list's colour cell)
+			if (editor == null)
+				return;
 			BaseEdit edit = editor;
 			int handle = editorHandle;
 			GridColumn column = editorColumn;
