@@ -241,7 +241,7 @@ namespace DevExpress.Xpo.DB {
 		}
 		public void ReadXml(string path) {
 			tables.Clear();
-			XmlDocument doc = new XmlDocument();
+			XmlDocument doc = new XmlDocument { PreserveWhitespace = true };
 			using(XmlReader reader = XmlReader.Create(path, new XmlReaderSettings { CheckCharacters = false }))
 				doc.Load(reader);
 			XmlElement root = doc.DocumentElement;
