@@ -481,7 +481,14 @@ namespace DevExpress.Xpo {
 			}
 		}
 		protected override IEnumerable<XPBaseObject> GetSourceObjects(XPClassInfo classInfo, ObjectDictionary<Func<XPMemberInfo, object>> stored) {
-			return parent.GetObjects(classInfo, null, true).Cast<object>().Select(o => (XPBaseObject)GetNestedObject(o)).ToList();
+			List<XPBaseObject> result = new List<XPBaseObject>();
+			foreach(object o in parent.GetObjects(classInfo, null, true)) {
+				XPBaseObject copy = (XPBaseObject)GetNestedObject(o);
+				object source = o;
+				stored[copy] = m => { object value = m.GetValue(source); return m.ReferenceType != null ? GetNestedObject(value) : value; };
+				result.Add(copy);
+			}
+			return result;
 		}
 		public override object GetObjectByKey(XPClassInfo classInfo, object id) {
 			object result = parent.GetObjectByKey(classInfo, id);
