@@ -112,7 +112,7 @@ namespace DevExpress.Xpo {
 			string name = method.Name;
 			if(method.DeclaringType == typeof(string)) {
 				if(method.IsStatic && name == "IsNullOrEmpty") return new FunctionOperator(FunctionOperatorType.IsNullOrEmpty, Translate(call.Arguments[0]));
-				CriteriaOperator target = Translate(call.Object);
+				CriteriaOperator target = method.IsStatic ? null : Translate(call.Object);
 				switch(name) {
 					case "ToLower":
 					case "ToLowerInvariant": return new FunctionOperator(FunctionOperatorType.Lower, target);
@@ -131,6 +131,10 @@ namespace DevExpress.Xpo {
 					if(call.Arguments.Count > 1) {
 						LambdaExpression lambda = (LambdaExpression)call.Arguments[1];
 						Parser inner = new Parser(customCriteria);
+						foreach(KeyValuePair<ParameterExpression, CriteriaOperator> outer in parameters) {
+							OperandProperty outerProperty = outer.Value as OperandProperty;
+							if(!ReferenceEquals(outerProperty, null)) inner.parameters[outer.Key] = new OperandProperty(outerProperty.PropertyName == "This" ? "^" : "^." + outerProperty.PropertyName);
+						}
 						inner.parameters[lambda.Parameters[0]] = ThisCriteria;
 						condition = inner.Translate(lambda.Body);
 					}

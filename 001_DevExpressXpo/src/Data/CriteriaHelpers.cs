@@ -128,7 +128,7 @@ namespace DevExpress.Data.Filtering.Helpers {
 				this.parent = parent;
 			}
 			protected override object GetPropertyValue(object target, string name) {
-				return parent.GetPropertyValue(target, name);
+				return name == "^" ? parent.Current : parent.GetPropertyValue(target, name);
 			}
 			protected override bool ObjectsEqual(object left, object right) {
 				return parent.ObjectsEqual(left, right);
