@@ -146,6 +146,9 @@ namespace DevExpress.Xpo.DB.Helpers {
 					cellResult.Add(new IndexFinderItem((InMemoryColumn)leftResult, rightResult, rightResult is QueryOperand));
 					result.Add(cellResult);
 				}
+				else {
+					return null;
+				}
 			}
 			if(result.Count > 0)
 				return result;
