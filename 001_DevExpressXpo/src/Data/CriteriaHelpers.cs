@@ -260,7 +260,7 @@ namespace DevExpress.Data.Filtering.Helpers {
 					return args.Count % 2 == 1 ? args[args.Count - 1] : null;
 				case FunctionOperatorType.IsNull: return args.Count == 1 ? (object)(a == null) : (a ?? args[1]);
 				case FunctionOperatorType.IsNullOrEmpty: return a == null || a.ToString().Length == 0;
-				case FunctionOperatorType.GetDate: return DateTime.Today;
+				case FunctionOperatorType.GetDate: return args.Count == 0 ? DateTime.Today : (a == null ? null : (object)Convert.ToDateTime(a, CultureInfo.InvariantCulture).Date);
 				case FunctionOperatorType.Concat: return string.Concat(args);
 			}
 			if(a == null) return null;
