@@ -58,10 +58,12 @@ namespace DevExpress.Xpo {
 		}
 		private static QueryProviderEx.CreateQueryHandler GetCreateQueryMethod(Type type) {
 			QueryProviderEx.CreateQueryHandler ch;
-			if(!createQueryMethods.TryGetValue(type, out ch)) {
-				MethodInfo mi = typeof(QueryProviderEx).GetMethod("CreateQuery").MakeGenericMethod(type);
-				ch = (QueryProviderEx.CreateQueryHandler)Delegate.CreateDelegate(typeof(QueryProviderEx.CreateQueryHandler), mi);
-				createQueryMethods[type] = ch;
+			lock(createQueryMethods) {
+				if(!createQueryMethods.TryGetValue(type, out ch)) {
+					MethodInfo mi = typeof(QueryProviderEx).GetMethod("CreateQuery").MakeGenericMethod(type);
+					ch = (QueryProviderEx.CreateQueryHandler)Delegate.CreateDelegate(typeof(QueryProviderEx.CreateQueryHandler), mi);
+					createQueryMethods[type] = ch;
+				}
 			}
 			return ch;
 		}
