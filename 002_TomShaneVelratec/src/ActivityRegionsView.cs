@@ -19,6 +19,7 @@ namespace TomShane.Velratec {
         XPCollection<ActivityRegion> regions;
         XPCollection<WeatherStation> stations;
         List<CountryInfo> countries = Utilities.GetCountryList();
+        List<ActivityRegion> removedRegions = new List<ActivityRegion>();
         WeatherService service = new WeatherService(Context.Options.DetectProxy);
 
         public ActivityRegionsView() {
@@ -100,6 +101,16 @@ namespace TomShane.Velratec {
         }
 
         void ApplyChanges() {
+            foreach (ActivityRegion reg in removedRegions) {
+                foreach (Activity act in Context.CurrentProject.Activities.Where(x => x.Region != null && x.Region.Id == reg.Id).ToList()) {
+                    act.Region = null;
+                }
+                if (Context.Options.DefaultActivityRegion != null && Context.Options.DefaultActivityRegion.Id == reg.Id) {
+                    Context.Options.DefaultActivityRegion = null;
+                    Context.Options.SaveChanges();
+                }
+            }
+            removedRegions.Clear();
             // Save changes to the data store 
             session.CommitChanges();
         }
@@ -114,13 +125,7 @@ namespace TomShane.Velratec {
             if (XtraMessageBox.Show(this, this.Strings["Message.ConfirmDelete"], Global.Strings["Confirmation"], MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
                 ActivityRegion reg = (ActivityRegion)grvData.GetFocusedRow();
                 if (reg != null) {
-                    foreach (Activity act in Context.CurrentProject.Activities.Where(x => x.Region != null && x.Region.Id == reg.Id).ToList()) {
-                        act.Region = null;
-                    }
-                    if (Context.Options.DefaultActivityRegion != null && Context.Options.DefaultActivityRegion.Id == reg.Id) {
-                        Context.Options.DefaultActivityRegion = null;
-                        Context.Options.SaveChanges();
-                    }
+                    removedRegions.Add(reg);
                     session.Delete(reg);
                 }
                 SyncControls();

@@ -371,6 +371,26 @@ namespace TomShane.Velratec.Tests
 			Assert.Empty(Stored<Activity>(x => x.Name));
 		}
 
+		// a region removed in the regions dialog is taken from its activity only when the dialog closes with OK
+		[Fact]
+		public void RegionRemovedInItsDialogLeavesItsActivityOnlyOnOk()
+		{
+			Activity ride = AddActivity("Morning ride", new DateTime(2026, 5, 1, 8, 0, 0), 14, 14.0014);
+			ride.Region = new ActivityRegion(Context.Session) { Name = "Alps" };
+			Context.Session.CommitChanges();
+			foreach (bool ok in new[] { false, true })
+			{
+				Answer(x => x is ActivityRegionsView, x =>
+				{
+					AnswerMessage(DialogResult.Yes);
+					Get<SimpleButton>(x, "btnRemove").PerformClick();
+					(ok ? OkButton(x) : (IButtonControl)x.CancelButton).PerformClick();
+				});
+				module.ShowRegions();
+				Assert.Equal(ok, ride.Region == null);
+			}
+		}
+
 		[Fact]
 		public void ImportedRideHasTheTrainingScoreOfItsMinutesInTheHeartRateZone()
 		{
