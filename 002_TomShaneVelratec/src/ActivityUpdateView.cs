@@ -168,6 +168,13 @@ namespace TomShane.Velratec
 							}
 						}
 					}
+					catch (Exception ex)
+					{
+						BeginInvoke((MethodInvoker) (() =>
+						{
+							XtraMessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						}));
+					}
 					finally
 					{
 						tsource = new CancellationTokenSource();
