@@ -199,7 +199,7 @@ namespace TomShane.Velratec
             XYDiagram diagram = chtMain.Diagram as XYDiagram;
             cursorX = diagram != null && !diagram.PointToDiagram(e.Location).IsEmpty ? e.X : -1;
             chtMain.Invalidate();
-            if (e.Button != MouseButtons.Left || double.IsNaN(dragStart) || diagram == null || Module.CurrentActivity == null || Module.Preset == null)
+            if (e.Button != MouseButtons.Left || double.IsNaN(dragStart) || diagram == null || Module.CurrentActivity == null || Module.Preset == null || !Module.CurrentActivity.TrackPoints.Any())
                 return;
             DiagramCoordinates end = diagram.PointToDiagram(e.Location);
             if (!end.IsEmpty)
