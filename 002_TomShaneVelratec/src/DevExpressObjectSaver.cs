@@ -54,7 +54,7 @@ namespace TomShane.Velratec
         public string XmlType
         {
             get { return type.FullName; }
-            set { type = Type.GetType(value); }
+            set { type = Type.GetType(value) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(value)).FirstOrDefault(t => t != null); }
         }
 
         object value;
@@ -227,8 +227,9 @@ namespace TomShane.Velratec
         }
         public void LoadState(GridViewRowInfoCollection state)
         {
+            var items = state.ToList();
             StateList.Clear();
-            StateList.AddRange(state);
+            StateList.AddRange(items);
             LoadExpansionViewInfo(view);
         }
 
