@@ -180,6 +180,9 @@ namespace TomShane.Velratec
             }
             catch (Exception e)
             {
+                close = true;
+                SyncControls(true);
+                CloseButton.Enabled = true;
                 XtraMessageBox.Show(this, Strings["Message.Error"] + "\r\n\r\n" + e.Message,
                     Global.Strings["Error"], MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
