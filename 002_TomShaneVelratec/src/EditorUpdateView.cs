@@ -55,16 +55,23 @@ namespace TomShane.Velratec
 
 		protected override void OnOkButtonClick()
 		{
-			values.Increment = chkIncrement.Checked;
-			values.Absolute = !chkIncrement.Checked;
-			values.Elevation = ReadValue(txtElevation);
-			values.Distance = ReadValue(txtDistance);
-			values.Speed = ReadValue(txtSpeed);
-			values.Gradient = ReadValue(txtGradient);
-			values.HeartRate = ReadValue(txtHeartRate);
-			values.Cadence = ReadValue(txtCadence);
-			values.Power = ReadValue(txtPower);
-			values.Temperature = ReadValue(txtTemperature);
+			try
+			{
+				values.Increment = chkIncrement.Checked;
+				values.Absolute = !chkIncrement.Checked;
+				values.Elevation = ReadValue(txtElevation);
+				values.Distance = ReadValue(txtDistance);
+				values.Speed = ReadValue(txtSpeed);
+				values.Gradient = ReadValue(txtGradient);
+				values.HeartRate = ReadValue(txtHeartRate);
+				values.Cadence = ReadValue(txtCadence);
+				values.Power = ReadValue(txtPower);
+				values.Temperature = ReadValue(txtTemperature);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 			base.OnOkButtonClick();
 		}
 
