@@ -332,13 +332,17 @@ namespace TomShane.Velratec
 					grvData.SetRowCellValue(e.RowHandle, colRetire, false);
 				}
 
-				// Setup cells
-				colNotice.OptionsColumn.ReadOnly = colRemaining.OptionsColumn.ReadOnly = colRetire.OptionsColumn.ReadOnly =
-					colUsed.OptionsColumn.ReadOnly = colValue.OptionsColumn.ReadOnly = (EquipmentCheckType)e.Value ==
-					EquipmentCheckType.None;
-				colNotice.OptionsColumn.AllowEdit = colRemaining.OptionsColumn.AllowEdit = colRetire.OptionsColumn.AllowEdit =
-					colUsed.OptionsColumn.AllowEdit = colValue.OptionsColumn.AllowEdit = !(
-						(EquipmentCheckType)e.Value == EquipmentCheckType.None);
+			}
+		}
+
+		private void grvData_ShowingEditor(object sender, CancelEventArgs e)
+		{
+			// Setup cells
+			GridColumn column = grvData.FocusedColumn;
+			if (column == colNotice || column == colRetire || column == colValue)
+			{
+				EquipmentCheck check = (EquipmentCheck)grvData.GetFocusedRow();
+				e.Cancel = check != null && check.Type == EquipmentCheckType.None;
 			}
 		}
 
@@ -653,6 +657,7 @@ namespace TomShane.Velratec
             this.grvData.CustomRowCellEdit += new DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventHandler(this.grvData_CustomRowCellEdit);
             this.grvData.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.grvData_FocusedRowChanged);
             this.grvData.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.grvData_CellValueChanged);
+            this.grvData.ShowingEditor += new System.ComponentModel.CancelEventHandler(this.grvData_ShowingEditor);
             this.grvData.CustomColumnDisplayText += new DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventHandler(this.grvData_CustomColumnDisplayText);
             // 
             // colType
