@@ -638,12 +638,20 @@ namespace TomShane.Velratec
     {
       if (dlgOpenFile.ShowDialog(this) == DialogResult.OK)
       {
-        var img = Image.FromFile(dlgOpenFile.FileName);
+        Image img;
+        try
+        {
+          img = Image.FromFile(dlgOpenFile.FileName);
+        }
+        catch (OutOfMemoryException)
+        {
+          return;
+        }
 
         var w = img.Width;
         var h = img.Height;
 
-        if (img.Width > 128 && img.Width > img.Height)
+        if (img.Width > 128 && img.Width >= img.Height)
         {
           var ration = 128 / (double)img.Width;
 
