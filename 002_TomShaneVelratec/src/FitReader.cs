@@ -62,12 +62,14 @@ namespace TomShane.Velratec
 
         bool stopped = false;
         double totalCal = 0;
+        int lastTimestamp = 0;
+        int compressedTime = -1;
 
         private void DecodeEvent(FitDefinition def, List<int> values)
         {
             int eventGroup = -1;
             int eventType = -1;
-            DateTime time = baseTime;
+            DateTime time = compressedTime >= 0 ? baseTime.AddSeconds(compressedTime) : baseTime;
 
             int idx = 0;
             foreach (FitField field in def.Fields)
@@ -179,7 +181,7 @@ namespace TomShane.Velratec
 
         private void DecodeRecord(FitDefinition def, List<int> values)
         {
-            DateTime time = baseTime;
+            DateTime time = compressedTime >= 0 ? baseTime.AddSeconds(compressedTime) : baseTime;
             double elevation = 0;
             double cadence = 0;
             double distance = 0;
@@ -225,10 +227,10 @@ namespace TomShane.Velratec
                         power = val == 0xffff ? 0 : val;
                         break;
                     case 9:
-                        gradient = val == 0x7fff ? 0 : val / 100.0;
+                        gradient = val == 0x7fff ? 0 : (short)val / 100.0;
                         break;
                     case 13:
-                        temp = val == 0x7f ? 255 : val;
+                        temp = val == 0x7f ? 255 : (sbyte)val;
                         break;
                     case 253:
                         time = baseTime.AddSeconds(val);
@@ -304,10 +306,14 @@ namespace TomShane.Velratec
                 if ((header & 0x80) != 0)
                 {
                     localMsgType = (header >> 5) & 0x03;
+                    int offset = header & 0x1F;
+                    lastTimestamp += (offset - lastTimestamp) & 0x1F;
+                    compressedTime = lastTimestamp;
                 }
                 else
                 {
                     localMsgType = (header & 0x0F);
+                    compressedTime = -1;
                 }
 
 
@@ -334,12 +340,19 @@ namespace TomShane.Velratec
                             value = 0;
                             break;
                         default:
-                            throw new Exception("Unsupported field size.");
+                            file.ReadBytes(field.Size);
+                            bytesRead += field.Size;
+                            value = 0;
+                            break;
                     }
 
                     if(messageType.MessageNum == 0 && field.No == 0 && value != 4)
                     {
                         throw new Exception("Not an activity file.");
+                    }
+                    if (field.No == 253)
+                    {
+                        lastTimestamp = value;
                     }
                     fieldValues.Add(value);
                 }
@@ -370,8 +383,7 @@ namespace TomShane.Velratec
                 file.ReadUInt16();
                 int dataSize = file.ReadInt32();
                 int chars = headerSize - 8;
-                char[] header = new char[chars];
-                file.Read(header, 0, chars);
+                byte[] header = file.ReadBytes(chars);
                 for (int cnt = 0; cnt < dataSize; )
                 {
                     cnt += this.ReadRecord();
