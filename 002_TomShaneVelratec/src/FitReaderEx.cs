@@ -110,8 +110,24 @@ namespace TomShane.Velratec
         {
             if (fields.Count >= 5)
             {
-                byte eventGroup = (byte)fields[2].GetValue();
-                byte eventType = (byte)fields[3].GetValue();
+                byte eventGroup = 255;
+                byte eventType = 255;
+                uint timestamp = 0;
+                for (int i = 0; i < fields.Count; ++i)
+                {
+                    switch (fields[i].Num)
+                    {
+                        case 0:
+                            eventGroup = (byte)fields[i].GetValue();
+                            break;
+                        case 1:
+                            eventType = (byte)fields[i].GetValue();
+                            break;
+                        case 253:
+                            timestamp = (uint)fields[i].GetValue();
+                            break;
+                    }
+                }
 
                 if (eventGroup == 0)
                 {
@@ -121,7 +137,7 @@ namespace TomShane.Velratec
                         {
                             stop = eventType == 4;
                             Dynastream.Fit.DateTime time = null;
-                            time = new Dynastream.Fit.DateTime((uint)fields[0].GetValue());
+                            time = new Dynastream.Fit.DateTime(timestamp);
 
                             SourceTrackPoint p = new SourceTrackPoint();
                             p.Time = time.GetDateTime();
