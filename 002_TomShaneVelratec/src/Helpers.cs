@@ -512,7 +512,9 @@ namespace TomShane.Velratec
             // Uncompress
             using (DeflateStream zipStream = new DeflateStream(ms, CompressionMode.Decompress))
             {
-               zipStream.Read(buffer, 0, buffer.Length);
+               int offset = 0, read;
+               while (offset < buffer.Length && (read = zipStream.Read(buffer, offset, buffer.Length - offset)) > 0)
+                  offset += read;
             }
 
             return buffer;
@@ -1084,7 +1086,7 @@ namespace TomShane.Velratec
          }
          else
          {
-            result = (((0.074 * age) +
+            result = (((0.074 * age) -
                            (0.05741 * weight) +
                            (0.4472 * avgHeartRate) -
                            20.4022) *
