@@ -285,9 +285,8 @@ namespace TomShane.Velratec
             if (grvActivities.SelectedRowsCount == 0)
             {
                 module.SelectedActivity = null;
-                return;
             }
-            module.SelectedActivity = GetSelectedRow();
+            else module.SelectedActivity = GetSelectedRow();
             if (ActivitiesSelectionChanged != null) ActivitiesSelectionChanged(this, new SelectionChangedEventArgs(GetSelectedActivities()));
         }
     }
