@@ -20,6 +20,7 @@ namespace TomShane.Velratec
         private List<MapMarker> mkStops = new List<MapMarker>();
         private List<MapMarker> mkDirections = new List<MapMarker>();
 
+        private Action unsubscribeMap;
         private bool directionVisible;
         private bool stopsVisible;
         private bool splitsVisible;
@@ -78,6 +79,11 @@ namespace TomShane.Velratec
         {
             if (disposing)
             {
+                if (unsubscribeMap != null)
+                {
+                    unsubscribeMap();
+                    unsubscribeMap = null;
+                }
                 if (mkStart != null)
                 {
                     mkStart.Dispose();
@@ -127,10 +133,21 @@ namespace TomShane.Velratec
         protected override void OnMapAssigned()
         {
             base.OnMapAssigned();
+            if (unsubscribeMap != null)
+            {
+                unsubscribeMap();
+                unsubscribeMap = null;
+            }
             if (Map != null)
             {
-                Map.DragEnd += new EventHandler<EventArgs>(tempMap_DragEnd);
-                Map.Resize += new EventHandler(tempMap_Resize);
+                var m = Map;
+                m.DragEnd += new EventHandler<EventArgs>(tempMap_DragEnd);
+                m.Resize += new EventHandler(tempMap_Resize);
+                unsubscribeMap = () =>
+                {
+                    m.DragEnd -= new EventHandler<EventArgs>(tempMap_DragEnd);
+                    m.Resize -= new EventHandler(tempMap_Resize);
+                };
                 foreach (MapMarker mk in mkSplits)
                 {
                     mk.Map = Map;
