@@ -246,7 +246,7 @@ namespace TomShane.Velratec.Model
                 using (MemoryStream stream = new MemoryStream())
                 {
                     documents.SaveLayoutToStream(stream);
-                    XCData cd = new XCData(Convert.ToBase64String(stream.GetBuffer()));
+                    XCData cd = new XCData(Convert.ToBase64String(stream.ToArray()));
                     docs.Add(cd);
                 }
                 int num = 0;
@@ -267,7 +267,7 @@ namespace TomShane.Velratec.Model
                 using (MemoryStream docLayout = new MemoryStream())
                 {
                     docks.SaveLayoutToStream(docLayout);
-                    XCData cd = new XCData(Convert.ToBase64String(docLayout.GetBuffer()));
+                    XCData cd = new XCData(Convert.ToBase64String(docLayout.ToArray()));
                     xdocks.Add(cd);
                 }
                 doc.Add(xdocks);
