@@ -167,6 +167,11 @@ namespace TomShane.Velratec.Tests
 			Assert.True(record.BasalMetabolicRate > 0);
 			Assert.Equal(record.BasalMetabolicRate, bmr);
 			Assert.Equal(new DateTime(2026, 11, 28, 7, 30, 0), record.Date);
+
+			// a body fat mass kept without a weight is read back as it was stored
+			var kept = new HealthRecord(Context.Session) { BodyFatMass = 12 };
+			Context.Session.CommitChanges();
+			Assert.Equal(12, new UnitOfWork().GetObjectByKey<HealthRecord>(kept.Id).BodyFatMass);
 		}
 
 		// with another ride selected in the activity list, the new activity becomes the list's selection alone

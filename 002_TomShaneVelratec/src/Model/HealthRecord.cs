@@ -182,7 +182,7 @@ namespace TomShane.Velratec.Model
                 if (weight > 0) return bodyFatMass / weight * 100;
                 else return 0;
             }
-            set { BodyFatMass = weight * (value / 100.0); }
+            set { if (!IsLoading) BodyFatMass = weight * (value / 100.0); }
         }
 
         /// <summary>
