@@ -262,7 +262,7 @@ namespace TomShane.Velratec.Model
                     return RecordItems.Where(condition).OrderBy(x => x.Split == null ? x.Activity.Distance : x.Split.Distance).LastOrDefault();
 
                 case RecordCriteria.ElevationGain:
-                    return RecordItems.Where(condition).OrderBy(x => x.Split == null ? x.Activity.ElevationGain : x.Split.ElevationGain).LastOrDefault();
+                    return RecordItems.Where(condition).OrderBy(x => x.Split == null ? x.Activity.TotalTime : x.Split.Time).FirstOrDefault();
 
                 // Distance Params
                 case RecordCriteria.LongestDistance:
