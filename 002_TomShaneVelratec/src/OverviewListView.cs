@@ -120,6 +120,7 @@ namespace TomShane.Velratec
 			this.bmiRefresh.ImageIndex = 0;
 			this.bmiRefresh.LargeImageIndex = 0;
 			this.bmiRefresh.Name = "bmiRefresh";
+			this.bmiRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.bmiRefresh_ItemClick);
 			// 
 			// bmiAllProjects
 			// 
@@ -295,6 +296,11 @@ namespace TomShane.Velratec
 		public void RefreshView()
 		{
 			grdList.GridView.RefreshData();
+		}
+
+		private void bmiRefresh_ItemClick(object sender, ItemClickEventArgs e)
+		{
+			RefreshView();
 		}
 
 		private void bmiAutoColumns_DownChanged(object sender, ItemClickEventArgs e)
