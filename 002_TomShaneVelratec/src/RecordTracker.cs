@@ -106,7 +106,7 @@ namespace TomShane.Velratec
                     if (Validate(item))
                     {
                         var g = template.Type == RecordType.Distance ? FindActivity(new Activity[] { item }.Where(GetActivityConditions())) : FindActivity(new[] { item });
-                        var h = FindSplit(new[] { item }, GetSplitConditions());
+                        var h = template.Type == RecordType.Distance && template.CheckSplits ? FindSplit(new[] { item }, GetSplitConditions()) : null;
                         if (g != null || h != null)
                         {
                             AssignParams(ref g, ref h);
@@ -131,14 +131,14 @@ namespace TomShane.Velratec
         {
             if (template.Criteria == RecordCriteria.Distance || template.Criteria == RecordCriteria.ElevationGain)
             {
-                if (newActivity.TotalTime < oldActivity.TotalTime)
+                if ((newSplit != null ? newSplit.Time : newActivity.TotalTime) < (oldSplit != null ? oldSplit.Time : oldActivity.TotalTime))
                     return true;
                 else if (template.CheckSplits && oldSplit != null && newSplit != null && newSplit.Time < oldSplit.Time)
                     return true;
             }
             else if (template.Criteria == RecordCriteria.TotalTime || template.Criteria == RecordCriteria.MovingTime)
             {
-                if (newActivity.Distance > oldActivity.Distance)
+                if ((newSplit != null ? newSplit.Distance : newActivity.Distance) > (oldSplit != null ? oldSplit.Distance : oldActivity.Distance))
                     return true;
                 else if (template.CheckSplits && oldSplit != null && newSplit != null && newSplit.Distance > oldSplit.Distance)
                     return true;
@@ -338,7 +338,7 @@ namespace TomShane.Velratec
             {
                 foreach (var d in data)
                 {
-                    var splits = d.ActivitySplits.Where(conditions);
+                    var splits = d.ActivitySplits.Where(conditions).Where(x => !IsDiscardedSplit(template, x));
                     if (splits != null && splits.Any())
                     {
                         if (template.Criteria == RecordCriteria.Distance || template.Criteria == RecordCriteria.ElevationGain)
