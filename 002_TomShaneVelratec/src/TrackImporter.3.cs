@@ -109,7 +109,7 @@ namespace TomShane.Velratec
                 {
                     point.Speed = p.General.Speed != null ? Speed.Convert((double)p.General.Speed, SpeedUnits.Ms, Units.InternalSpeed) : 0.0d;
                     double delta = point.Distance - lastDistance;
-                    if (delta > 0.0d && point.Speed <= 0.0d)    //calculate the speed from the distance only if the sensor gives none
+                    if (delta > 0.0d && point.Speed <= 0.0d && elapsed > 0.0d)    //calculate the speed from the distance only if the sensor gives none
                     {
                         double calcSpeed = delta / elapsed;
                         point.Speed = Speed.Convert(calcSpeed, SpeedUnits.Ms, Units.InternalSpeed);
@@ -210,7 +210,7 @@ namespace TomShane.Velratec
                 point.Temperature = Convert.ToDouble(match.Groups["Temperature"].Value, culture);
 
                 var split = laps.FirstOrDefault(x => point.Time <= x.Value);
-                point.Split = split.Key > 0 ? laps.FirstOrDefault(x => point.Time <= x.Value).Key : 1;
+                point.Split = split.Key > 0 ? split.Key : laps.Count > 0 ? laps.Count : 1;
 
                 track.Points.Add(point);
             }
