@@ -113,7 +113,7 @@ namespace TomShane.Velratec
           annotations.Add( new AmbitLap {
             No = annotations.Count,
             Type = LapType.Stop,
-            End = (DateTime)all.Last().General.Time, //The last time = the time from the last sample.
+            End = all.Last().General.Time != null ? (DateTime)all.Last().General.Time : RoundDateTime((DateTime)hdr.Descendants("Header").First().Element("DateTime")).AddSeconds(all.Last().General.ElapsedTime), //The last time = the time from the last sample.
             Start = annotations.Last().End, //The start time = the end of the last lap.
             });
           }
