@@ -148,6 +148,7 @@ namespace TomShane.Velratec
                     SourceTrackPoint tp = new SourceTrackPoint();
                     tp.Temperature = 255;
                     tp.Time = p.Time != null ? (DateTime)p.Time : lastTime;
+                    lastTime = tp.Time;
                     tp.Latitude = p.Latitude != null ? (double)p.Latitude : 0;
                     tp.Longitude = p.Longitude != null ? (double)p.Longitude : 0;
                     tp.Elevation = p.Elevation != null ? Length.Convert((double)p.Elevation, LengthUnits.M, Units.InternalElevation) : 0;

@@ -96,6 +96,10 @@ namespace TomShane.Velratec.Tests
 			Assert.Equal(130, activity.AverageHeartRate, 6);
 			Assert.Equal(100, activity.MinimumHeartRate, 6);
 			Assert.Equal(160, activity.MaximumHeartRate, 6);
+
+			// a point without a time takes the time of the point before it
+			var untimed = Import(Write("untimed.gpx", Gpx.Replace("<time>2026-05-01T08:00:20Z</time>", ""))).Single();
+			Assert.Equal(untimed.Points[1].Time, untimed.Points[2].Time);
 		}
 
 		[Fact]
