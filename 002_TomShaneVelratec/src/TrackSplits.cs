@@ -161,6 +161,14 @@ namespace TomShane.Velratec
                 }
             }
 
+            if (climb != null && ascent >= 100)
+            {
+                climb.EndPoint = GetLastAscentPoint(activity, activity.TrackPoints.Last());
+                climb.Split = split++;
+
+                data.Add(climb);
+            }
+
             foreach (var item in data)
             {
                 var points = activity.TrackPoints.Where(x => x.No >= item.StartPoint.No && x.No <= item.EndPoint.No).ToList();
