@@ -299,7 +299,7 @@ namespace TomShane.Velratec
     {
         public static DateTime Convert(DateTime value, TimeUnits from, TimeUnits to)
         {
-            var offset = (int)Context.Options.TimeZone.GetUtcOffset(value).TotalHours;
+            var offset = Context.Options.TimeZone.GetUtcOffset(value).TotalHours;
 
             switch (from)
             {
