@@ -64,6 +64,8 @@ namespace TomShane.Velratec
 				RepositoryItemUnitsEdit source = item as RepositoryItemUnitsEdit;
 				if (source == null)
 					return;
+				useBaseUnits = source.useBaseUnits;
+				FormatterType = source.formatterType;
 			}
 			finally
 			{
@@ -188,7 +190,7 @@ namespace TomShane.Velratec
 		{
 			if (e.Value != null && e.Value is string)
 			{
-				if (IsDouble(e.Value) || IsTimeSpan(e.Value))
+				if (IsDouble(e.Value) || (IsTimeSpan(e.Value) && (formatterType == FormatterType.Time || (formatterType == FormatterType.Speed && Context.Options.DisplayPace))))
 				{
 					switch (formatterType)
 					{
