@@ -40,7 +40,7 @@ namespace TomShane.Velratec.Core
 			{
 				if (!info.IsNeutralCulture && info.TwoLetterISOLanguageName != "iv")
 				{
-					RegionInfo region = new RegionInfo(info.LCID);
+					RegionInfo region = new RegionInfo(info.Name);
 					if (list.Find(x => x.Code == region.TwoLetterISORegionName) == null)
 					{
 						list.Add(new CountryInfo(region.TwoLetterISORegionName,
