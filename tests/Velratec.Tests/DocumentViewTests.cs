@@ -11,11 +11,11 @@ namespace TomShane.Velratec.Tests
 {
 	// the jobs of the calendar, challenges, chart presets, records, category colours and elevation correction,
 	// run through the main module on a fresh data file
-	public class Views2Tests : MainWindowFixture
+	public class DocumentViewTests : MainWindowFixture
 	{
 		private readonly Project project;
 
-		public Views2Tests()
+		public DocumentViewTests()
 		{
 			project = OpenNewProject();
 		}

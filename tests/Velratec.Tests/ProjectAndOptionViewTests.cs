@@ -12,7 +12,7 @@ using Xunit;
 namespace TomShane.Velratec.Tests
 {
 	// the jobs of the project, import, option and overview dialogs and pages, run through the main module on a fresh data file
-	public class Views1Tests : MainWindowFixture
+	public class ProjectAndOptionViewTests : MainWindowFixture
 	{
 		private const string TwoTracks = @"<?xml version=""1.0""?>
 <gpx version=""1.1"" xmlns=""http://www.topografix.com/GPX/1/1"">
