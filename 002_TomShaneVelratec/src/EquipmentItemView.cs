@@ -653,17 +653,17 @@ namespace TomShane.Velratec
 
         if (img.Width > 128 && img.Width >= img.Height)
         {
-          var ration = 128 / (double)img.Width;
+          var ratio = 128 / (double)img.Width;
 
           w = 128;
-          h = (int)(img.Height * ration);
+          h = (int)(img.Height * ratio);
         }
         else if (img.Height > 128 && img.Height > img.Width)
         {
-          var ration = 128 / (double)img.Height;
+          var ratio = 128 / (double)img.Height;
 
           h = 128;
-          w = (int)(img.Width * ration);
+          w = (int)(img.Width * ratio);
         }
 
         txtImage.Image = Helpers.ResizeImage(Image.FromFile(dlgOpenFile.FileName), w, h, false);

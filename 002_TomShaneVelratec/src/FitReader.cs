@@ -193,8 +193,8 @@ namespace TomShane.Velratec
             double temp = 255;
             double power = 0;
 
-            int posul = int.MaxValue;
-            int poslul = int.MaxValue;
+            int positionLat = int.MaxValue;
+            int positionLong = int.MaxValue;
 
             int idx = 0;
             foreach (FitField field in def.Fields)
@@ -203,10 +203,10 @@ namespace TomShane.Velratec
                 switch(field.No)
                 {
                     case 0:
-                        posul = val;
+                        positionLat = val;
                         break;
                     case 1:
-                        poslul = val;
+                        positionLong = val;
                         break;
                     case 2:
                         elevation = val == 0xffff ? 0 : (val / 5.0) - 500.0;
@@ -243,10 +243,10 @@ namespace TomShane.Velratec
                 distance = Length.Convert(points[points.Count - 1].Distance, Units.InternalDistance, LengthUnits.M, -1);
             }
             
-            if (posul != int.MaxValue && poslul != int.MaxValue)
+            if (positionLat != int.MaxValue && positionLong != int.MaxValue)
             {
-                lat = ((double)posul) * 180.0 / 2147483647.0;
-                @long = ((double)poslul) * 180.0 / 2147483647.0;
+                lat = ((double)positionLat) * 180.0 / 2147483647.0;
+                @long = ((double)positionLong) * 180.0 / 2147483647.0;
             }
             else
             {

@@ -173,8 +173,8 @@ namespace TomShane.Velratec
             double speed = 0;
             double temp = 255;
             double power = 0;
-            int posul = int.MaxValue;
-            double poslul = 2147483647;
+            int positionLat = int.MaxValue;
+            double positionLong = int.MaxValue;
             for (int i = 0; i < fields.Count; ++i)
             {
 
@@ -182,10 +182,10 @@ namespace TomShane.Velratec
                 switch (fields[i].Num)
                 {
                     case 0:
-                        posul = (int)val;
+                        positionLat = (int)val;
                         break;
                     case 1:
-                        poslul = (int)val;
+                        positionLong = (int)val;
                         break;
                     case 2:
                         elevation = (float)val;
@@ -234,10 +234,10 @@ namespace TomShane.Velratec
                 distance = Length.Convert(points[points.Count - 1].Distance, Units.InternalDistance, LengthUnits.M, -1);
             }
 
-            if (posul != int.MaxValue && poslul != 2147483647)
+            if (positionLat != int.MaxValue && positionLong != int.MaxValue)
             {
-                lat = ((double)posul) * 180.0 / 2147483647.0;
-                lng = ((double)poslul) * 180.0 / 2147483647.0;
+                lat = ((double)positionLat) * 180.0 / 2147483647.0;
+                lng = ((double)positionLong) * 180.0 / 2147483647.0;
             }
             else
             {

@@ -459,7 +459,7 @@ namespace TomShane.Velratec {
 
         private void btnClearFilter_Click(object sender, EventArgs e)
         {
-            bool baz = Module.InstantMode;
+            bool instantMode = Module.InstantMode;
             Module.InstantMode = false;
 
             this.txtRegions.RefreshEditValue();
@@ -482,7 +482,7 @@ namespace TomShane.Velratec {
                 item.CheckState = CheckState.Unchecked;
             this.txtConditions.RefreshEditValue();
 
-            Module.InstantMode = baz;
+            Module.InstantMode = instantMode;
         }
 
         private void bmiAllProjects_CheckedChanged(object sender, ItemClickEventArgs e)

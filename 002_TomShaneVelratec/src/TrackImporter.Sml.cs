@@ -121,15 +121,15 @@ namespace TomShane.Velratec
 
         #region Unit Conversions and other calculations
           
-        XElement info2 = info != null && info != "" ? XElement.Parse(info) : null;
-        var values5 = info2 != null ? info2.Value.Split(new char[] { ' ' }) : null;
+        XElement data = info != null && info != "" ? XElement.Parse(info) : null;
+        var intervals = data != null ? data.Value.Split(new char[] { ' ' }) : null;
         var heartRates = new Dictionary<double, int>();
-        if (values5 != null)
+        if (intervals != null)
           {
           double max = Convert.ToDouble((string)hdr.Element("Header").Element("HR").Element("Max").Value, new CultureInfo("en-US")) * 60.0;
           double min = Convert.ToDouble((string)hdr.Element("Header").Element("HR").Element("Min").Value, new CultureInfo("en-US")) * 60.0;
           double k = 0;
-          foreach (var v in values5)
+          foreach (var v in intervals)
             {
             var irr = int.Parse(v);
             k += (irr / 1000.0);
@@ -152,10 +152,10 @@ namespace TomShane.Velratec
         track.FileName = Path.GetFileName(fileInfo.FileName);
         track.Description = "";
         track.Points = new List<SourceTrackPoint>();
-        var x3 = hdr.Descendants("Header").First().Element("Activity");
-        track.Name = x3 != null ? x3.Value : GenerateTrackName(fileInfo.FileName);
-        var x4 = hdr.Descendants("Header").First().Element("Energy");
-        track.TotalEnergy = x4 != null ? Energy.Convert((double)x4 / 1000.0D, EnergyUnits.Kj, Units.InternalEnergy, -1) : 0;
+        var activity = hdr.Descendants("Header").First().Element("Activity");
+        track.Name = activity != null ? activity.Value : GenerateTrackName(fileInfo.FileName);
+        var energy = hdr.Descendants("Header").First().Element("Energy");
+        track.TotalEnergy = energy != null ? Energy.Convert((double)energy / 1000.0D, EnergyUnits.Kj, Units.InternalEnergy, -1) : 0;
 
         if (annotations != null && annotations.Count == 1)
           {
@@ -167,7 +167,7 @@ namespace TomShane.Velratec
         DateTime prevTime = DateTime.MinValue;
         double prevDistance = 0;
 
-        double[] lois = new double[] { 0, 1, 2, 9, 10, 11 };
+        double[] expectedElapsedTimes = new double[] { 0, 1, 2, 9, 10, 11 };
 
         #endregion
 
@@ -205,7 +205,7 @@ namespace TomShane.Velratec
           point.Latitude = sample.Gps != null && sample.Gps.Latitude != null ? Utilities.ToDegrees((double)(sample.Gps.Latitude)) : 0;
           point.Longitude = sample.Gps != null && sample.Gps.Longitude != null ? Utilities.ToDegrees((double)(sample.Gps.Longitude)) : 0;
 
-          if (!lois.Contains(deltaT))
+          if (!expectedElapsedTimes.Contains(deltaT))
             {
             point.Speed = 0;
             }
