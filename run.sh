@@ -6,8 +6,8 @@ cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || { [ -z "${DISPLAY:-}" ] && ! command -v xvfb-run >/dev/null; } || ! fc-list 2>/dev/null | grep -q "Nimbus Sans"; then
 	apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth libgdiplus fonts-urw-base35 >/dev/null
 fi
-dotnet build 002_TomShaneVelratec/Velratec.csproj -nologo -v q -clp:NoSummary
-exe=002_TomShaneVelratec/bin/Debug/Velratec.exe
+dotnet build TomShane.Velratec/Velratec.csproj -nologo -v q -clp:NoSummary
+exe=TomShane.Velratec/bin/Debug/Velratec.exe
 if [ -n "${DISPLAY:-}" ]; then
 	exec mono "$exe" "$@"
 else
