@@ -1348,10 +1348,13 @@ namespace TomShane.Velratec
                 AxisYBase ay = GetAxisY(FocusedItem);
                 AxisX ax = Diagram.AxisX;
 
-                if (ay != null) ay.GridLines.Visible = gridVisible && !IsZoneVisible();
-                if (ay != null) ay.Interlaced = gridVisible && !IsZoneVisible();
+                if (ay != null)
+                {
+                    ay.GridLines.Visible = gridVisible && !IsZoneVisible();
+                    ay.Interlaced = gridVisible && !IsZoneVisible();
+                    ay.Tickmarks.MinorVisible = ticksVisible;
+                }
                 ax.GridLines.Visible = gridVisible && !IsZoneVisible();
-                if (ay != null) ay.Tickmarks.MinorVisible = ticksVisible;
                 ax.Tickmarks.MinorVisible = ticksVisible;
 
                 foreach (Series series in Chart.Series)

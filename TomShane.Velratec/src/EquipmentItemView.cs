@@ -666,7 +666,7 @@ namespace TomShane.Velratec
           w = (int)(img.Width * ratio);
         }
 
-        txtImage.Image = Helpers.ResizeImage(Image.FromFile(dlgOpenFile.FileName), w, h, false);
+        txtImage.Image = Helpers.ResizeImage(img, w, h, false);
         txtImage.Focus();
       }
     }

@@ -63,13 +63,13 @@ namespace TomShane.Velratec
         bool stopped = false;
         double totalCal = 0;
         int lastTimestamp = 0;
-        int compressedTime = -1;
+        DateTime headerTime;
 
         private void DecodeEvent(FitDefinition def, List<int> values)
         {
             int eventGroup = -1;
             int eventType = -1;
-            DateTime time = compressedTime >= 0 ? baseTime.AddSeconds(compressedTime) : baseTime;
+            DateTime time = headerTime;
 
             int idx = 0;
             foreach (FitField field in def.Fields)
@@ -181,7 +181,7 @@ namespace TomShane.Velratec
 
         private void DecodeRecord(FitDefinition def, List<int> values)
         {
-            DateTime time = compressedTime >= 0 ? baseTime.AddSeconds(compressedTime) : baseTime;
+            DateTime time = headerTime;
             double elevation = 0;
             double cadence = 0;
             double distance = 0;
@@ -308,12 +308,12 @@ namespace TomShane.Velratec
                     localMsgType = (header >> 5) & 0x03;
                     int offset = header & 0x1F;
                     lastTimestamp += (offset - lastTimestamp) & 0x1F;
-                    compressedTime = lastTimestamp;
+                    headerTime = baseTime.AddSeconds(lastTimestamp);
                 }
                 else
                 {
                     localMsgType = (header & 0x0F);
-                    compressedTime = -1;
+                    headerTime = baseTime;
                 }
 
 

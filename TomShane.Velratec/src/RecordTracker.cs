@@ -133,14 +133,10 @@ namespace TomShane.Velratec
             {
                 if ((newSplit != null ? newSplit.Time : newActivity.TotalTime) < (oldSplit != null ? oldSplit.Time : oldActivity.TotalTime))
                     return true;
-                else if (template.CheckSplits && oldSplit != null && newSplit != null && newSplit.Time < oldSplit.Time)
-                    return true;
             }
             else if (template.Criteria == RecordCriteria.TotalTime || template.Criteria == RecordCriteria.MovingTime)
             {
                 if ((newSplit != null ? newSplit.Distance : newActivity.Distance) > (oldSplit != null ? oldSplit.Distance : oldActivity.Distance))
-                    return true;
-                else if (template.CheckSplits && oldSplit != null && newSplit != null && newSplit.Distance > oldSplit.Distance)
                     return true;
             }
             else
@@ -343,13 +339,13 @@ namespace TomShane.Velratec
                     {
                         if (template.Criteria == RecordCriteria.Distance || template.Criteria == RecordCriteria.ElevationGain)
                         {
-                            var best = splits.Aggregate((min, x) => min != null && (!(x.Time < min.Time) || IsDiscardedSplit(template, x)) ? min : x);
+                            var best = splits.Aggregate((min, x) => min != null && !(x.Time < min.Time) ? min : x);
                             if (minSplit == null || best != null && best.Time < minSplit.Time)
                                 minSplit = best;
                         }
                         else if (template.Criteria == RecordCriteria.TotalTime || template.Criteria == RecordCriteria.MovingTime)
                         {
-                            var best = splits.Aggregate((max, x) => max != null && (!(x.Distance > max.Distance) || IsDiscardedSplit(template, x)) ? max : x);
+                            var best = splits.Aggregate((max, x) => max != null && !(x.Distance > max.Distance) ? max : x);
                             if (minSplit == null || best != null && best.Distance > minSplit.Distance)
                                 minSplit = best;
                         }

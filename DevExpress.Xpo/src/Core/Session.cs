@@ -484,8 +484,7 @@ namespace DevExpress.Xpo {
 			List<XPBaseObject> result = new List<XPBaseObject>();
 			foreach(object o in parent.GetObjects(classInfo, null, true)) {
 				XPBaseObject copy = (XPBaseObject)GetNestedObject(o);
-				object source = o;
-				stored[copy] = m => { object value = m.GetValue(source); return m.ReferenceType != null ? GetNestedObject(value) : value; };
+				stored[copy] = m => { object value = m.GetValue(o); return m.ReferenceType != null ? GetNestedObject(value) : value; };
 				result.Add(copy);
 			}
 			return result;
